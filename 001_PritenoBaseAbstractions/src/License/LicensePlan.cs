@@ -1,0 +1,18 @@
+namespace Priteno.Base.Abstractions.License
+{
+    /// <summary>
+    /// License plan type
+    /// </summary>
+    public enum LicensePlan
+    {
+        /// <summary>
+        /// One-time purchase, no expiration
+        /// </summary>
+        Perpetual = 0,
+
+        /// <summary>
+        /// Time-limited license
+        /// </summary>
+        Subscription = 1
+    }
+}

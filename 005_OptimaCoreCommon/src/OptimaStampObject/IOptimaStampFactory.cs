@@ -1,0 +1,10 @@
+namespace Optima.Core.Common.OptimaStampObject
+{
+    public interface IOptimaStampFactory
+    {
+        /// <summary>
+        /// Returns the concrete OptimaStamp, which implements IOptimaStamp.
+        /// </summary>
+        OptimaStamp Create();
+    }
+}

@@ -1,0 +1,21 @@
+using Newtonsoft.Json;
+
+namespace Priteno.Printing.Cascade
+{
+    /// <summary>
+    /// Named value bound into a printout by the dynamic language.
+    /// </summary>
+    public class DynamicVariableDto
+    {
+        [JsonConstructor]
+        public DynamicVariableDto(string name, object value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+
+        public string Name { get; }
+        public object Value { get; }
+    }
+}

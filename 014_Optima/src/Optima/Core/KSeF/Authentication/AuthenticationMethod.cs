@@ -1,0 +1,12 @@
+namespace Optima.Core.KSeF.Authentication
+{
+    public enum AuthenticationMethod
+    {
+        /// <summary>
+        /// The three methods of authenticating with KSeF.
+        /// </summary>
+        QualifiedSignature,
+        KSeFCertificate,
+        KSeFToken
+    }
+}

@@ -1,0 +1,16 @@
+using System.Threading.Tasks;
+using CDNBase;
+using Optima.Core.KSeF.Declarations.Services;
+using Optima.Core.KSeF.Read;
+using Optima.Results;
+using Optima.Results.Messages;
+
+namespace kRyIKRuaiP9XhViNME3;
+
+/// <summary>
+/// Runs one operation on a declaration document identified by id and reports the outcome.
+/// </summary>
+internal interface IDeclarationOperation
+{
+    Task<OptimaResult> Execute(DeclarationDocument document, int id);
+}

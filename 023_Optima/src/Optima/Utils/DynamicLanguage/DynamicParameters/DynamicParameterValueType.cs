@@ -1,0 +1,20 @@
+namespace Optima.Utils.DynamicLanguage.DynamicParameters
+{
+
+    /// <summary>
+    /// Unlike DynamicVariableValueType, this enum has separate Time and DateTime members. Numeric
+    /// values differ between the two enums from Time onward.
+    /// </summary>
+    public enum DynamicParameterValueType 
+    {
+        None
+        ,Text
+        ,IntegerNumber
+        ,DecimalNumber
+        ,Date
+        ,Time
+        ,DateTime
+        ,Boolean
+        ,Complex
+    }
+}
