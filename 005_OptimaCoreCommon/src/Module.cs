@@ -6,6 +6,7 @@ namespace Optima.Core.Common
     public enum Module
     {
         None,
+        Base = None,
         KP,
         KH,
         KHP,

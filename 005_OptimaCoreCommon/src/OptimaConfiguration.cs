@@ -76,7 +76,17 @@ public class OptimaConfiguration : IOptimaConfiguration
             return (T)(object)double.Parse(optimaValue);
         }
 
-        // Only string, int, bool and double are supported.
+        // String, int, bool and double are read as above; enums, ulong, DateTime and object follow.
+        if (typeof(T).IsEnum)
+        {
+            return (T)Enum.Parse(typeof(T), optimaValue);
+        }
+
+        if (typeof(T) == typeof(ulong) || typeof(T) == typeof(DateTime) || typeof(T) == typeof(object))
+        {
+            return (T)Convert.ChangeType(optimaValue, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         throw new NotSupportedException($"Generic type {typeof(T)} not supported.");
     }
 

@@ -39,4 +39,11 @@ namespace Optima.Core.Abstractions
 
         void Save();
     }
+
+    /// <summary>
+    /// A session of the host: its objects and collections, saved together and released on dispose.
+    /// </summary>
+    public interface IOptimaSession : IOptimaSessionBase, IDisposable
+    {
+    }
 }

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Threading.Tasks;
 
-namespace Priteno.Base.Abstractions.Database
+namespace Optima.Base.Abstractions.Database
 {
     /// <summary>
     /// Each call returns a new task that gives a connection to either the company database or the

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace Priteno.Base.Abstractions.Extensions
+namespace Optima.Base.Abstractions.Extensions
 {
     public static class DateTimeExtensions
     {

@@ -1,4 +1,4 @@
-namespace Priteno.Base.Abstractions.License
+namespace Optima.Base.Abstractions.License
 {
     /// <summary>
     /// License plan type
@@ -13,6 +13,11 @@ namespace Priteno.Base.Abstractions.License
         /// <summary>
         /// Time-limited license
         /// </summary>
-        Subscription = 1
+        Subscription = 1,
+
+        /// <summary>
+        /// No paid plan
+        /// </summary>
+        Free = 2
     }
 }

@@ -1,4 +1,4 @@
-namespace Priteno.Base.Abstractions.ListDefinitions
+namespace Optima.Base.Abstractions.ListDefinitions
 {
     /// <summary>
     /// Describes one data list, meaning its key column, its source and a filter it must always

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 
+using Optima.Core.Abstractions;
 using Optima.Core.Common.OptimaStampObject;
 
 namespace Optima.Core.Common.OptimaDbContext
@@ -25,6 +26,15 @@ namespace Optima.Core.Common.OptimaDbContext
         /// </summary>
         private static readonly Dictionary<Type, PropertyInfo[]> propertyCache = new Dictionary<Type, PropertyInfo[]>();
         private readonly IOptimaStampFactory _optimaStampFactory;
+
+        /// <summary>
+        /// Works on the company database; the context closes the connection it is given.
+        /// </summary>
+        public OptimaDbContext(IOptimaDbConnectionFactory optimaDbConnectionFactory, IOptimaStampFactory optimaStampFactory)
+            : base((System.Data.Common.DbConnection)optimaDbConnectionFactory.CreateCompanyConnection(), true)
+        {
+            _optimaStampFactory = optimaStampFactory;
+        }
 
         /// <summary>
         /// Configures when adding complex type.

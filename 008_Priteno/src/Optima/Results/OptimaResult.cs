@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Optima.Results.Abstraction;
 using Optima.Results.Messages.Abstraction;
-using OptimaResultConverterFactories;
+using Optima.Results.JsonConverters.OptimaResults;
 
 // ReSharper disable InconsistentNaming
 #nullable enable

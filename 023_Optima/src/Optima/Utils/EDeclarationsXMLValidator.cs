@@ -317,7 +317,7 @@ namespace Optima.Utils
                                 nameSpace = mainNamespace + ":";
                             }
                         }
-                        string getEmployeePath = nameSpace + node.PathWithCount.Replace("/", "/" + nameSpace);
+                        string getEmployeePath = nameSpace + string.Join("/", pathFragment, 0, 4).Replace("/", "/" + nameSpace);
 
                         XmlElement zusNode = document.SelectNodes(getEmployeePath, nameManager)[0] as XmlElement;
                         string zusInfo = zusNode.GetElementsByTagName("p2")[0].InnerText + " " + zusNode.GetElementsByTagName("p1")[0].InnerText;
@@ -444,7 +444,7 @@ namespace Optima.Utils
             private string GetFieldName(string fragment)
             {
                 string tmp = fragment.ToLower();
-                if (tmp.Length > 3)
+                if (tmp.Length > 2)
                 {
                     if (tmp.Substring(0, 2) == "p_")
                     {

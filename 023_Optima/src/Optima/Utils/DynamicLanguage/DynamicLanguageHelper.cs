@@ -62,9 +62,9 @@ namespace Optima.Utils.DynamicLanguage
         }
 
 
-        public static int FindOutsideText(string findStr, string inStr, int startFrom)
+        public static int FindOutsideText(string r, string s, int startFrom = 0)
         {
-            return FindOutsideText(findStr, inStr, startFrom, "\'");
+            return FindOutsideText(r, s, startFrom, "\'");
         }
 
         public static int FindOutsideText(string findStr, string inStr, int startFrom, ref string lastError)

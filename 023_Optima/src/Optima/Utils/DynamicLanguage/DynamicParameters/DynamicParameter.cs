@@ -1506,7 +1506,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
             // ClearData resets every parsed field before a new parse, so no state from the
             // previous source survives. ValueSetByInheritance and EvaluateOrder are not reset, and
             // keep values set from outside.
-            m_ComplexValue = new ComplexValue(0);
+            m_ComplexValue = new ComplexValue(0, null);
             m_ValueExpression = null;
             m_ValueExpressionContainsParametersCalls = false;
             m_ValueReadFromRegistry = false;

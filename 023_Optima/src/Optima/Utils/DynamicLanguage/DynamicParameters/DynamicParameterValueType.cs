@@ -16,5 +16,12 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
         ,DateTime
         ,Boolean
         ,Complex
+        ,YesNo3State
+        // Names used by 003 and 011 for the same values.
+        ,ValidValue = Complex
+        ,Number = DecimalNumber
+        ,TypeDate = Date
+        ,TypeTime = Time
+        ,TypeDateTime = DateTime
     }
 }

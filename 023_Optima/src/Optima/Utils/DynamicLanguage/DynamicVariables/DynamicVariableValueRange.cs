@@ -22,6 +22,8 @@ namespace Optima.Utils.DynamicLanguage.DynamicVariables
           LocalPredefined = Local + 1,
           LocalDedicatedRecBuf = Local + 2,
           LocalDedicated = Local + 3,
+          FunctionLocal_Writable_Returned = Local + 4,
+          FunctionLocal_Readonly_NotReturned = Local + 5,
           /// <summary>
           /// 100 + 899 = 999, the last value below the Runtime base.
           /// </summary>
@@ -29,6 +31,10 @@ namespace Optima.Utils.DynamicLanguage.DynamicVariables
         Runtime = DynamicVariableValueRangeType.Runtime,
           RuntimeFilters = Runtime + 1,
           RuntimeSortOrder = Runtime + 2,
-          RuntimeOther = Runtime + 8999
+          RuntimeOther = Runtime + 8999,
+          /// <summary>
+          /// The name 011 uses for a variable set for one run.
+          /// </summary>
+          ExecutionVariable = Runtime
     }
 }

@@ -12,6 +12,13 @@ namespace Optima.Utils.DynamicLanguage.DynamicVariables
         DecimalNumber,
         Date,
         Boolean,
-        Complex
+        Complex,
+        Indeterminate,
+        // Names used by 011 and 012 for the same values.
+        Unknown = None,
+        String = Text,
+        Integer = IntegerNumber,
+        Decimal = DecimalNumber,
+        DateTime = Date
     }
 }

@@ -1,4 +1,4 @@
-namespace Priteno.Utils.DynamicLanguage.DynamicParameters
+namespace Optima.Utils.DynamicLanguage.DynamicParameters
 {
 	/// <summary>
 	/// Holds a dictionary ID and code pair, the two parts of a "CODE|ID" value.

@@ -1,4 +1,4 @@
-namespace Priteno.Utils.DynamicLanguage.DynamicParameters;
+namespace Optima.Utils.DynamicLanguage.DynamicParameters;
 
 public class DynamicParameterLookupData
 {

@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using CollectionHelpers;
 using ObjectHelpers;
 
-namespace Priteno.Utils.DynamicLanguage.DynamicVariables
+namespace Optima.Utils.DynamicLanguage.DynamicVariables
 {
     /// <summary>
     /// Zmienna dynamiczna. 

@@ -1,0 +1,19 @@
+// Stand-in for the accounting host's COM automation API, library CDNDeklaracje: its object types, which
+// the host creates by ProgId (see HostRegistry); their members join as the code calls them.
+using System.Runtime.InteropServices;
+
+namespace CDNDeklaracje
+{
+    public interface IKedu
+    {
+    }
+
+    [ProgId("CDNDeklaracje.KeduKolekcja")]
+    public class Kedu : HostObject, IKedu
+    {
+    }
+
+    public interface IDeklaracja2
+    {
+    }
+}

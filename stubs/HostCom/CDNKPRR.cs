@@ -1,0 +1,24 @@
+// Stand-in for the accounting host's COM automation API, library CDNKPRR: its object types, which
+// the host creates by ProgId (see HostRegistry); their members join as the code calls them.
+using System.Runtime.InteropServices;
+
+namespace CDNKPRR
+{
+    public interface ISerwisKPR
+    {
+    }
+
+    [ProgId("CDN.SerwisKPR")]
+    public class SerwisKPR : HostObject, ISerwisKPR
+    {
+    }
+
+    public interface ISerwisRyc
+    {
+    }
+
+    [ProgId("CDN.SerwisRyc")]
+    public class SerwisRyc : HostObject, ISerwisRyc
+    {
+    }
+}

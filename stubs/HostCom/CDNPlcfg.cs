@@ -1,0 +1,15 @@
+// Stand-in for the accounting host's COM automation API, library CDNPlcfg: its object types, which
+// the host creates by ProgId (see HostRegistry); their members join as the code calls them.
+using System.Runtime.InteropServices;
+
+namespace CDNPlcfg
+{
+    public interface IPracSerwis
+    {
+    }
+
+    [ProgId("CDNPlCfg.PracSerwis")]
+    public class PracSerwis : HostObject, IPracSerwis
+    {
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the accounting host's COM automation API, library CDNTwrb1: its object types, which
+// the host creates by ProgId (see HostRegistry); their members join as the code calls them.
+using System.Runtime.InteropServices;
+
+namespace CDNTwrb1
+{
+    public interface ITowar
+    {
+    }
+
+    public interface ICena
+    {
+    }
+
+    public interface IDokAtrybut
+    {
+    }
+
+    [ProgId("CDN.DokAtrybuty")]
+    public class DokAtrybut : HostObject, IDokAtrybut
+    {
+    }
+}
