@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace CDNBase
 {
-    public interface Application
+    public partial interface Application
     {
         string KonfigConnectStr { get; set; }
         string UILanguage { get; set; }
@@ -65,7 +65,7 @@ namespace CDNBase
         }
     }
 
-    public interface ILogin
+    public partial interface ILogin
     {
         IFirma Firm { get; }
         IOperatorParam OperatorParam { get; }
@@ -75,14 +75,14 @@ namespace CDNBase
         object CreateObject(string ProgId);
     }
 
-    public interface IFirma
+    public partial interface IFirma
     {
         int ID { get; }
         string Name { get; }
         string GUID { get; }
     }
 
-    public interface IOperatorParam
+    public partial interface IOperatorParam
     {
         string Akronim { get; }
         string Nazwisko { get; }
@@ -105,22 +105,22 @@ namespace CDNBase
         public object CreateObject(string ProgId) => HostRegistry.Create(ProgId, this);
     }
 
-    public interface IAdoSession : IDisposable
+    public partial interface IAdoSession : IDisposable
     {
         void Save();
     }
 
-    public interface ISession
+    public partial interface ISession
     {
         object CreateObject(string ProgId, object Where);
     }
 
-    public interface ICollection : IEnumerable
+    public partial interface ICollection : IEnumerable
     {
         int Count { get; }
     }
 
-    public interface IAdoCollection : ICollection
+    public partial interface IAdoCollection : ICollection
     {
         object AddNew(object Original);
         void Delete(string Where);

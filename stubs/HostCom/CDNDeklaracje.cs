@@ -4,16 +4,16 @@ using System.Runtime.InteropServices;
 
 namespace CDNDeklaracje
 {
-    public interface IKedu
+    public partial interface IKedu
     {
     }
 
     [ProgId("CDNDeklaracje.KeduKolekcja")]
-    public class Kedu : HostObject, IKedu
+    public partial class Kedu : HostObject, IKedu
     {
     }
 
-    public interface IDeklaracja2
+    public partial interface IDeklaracja2
     {
     }
 }

@@ -4,138 +4,138 @@ using System.Runtime.InteropServices;
 
 namespace CDNHeal
 {
-    public interface IKontrahent
+    public partial interface IKontrahent
     {
     }
 
     [ProgId("CDN.Kontrahenci")]
-    public class Kontrahent : HostObject, IKontrahent
+    public partial class Kontrahent : HostObject, IKontrahent
     {
     }
 
-    public interface IBank
+    public partial interface IBank
     {
     }
 
     [ProgId("CDN.Banki")]
-    public class Bank : HostObject, IBank
+    public partial class Bank : HostObject, IBank
     {
     }
 
-    public interface IUrzad
+    public partial interface IUrzad
     {
     }
 
     [ProgId("CDN.Urzedy")]
-    public class Urzad : HostObject, IUrzad
+    public partial class Urzad : HostObject, IUrzad
     {
     }
 
-    public interface IOperator
+    public partial interface IOperator
     {
     }
 
     [ProgId("CDN.Operatorzy")]
-    public class Operator : HostObject, IOperator
+    public partial class Operator : HostObject, IOperator
     {
     }
 
-    public interface IKategoria
+    public partial interface IKategoria
     {
     }
 
     [ProgId("CDN.Kategorie")]
-    public class Kategoria : HostObject, IKategoria
+    public partial class Kategoria : HostObject, IKategoria
     {
     }
 
-    public interface IWaluta
+    public partial interface IWaluta
     {
     }
 
     [ProgId("CDN.Waluty")]
-    public class Waluta : HostObject, IWaluta
+    public partial class Waluta : HostObject, IWaluta
     {
     }
 
-    public interface ITypKursuWaluty
+    public partial interface ITypKursuWaluty
     {
     }
 
     [ProgId("CDN.TypyKursowWalut")]
-    public class TypKursuWaluty : HostObject, ITypKursuWaluty
+    public partial class TypKursuWaluty : HostObject, ITypKursuWaluty
     {
     }
 
-    public interface IDokKodyJPKV7
+    public partial interface IDokKodyJPKV7
     {
     }
 
     [ProgId("CDN.PlikiJPK")]
-    public class DokKodyJPKV7 : HostObject, IDokKodyJPKV7
+    public partial class DokKodyJPKV7 : HostObject, IDokKodyJPKV7
     {
     }
 
-    public interface IDefinicjaDokumentu
+    public partial interface IDefinicjaDokumentu
     {
     }
 
     [ProgId("CDN.DefinicjeDokumentow")]
-    public class DefinicjaDokumentu : HostObject, IDefinicjaDokumentu
+    public partial class DefinicjaDokumentu : HostObject, IDefinicjaDokumentu
     {
     }
 
-    public interface IRachunek
+    public partial interface IRachunek
     {
     }
 
     [ProgId("CDN.Rachunki")]
-    public class Rachunek : HostObject, IRachunek
+    public partial class Rachunek : HostObject, IRachunek
     {
     }
 
-    public interface IFormaPlatnosci
+    public partial interface IFormaPlatnosci
     {
     }
 
     [ProgId("CDN.FormyPlatnosci")]
-    public class FormaPlatnosci : HostObject, IFormaPlatnosci
+    public partial class FormaPlatnosci : HostObject, IFormaPlatnosci
     {
     }
 
-    public interface IKartaKr
+    public partial interface IKartaKr
     {
     }
 
     [ProgId("CDN.KartyKr")]
-    public class KartaKr : HostObject, IKartaKr
+    public partial class KartaKr : HostObject, IKartaKr
     {
     }
 
-    public interface IDefAtrybut
+    public partial interface IDefAtrybut
     {
     }
 
     [ProgId("CDN.DefAtrybuty")]
-    public class DefAtrybut : HostObject, IDefAtrybut
+    public partial class DefAtrybut : HostObject, IDefAtrybut
     {
     }
 
-    public interface IStrefa
+    public partial interface IStrefa
     {
     }
 
     [ProgId("CDN.Strefy")]
-    public class Strefa : HostObject, IStrefa
+    public partial class Strefa : HostObject, IStrefa
     {
     }
 
-    public interface IOpisDzienWolny
+    public partial interface IOpisDzienWolny
     {
     }
 
     [ProgId("CDN.OpisyDzienWolny")]
-    public class OpisDzienWolny : HostObject, IOpisDzienWolny
+    public partial class OpisDzienWolny : HostObject, IOpisDzienWolny
     {
     }
 }

@@ -4,21 +4,21 @@ using System.Runtime.InteropServices;
 
 namespace CDNHlmn
 {
-    public interface IDokumentHaMag
+    public partial interface IDokumentHaMag
     {
     }
 
     [ProgId("CDN.DokumentyHaMag")]
-    public class DokumentHaMag : HostObject, IDokumentHaMag
+    public partial class DokumentHaMag : HostObject, IDokumentHaMag
     {
     }
 
-    public interface IElementHaMag
+    public partial interface IElementHaMag
     {
     }
 
     [ProgId("CDN.ElementHaMag")]
-    public class ElementHaMag : HostObject, IElementHaMag
+    public partial class ElementHaMag : HostObject, IElementHaMag
     {
     }
 }

@@ -7,19 +7,19 @@ using System.Runtime.InteropServices;
 
 namespace CDNKONFIGLib
 {
-    public interface IKonfiguracja
+    public partial interface IKonfiguracja
     {
         Konfiguracja.ValueIndexer Value { get; }
         Konfiguracja.KeyIndexer Key { get; }
     }
 
-    public interface ICfgKey
+    public partial interface ICfgKey
     {
         IEnumerable Values { get; }
         object Default { get; }
     }
 
-    public interface ICfgValue
+    public partial interface ICfgValue
     {
         string Name { get; }
         object Value { get; }

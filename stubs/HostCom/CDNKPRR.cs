@@ -4,21 +4,21 @@ using System.Runtime.InteropServices;
 
 namespace CDNKPRR
 {
-    public interface ISerwisKPR
+    public partial interface ISerwisKPR
     {
     }
 
     [ProgId("CDN.SerwisKPR")]
-    public class SerwisKPR : HostObject, ISerwisKPR
+    public partial class SerwisKPR : HostObject, ISerwisKPR
     {
     }
 
-    public interface ISerwisRyc
+    public partial interface ISerwisRyc
     {
     }
 
     [ProgId("CDN.SerwisRyc")]
-    public class SerwisRyc : HostObject, ISerwisRyc
+    public partial class SerwisRyc : HostObject, ISerwisRyc
     {
     }
 }

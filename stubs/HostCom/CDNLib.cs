@@ -10,7 +10,7 @@ namespace CDNLib
         Progress
     }
 
-    public interface _IProgressEvents
+    public partial interface _IProgressEvents
     {
         void WillActionId(int MsgId, string param);
         void ActionCompletedId(int MsgId, string param);

@@ -4,12 +4,12 @@ using System.Runtime.InteropServices;
 
 namespace CDNPlcfg
 {
-    public interface IPracSerwis
+    public partial interface IPracSerwis
     {
     }
 
     [ProgId("CDNPlCfg.PracSerwis")]
-    public class PracSerwis : HostObject, IPracSerwis
+    public partial class PracSerwis : HostObject, IPracSerwis
     {
     }
 }

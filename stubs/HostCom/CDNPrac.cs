@@ -4,12 +4,12 @@ using System.Runtime.InteropServices;
 
 namespace CDNPrac
 {
-    public interface IPracownik
+    public partial interface IPracownik
     {
     }
 
     [ProgId("CDN.Pracownicy")]
-    public class Pracownik : HostObject, IPracownik
+    public partial class Pracownik : HostObject, IPracownik
     {
     }
 }

@@ -4,48 +4,48 @@ using System.Runtime.InteropServices;
 
 namespace CDNRVAT
 {
-    public interface IVAT
+    public partial interface IVAT
     {
     }
 
     [ProgId("CDN.RejestryVat")]
-    public class VAT : HostObject, IVAT
+    public partial class VAT : HostObject, IVAT
     {
     }
 
-    public interface IVATElement
+    public partial interface IVATElement
     {
     }
 
     [ProgId("CDN.VATElement")]
-    public class VATElement : HostObject, IVATElement
+    public partial class VATElement : HostObject, IVATElement
     {
     }
 
-    public interface IKatStawkaVAT
+    public partial interface IKatStawkaVAT
     {
     }
 
     [ProgId("CDN.KatStawkiVAT")]
-    public class KatStawkaVAT : HostObject, IKatStawkaVAT
+    public partial class KatStawkaVAT : HostObject, IKatStawkaVAT
     {
     }
 
-    public interface IEwidencjaDodatkowa
+    public partial interface IEwidencjaDodatkowa
     {
     }
 
     [ProgId("CDN.EwidencjeDodatkowe")]
-    public class EwidencjaDodatkowa : HostObject, IEwidencjaDodatkowa
+    public partial class EwidencjaDodatkowa : HostObject, IEwidencjaDodatkowa
     {
     }
 
-    public interface IKwotaDodatkowa
+    public partial interface IKwotaDodatkowa
     {
     }
 
     [ProgId("CDN.KwotyDodatkowe")]
-    public class KwotaDodatkowa : HostObject, IKwotaDodatkowa
+    public partial class KwotaDodatkowa : HostObject, IKwotaDodatkowa
     {
     }
 }

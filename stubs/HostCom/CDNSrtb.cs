@@ -4,30 +4,30 @@ using System.Runtime.InteropServices;
 
 namespace CDNSrtb
 {
-    public interface IDokumentST
+    public partial interface IDokumentST
     {
     }
 
     [ProgId("CDN.DokumentyST")]
-    public class DokumentST : HostObject, IDokumentST
+    public partial class DokumentST : HostObject, IDokumentST
     {
     }
 
-    public interface ISrodekTrwaly
+    public partial interface ISrodekTrwaly
     {
     }
 
     [ProgId("CDN.SrodkiTrwale")]
-    public class SrodekTrwaly : HostObject, ISrodekTrwaly
+    public partial class SrodekTrwaly : HostObject, ISrodekTrwaly
     {
     }
 
-    public interface IZaklad
+    public partial interface IZaklad
     {
     }
 
     [ProgId("CDN.Zaklady")]
-    public class Zaklad : HostObject, IZaklad
+    public partial class Zaklad : HostObject, IZaklad
     {
     }
 }

@@ -4,20 +4,20 @@ using System.Runtime.InteropServices;
 
 namespace CDNTwrb1
 {
-    public interface ITowar
+    public partial interface ITowar
     {
     }
 
-    public interface ICena
+    public partial interface ICena
     {
     }
 
-    public interface IDokAtrybut
+    public partial interface IDokAtrybut
     {
     }
 
     [ProgId("CDN.DokAtrybuty")]
-    public class DokAtrybut : HostObject, IDokAtrybut
+    public partial class DokAtrybut : HostObject, IDokAtrybut
     {
     }
 }

@@ -4,21 +4,21 @@ using System.Runtime.InteropServices;
 
 namespace CDNWypb
 {
-    public interface IListaPlac
+    public partial interface IListaPlac
     {
     }
 
     [ProgId("CDNWyplaty.ListyPlac")]
-    public class ListaPlac : HostObject, IListaPlac
+    public partial class ListaPlac : HostObject, IListaPlac
     {
     }
 
-    public interface IPoliczSkladniki
+    public partial interface IPoliczSkladniki
     {
     }
 
     [ProgId("CDNWyplaty.PoliczSkladniki")]
-    public class PoliczSkladniki : HostObject, IPoliczSkladniki
+    public partial class PoliczSkladniki : HostObject, IPoliczSkladniki
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace OP_KALBLib
 {
-    public interface IKalendarzObj
+    public partial interface IKalendarzObj
     {
     }
 }

@@ -4,48 +4,48 @@ using System.Runtime.InteropServices;
 
 namespace OP_KASBOLib
 {
-    public interface IRaportKB
+    public partial interface IRaportKB
     {
     }
 
     [ProgId("CDN.RaportyKB")]
-    public class RaportKB : HostObject, IRaportKB
+    public partial class RaportKB : HostObject, IRaportKB
     {
     }
 
-    public interface IRenumeracjaRaportowKBCOM
+    public partial interface IRenumeracjaRaportowKBCOM
     {
     }
 
     [ProgId("CDN.RenumeracjaRaportowKBCOM")]
-    public class RenumeracjaRaportowKBCOM : HostObject, IRenumeracjaRaportowKBCOM
+    public partial class RenumeracjaRaportowKBCOM : HostObject, IRenumeracjaRaportowKBCOM
     {
     }
 
-    public interface IZdarzenieKB
+    public partial interface IZdarzenieKB
     {
     }
 
     [ProgId("CDN.ZdarzeniaKB")]
-    public class ZdarzenieKB : HostObject, IZdarzenieKB
+    public partial class ZdarzenieKB : HostObject, IZdarzenieKB
     {
     }
 
-    public interface IZapisKB
+    public partial interface IZapisKB
     {
     }
 
     [ProgId("CDN.ZapisyKB")]
-    public class ZapisKB : HostObject, IZapisKB
+    public partial class ZapisKB : HostObject, IZapisKB
     {
     }
 
-    public interface IZaliczka
+    public partial interface IZaliczka
     {
     }
 
     [ProgId("CDN.Zaliczki")]
-    public class Zaliczka : HostObject, IZaliczka
+    public partial class Zaliczka : HostObject, IZaliczka
     {
     }
 }
