@@ -1,7 +1,11 @@
 namespace Meltalix.App
 {
     using System;
+    using System.IO;
     using System.Windows.Forms;
+    using Common.SimpleLogger;
+    using Meltalix.Business;
+    using Meltalix.DB;
 
     /// <summary>
     /// Start of the desktop program.
@@ -13,7 +17,12 @@ namespace Meltalix.App
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainAppForm());
+            LogFile.LOGS_DIR = Path.Combine(MobConstants.PROGRAM_DATA_USER_DIR, "Logs");
+            Directory.CreateDirectory(LogFile.LOGS_DIR);
+            var context = new ContextApp();
+            context.OpenDb(DbCore.DefaultDbPath);
+            context.MainAppForm = new MainAppForm();
+            Application.Run(context.MainAppForm);
         }
     }
 }

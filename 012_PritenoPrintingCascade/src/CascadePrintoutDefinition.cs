@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Priteno.Printing.Parameters;
+using Optima.Printing.Parameters;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     /// <summary>
     /// Runtime model built from the DTOs.

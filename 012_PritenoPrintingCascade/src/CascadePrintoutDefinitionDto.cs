@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Text;
 using Newtonsoft.Json;
-using Priteno.Printing.Cascade.Serialization;
+using Optima.Printing.Cascade.Serialization;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     /// <summary>
     /// Stored definition of a cascade printout, a collection of recordsets, each with its own data

@@ -1,14 +1,14 @@
 using System.Linq;
 using Microsoft.Extensions.Logging;
-using Priteno.Base.Abstractions.Database;
-using Priteno.Printing.Abstractions.Printouts;
-using Priteno.Printing.Abstractions.Services;
-using Priteno.Printing.Cascade.Parameters;
-using Priteno.Printing.Cascade.Services;
-using Priteno.Printing.Printouts;
-using Priteno.Utils.DynamicLanguage.Services;
+using Optima.Base.Abstractions.Database;
+using Optima.Printing.Abstractions.Printouts;
+using Optima.Printing.Abstractions.Services;
+using Optima.Printing.Cascade.Parameters;
+using Optima.Printing.Cascade.Services;
+using Optima.Printing.Printouts;
+using Optima.Utils.DynamicLanguage.Services;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     /// <summary>
     /// Turns a stored cascade definition into a CascadePrintout, passing it the services it needs

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     /// <summary>
     /// One data query with its user filter and sorting switches and the sub-printouts driven by its

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
-using Priteno.Printing.Parameters;
+using Optima.Printing.Parameters;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     /// <summary>
     /// A sub-printout and the SQL condition deciding whether it prints for a row.

@@ -1,8 +1,8 @@
 using Microsoft.Extensions.DependencyInjection;
-using Priteno.Printing.Abstractions.Printouts;
-using Priteno.Printing.Cascade.Parameters;
+using Optima.Printing.Abstractions.Printouts;
+using Optima.Printing.Cascade.Parameters;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     public static class DependencyInjection
     {

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace Priteno.Printing.Cascade
+namespace Optima.Printing.Cascade
 {
     /// <summary>
     /// Named value bound into a printout by the dynamic language.

@@ -242,9 +242,9 @@ namespace Faktobot.Logic
             // The month whose documents are counted follows the client's setting: either the
             // previous month or the billing month itself.
             var dt = k.FaktobotZliczajFakturyZ == FaktobotZliczajFakturyZ.Poprzedni_miesiac ? start.AddMonths(-1) : start;
-            int il = param.Program.GetIloscDokByOkres(TypRejestru.ZAKUP, dt, k.OptimaLogin);
+            int il = param.Program.GetIloscDokByOkres(TypRejestru.Zakupu, dt, k.OptimaLogin);
 
-            if (k.FaktobotLiczSprzedaz) il += param.Program.GetIloscDokByOkres(TypRejestru.SPRZEDAZ, dt, k.OptimaLogin);
+            if (k.FaktobotLiczSprzedaz) il += param.Program.GetIloscDokByOkres(TypRejestru.Sprzedaz, dt, k.OptimaLogin);
 
             return il;
         }

@@ -21,6 +21,7 @@ namespace Antidatum
         {
             this.infoDialog = infoDialog;
             LastActiveTime = DateTime.Now;
+            InputActivityFilter.Register();
             // Idle time is checked every 10 seconds, so the prompt appears up to about 10 s after
             // the timeout is reached.
             timer = new Timer

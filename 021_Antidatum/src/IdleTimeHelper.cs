@@ -24,7 +24,17 @@ namespace Antidatum
             LASTINPUTINFO lastinput = new LASTINPUTINFO();
             // cbSize must hold the struct size before the call.
             lastinput.cbSize = (uint)Marshal.SizeOf(lastinput);
-            if (!GetLastInputInfo(ref lastinput))
+            bool read;
+            try
+            {
+                read = GetLastInputInfo(ref lastinput);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                // No user32 here: idle time counts from the last input the program's windows saw.
+                return DateTime.Now - InputActivityFilter.LastInputTime;
+            }
+            if (!read)
             {
                 // On failure this reports no idle time, so no prompt follows.
                 return TimeSpan.Zero;

@@ -165,6 +165,9 @@ namespace CDNBase
 
         internal void Track(HostObject hostObject) => pending.Add(hostObject);
 
+        /// <summary>An object used as a collection is not itself an object to save.</summary>
+        internal void Untrack(HostObject hostObject) => pending.Remove(hostObject);
+
         public void Save()
         {
             foreach (var hostObject in pending)

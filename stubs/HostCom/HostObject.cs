@@ -21,6 +21,7 @@ public abstract class HostObject : IAdoCollection
 
     public object AddNew(object Original)
     {
+        Session?.Untrack(this);
         var created = (HostObject)Activator.CreateInstance(GetType());
         created.Login = Login;
         created.Session = Session;
@@ -28,7 +29,11 @@ public abstract class HostObject : IAdoCollection
         return created;
     }
 
-    public void Delete(string Where) => HostStore.Delete(Login?.Firm, ProgId, Where);
+    public void Delete(string Where)
+    {
+        Session?.Untrack(this);
+        HostStore.Delete(Login?.Firm, ProgId, Where);
+    }
 
     public IEnumerator GetEnumerator() => HostStore.All(Login?.Firm, ProgId).GetEnumerator();
 }

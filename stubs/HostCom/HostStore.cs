@@ -28,6 +28,7 @@ public static class HostStore
         public int ID { get; set; }
         public string Akronim { get; set; }
         public string Nazwisko { get; set; }
+        public int ZmianyOffLine { get; set; }
     }
 
     public static IFirma Company(string name)

@@ -5,6 +5,7 @@ namespace Optima.Printing.Enums
         /// <summary>
         /// The numbering starts at 1, so zero is not a valid format.
         /// </summary>
-        Pdf = 1
+        Pdf = 1,
+        Rtf
     }
 }

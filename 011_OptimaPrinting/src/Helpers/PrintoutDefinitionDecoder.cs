@@ -85,6 +85,7 @@ namespace Optima.Printing.Helpers
                 j++;
             }
 
+            Array.Resize(ref result, j);
             return result;
         }
     }

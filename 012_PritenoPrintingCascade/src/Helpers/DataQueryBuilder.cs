@@ -4,9 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
-using Priteno.Printing.Cascade.Sql;
+using Optima.Printing.Cascade.Sql;
 
-namespace Priteno.Printing.Cascade.Helpers
+namespace Optima.Printing.Cascade.Helpers
 {
     /// <summary>
     /// Fluent builder that adds filter, sorting and condition flag columns to a recordset query.

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Priteno.Printing.Abstractions.Printouts;
-using Priteno.Printing.Parameters;
-using Priteno.Utils.DynamicLanguage.DynamicVariables;
+using Optima.Printing.Abstractions.Printouts;
+using Optima.Printing.Parameters;
+using Optima.Utils.DynamicLanguage.DynamicVariables;
 
-namespace Priteno.Printing.Cascade.Parameters
+namespace Optima.Printing.Cascade.Parameters
 {
     /// <summary>
     /// Parameters for a cascade printout; adds nothing to the base class.

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using Priteno.Printing.Parameters;
+using Optima.Printing.Parameters;
 
-namespace Priteno.Printing.Cascade.Serialization
+namespace Optima.Printing.Cascade.Serialization
 {
     /// <summary>
     /// Excludes PrintoutDefinitionInfo.UniqueId from serialized definitions; every other property

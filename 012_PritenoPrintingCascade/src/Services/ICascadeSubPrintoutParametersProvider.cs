@@ -1,8 +1,8 @@
-using Priteno.Printing.Abstractions.Printouts;
-using Priteno.Printing.Enums;
-using Priteno.Printing.Parameters;
+using Optima.Printing.Abstractions.Printouts;
+using Optima.Printing.Enums;
+using Optima.Printing.Parameters;
 
-namespace Priteno.Printing.Cascade.Services
+namespace Optima.Printing.Cascade.Services
 {
     /// <summary>
     /// Supplies parameters for a sub-printout of the given engine type.

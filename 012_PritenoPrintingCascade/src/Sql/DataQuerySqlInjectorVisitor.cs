@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
-namespace Priteno.Printing.Cascade.Sql
+namespace Optima.Printing.Cascade.Sql
 {
     /// <summary>
     /// Rewrites the first SELECT specification in a parsed query to add TOP 100 PERCENT, an extra

@@ -1,6 +1,6 @@
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
-namespace Priteno.Printing.Cascade.Sql
+namespace Optima.Printing.Cascade.Sql
 {
     /// <summary>
     /// Lazily built shared T-SQL parser and generator. The null check is not locked, so concurrent

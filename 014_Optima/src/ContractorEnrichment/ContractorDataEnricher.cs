@@ -37,7 +37,7 @@ internal class ContractorDataEnricher : IContractorDataEnricher
             // purchase ones.
             invoice.KatId = InvoiceRules.OutputIsSalesRegister(invoice.RejestrTyp) ? contractor.KatIDS : contractor.BuyerCategoryId;
             invoice.Kategoria = InvoiceRules.OutputIsSalesRegister(invoice.RejestrTyp) ? contractor.OpisS : contractor.OpisZ;
-            invoice.PaymentFormId = contractor.PaymentFormId;
+            invoice.FPlEId = contractor.PaymentFormId;
             // Overwrites any due date already set, counting from the acquisition date; with no
             // contractor term the due date equals that date, e.g. term 14 from 1 March gives 15
             // March.

@@ -1,15 +1,12 @@
 using CDNBase;
 using CDNDeklaracje;
 using CDNLib;
-using FastReport;
-using Optima.Core.Assemblies;
 using Optima.Core.Common;
-using Optima.Core.Enumerators;
 using Optima.Core.Services;
 using Optima.Results;
 using Optima.Results.Messages;
 
-namespace DeclarationMessages;
+namespace Optima.Core.Declarations;
 
 /// <summary>
 /// Builds error, warning and information messages tied to a declaration, each with title, message

@@ -1,9 +1,7 @@
-using KSeFConnector.View;
 using System.Xml.Serialization;
 using CDNBase;
 using CDNDeklaracje;
 using CDNLib;
-using Optima.Core.KSeF.Declarations.Services.Status;
 using Optima.Results;
 using Optima.Results.Messages;
 

@@ -24,7 +24,7 @@ namespace Fa2Mappers
         /// Builds one import record from a schema version 2 invoice; the envelope must carry a
         /// version 2 Faktura entity.
         /// </summary>
-        public override KSeFInvoiceDto Parse(KSeFClientHolder importer, InvoiceEnvelope invoice, string ksefNumber)
+        public override KSeFInvoiceDto Create(KSeFClientHolder importer, InvoiceEnvelope invoice, string ksefNumber)
         {
             // A null envelope or an entity of another schema version is rejected here instead of
             // being partly mapped.
@@ -36,7 +36,7 @@ namespace Fa2Mappers
 
             // The company's own tax number is compared with the seller's, so an invoice we issued
             // reads as a sale and any other one as a purchase.
-            var isIssuedByUs = entity.Podatnik.DaneIdentyfikacyjne.NIP == taxId;
+            var isIssuedByUs = entity.Podmiot1.DaneIdentyfikacyjne.NIP == taxId;
 
             var dto = new KSeFInvoiceDto
             {
@@ -67,33 +67,33 @@ namespace Fa2Mappers
             // On our own invoices the counterparty is the buyer, otherwise the seller.
             if (isIssuedByUs)
             {
-                dto.PelnaNazwa = entity.Nabywca?.DaneIdentyfikacyjne?.PelnaNazwa ?? String.Empty;
-                dto.NIP = entity.Nabywca?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
+                dto.PelnaNazwa = entity.Podmiot2?.DaneIdentyfikacyjne?.Nazwa ?? String.Empty;
+                dto.NIP = entity.Podmiot2?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
                 // Country or VAT prefix prefers the EU VAT number, then the EU code, then a
                 // foreign ID, then the country code; the first non-null result wins.
-                dto.NIPKraj = StringNormalizer.Normalize(entity.Nabywca?.DaneIdentyfikacyjne?.NrVatUE) ??
-                              entity.Nabywca?.DaneIdentyfikacyjne?.KodUE?.ToString() ??
-                              StringNormalizer.Normalize(entity.Nabywca?.DaneIdentyfikacyjne?.NrID) ??
-                              entity.Nabywca?.DaneIdentyfikacyjne?.KodKraju?.ToString();
+                dto.NIPKraj = StringNormalizer.Normalize(entity.Podmiot2?.DaneIdentyfikacyjne?.NrVatUE) ??
+                              entity.Podmiot2?.DaneIdentyfikacyjne?.KodUE?.ToString() ??
+                              StringNormalizer.Normalize(entity.Podmiot2?.DaneIdentyfikacyjne?.NrID) ??
+                              entity.Podmiot2?.DaneIdentyfikacyjne?.KodKraju?.ToString();
                 // The address is mapped onto the record returned by MapAddress, which replaces the
                 // local reference.
-                dto = MapAddress(dto, entity.Nabywca?.Adres);
-                dto.Email = entity.Nabywca?.Email ?? entity.Nabywca?.DaneKontaktowe?.FirstOrDefault()?.Email;
-                dto.Telefon = entity.Nabywca?.Telefon?.FirstOrDefault() ??
-                              entity.Nabywca?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
+                dto = MapAddress(dto, entity.Podmiot2?.Adres);
+                dto.Email = entity.Podmiot2?.Email ?? entity.Podmiot2?.DaneKontaktowe?.FirstOrDefault()?.Email;
+                dto.Telefon = entity.Podmiot2?.Telefon?.FirstOrDefault() ??
+                              entity.Podmiot2?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
             }
             else
             {
-                dto.PelnaNazwa = entity.Podatnik?.DaneIdentyfikacyjne?.PelnaNazwa ?? String.Empty;
-                dto.NIP = entity.Podatnik?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
+                dto.PelnaNazwa = entity.Podmiot1?.DaneIdentyfikacyjne?.Nazwa ?? String.Empty;
+                dto.NIP = entity.Podmiot1?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
                 // For a seller the explicit tax number prefix takes priority over the tax number
                 // itself.
-                dto.NIPKraj = entity.Podatnik?.PodatnikPrefiksNIP?.ToString() ??
-                              StringNormalizer.Normalize(entity.Podatnik?.DaneIdentyfikacyjne?.NIP);
-                dto = MapAddress(dto, entity.Podatnik?.Adres);
-                dto.Email = entity.Podatnik?.Email ?? entity.Podatnik?.DaneKontaktowe?.FirstOrDefault()?.Email;
-                dto.Telefon = entity.Podatnik?.Telefon?.FirstOrDefault() ??
-                              entity.Podatnik?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
+                dto.NIPKraj = entity.Podmiot1?.PodatnikPrefiksNIP?.ToString() ??
+                              StringNormalizer.Normalize(entity.Podmiot1?.DaneIdentyfikacyjne?.NIP);
+                dto = MapAddress(dto, entity.Podmiot1?.Adres);
+                dto.Email = entity.Podmiot1?.Email ?? entity.Podmiot1?.DaneKontaktowe?.FirstOrDefault()?.Email;
+                dto.Telefon = entity.Podmiot1?.Telefon?.FirstOrDefault() ??
+                              entity.Podmiot1?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
             }
 
             // Stores which server mode the importer was configured with.

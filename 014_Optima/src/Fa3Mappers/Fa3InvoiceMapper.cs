@@ -21,7 +21,7 @@ internal class Fa3InvoiceMapper : InvoiceMapperBase
     /// Same mapping as for version 2, but it expects the version 3 Faktura entity and sets
     /// different schema and system codes.
     /// </summary>
-    public override KSeFInvoiceDto Parse(KSeFClientHolder importer, InvoiceEnvelope invoice, string ksefNumber)
+    public override KSeFInvoiceDto Create(KSeFClientHolder importer, InvoiceEnvelope invoice, string ksefNumber)
     {
         // Anything other than a version 3 Faktura, including a null envelope, is rejected before
         // mapping.
@@ -33,7 +33,7 @@ internal class Fa3InvoiceMapper : InvoiceMapperBase
 
         // An invoice whose seller tax number equals ours becomes a sales record, which sets
         // register type 2; any other invoice sets type 1.
-        var isIssuedByUs = entity.Podatnik.DaneIdentyfikacyjne.NIP == taxId;
+        var isIssuedByUs = entity.Podmiot1.DaneIdentyfikacyjne.NIP == taxId;
 
         var dto = new KSeFInvoiceDto
         {
@@ -63,30 +63,30 @@ internal class Fa3InvoiceMapper : InvoiceMapperBase
         // otherwise.
         if (isIssuedByUs)
         {
-            dto.PelnaNazwa = entity.Nabywca?.DaneIdentyfikacyjne?.PelnaNazwa ?? String.Empty;
-            dto.NIP = entity.Nabywca?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
+            dto.PelnaNazwa = entity.Podmiot2?.DaneIdentyfikacyjne?.Nazwa ?? String.Empty;
+            dto.NIP = entity.Podmiot2?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
             // First non-null wins: EU VAT number, EU code, foreign ID, then country code.
-            dto.NIPKraj = StringNormalizer.Normalize(entity.Nabywca?.DaneIdentyfikacyjne?.NrVatUE) ??
-                          entity.Nabywca?.DaneIdentyfikacyjne?.KodUE?.ToString() ??
-                          StringNormalizer.Normalize(entity.Nabywca?.DaneIdentyfikacyjne?.NrID) ??
-                          entity.Nabywca?.DaneIdentyfikacyjne?.KodKraju?.ToString();
-            dto = MapAddress(dto, entity.Nabywca?.Adres);
-            dto.Email = entity.Nabywca?.Email ?? entity.Nabywca?.DaneKontaktowe?.FirstOrDefault()?.Email;
-            dto.Telefon = entity.Nabywca?.Telefon?.FirstOrDefault() ??
-                          entity.Nabywca?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
+            dto.NIPKraj = StringNormalizer.Normalize(entity.Podmiot2?.DaneIdentyfikacyjne?.NrVatUE) ??
+                          entity.Podmiot2?.DaneIdentyfikacyjne?.KodUE?.ToString() ??
+                          StringNormalizer.Normalize(entity.Podmiot2?.DaneIdentyfikacyjne?.NrID) ??
+                          entity.Podmiot2?.DaneIdentyfikacyjne?.KodKraju?.ToString();
+            dto = MapAddress(dto, entity.Podmiot2?.Adres);
+            dto.Email = entity.Podmiot2?.Email ?? entity.Podmiot2?.DaneKontaktowe?.FirstOrDefault()?.Email;
+            dto.Telefon = entity.Podmiot2?.Telefon?.FirstOrDefault() ??
+                          entity.Podmiot2?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
         }
         else
         {
-            dto.PelnaNazwa = entity.Podatnik?.DaneIdentyfikacyjne?.PelnaNazwa ?? String.Empty;
-            dto.NIP = entity.Podatnik?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
+            dto.PelnaNazwa = entity.Podmiot1?.DaneIdentyfikacyjne?.Nazwa ?? String.Empty;
+            dto.NIP = entity.Podmiot1?.DaneIdentyfikacyjne?.NIP ?? String.Empty;
             // The seller's tax number prefix is preferred over the tax number.
-            dto.NIPKraj = entity.Podatnik?.PodatnikPrefiksNIP?.ToString() ??
-                          StringNormalizer.Normalize(entity.Podatnik?.DaneIdentyfikacyjne?.NIP);
+            dto.NIPKraj = entity.Podmiot1?.PodatnikPrefiksNIP?.ToString() ??
+                          StringNormalizer.Normalize(entity.Podmiot1?.DaneIdentyfikacyjne?.NIP);
             // MapAddress returns the record that is used from here on.
-            dto = MapAddress(dto, entity.Podatnik?.Adres);
-            dto.Email = entity.Podatnik?.Email ?? entity.Podatnik?.DaneKontaktowe?.FirstOrDefault()?.Email;
-            dto.Telefon = entity.Podatnik?.Telefon?.FirstOrDefault() ??
-                          entity.Podatnik?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
+            dto = MapAddress(dto, entity.Podmiot1?.Adres);
+            dto.Email = entity.Podmiot1?.Email ?? entity.Podmiot1?.DaneKontaktowe?.FirstOrDefault()?.Email;
+            dto.Telefon = entity.Podmiot1?.Telefon?.FirstOrDefault() ??
+                          entity.Podmiot1?.DaneKontaktowe?.FirstOrDefault()?.Telefon;
         }
 
         dto.Server = MapConnectionMode(importer.Configuration().ConnectionMode);

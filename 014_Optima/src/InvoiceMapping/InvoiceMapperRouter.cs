@@ -20,7 +20,7 @@ internal class InvoiceMapperRouter : IInvoiceEnvelopeMapper
         _nip = config.GetValueOrDefault<string>("FirmaNIP").Replace("-","").Replace(" ","");
     }
     
-    public KSeFInvoiceDto Create(KSeFClientHolder client, InvoiceEnvelope dto, string buyerTaxIdentity)
+    public KSeFInvoiceDto Map(KSeFClientHolder client, InvoiceEnvelope dto, string buyerTaxIdentity)
     {
         // A null envelope and an envelope without an entity both throw the same exception.
         if(dto?.Entity is null)

@@ -1,7 +1,4 @@
-using KSeFConnector2.Extensions;
 using System.Threading.Tasks;
-using KSeFConnector2.Providers;
-using KSeFConnector2.Utils;
 using Microsoft.Extensions.Logging;
 using CDNDeklaracje;
 using Optima.Core.KSeF.Configuration;

@@ -1,16 +1,10 @@
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using CDNHandl;
 using KSeFConnector;
-using KSeFConnector.Const;
 using KSeFConnector.Entity;
-using KSeFConnector.View;
-using KSeFConnector2.Providers;
-using KSeFConnector2.Utils;
 using Microsoft.Extensions.Logging;
 using Optima.Core.KSeF.Configuration;
 using Optima.Core.KSeF.Token;
-using Optima.Core.KSeF.UpoSigningPrompt;
 
 namespace KSeFClientProvider;
 

@@ -122,7 +122,7 @@ internal class KSeFClientProvider2 : KSeFClientProvider.IClientProvider
         {
             ContextIdentifierValue = configuration.AuthenticationContextId,
             ContextIdentifierType = configuration.AuthenticationContextIdType,
-            ConnectionMode = configuration.IsTestEnvironment ? ConnectionMode.TEST : configuration.ConnectionMode,
+            ConnectionMode = configuration.IsTestEnvironment ? ConnectionMode.Test : configuration.ConnectionMode,
             ExchangeDirectory = configuration.ExchangeDirectory,
             AutoRefreshAccessToken = true,
             CurrentRefreshToken = refreshToken

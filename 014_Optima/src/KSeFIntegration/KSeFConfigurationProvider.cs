@@ -52,7 +52,8 @@ namespace KSeFIntegration
 
             return new KSeFConfigurationDto(
                 authenticationMethod,
-                connectionMode,
+                // The environment the client connects to: the test flag wins over the work mode.
+                isTestEnvironment ? KSeFConnector.Entity.Enums.ConnectionMode.Test : connectionMode,
                 identifier,
                 contextIdType,
                 exchangeDirectory,
@@ -89,16 +90,17 @@ namespace KSeFIntegration
         {
             var workMode = _optimaConfiguration.GetValueOrDefault<int>("KSeFTrybPracy");
 
-            // Code 0 is Hybrid, 1 is HybridSynchronous, 2 is Asynchronous; the codes do not follow
-            // the enum names' order, so remap with care.
+            // Code 0 is Hybrid, 1 is HybridSynchronous, 2 is Asynchronous. The work mode is no
+            // environment: every known mode connects to production (the test setting picks the
+            // test environment in the client provider), an unknown code stays an error.
             switch (workMode)
             {
                 case 1:
-                    return KSeFConnector.Entity.Enums.ConnectionMode.HybridSynchronous;
+                    return KSeFConnector.Entity.Enums.ConnectionMode.Production;
                 case 2:
-                    return KSeFConnector.Entity.Enums.ConnectionMode.Asynchronous;
+                    return KSeFConnector.Entity.Enums.ConnectionMode.Production;
                 case 0:
-                    return KSeFConnector.Entity.Enums.ConnectionMode.Hybrid;
+                    return KSeFConnector.Entity.Enums.ConnectionMode.Production;
                 default:
                     throw new IncorrectKsefConfigurationException($"Unable to determine KSeF work mode. Value: {workMode}");
             }

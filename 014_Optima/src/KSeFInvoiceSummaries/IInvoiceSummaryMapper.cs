@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using KSeFConnector.ApiKsef.Models.Invoices;
-using KSeFConnector2.Utils;
 using Microsoft.Extensions.Logging;
 using Optima.Core.KSeF.Imports.Dto;
 

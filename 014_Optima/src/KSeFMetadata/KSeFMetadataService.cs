@@ -173,7 +173,7 @@ namespace KSeFMetadata
         private async Task SaveInvoices(KSeFClientHolder context, IEnumerable<InvoiceSummary> invoiceSummary)
         {
             // Mapping, enrichment and saving run once per page, so each call saves one batch.
-            var invoice = invoiceComparison.ConvertToDto(context, invoiceSummary);
+            var invoice = invoiceComparison.Map(context, invoiceSummary);
             var invoiceEnriched = await this.EnrichInvoices(invoice);
             await contractorService.SaveMetadataBatch(invoiceEnriched);
         }

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using KSeF_net461.KSeF2.Services;
-using KSeFConnector2.Components.Repository;
-using KSeFConnector2.Entities;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Optima.Core.KSeF.Imports.Abstractions;
 using Optima.Core.KSeF.Imports.Dto;
-using Optima.Core.KSeF.Imports.Entity;
 using Optima.Core.KSeF.Token;
 using Optima.Core.Trade;
 

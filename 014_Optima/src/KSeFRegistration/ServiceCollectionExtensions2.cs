@@ -1,6 +1,9 @@
 using System.Runtime.CompilerServices;
 using Microsoft.Extensions.DependencyInjection;
 
+// The tests register the KSeF services the way AddOptimaCore does.
+[assembly: InternalsVisibleTo("Program.Tests")]
+
 namespace KSeFRegistration
 {
     internal static class ServiceCollectionExtensions2

@@ -1,11 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using KSeF_net461.KSeF2.Models;
-using KSeF_net461.KSeF2.Providers;
-using KSeF_net461.KSeF2.Services;
 using KSeFConnector.ApiKsef.Models.Authorization;
 using KSeFConnector.Entity;
-using KSeFConnector2.Services;
 using Microsoft.Extensions.Logging;
 using Optima.Core.KSeF.Token;
 

@@ -1,15 +1,9 @@
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using CDNConfig;
-using CDNHandl;
 using KSeFConnector;
 using KSeFConnector.ApiKsef.Models.Authorization;
-using KSeFConnector.Const;
 using KSeFConnector.Entity;
-using KSeFConnector.View;
-using KSeFConnector2.Utils;
 using Optima.Core.KSeF.Token;
-using Optima.Core.KSeF.UpoSigningPrompt;
 
 namespace KSeFTokenStore;
 

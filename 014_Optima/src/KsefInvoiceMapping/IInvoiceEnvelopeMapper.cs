@@ -1,12 +1,7 @@
 using System.Xml.Serialization;
 using CDNHeal;
-using ICDNPrac;
 using KSeFConnector.Entity;
-using KSeFConnector.View;
-using KSeFConnector2.Services;
 using Microsoft.Extensions.Logging;
-using Optima.Core.AssemblyHandlers;
-using Optima.Core.AssemblyHandlers.Reflection;
 using Optima.Core.Common;
 using Optima.Core.KSeF.Imports.Abstractions;
 using Optima.Core.KSeF.Imports.Dto;

@@ -28,7 +28,7 @@ namespace KsefInvoiceMapping
                 .Replace(" ", "");
         }
 
-        public IEnumerable<KSeFInvoiceMetadataDto> MapInvoices(KSeFClientHolder syncMode, IEnumerable<InvoiceSummary> invoices)
+        public IEnumerable<KSeFInvoiceMetadataDto> Map(KSeFClientHolder syncMode, IEnumerable<InvoiceSummary> invoices)
         {
             // ToList runs the mapping at once, so a bad connection mode or missing party throws
             // here rather than later during enumeration.
@@ -94,16 +94,16 @@ namespace KsefInvoiceMapping
         }
 
         /// <summary>
-        /// Maps the connection mode to the server id stored on the record: TEST gives 1, DEMO gives
-        /// 0 and PROD gives 2.
+        /// Maps the connection mode to the server id stored on the record: Test gives 1, Demo gives
+        /// 0 and Production gives 2.
         /// </summary>
         private static int GetServerId(ConnectionMode connectionMode)
         {
             switch (connectionMode)
             {
-                case ConnectionMode.TEST: return 1;
-                case ConnectionMode.DEMO: return 0;
-                case ConnectionMode.PROD: return 2;
+                case ConnectionMode.Test: return 1;
+                case ConnectionMode.Demo: return 0;
+                case ConnectionMode.Production: return 2;
                 default:
                     // Any other mode throws, which stops the whole batch in MapInvoices.
                     throw new ArgumentOutOfRangeException("connectionMode", "Incorrect KSeF connection mode");

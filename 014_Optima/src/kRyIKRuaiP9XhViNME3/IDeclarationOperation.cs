@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
 using CDNBase;
-using Optima.Core.KSeF.Declarations.Services;
-using Optima.Core.KSeF.Read;
 using Optima.Results;
 using Optima.Results.Messages;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Properties;
-using Meltalix.Data.Helpers;
 using Meltalix.Data.Items;
 
 namespace Meltalix.Data.ProgramFkItems

@@ -1,4 +1,3 @@
-using Meltalix.Data.Helpers;
 using Meltalix.Data.Items;
 using System;
 

@@ -1,5 +1,4 @@
 using Meltalix.Data.Events;
-using Meltalix.Data.Helpers;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.Properties;

@@ -173,7 +173,7 @@ namespace Optima.Printing.Abstractions.Printouts
                     parameter.DateTimeValue = Convert.ToDateTime(value);
                     break;
                 }
-                case DynamicParameterValueType.YesNo3State:
+                case DynamicParameterValueType.DateTime:
                 {
                     parameter.DateTimeValue = Convert.ToDateTime(value);
                     break;

@@ -1,4 +1,3 @@
-using Optima.Printing.Core.Helpers.DynamicLanguage;
 using Optima.Utils.DynamicLanguage.DynamicParameters;
 using Optima.Utils.DynamicLanguage.DynamicVariables;
 using Optima.Utils.DynamicLanguage.Services;

@@ -8,7 +8,6 @@ using Optima.Printing.Cascade.Parameters;
 using Optima.Printing.Cascade.Services;
 using Optima.Printing.DevicePrinting;
 using Optima.Printing.Enums;
-using Optima.Printing.Enums.Mapping;
 using Optima.Printing.Extensions;
 using Optima.Printing.Helpers.IO;
 using Optima.Printing.Printouts;

@@ -9,7 +9,9 @@ using Optima.Core.Common;
 using Optima.Core.Common.Login;
 using Optima.Core.Common.OptimaStampObject;
 using Optima.Core.Common.Progress;
+using Optima.Core.Declarations.Delete;
 using Optima.Core.DeclarationsService;
+using Optima.Core.FixedAssets;
 using Optima.Core.HrPayroll;
 using Optima.Core.Services;
 using Optima.Core.Trade;
@@ -77,6 +79,10 @@ namespace Microsoft.Extensions.DependencyInjection
 
             // Register Trade services
             serviceCollection.AddTrade();
+
+            serviceCollection.AddFixedAssets();
+
+            serviceCollection.AddDeleteDeclarationServices();
 
             // KSeF services use the KSeFTest app setting through the app settings provider
             // registered above.

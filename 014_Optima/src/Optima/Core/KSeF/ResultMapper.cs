@@ -1,4 +1,3 @@
-using KSeFConnector.Common;
 using Optima.Results;
 using Optima.Results.Messages;
 using Optima.Results.Messages.Abstraction;
@@ -8,6 +7,9 @@ using System.Linq;
 
 namespace Optima.Core.KSeF
 {
+    // Inside the namespace, so Result names the connector's result and not Optima.Results.Result.
+    using KSeFConnector.Common;
+
     /// <summary>
     /// Turns connector results into application results, with one message per known error source
     /// and a fallback so a failure never carries an empty message list.

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using CDNDeklaracje;
-using DeclarationDetailsModels;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
 using Optima.Core.DeclarationsService.CalculateInputData.Builders;
@@ -10,6 +9,7 @@ using Optima.Core.DeclarationsService.Models;
 using Optima.Core.DeclarationsService.Models.DeclarationObject;
 using Optima.Core.DeclarationsService.Models.InputDataApiModels;
 using Optima.Core.DeclarationsService.Models.InputDataApiModels.DeclarationDataModels.DeclarationsDetailsModels;
+using Optima.Core.DeclarationsService.Models.InputDataApiModels.DeclarationDataModels.DeclarationsDetailsModels.TaxReturnsModels.Pit11TaxReturnModel;
 using Optima.Results;
 
 namespace Optima.Core.DeclarationsService;
@@ -82,13 +82,13 @@ public class DeclarationsDataFlowManager : IDeclarationsDataFlowManager
                 Type: TypDeklarEnum.CitPd7aInd,
                 Version: 29
             } when operationType == "Calculate":
-                return await Calculate<DeclarationDetailsAdapter>(declarationHeader);
+                return await Calculate<Pit11TaxReturnInputData>(declarationHeader);
             case
             {
                 Type: TypDeklarEnum.CitPd7aInd,
                 Version: 29
             } when operationType == "CalculateWithForm":
-                return await CalculateWithForm<DeclarationDetailsAdapter>(declarationHeader);
+                return await CalculateWithForm<Pit11TaxReturnInputData>(declarationHeader);
             // The operation string must match one of the literals passed by Calculate or
             // CalculateWithForm exactly, otherwise even a supported type ends up here.
             default:
@@ -107,7 +107,7 @@ public class DeclarationsDataFlowManager : IDeclarationsDataFlowManager
                 Type: TypDeklarEnum.CitPd7aInd,
                 Version: 29
             }:
-                return await EditDeclaration<DeclarationDetailsAdapter>(deklNag, declarationHeader);
+                return await EditDeclaration<Pit11TaxReturnInputData>(deklNag, declarationHeader);
             default:
                 return Result.Fail($"Unsupported declaration type '{declarationHeader.Type}' with version '{declarationHeader.Version}' for edit operation.");
         }

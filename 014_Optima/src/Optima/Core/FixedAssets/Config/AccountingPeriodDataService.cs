@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Optima.Core.FixedAssets.Database.DataAccess;
 
 namespace Optima.Core.FixedAssets.Config
 {

@@ -1,15 +1,11 @@
 using CDNHlmn;
 using Dapper;
 using Microsoft.Extensions.DependencyInjection;
-using Optima.Abstraction;
 using Optima.Base;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
 using Optima.Core.KSeF.Abstractions;
-using Optima.Core.KSeF.DTO;
 using Optima.Core.KSeF.Exports.Resources;
-using Optima.DataAccess;
-using Optima.DataAccess.DTO;
 using Optima.Results;
 using Optima.Results.Messages;
 using System;

@@ -211,7 +211,7 @@ namespace Optima.Core.DeclarationsService.DeclarationsDbServices
                     return (int)value.DkE_WartoscM;
 
                 case DeklElemValueType.DateTime:
-                    return value.DkE_WartoscL.FromClarionDate();
+                    return DateTimeExtensions.FromClarionDate(value.DkE_WartoscL);
 
                 default:
                     throw new ArgumentOutOfRangeException(nameof(valueType), $"Unhandled DeklElemValueType: {valueType}");

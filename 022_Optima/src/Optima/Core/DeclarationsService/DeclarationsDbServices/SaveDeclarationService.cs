@@ -26,16 +26,13 @@ namespace Optima.Core.DeclarationsService.DeclarationsDbServices
             this.declarationElementsService = declarationElementsService;
         }
 
-        /// <summary>
-        /// Builds a new header, but the header is never added to the context. It is saved only if
-        /// the context already tracks it by some other route.
-        /// </summary>
         public async Task<Result> Save<T>(FullDeclaration<T> fullDeclaration)
             where T : class, IDeclarationDetails
         {
             var deklNag = CreateDeklNag(fullDeclaration.Header);
             deklNag.DeklElems = GetDeclarationElements(
                 fullDeclaration.CalculatedData, fullDeclaration.InputData, deklNag.DeklElems);
+            this.declarationsDbContext.DeklNag.Add(deklNag);
             await this.declarationsDbContext.SaveChangesAsync();
 
             return Result.Ok();

@@ -1367,7 +1367,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
             if (value != null)
             {
                 m_Value = value;
-                m_ValueReadFromRegistrySet = false;
+                m_ValueReadFromRegistrySet = true;
             }
         }
 
@@ -1417,7 +1417,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
             if (value != null)
             {
                 m_Value = value;
-                m_ValueReadFromRegistrySet = false;
+                m_ValueReadFromRegistrySet = true;
             }
         }
 

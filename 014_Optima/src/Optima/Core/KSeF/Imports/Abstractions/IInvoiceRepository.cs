@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Optima.Core.KSeF.Imports.Dto;
-using Optima.Core.KSeF.Imports.Entity;
 
 namespace Optima.Core.KSeF.Imports.Abstractions
 {

@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using KSeFConnector.Entity;
-using KSeFConnector2.Entities;
 using Optima.Core.KSeF.Imports.Dto;
-using Optima.Core.KSeF.Imports.Write;
 
 namespace Optima.Core.KSeF.Imports.Abstractions
 {

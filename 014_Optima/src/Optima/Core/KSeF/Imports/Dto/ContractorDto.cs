@@ -24,5 +24,13 @@ namespace Optima.Core.KSeF.Imports.Dto
         public string BuyerGeneralCode { get; set; }  // KodOgolny
         public string BuyerDetailedCode { get; set; }   // KodSzczegol
         public string OpisZ { get; set; }  // OpisSzczegol
+
+        /// <summary>
+        /// The column names ContractorRepository's query gives the id, payment form and buyer
+        /// category; Dapper fills the properties above through them.
+        /// </summary>
+        public int? KntId { set => ContractorId = value; }
+        public int? FPlId { set => PaymentFormId = value; }
+        public int? KatIDZ { set => BuyerCategoryId = value; }
     }
 }

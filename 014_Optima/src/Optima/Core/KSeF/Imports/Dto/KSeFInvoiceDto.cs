@@ -21,6 +21,10 @@ namespace Optima.Core.KSeF.Imports.Dto
         /// </summary>
         public int? PaymentFormCode { get; set; }
         /// <summary>
+        /// The payment form the repository stores as DKF_FplId: the one PaymentMethodEnricher found.
+        /// </summary>
+        public int? FplId => PaymentFormId;
+        /// <summary>
         /// A date here, unlike ContractorDto.TerminPlatnosci, which is an int.
         /// </summary>
         public DateTime? TerminPlatnosci { get; set; }

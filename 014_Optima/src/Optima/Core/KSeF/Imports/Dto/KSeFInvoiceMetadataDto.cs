@@ -18,6 +18,11 @@ namespace Optima.Core.KSeF.Imports.Dto
         
         /// <summary>Identyfikator formy płatności.</summary>
         public int? PaymentFormId { get; set; }
+
+        /// <summary>
+        /// The contractor's payment form (DKF_FplEID), set by ContractorDataEnricher.
+        /// </summary>
+        public int? FPlEId { get; set; }
         
         /// <summary>Termin płatności jako data.</summary>
         public DateTime? TerminPlatnosciE { get; set; }

@@ -13,8 +13,7 @@ namespace Optima.Core.KSeF.Imports.Exceptions
     public class KsefException : Exception
     {
         /// <summary>
-        /// No public constructor sets this, so it is null except when the exception is
-        /// deserialized.
+        /// Set by the constructor that takes both errors, and when the exception is deserialized.
         /// </summary>
         public string WebServiceError { get; }
         public string ComponentError { get; }
@@ -41,6 +40,15 @@ namespace Optima.Core.KSeF.Imports.Exceptions
         /// <param name="innerException"></param>
         public KsefException(string message, Exception innerException) : base(message, innerException)
         {
+        }
+
+        /// <summary>
+        /// Constructor with the errors of a failed connector result; the message joins them.
+        /// </summary>
+        public KsefException(string webServiceError, string componentError) : base(BuildMessage(webServiceError, componentError))
+        {
+            WebServiceError = webServiceError;
+            ComponentError = componentError;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace Optima.Core.Trade.Ean.Models
 
             // A null check sum, for a number shorter than Size-1 digits, yields an empty string,
             // which the caller stops on.
-            return !(checkSum < 0) ? $"{barCode}{checkSum}" : string.Empty;
+            return checkSum >= 0 ? $"{barCode}{checkSum}" : string.Empty;
         }
 
         public int Size

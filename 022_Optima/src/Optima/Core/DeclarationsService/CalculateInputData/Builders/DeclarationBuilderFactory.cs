@@ -1,6 +1,7 @@
-using DeclarationDetailsModels;
+using Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29;
 using Microsoft.Extensions.DependencyInjection;
 using Optima.Core.DeclarationsService.Models.InputDataApiModels.DeclarationDataModels.DeclarationsDetailsModels;
+using Optima.Core.DeclarationsService.Models.InputDataApiModels.DeclarationDataModels.DeclarationsDetailsModels.TaxReturnsModels.Pit11TaxReturnModel;
 using System;
 using System.Collections.Generic;
 
@@ -15,7 +16,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders
         /// </summary>
         private static readonly Dictionary<Type, Type> BuilderMap = new Dictionary<Type, Type>
         {
-            { typeof(DeclarationDetailsAdapter), typeof(DeclarationBuilderBase) },
+            { typeof(Pit11TaxReturnInputData), typeof(IPit11V29Builder) },
         };
 
         public DeclarationBuilderFactory(IServiceProvider serviceProvider)

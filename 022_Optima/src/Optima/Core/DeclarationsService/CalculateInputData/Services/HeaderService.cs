@@ -8,6 +8,7 @@ using Optima.Core.Common.Extensions;
 using Optima.Core.DeclarationsService.CalculateInputData.Helpers;
 using Optima.Core.DeclarationsService.Models.DeclarationObject;
 using Optima.Core.DeclarationsService.Models.InputDataApiModels.DeclarationDataModels.DeclarationsDetailsModels;
+using HeaderModel = Optima.Core.DeclarationsService.Models.InputDataApiModels.DeclarationDataModels.DeclarationsDetailsModels.HeaderModel;
 
 namespace Optima.Core.DeclarationsService.CalculateInputData.Services
 {

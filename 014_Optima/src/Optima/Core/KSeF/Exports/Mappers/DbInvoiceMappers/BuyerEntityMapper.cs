@@ -287,7 +287,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers
         {
             // For domestic sales and sales where the purchaser is the taxpayer, the cleaned tax
             // number goes straight into NIP. No country code is set, and the value may be empty.
-            if (exportTransactionType == ExportTransactionType.Domestic || exportTransactionType == ExportTransactionType.PurchaserIsTaxPayer)
+            if (exportTransactionType == ExportTransactionType.National || exportTransactionType == ExportTransactionType.PurchaserIsTaxPayer)
             {
                 result.DaneIdentyfikacyjne.NIP = nip;
             }

@@ -197,7 +197,7 @@ public class InvoiceDataMapper
             1 => TStawkaPodatku.Zwolniona,
             2 => vatRate switch
             {
-                0.00m when exportType is ExportTransactionType.PurchaserIsTaxPayer or ExportTransactionType.None
+                0.00m when exportType is ExportTransactionType.PurchaserIsTaxPayer or ExportTransactionType.National
                     => TStawkaPodatku.SprzedazZwolnionaZDostawWewnatrzwspolnotowych,
                 0.00m when exportType
                     is ExportTransactionType.IntraCommunity
@@ -219,9 +219,9 @@ public class InvoiceDataMapper
             },
             4 when vatRate == 0.00m && exportType is ExportTransactionType.PurchaserIsTaxPayer =>
                 TStawkaPodatku.BrakStawki,
-            4 when productType is ProductType.Services
+            4 when productType is ProductType.Service
                    && exportType is not ExportTransactionType.OutsideCountryTerritoryNPRate => TStawkaPodatku.NP,
-            4 when productType is ProductType.Services
+            4 when productType is ProductType.Service
                    && exportType is ExportTransactionType.OutsideCountryTerritoryNPRate => TStawkaPodatku.NP_P2,
             _ => TStawkaPodatku.Zwolniona,
         };
@@ -313,20 +313,20 @@ public class InvoiceDataMapper
         Mappers.DbInvoiceMappers.Models.DocumentHeaderModel documentHeaderModel, IDbConnection companyDbConnection)
     {
         // The && binds tighter than ||, so any cash advances alone make this a settlement invoice
-        // regardless of correction type; the NotCorrection check applies only to the
+        // regardless of correction type; the NoCorrection check applies only to the
         // settled-advances branch.
         if (invoiceData.DocumentCashAdvances is not null
             && invoiceData.DocumentCashAdvances.Any()
             || invoiceData.DocumentSettledCashAdvances is not null
             && invoiceData.DocumentSettledCashAdvances.Any()
-            && (CorrectionType)documentHeaderModel.CorrectionType == CorrectionType.NotCorrection)
+            && (CorrectionType)documentHeaderModel.CorrectionType == CorrectionType.NoCorrection)
         {
             result.RodzajFaktury = TRodzajFaktury.ROZ;
             return;
         }
 
         // A value-only correction is always KOR, without the advance lookups below.
-        if ((CorrectionType)documentHeaderModel.CorrectionType == CorrectionType.OnlyValue)
+        if ((CorrectionType)documentHeaderModel.CorrectionType == CorrectionType.ValueCorrection)
         {
             result.RodzajFaktury = TRodzajFaktury.KOR;
             return;
@@ -334,7 +334,7 @@ public class InvoiceDataMapper
 
         // For other correction types, related advance invoices marked to be included make it a
         // settlement correction (KOR_ROZ).
-        if ((CorrectionType)documentHeaderModel.CorrectionType > CorrectionType.NotCorrection)
+        if ((CorrectionType)documentHeaderModel.CorrectionType > CorrectionType.NoCorrection)
         {
             var advanceNumberCount = await companyDbConnection.QueryFirstOrDefaultAsync<int>(
                 "SELECT count(TrZ_NumerPelny) from CDN.TraFakZaliczkowe where TrZ_Uwzgledniac = 1 and TrZ_TrNID = @relatedDocumentId",

@@ -114,7 +114,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.DocumentHaMagInvoiceMappers
         {
             // Domestic and purchaser-is-taxpayer transactions carry a bare tax number; other
             // transactions get a country code through the EU or non-EU path.
-            if (transactionType == ExportTransactionType.Domestic || transactionType == ExportTransactionType.PurchaserIsTaxPayer)
+            if (transactionType == ExportTransactionType.National || transactionType == ExportTransactionType.PurchaserIsTaxPayer)
             {
                 result.DaneIdentyfikacyjne!.NIP = nip;
             }

@@ -83,7 +83,7 @@ public class ComPayerRecipientMapper
         {
             var entity = new Podmiot3
             {
-                Podmiot3Rola = TRolaPodmiotu3.Platnik,
+                Podmiot3Rola = TRolaPodmiotu3.Item6,
                 DaneIdentyfikacyjne = new DaneIdentyfikacyjnePodmiot3()
             };
                 
@@ -235,7 +235,7 @@ public class ComPayerRecipientMapper
         {
             var entity = new Podmiot3
             {
-                Podmiot3Rola = TRolaPodmiotu3.Odbiorca,
+                Podmiot3Rola = TRolaPodmiotu3.Item2,
                 DaneIdentyfikacyjne = new DaneIdentyfikacyjnePodmiot3()
             };    
 

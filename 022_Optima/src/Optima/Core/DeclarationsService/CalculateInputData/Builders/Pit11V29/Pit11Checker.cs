@@ -93,7 +93,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
             // Contributions are skipped only when all three type codes match and the standard type
             // is outside the basis-taxable social contribution set.
             return payout.TaxType == 1 &&
-                   payout.PayoutHealthContributionType == 2 &&
+                   payout.HealthContributionType == 2 &&
                    payout.SocialTaxContributionType == 2 &&
                    !_standardTypesForBasisTaxableSocialContribution.Contains(payout.StandardType);
         }

@@ -114,7 +114,7 @@ internal sealed class Pit11PayoutsProcessor : IPit11PayoutsProcessor
                         // Contributions are skipped only for tax type 1 with both contribution
                         // types set to 2, unless the standard type is one whose contributions are
                         // a taxable basis.
-                        if (!(payout.TaxType == 1 && payout.PayoutHealthContributionType == 2 && payout.SocialTaxContributionType == 2 && !_checker.IsStandardTypeForBasisTaxableSocialContribution(payout.StandardType)))
+                        if (!(payout.TaxType == 1 && payout.HealthContributionType == 2 && payout.SocialTaxContributionType == 2 && !_checker.IsStandardTypeForBasisTaxableSocialContribution(payout.StandardType)))
                         {
                             inputData.TaxpayerIncome.Contributions.SocialContributionsOdl += payout.PensionContribution;
                             inputData.TaxpayerIncome.ExemptRevenue.HealthContributions += payout.HealthInsuranceContribution;
@@ -122,11 +122,11 @@ internal sealed class Pit11PayoutsProcessor : IPit11PayoutsProcessor
 
                         // A full exemption with no recorded cause looks up the taxpayer's
                         // exemption for that month and treats it as retirement-age exempt.
-                        if (payout.AdvanceTaxExempted == TaxAdvanceExemptionType.FullExemption && payout.AdvanceTaxExemptionCause == TaxAdvanceExemptionCause.Undefined)
+                        if (payout.AdvanceTaxExempted == TaxAdvanceExemptionType.FullExemption && payout.AdvanceTaxExemptionCause == TaxAdvanceExemptionCause.None)
                         {
                             TaxAdvanceExemptionCause pitExemption = await _taxpayerDataHelper.GetPitExemption(inputData.Taxpayer.Id, payout.DeclarationYear, payout.DeclarationMonth);
 
-                            if (pitExemption != TaxAdvanceExemptionCause.Undefined && pitExemption != TaxAdvanceExemptionCause.NoExemption) 
+                            if (pitExemption != TaxAdvanceExemptionCause.None) 
                             {
                                 advanceExemptionType = TaxAdvanceExemptionDetailedType.RetirementAgeWithExemption;
                                 _exemptProcessor.SetExemptRevenueType(inputData, pitExemption);
@@ -143,7 +143,7 @@ internal sealed class Pit11PayoutsProcessor : IPit11PayoutsProcessor
                         // exempted payout that resolved to None goes to other-sources income
                         // instead.
                         bool isExemptionTypeValid = 
-                            advanceExemptionType == TaxAdvanceExemptionDetailedType.None && payout.AdvanceTaxExempted == TaxAdvanceExemptionType.NoExemption
+                            advanceExemptionType == TaxAdvanceExemptionDetailedType.None && payout.AdvanceTaxExempted == TaxAdvanceExemptionType.None
                             || advanceExemptionType is not TaxAdvanceExemptionDetailedType.None;
 
                         if (isMaleMaternityPositionCode && isMaternityBenefitSocialTaxCode && isExemptionTypeValid)

@@ -61,7 +61,7 @@ internal class Pit11StandardPayoutTypesProcessor : IPit11StandardPayoutTypesProc
 
         if (payout.StandardType == Pit11StandardTypes.ContractIncome)
         {
-            inputData.TaxpayerIncome.ContractIncome.Income += payout.Value;
+            inputData.TaxpayerIncome.ContractIncome.Revenue += payout.Value;
             inputData.TaxpayerIncome.ContractIncome.Costs += payout.Costs;
             // AdvanceTax is cast to decimal, so it is held as another numeric type; every tax
             // total below adds it the same way.

@@ -1,32 +1,5 @@
-using DeclarationSaving;
-using DeclarationWriting;
 using Microsoft.Extensions.DependencyInjection;
-using Pit11.AdvanceExemptions;
-using Pit11.Eligibility;
-using Pit11.Exemptions;
-using Pit11.Kup50Base;
-using Pit11.Kup50Income;
-using Pit11.OthersValidation;
-using Pit11.PayoutAdjustments;
-using Pit11.PayoutLoading;
-using Pit11.PayoutTypes;
-using Pit11.RowChecks;
-using Pit11.Validation;
-using Pit11Analysis;
-using Pit11Calculation;
-using Pit11EmploymentCalculation;
-using Pit11Handling;
 using Pit11InputData;
-using Pit11InputDataBuilders;
-using Pit11PayoutRepository;
-using Pit11Payouts;
-using Pit11Payouts2;
-using Pit11ReturnMapping;
-using Pit11RevenueMapping;
-using PayrollIncomeCalculation;
-using PitRAttachments;
-using RevenueCostAllocation;
-using TaxAdvanceExemption;
 
 namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
 {
@@ -39,27 +12,23 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
         public static IServiceCollection AddPit11V29Services(this IServiceCollection serviceCollection)
         {
             serviceCollection.AddScoped<IPitRAttachment, PitRAttachmentBuilder>();
-            // Registered as DeclarationBuilderBase rather than IInputDataBuilder, so only
-            // resolving the base type yields this builder.
-            serviceCollection.AddScoped<DeclarationBuilderBase, Pit11InputDataBuilder>();
-            serviceCollection.AddScoped<IPayoutLoader, Pit11PayoutRepositoryImpl>();
-            serviceCollection.AddScoped<IPayoutRowChecks, Pit11ReturnMapper>();
-            serviceCollection.AddScoped<IPit11Calculator, Pit11PayoutAnalyzer>();
-            serviceCollection.AddScoped<IPayoutValidator, Pit11PayoutProcessor>();
-            // The service types are paired with implementations whose names differ from the
-            // interface roles, so check the implementation type here before changing either side.
-            serviceCollection.AddScoped<IEligibilityChecker, IPit11PayoutRowProvider>();
-            serviceCollection.AddScoped<IDeclarationWriter, IncomeCalculator>();
-            serviceCollection.AddScoped<IDeclarationSaver, PitRAttachmentLoader>();
-            serviceCollection.AddScoped<IOthersPayoutValidator, Pit11RevenueMapper>();
+            serviceCollection.AddScoped<IPit11V29Builder, Pit11V29Builder>();
+            serviceCollection.AddScoped<IPit11PayoutsLoader, Pit11PayoutsLoader>();
+            serviceCollection.AddScoped<IPit11ScanService, Pit11ScanService>();
+            serviceCollection.AddScoped<IPit11PayoutsProcessor, Pit11PayoutsProcessor>();
+            serviceCollection.AddScoped<IPit11IncomeAdjuster, Pit11IncomeAdjuster>();
+            serviceCollection.AddScoped<IPit11PostProcessor, Pit11PostProcessor>();
+            serviceCollection.AddScoped<IPit11PitRAttachmentService, Pit11PitRAttachmentService>();
+            serviceCollection.AddScoped<IPit11OthersPayoutProcessor, Pit11OthersPayoutProcessor>();
             serviceCollection.AddScoped<IPit11Checker, Pit11Checker>();
-            serviceCollection.AddScoped<IExemptionService, Pit11PayoutCalculator>();
-            serviceCollection.AddScoped<IPit11PayoutHandler, DeclarationRuleCheckerImpl>();
-            serviceCollection.AddScoped<IPayoutAdjuster, Pit11EmploymentIncomeCalculator>();
-            serviceCollection.AddScoped<IKup50IncomeApplier, Kup50Calculator>();
-            serviceCollection.AddScoped<IPayoutTypeApplier, TaxpayerDataHelper2>();
-            serviceCollection.AddScoped<IKup50BaseSetter, HeaderService2>();
-            serviceCollection.AddScoped<IAdvanceExemptionWriter, AdvanceExemptionCalculator>();
+            serviceCollection.AddScoped<IPit11StandardPayoutTypesProcessor, Pit11StandardPayoutTypesProcessor>();
+            serviceCollection.AddScoped<IPit11ExemptProcessor, Pit11ExemptProcessor>();
+            serviceCollection.AddScoped<IPit11BasisTaxProcessor, Pit11BasisTaxProcessor>();
+            serviceCollection.AddScoped<IPit11MaternityBenefitsProcessor, Pit11MaternityBenefitsProcessor>();
+            serviceCollection.AddScoped<IPit11Position1Processor, Pit11Position1Processor>();
+            serviceCollection.AddScoped<IPit11Under26LimitProcessor, Pit11Under26LimitProcessor>();
+            serviceCollection.AddScoped<IPit11RetirementProcessor, Pit11RetirementProcessor>();
+            serviceCollection.AddScoped<IPit11StandardEmploymentProcessor, Pit11StandardEmploymentProcessor>();
 
             // Returns the same collection so calls can be chained.
             return serviceCollection;

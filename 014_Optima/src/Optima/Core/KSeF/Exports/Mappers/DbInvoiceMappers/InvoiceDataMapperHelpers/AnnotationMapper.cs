@@ -1,5 +1,6 @@
 using Dapper;
 using KSeFConnector.Entity.Faktura.Base;
+using FA = KSeFConnector.Entity.Faktura.FA3.FA;
 using Optima.Core.Abstractions;
 using Optima.Core.KSeF.Exports.Dto;
 using Optima.Core.KSeF.Exports.Dto.Enums;

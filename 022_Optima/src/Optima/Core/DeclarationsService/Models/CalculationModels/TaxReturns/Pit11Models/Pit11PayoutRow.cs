@@ -98,7 +98,7 @@ namespace Optima.Core.DeclarationsService.Models.CalculationModels.TaxReturns.Pi
         /// 3 - Other amounts paid to self-employed persons - health insurance obligatory
         /// 4 - With HealthInsuranceContributionIsZero==true; health insurance in amount of 0
         /// </summary>
-        public int PayoutHealthContributionType { get; set; }
+        public int HealthContributionType { get; set; }
         /// <summary>
         /// For type of payout. To be used in list payouts.
         /// </summary>

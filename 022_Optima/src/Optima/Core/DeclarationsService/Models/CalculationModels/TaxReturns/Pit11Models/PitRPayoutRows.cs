@@ -14,7 +14,7 @@ namespace Optima.Core.DeclarationsService.Models.CalculationModels.TaxReturns.Pi
         /// <summary>
         /// Number of an appropriate PozycjaR in PIT-R
         /// </summary>
-        public int PositionOnPitR { get; set; }
+        public PositionOnPitRType PositionOnPitR { get; set; }
         /// <summary>
         /// Value of earning
         /// </summary>

@@ -1,0 +1,14 @@
+using Optima.Core.KSeF.Imports.Dto;
+
+namespace M0FM3NeTAgSN6vgeycL;
+
+internal static class InvoiceRules
+{
+    /// <summary>
+    /// True when an imported invoice goes to the sales register (RegisterType.Sales).
+    /// </summary>
+    public static bool OutputIsSalesRegister(int registerType)
+    {
+        return registerType == (int)RegisterType.Sales;
+    }
+}

@@ -1,0 +1,21 @@
+using CommandHandlers;
+using Microsoft.Extensions.DependencyInjection;
+using Optima.Core.Declarations.Dra.Subservices;
+using Optima.Core.Declarations.Lock.Resources;
+
+namespace Optima.Core.AssemblyHandlers
+{
+    /// <summary>
+    /// Registers the declaration command handlers of this assembly.
+    /// </summary>
+    public static class AssemblyHandlersExtension
+    {
+        public static IServiceCollection AddAssemblyHandlers(this IServiceCollection serviceCollection)
+        {
+            serviceCollection.AddScoped<kRyIKRuaiP9XhViNME3.IDeclarationOperation, EdeclarationCommandHandler>();
+            serviceCollection.AddScoped<ISendToZusService, DeclarationZusSender>();
+            serviceCollection.AddScoped<IDeclarationLockResourceService, DeclarationLockResourceService>();
+            return serviceCollection;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Common.Konektor.Events
+{
+    public delegate void InfoEventHandler(object sender, InfoEvent e);
+}

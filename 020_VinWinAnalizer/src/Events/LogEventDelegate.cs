@@ -1,0 +1,4 @@
+namespace VinWin.Analizer.Events
+{
+    public delegate void LogEventDelegate(LogEvent e);
+}

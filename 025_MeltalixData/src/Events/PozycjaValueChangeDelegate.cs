@@ -1,0 +1,4 @@
+namespace Meltalix.Data.Events
+{
+    public delegate void PozycjaValueChangeDelegate(PozycjaValueChange e);
+}

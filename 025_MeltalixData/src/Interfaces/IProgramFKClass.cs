@@ -1,0 +1,36 @@
+using Common.Enums;
+using Meltalix.Data.Items;
+using Meltalix.Data.ProgramFkItems;
+using System;
+using System.Collections.Generic;
+
+namespace Meltalix.Data.Interfaces
+{
+    /// <summary>
+    /// A connection to one accounting program: session, cached lists and the queries the modules
+    /// run against it.
+    /// </summary>
+    public interface IProgramFKClass
+    {
+        ProgramFKTyp TypProgramu { get; }
+        FirmaDane Firma { get; }
+        bool ParamsLoaded { get; }
+        List<IKontrahentItem> KontrahenciList { get; }
+        List<string> FormyPlatnosci { get; }
+        List<StawkaVat> NazwyStawekVat { get; }
+
+        void Init(IContextApp contextApp);
+        bool Zaloguj(string server, string catalog, string userID, string pass, bool winAuth, object dodatkowe, out string err);
+        void Wyloguj();
+
+        string GetDatabaseName(string firma);
+        bool FakturaSprzExist(DateTime dataDok, string nip, decimal nettoRazem);
+        int GetIloscDokByOkres(TypRejestru typRejestru, DateTime okres, string firma);
+        List<PreliminarzItem> GetPreliminarzByPodmiot(DateTime dataOd, DateTime dataDo, string podmiotId);
+        List<PreliminarzItem> GetPreliminarzPrzeterminowaneByPodmiot(string firma, DateTime data, string podmiotId);
+        List<PreliminarzItem> LoadPrzeliminarzData(LoadPreliminarzParams p);
+        ExistResult KontrahentExistByNip(string nip);
+        bool KontrahentExistByPESEL(string pesel);
+        bool KontrahentKodExist(string kod);
+    }
+}

@@ -1,0 +1,35 @@
+using Meltalix.Data.Interfaces;
+
+namespace Meltalix.Data.Items
+{
+    /// <summary>
+    /// A contractor of the accounting program with its address and contacts.
+    /// </summary>
+    public class KontrahentItem : IKontrahentItem
+    {
+        public int ID { get; set; }
+        public string NIP { get; set; } = string.Empty;
+        public string PESEL { get; set; } = string.Empty;
+        public string Akronim { get; set; } = string.Empty;
+        public string Nazwa { get; set; } = string.Empty;
+        public string Regon { get; set; } = string.Empty;
+        public string IsoCode { get; set; } = string.Empty;
+        public string Ulica { get; set; } = string.Empty;
+        public string NrDomu { get; set; } = string.Empty;
+        public string NrLokalu { get; set; } = string.Empty;
+        public string KodPocztowy { get; set; } = string.Empty;
+        public string Miejscowosc { get; set; } = string.Empty;
+        public string Poczta { get; set; } = string.Empty;
+        public string Gmina { get; set; } = string.Empty;
+        public string Powiat { get; set; } = string.Empty;
+        public string Wojewodztwo { get; set; } = string.Empty;
+        public string Email { get; set; } = string.Empty;
+        public string Telefon { get; set; } = string.Empty;
+        public string StronaWWW { get; set; } = string.Empty;
+
+        public override string ToString()
+        {
+            return $"{Akronim} {Nazwa}";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// State flag of a declaration.
+    /// </summary>
+    public enum BoolDeklFlag
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Income tax rule of a taxpayer.
+    /// </summary>
+    public enum PodatekDochodowy
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// VAT rate as read from a scanned document.
+    /// </summary>
+    public enum StawkaVatMob
+    {
+        bezVat,
+        NP,
+        ZW,
+        vat00,
+        vat05,
+        vat08,
+        vat23
+    }
+}

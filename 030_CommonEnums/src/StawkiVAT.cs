@@ -1,0 +1,10 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// VAT rate symbols.
+    /// </summary>
+    public enum StawkiVAT
+    {
+        Vat_23
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Company section a declaration belongs to.
+    /// </summary>
+    public enum TypDeklaracjiDzialFirmy
+    {
+        Rejestr_VAT7,
+        Rejestr_PIT4
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Core.Interfaces
+{
+    /// <summary>
+    /// Marks the parameter object handed to a progress worker.
+    /// </summary>
+    public interface IProgressOption
+    {
+    }
+}

@@ -1,0 +1,44 @@
+using Common.Enums;
+using Common.SimpleLogger;
+using Meltalix.App;
+using Meltalix.Data.Interfaces;
+using Meltalix.DB;
+using Meltalix.DB.Model;
+using NHibernate;
+using System;
+using System.Diagnostics;
+
+namespace Meltalix.Business
+{
+    /// <summary>
+    /// The running program: its database session, the chosen accounting program, the signed-in
+    /// user and the main window.
+    /// </summary>
+    public class ContextApp : IContextApp
+    {
+        public static ProgramFKTyp PROGRAM_TYP { get; set; }
+        public static string LastLoginUser { get; set; } = string.Empty;
+        public static string LastLoginPassword { get; set; } = string.Empty;
+        public static string API_KEY { get; set; } = string.Empty;
+
+        public ISessionFactory SessionFactory { get; private set; }
+        public ISession DbSession { get; private set; }
+        public MainAppForm MainAppForm { get; set; }
+        public Process ApiProcess { get; set; }
+        public Users LoginUser { get; set; }
+
+        /// <summary>
+        /// Opens the program database (creating it when new) and the session the modules share.
+        /// </summary>
+        public void OpenDb(string dbPath)
+        {
+            SessionFactory = DbCore.Init(dbPath);
+            DbSession = SessionFactory.OpenSession();
+        }
+
+        public void AddLogEx(string index, Exception ex)
+        {
+            LogFile.AddLogEx(ex, index);
+        }
+    }
+}

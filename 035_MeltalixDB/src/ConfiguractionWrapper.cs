@@ -1,0 +1,41 @@
+using Common.Enums;
+using Meltalix.DB.Model;
+using NHibernate;
+using NHibernate.Linq;
+using System;
+using System.Linq;
+
+namespace Meltalix.DB
+{
+    /// <summary>
+    /// Reads and writes the program's settings (table Konfiguracja), one row for each field.
+    /// </summary>
+    public static class ConfiguractionWrapper
+    {
+        /// <summary>
+        /// The field's value converted to T; default(T) when the field has never been set.
+        /// </summary>
+        public static T GetConfigValue<T>(KonfiguracjaField field, ISession session)
+        {
+            var pole = field.ToString();
+            var row = session.Query<Konfiguracja>().FirstOrDefault(k => k.Pole == pole);
+            if (row == null || row.Wartosc == null)
+            {
+                return default(T);
+            }
+            return (T)Convert.ChangeType(row.Wartosc, typeof(T));
+        }
+
+        public static void SetConfigValue(KonfiguracjaField field, object value, ISession session)
+        {
+            var pole = field.ToString();
+            var row = session.Query<Konfiguracja>().FirstOrDefault(k => k.Pole == pole) ?? new Konfiguracja { Pole = pole };
+            row.Wartosc = Convert.ToString(value);
+            using (var transaction = session.BeginTransaction())
+            {
+                session.SaveOrUpdate(row);
+                transaction.Commit();
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Meltalix.DB.Extensions;
+using Meltalix.DB.Model;
+using NHibernate;
+using NHibernate.Linq;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Meltalix.DB
+{
+    /// <summary>
+    /// Common reads of the program database.
+    /// </summary>
+    public static class DataLoaders
+    {
+        /// <summary>
+        /// Clients ordered by login; only active ones when tylkoAktywni, and deleted ones only when
+        /// zUsunietymi.
+        /// </summary>
+        public static List<Kontrahenci> LoadKontrahenci(ISession session, bool tylkoAktywni, bool zUsunietymi)
+        {
+            var q = session.Query<Kontrahenci>();
+            if (tylkoAktywni)
+            {
+                q = q.Where(k => k.Aktywny);
+            }
+            if (!zUsunietymi)
+            {
+                q = q.Where(k => !k.Usuniety);
+            }
+            return q.OrderBy(k => k.OptimaLogin).ToList();
+        }
+
+        /// <summary>
+        /// Active users ordered by name.
+        /// </summary>
+        public static List<UserExt> UsersActiveExt(ISession session)
+        {
+            return session.Query<Users>().Where(u => u.Aktywny).OrderBy(u => u.Name).ToList()
+                .Select(u => new UserExt { User = u }).ToList();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Meltalix.DB.Model;
+using NHibernate.Mapping.ByCode;
+using NHibernate.Mapping.ByCode.Conformist;
+
+namespace Meltalix.DB.Mappings
+{
+    public class KontrahenciMap : ClassMapping<Kontrahenci>
+    {
+        public KontrahenciMap()
+        {
+            Table("Kontrahenci");
+            Id(x => x.ID, m => m.Generator(Generators.Native));
+            Property(x => x.OptimaLogin);
+            Property(x => x.NIP);
+            Property(x => x.BazaBiuraKod);
+            Property(x => x.Email);
+            Property(x => x.WindykacjaEmail);
+            Property(x => x.Aktywny);
+            Property(x => x.Usuniety);
+            Property(x => x.Zablokowany);
+            Property(x => x.StatusKlienta);
+            ManyToOne(x => x.SchematWindykacji, m => m.Column("SchematWindykacjiID"));
+            Bag(x => x.FakturyWindykacja, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
+            Bag(x => x.PodatnikParametry, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Common.Enums;
+using System.Collections.Generic;
+
+namespace Meltalix.DB.Model
+{
+    /// <summary>
+    /// A client of the accounting office, with its debt-collection state and its tax parameters.
+    /// </summary>
+    public class Kontrahenci
+    {
+        public virtual int ID { get; set; }
+        public virtual string OptimaLogin { get; set; }
+        public virtual string NIP { get; set; }
+        public virtual string BazaBiuraKod { get; set; }
+        public virtual string Email { get; set; }
+        public virtual string WindykacjaEmail { get; set; }
+        public virtual bool Aktywny { get; set; } = true;
+        public virtual bool Usuniety { get; set; }
+        public virtual bool Zablokowany { get; set; }
+        public virtual StatusKlienta StatusKlienta { get; set; }
+        public virtual SchematWindykacji SchematWindykacji { get; set; }
+        public virtual IList<SchematWindFakturaFk> FakturyWindykacja { get; set; } = new List<SchematWindFakturaFk>();
+        public virtual IList<PodatnikParametry> PodatnikParametry { get; set; } = new List<PodatnikParametry>();
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the DevExpress WinForms suite: BarEditItem, a bar item holding an editor for its
+// repository item (a date, look-up, ...), shown in the ToolStrip; EditValue is the editor's value.
+namespace DevExpress.XtraBars
+{
+    using System;
+    using System.Windows.Forms;
+    using DevExpress.XtraEditors;
+    using DevExpress.XtraEditors.Repository;
+
+    public class BarEditItem : BarItem
+    {
+        object editValue;
+        BaseEdit editor;
+
+        public RepositoryItem Edit { get; set; }
+        public int EditWidth { get; set; } = 100;
+
+        public object EditValue
+        {
+            get => editValue;
+            set
+            {
+                if (Equals(editValue, value)) return;
+                editValue = value;
+                if (editor != null) editor.EditValue = value;
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler EditValueChanged;
+
+        protected override ToolStripItem CreateItem()
+        {
+            editor = BaseEdit.CreateFor(Edit);
+            editor.Width = EditWidth;
+            editor.EditValue = editValue;
+            editor.EditValueChanged += (s, e) => EditValue = editor.EditValue;
+            return new ToolStripControlHost(editor);
+        }
+    }
+}

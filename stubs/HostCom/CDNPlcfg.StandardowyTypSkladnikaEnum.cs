@@ -1,0 +1,56 @@
+// Stand-in for the accounting host's COM automation API, library CDNPlcfg: the standard type of a
+// payout component (the TWP_Standardowy column). The members are the names the PIT-11 calculation
+// (022) uses; the values are the stand-in's own, except where the code fixes them: Pit is the 17
+// another caller casts, and 3, 6-12, 505, 506, 513 and 601-604 (compared by number) stay unnamed.
+namespace CDNPlcfg
+{
+    public enum StandardowyTypSkladnikaEnum
+    {
+        Pit = 17,
+        GodzinyNadliczbowe = 20,
+        MaximumPodstawyWobecPracowników = 21,
+        MaximumPodstawyWobecUmowOPracę = 22,
+        NagrodaEmeryta = 23,
+        NagrodaEmerytowUmowa = 24,
+        NagrodaRencisty = 25,
+        PrzychCzasSwolnNEm = 26,
+        PrzychCzasSwolnNUm = 27,
+        PrzychCzasSwolnNUm26 = 28,
+        PrzychCzasSwolnUmPracaSpWksiega = 29,
+        PrzychPracaNKsiegPrzekrocz26Um = 30,
+        PrzychPracaNKsiegPrzekrocz26UmKup50 = 31,
+        PrzychPracaNKsiegaEm = 32,
+        PrzychPracaNKsiegaEmKup50 = 33,
+        PrzychSwolnZlecUmAutSpWksiega = 34,
+        PrzychZUmNKsiegPrzekrocz26 = 35,
+        PrzychZUmNKsiegaSpWksieg = 36,
+        PrzychZUmowNKsiegaPrzekroczenie67lat = 37,
+        PrzychZasilekMacPrzekrocz26Um = 38,
+        PrzychZasilekMacPrzekrocz67Lat = 39,
+        PrzychZasilekMacSwolnionyArt21Pt148 = 40,
+        PrzychZasilekMacierZWchodzuNKsiega = 41,
+        PrzychZwolPracaArt21Pkt152Do154Um152 = 42,
+        PrzychZwolPracaArt21Pkt152Do154Um153 = 43,
+        PrzychZwolPracaArt21Pkt152Do154Um154 = 44,
+        PrzychZwolUmowaZlArt21Pkt152Do154Um152 = 45,
+        PrzychZwolUmowaZlArt21Pkt152Do154Um153 = 46,
+        PrzychZwolUmowaZlArt21Pkt152Do154Um154 = 47,
+        PrzychZwolZasilMacArt21Pkt152Do154Um152 = 48,
+        PrzychZwolZasilMacArt21Pkt152Do154Um153 = 49,
+        PrzychZwolZasilMacArt21Pkt152Do154Um154 = 50,
+        SkladkiEmTytkRentUbezp = 51,
+        SkladkiEmerytUbezpPozostale = 52,
+        SkladkiEmerytUbezpPrzekrocz26 = 53,
+        UrlopBezpłatny = 54,
+        UrlopDodatkowy = 55,
+        Wynagrodzenie = 56,
+        WynagrodzenieOrazNagrodyEmerytowUmowa = 57,
+        WynagrodzenieOsobyOtrzymującejSwiadJednoczesnieZEm = 58,
+        WynagrodzenieOtrzymaneWczesniejNizPrzedPrzejsciemNaEmeryture = 59,
+        WynagrodzenieOtrzymaneWczesnijNizPrzedPrzejsciemNaEmeryture_30zl_57zl = 60,
+        ZasilekDodatkowyMacierzynski = 61,
+        ZasilekZBezpUlgIPracy = 62,
+        ZwolnSkladkEmerytUbPrzekr26 = 63,
+        ZwolnSkladkEmerytUbPrzekr26Um = 64,
+    }
+}
