@@ -2,6 +2,7 @@
 // the companies and operators that signed in, the objects sessions saved (per company and ProgId,
 // found again by "KEY=id") and the configuration values.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -14,7 +15,7 @@ public static class HostStore
     private static readonly Dictionary<string, List<HostObject>> objects = new Dictionary<string, List<HostObject>>(StringComparer.OrdinalIgnoreCase);
 
     /// <summary>Configuration keys and values, per company ("" for the configuration database).</summary>
-    public static readonly Dictionary<string, string> Configuration = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+    public static readonly ConcurrentDictionary<string, string> Configuration = new ConcurrentDictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
     public class CompanyRow : IFirma
     {

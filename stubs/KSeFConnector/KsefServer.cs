@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using KSeFConnector.ApiKsef.Models.Authorization;
 using KSeFConnector.ApiKsef.Models.Common;
 using KSeFConnector.ApiKsef.Models.Invoices;
@@ -29,7 +28,7 @@ namespace KSeFConnector
         private readonly List<StoredInvoice> invoices = new List<StoredInvoice>();
 
         /// <summary>How long an access token lives; a client refreshes it with its refresh token.</summary>
-        public TimeSpan AccessTokenLifetime { get; set; } = TimeSpan.FromMinutes(15);
+        private static readonly TimeSpan AccessTokenLifetime = TimeSpan.FromMinutes(15);
 
         public static KsefServer For(ConnectionMode mode)
         {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Meltalix.Data.Items
 {
     /// <summary>
@@ -8,5 +10,6 @@ namespace Meltalix.Data.Items
         public string NazwaProgramFK { get; set; } = string.Empty;
         public string NIP { get; set; } = string.Empty;
         public string Nazwa { get; set; } = string.Empty;
+        public List<Wspolnik> Wlasciciele { get; set; } = new List<Wspolnik>();
     }
 }

@@ -6,30 +6,20 @@ using CDNPrac;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 using Optima.Base.Abstractions.License;
-using Optima.Core;
 using Optima.Core.Abstractions;
-using Optima.Core.Abstractions.Login;
-using Optima.Core.AssemblyHandlers;
 using Optima.Core.Common;
-using Optima.Core.Common.Login;
 using Optima.Core.Declarations.Calculate.Resources;
 using Optima.Core.Declarations.Calculate.Services.Common;
 using Optima.Core.Declarations.Delete;
 using Optima.Core.Declarations.Dra.Subservices;
-using Optima.Core.FixedAssets;
-using Optima.Core.HrPayroll;
-using Optima.Core.Services;
-using Optima.Core.Trade;
 using Optima.Results.Abstraction;
-using SmartFormat;
 using Xunit;
 
 namespace Program.Tests.Library
 {
     /// <summary>
-    /// The services of the service library's jobs as AddOptimaCore registers them (its core lines and
-    /// the registration calls it makes for declarations, payroll, fixed assets, trade and the office),
-    /// on the stand-in host, signed in with the perpetual licence plan.
+    /// The service library as AddOptimaCore registers it, on the stand-in host, signed in with the
+    /// perpetual licence plan; the host's part adds logging.
     /// </summary>
     internal static class LibraryServices
     {
@@ -44,32 +34,7 @@ namespace Program.Tests.Library
             var credentials = new OptimaCredentials("CDN_KNF_Konfiguracja", "localhost", "CDN_" + company, company, operatorName, "", "1,2,5");
             var services = new ServiceCollection();
             services.AddLogging();
-            services.AddSingleton<ICredentialsContainer>(credentials);
-            services.AddSingleton<IOptimaApplication, OptimaApplication>();
-            services.AddSingleton<IOptimaConfiguration, OptimaConfiguration>();
-            services.AddSingleton<IOptimaDbConnectionFactory, DefaultOptimaDbConnectionFactory>();
-            services.AddSingleton<IDateTimeProvider, DateTimeProvider>();
-            services.AddSingleton<IPathProvider, PathProvider>();
-            services.AddSingleton<ILoginServiceFactory, LoginServiceFactory>();
-            services.AddScoped<IAccountingOfficeService, AccountingOfficeService>();
-            services.AddScoped<IOptimaLogsService, OptimaLogsService>();
-            services.AddSingleton<IAppSettingsProvider, AppSettingsProvider>();
-            DataLayerRegistrar.RegisterOptimaMessageBus(services);
-            services.AddHrPayrollServices();
-            services.AddTrade();
-            services.AddFixedAssets();
-            services.AddDeleteDeclarationServices();
-            HandlerRegistrar.AddOptimaStampServices(services);
-            services.AddAssemblyHandlers();
-            services.AddScoped(sp =>
-            {
-                var formatter = Smart.CreateDefaultSmartFormat();
-                formatter.Settings.Formatter.ErrorAction = SmartFormat.Core.Settings.FormatErrorAction.MaintainTokens;
-                formatter.Settings.Parser.ErrorAction = SmartFormat.Core.Settings.ParseErrorAction.MaintainTokens;
-                return formatter;
-            });
-            services.AddSingleton<IApplicationObjectInitializer, DefaultApplicationObjectInitializer>();
-            services.AddSingleton<ISignInConfiguration, PerpetualSignIn>();
+            services.AddOptimaCore(credentials, options => options.UseSignInConfiguration(new PerpetualSignIn()));
             host?.Invoke(services);
             return services.BuildServiceProvider();
         }
