@@ -27,7 +27,7 @@ namespace Fk.InsertNexoV2
                 Edit = false,
                 WplywNaRozliczenieVat = true,
                 NumerDokumentu = f.Numer,
-                TypRejestru = Common.Enums.TypRejestru.SPRZEDAZ,
+                TypRejestru = Common.Enums.TypRejestru.Sprzedaz,
                 Kontrahent =  k,
                 Opis=importParam.Opis
             };
@@ -63,7 +63,7 @@ namespace Fk.InsertNexoV2
                 var wartoscNetto = isPLN ? v.Sum(a => a.WartoscNetto.Value) : v.Sum(a => a.WartoscNettoWaluta.Value);
                 var wartoscBrutto = isPLN ? v.Sum(a => a.WartoscBrutto.Value) : v.Sum(a => a.WartoscBruttoWaluta.Value);
                 var wartoscVat = isPLN ? v.Sum(a => a.WartoscVat.Value) : v.Sum(a => a.WartoscVatWaluta.Value);
-                var pozycja = new PozycjaVatInsertNexo(program, Common.Enums.TypRejestru.SPRZEDAZ, nexo.NazwyStawekVat);
+                var pozycja = new PozycjaVatInsertNexo(program, Common.Enums.TypRejestru.Sprzedaz, nexo.NazwyStawekVat);
                 // Every grouped rate must have a value and a matching symbol, since v.Key.Value
                 // and .ID are read directly.
                 pozycja.Init(wartoscNetto, wartoscVat, wartoscBrutto, nexo.StawkaVatBySymbol(v.Key.Value).ID);

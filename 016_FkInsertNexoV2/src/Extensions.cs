@@ -33,7 +33,7 @@ namespace Fk.InsertNexoV2
                 context.ApiProcess.Start();
                 // Init is sent only right after a fresh start, so an already running service is
                 // assumed to be initialised.
-                nexo.GetRestResponse<string>("Init", RestSharp.Method.POST, nexo.GetSqlParams());
+                nexo.GetRestResponse<string>("Init", RestSharp.Method.Post, nexo.GetSqlParams());
             }
             else
             {

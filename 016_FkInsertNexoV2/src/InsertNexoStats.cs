@@ -19,7 +19,7 @@ namespace Fk.InsertNexoV2
         public KadryIloscPracUmowItem GetKadryStat(string firma, DateTime dt, bool withZeroweEtaty = false)
         {
           // firma is appended unencoded, so characters like '&' or spaces change the query.
-          return InsertNexo.GetRestResponse<KadryIloscPracUmowItem>("GetKadryStat?firma=" + firma + "&dt=" + Converters.DateToString(dt), RestSharp.Method.GET);
+          return InsertNexo.GetRestResponse<KadryIloscPracUmowItem>("GetKadryStat?firma=" + firma + "&dt=" + Converters.DateToString(dt), RestSharp.Method.Get);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Fk.InsertNexoV2
         {
             get
             {
-                return ProgramFKTyp.INSERT_NEXO;
+                return ProgramFKTyp.InsertNexo2;
             }
         }
         public List<TransakcjaVatNexoItem> TransakcjeZakupu { get; private set; }
@@ -490,6 +490,22 @@ namespace Fk.InsertNexoV2
         public List<PreliminarzItem> LoadPrzeliminarzData(LoadPreliminarzParams p)
         {
             return new List<PreliminarzItem>();
+        }
+        public List<PreliminarzItem> GetPreliminarzByPodmiot(DateTime dataOd, DateTime dataDo, string podmiotId)
+        {
+            return new List<PreliminarzItem>();
+        }
+        public List<PreliminarzItem> GetPreliminarzPrzeterminowaneByPodmiot(string firma, DateTime data, string podmiotId)
+        {
+            return new List<PreliminarzItem>();
+        }
+        /// <summary>
+        /// Looks the code up among the loaded JPK goods groups and procedures; null when neither
+        /// holds it.
+        /// </summary>
+        public KodJPKVatItem GetKodJpkPanelOnline(string kod)
+        {
+            return GrupyAsortymentuJpk.Concat(ProceduryJpk).FirstOrDefault(a => a.Kod == kod);
         }
         /// <summary>
         /// Finds a rate in the loaded VAT rates by numeric value, or by name for the non-numeric

@@ -25,10 +25,10 @@ namespace Fk.InsertNexoV2.Creators
 			{
 				var res = RestExt.GetRestResponse<FakturaCreateResponseItem>(ProgramFK, "FakturaCreate", Method.Post, obj, 40000);
 				// An Id that does not convert to int is caught below and marks the invoice
-				// BrakDodania.
+				// BladDodania.
 				obj.ID = Convert.ToInt32(res.Id);
 				obj.NumerDokumentu = res.NumerFvat;
-				obj.StatusDodania = StatusDodaniarejestruVAT.Dodane;
+				obj.StatusDodania = StatusDodaniarejestruVAT.Dodano;
 
 				base.ReturnObject = obj;
 				return true;
@@ -38,7 +38,7 @@ namespace Fk.InsertNexoV2.Creators
 				// The status is set on failure too, so the invoice always records whether it was
 				// added.
 				base.Error = ex.Message;
-				obj.StatusDodania = StatusDodaniarejestruVAT.BrakDodania;
+				obj.StatusDodania = StatusDodaniarejestruVAT.BladDodania;
 				return false;
 			}
 		}

@@ -1,4 +1,3 @@
-using Common.Convert;
 using Common.Enums;
 using Common.Functions;
 using Fk.Core.Creators;

@@ -3,9 +3,6 @@ namespace Fk.InsertNexoV2.Dialogs
 	using Common.UI.Dialogs;
 	using DevExpress.XtraEditors;
 	using DevExpress.XtraLayout;
-	using Fk.Core.App;
-	using Fk.Core.App.Interfaces;
-	using Fk.Core.Mapper;
 	using Fk.InsertNexo.ApiItems;
 	using Fk.InsertNexoV2.Creators;
 	using Meltalix.Data;

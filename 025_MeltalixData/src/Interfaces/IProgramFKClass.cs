@@ -1,6 +1,7 @@
 using Common.Enums;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
+using Meltalix.DB.Model;
 using System;
 using System.Collections.Generic;
 
@@ -18,10 +19,15 @@ namespace Meltalix.Data.Interfaces
         List<IKontrahentItem> KontrahenciList { get; }
         List<string> FormyPlatnosci { get; }
         List<StawkaVat> NazwyStawekVat { get; }
+        /// <summary>
+        /// The last failure, for callers that get only false back.
+        /// </summary>
+        Exception Error { get; }
 
         void Init(IContextApp contextApp);
         bool Zaloguj(string server, string catalog, string userID, string pass, bool winAuth, object dodatkowe, out string err);
         void Wyloguj();
+        bool ZmienFirme(ZmienFirmeParam p);
 
         string GetDatabaseName(string firma);
         bool FakturaSprzExist(DateTime dataDok, string nip, decimal nettoRazem);
@@ -32,5 +38,11 @@ namespace Meltalix.Data.Interfaces
         ExistResult KontrahentExistByNip(string nip);
         bool KontrahentExistByPESEL(string pesel);
         bool KontrahentKodExist(string kod);
+        IKontrahentItem GetKontrahentItemByAkronim(string akronim);
+        /// <summary>
+        /// The program's JPK_VAT code for a code of the online invoices (GTU_01, TP, ...), or null.
+        /// </summary>
+        KodJPKVatItem GetKodJpkPanelOnline(string kod);
+        IAddedObject FakturyOnlineToRvatItem(FakturyOnline f, IKontrahentItem k, ImportParams importParam);
     }
 }

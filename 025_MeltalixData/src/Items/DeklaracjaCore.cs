@@ -7,7 +7,7 @@ namespace Meltalix.Data.Items
     /// <summary>
     /// Holds the status of each declaration for one company in the accounting program.
     /// </summary>
-    public class DeklaracjaCore
+    public class DeklaracjaCore : IDekalracjeFK
     {
         protected IProgramFKClass program;
 

@@ -6,6 +6,7 @@ using Meltalix.Business;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
+using Meltalix.DB.Model;
 
 namespace Program.Tests.Desktop
 {
@@ -36,6 +37,11 @@ namespace Program.Tests.Desktop
         public ExistResult KontrahentExistByNip(string nip) => new ExistResult();
         public bool KontrahentExistByPESEL(string pesel) => false;
         public bool KontrahentKodExist(string kod) => false;
+        public Exception Error => null;
+        public bool ZmienFirme(ZmienFirmeParam p) => false;
+        public IKontrahentItem GetKontrahentItemByAkronim(string akronim) => null;
+        public KodJPKVatItem GetKodJpkPanelOnline(string kod) => null;
+        public IAddedObject FakturyOnlineToRvatItem(FakturyOnline f, IKontrahentItem k, ImportParams importParam) => null;
 
         /// <summary>
         /// A program context on a new database file in the temp folder.

@@ -56,18 +56,15 @@ namespace Program.Tests.Library
             StoreDefinition(PageB, PrintoutEngineType.sPrint, "");
             PagePrintout.Filters.Clear();
 
-            provider = new ServiceCollection()
+            var services = new ServiceCollection()
                 .AddLogging()
-                .AddSingleton<IDbConnectionFactory>(db)
                 .AddSingleton(handler)
-                .AddSingleton<ICredentialsContainer>(new OptimaCredentials("KONFIG", "serwer", "FIRMA", "Firma", "ADMIN", "", "1"))
-                .AddScoped<ICascadeSubPrintoutParametersProvider, CascadeSubPrintoutParametersProvider>()
-                .AddOptimaPrintingServices(options => options
-                    .WithDynamicParameterHandler<TestHandler>()
-                    .WithDynamicExpressionHandler<TestHandler>()
-                    .WithPrintoutEngine<PagePrintoutFactory, SPrintPrintoutParameters>())
-                .AddCascadePrintoutServices(ServiceLifetime.Scoped)
-                .BuildServiceProvider();
+                .AddOptimaCore(new OptimaCredentials("KONFIG", "serwer", "FIRMA", "Firma", "ADMIN", "", "1"), options => options
+                    .UsePrinting(printing => printing
+                        .WithDynamicParameterHandler<TestHandler>()
+                        .WithDynamicExpressionHandler<TestHandler>()
+                        .WithPrintoutEngine<PagePrintoutFactory, SPrintPrintoutParameters>()));
+            provider = services.AddSingleton<IDbConnectionFactory>(db).BuildServiceProvider();
         }
 
         public void Dispose()

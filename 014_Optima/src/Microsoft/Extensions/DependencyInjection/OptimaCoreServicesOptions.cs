@@ -17,6 +17,8 @@ namespace Microsoft.Extensions.DependencyInjection
         private Type SignInConfigurationType;
         private ISignInConfiguration SignInConfigurationInstance;
 
+        private Action<Optima.Printing.Printouts.OptimaPrintingOptions> PrintingOptionsAction;
+
         /// <summary>
         /// Internal accessors let only the registration code read the choices; callers set them
         /// through the fluent Use methods.
@@ -59,6 +61,21 @@ namespace Microsoft.Extensions.DependencyInjection
         private void SetSignInConfigurationInstance(ISignInConfiguration value)
         {
             SignInConfigurationInstance = value;
+        }
+
+        internal Action<Optima.Printing.Printouts.OptimaPrintingOptions> GetPrintingOptions()
+        {
+            return PrintingOptionsAction;
+        }
+
+        /// <summary>
+        /// Registers the printouts with the dynamic-language handlers and engines the caller gives;
+        /// without this call no printing services are registered.
+        /// </summary>
+        public OptimaCoreServicesOptions UsePrinting(Action<Optima.Printing.Printouts.OptimaPrintingOptions> printingOptions)
+        {
+            PrintingOptionsAction = printingOptions;
+            return this;
         }
 
         /// <summary>

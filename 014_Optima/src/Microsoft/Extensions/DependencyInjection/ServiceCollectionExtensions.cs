@@ -16,6 +16,9 @@ using Optima.Core.HrPayroll;
 using Optima.Core.Services;
 using Optima.Core.Trade;
 using Optima.Core.Trade.Ean;
+using Optima.Printing;
+using Optima.Printing.Cascade;
+using Optima.Printing.Cascade.Services;
 using Optima.Results.Abstraction;
 using SmartFormat;
 using System;
@@ -123,6 +126,7 @@ namespace Microsoft.Extensions.DependencyInjection
             }
             serviceCollection.UseApplicationObjectInitializer(optimaCoreServicesOptions);
             serviceCollection.UseSignInConfiguration(optimaCoreServicesOptions);
+            serviceCollection.UsePrinting(optimaCoreServicesOptions);
             return serviceCollection;
         }
 
@@ -164,6 +168,24 @@ namespace Microsoft.Extensions.DependencyInjection
                 serviceCollection.AddSingleton<ISignInConfiguration, DefaultSignInConfiguration>();
             }
             return serviceCollection;
+        }
+
+        /// <summary>
+        /// Printouts and cascade printouts on the company database, when the caller gives the
+        /// dynamic-language handlers.
+        /// </summary>
+        private static IServiceCollection UsePrinting(this IServiceCollection serviceCollection, OptimaCoreServicesOptions options)
+        {
+            var printingOptions = options.GetPrintingOptions();
+            if (printingOptions == null)
+            {
+                return serviceCollection;
+            }
+
+            serviceCollection.AddScoped<ICascadeSubPrintoutParametersProvider, CascadeSubPrintoutParametersProvider>();
+            return serviceCollection
+                .AddOptimaPrintingServices(printing => printingOptions(printing.WithDbConnectionFactory<DefaultDbConnectionFactory>()))
+                .AddCascadePrintoutServices(ServiceLifetime.Scoped);
         }
     }
 }

@@ -1,0 +1,17 @@
+using Common.Enums;
+using Meltalix.Data.Interfaces;
+
+namespace Meltalix.Data.DeklItems
+{
+    /// <summary>
+    /// A VAT-9M declaration.
+    /// </summary>
+    public class Vat9MDeklaracja : IDeklaracjaItem
+    {
+        public TypDeklaracji Typ { get; set; } = TypDeklaracji.VAT9M;
+        /// <summary>
+        /// The tax the declaration leaves to pay.
+        /// </summary>
+        public decimal DoZaplaty { get; set; }
+    }
+}
