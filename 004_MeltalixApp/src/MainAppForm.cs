@@ -13,6 +13,19 @@ namespace Meltalix.App
             Text = MobConstants.APPLICATION_NAME;
             StartPosition = FormStartPosition.CenterScreen;
             Size = new Size(1024, 700);
+            var statusStrip = new StatusStrip();
+            statusStrip.Items.Add(fkApiBtn);
+            Controls.Add(statusStrip);
+        }
+
+        readonly ToolStripStatusLabel fkApiBtn = new ToolStripStatusLabel("API programu FK") { Visible = false };
+
+        /// <summary>
+        /// Shows whether the accounting program's local API service runs.
+        /// </summary>
+        public void SetFkApiBtnVisible(bool visible)
+        {
+            fkApiBtn.Visible = visible;
         }
     }
 }

@@ -1,20 +1,14 @@
 using BIRService.Models;
-using Common.Comparers;
 using Common.Enums;
-using Common.FK.Helpers;
 using Common.FK.Items;
-using Common.Meltalix.Enums;
 using MeltalixOCR;
 using MeltalixOCR.DaneFaktury;
 using Meltalix.Data.Events;
-using Meltalix.Data.Helpers;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
 using Meltalix.Data.Properties;
 using Meltalix.DB.Model;
-using Meltalix.Mail;
-using Meltalix.OCR;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -46,7 +46,10 @@ namespace Fk.InsertNexoV2.Deklaracje
 				case TypDeklaracji.PIT5: typDekl = typeof(Pit5Deklaracja); break;
 				default: return null;
 			}
-			var result = jObject.ToObject(typDekl, serializer);
+			// Populated, not ToObject: the serializer would hand a declaration class back to this
+			// converter (it converts everything assignable to IDeklaracjaItem) without end.
+			var result = Activator.CreateInstance(typDekl);
+			serializer.Populate(jObject.CreateReader(), result);
 			return (IDeklaracjaItem)result;
 		}
 	}

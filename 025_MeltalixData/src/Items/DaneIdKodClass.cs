@@ -22,6 +22,13 @@ namespace Meltalix.Data.Items
             this.Wartosc = wartosc;
         }
 
+        /// <summary>
+        /// An id given as a boxed number (as the programs' lists hand it over) is read as int.
+        /// </summary>
+        public DaneIdKodClass(Object id, string kod, string nazwa, Object? wartosc) : this(Convert.ToInt32(id), kod, nazwa, wartosc)
+        {
+        }
+
 
         /// <summary>
         /// The int ID is derived from the Guid through a hash, so two Guids may share an ID.

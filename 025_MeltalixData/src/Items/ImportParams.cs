@@ -5,5 +5,15 @@ namespace Meltalix.Data.Items
     /// </summary>
     public class ImportParams
     {
+        /// <summary>
+        /// Description given to every imported entry.
+        /// </summary>
+        public string Opis { get; set; } = string.Empty;
+        public int? RejestrId { get; set; }
+        public int? KategoriaId { get; set; }
+        /// <summary>
+        /// Acronym given to buyers that are persons without an identifier.
+        /// </summary>
+        public string AkronimOsFizyczna { get; set; } = string.Empty;
     }
 }

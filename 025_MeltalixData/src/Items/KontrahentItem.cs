@@ -5,7 +5,7 @@ namespace Meltalix.Data.Items
     /// <summary>
     /// A contractor of the accounting program with its address and contacts.
     /// </summary>
-    public class KontrahentItem : IKontrahentItem
+    public class KontrahentItem : IKontrahentItem, IAddedObject
     {
         public int ID { get; set; }
         public string NIP { get; set; } = string.Empty;

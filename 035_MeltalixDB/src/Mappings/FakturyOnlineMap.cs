@@ -17,6 +17,13 @@ namespace Meltalix.DB.Mappings
             Property(x => x.Identyfikator);
             Property(x => x.FakturyOnlineFlag);
             Property(x => x.UserImport);
+            Property(x => x.Numer);
+            Property(x => x.DataWystawienia);
+            Property(x => x.DataSprzedazy);
+            Property(x => x.WalutaKurs);
+            Property(x => x.KodyGTU);
+            Property(x => x.ProceduryVat);
+            Bag(x => x.PozycjeVatOnline, c => { c.Key(k => k.Column("FakturaOnlineID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
         }
     }
 }

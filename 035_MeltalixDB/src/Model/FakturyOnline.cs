@@ -1,4 +1,6 @@
 using Common.Enums;
+using System;
+using System.Collections.Generic;
 
 namespace Meltalix.DB.Model
 {
@@ -15,5 +17,18 @@ namespace Meltalix.DB.Model
         public virtual Identyfikator? Identyfikator { get; set; }
         public virtual FakturyOnlineFlag FakturyOnlineFlag { get; set; }
         public virtual string UserImport { get; set; }
+        public virtual string Numer { get; set; }
+        public virtual DateTime? DataWystawienia { get; set; }
+        public virtual DateTime? DataSprzedazy { get; set; }
+        public virtual decimal? WalutaKurs { get; set; }
+        /// <summary>
+        /// GTU codes of the invoice, joined by '|'.
+        /// </summary>
+        public virtual string KodyGTU { get; set; }
+        /// <summary>
+        /// VAT procedure codes of the invoice, joined by '|'.
+        /// </summary>
+        public virtual string ProceduryVat { get; set; }
+        public virtual IList<PozycjeVatOnline> PozycjeVatOnline { get; set; } = new List<PozycjeVatOnline>();
     }
 }

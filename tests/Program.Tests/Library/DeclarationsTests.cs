@@ -1,15 +1,21 @@
 using System;
+using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using CDNDeklaracje;
 using CDNPrac;
+using Dapper;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
+using Mono.Data.Sqlite;
 using Optima.Base.Abstractions.License;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
 using Optima.Core.Declarations.Calculate.Resources;
+using Optima.Core.Declarations.Calculate.Services.AdvancePayments;
 using Optima.Core.Declarations.Calculate.Services.Common;
+using Optima.Core.Declarations.Calculate.Services.TaxReturns;
 using Optima.Core.Declarations.Delete;
 using Optima.Core.Declarations.Dra.Subservices;
 using Optima.Results.Abstraction;
@@ -115,6 +121,120 @@ namespace Program.Tests.Library
             var saved = Assert.Single(session.CreateCollection<IDeklaracja2>().Cast<IDeklaracja2>());
             Assert.Equal(1, saved.Zablokowana);
             Assert.Equal(TypDeklarEnum.TypDeklar_CIT8, saved.TypDeklar);
+        }
+
+        /// <summary>
+        /// The host's databases on SQLite, schema CDN attached: the tables the calculation checks.
+        /// </summary>
+        private sealed class CalculationDb : IOptimaDbConnectionFactory, IDisposable
+        {
+            private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+
+            public CalculationDb() => CreateCompanyConnection().Execute(
+                "CREATE TABLE CDN.DeklNag (DkN_PraID INT, DkN_TypDeklar INT, DkN_RokMiesiac INT, DkN_Zablokowana INT);" +
+                "CREATE TABLE CDN.OpeZakazy (OpZ_OpeID INT, OpZ_Uprawnienie INT);" +
+                "CREATE TABLE CDN.PracIdx (PRI_PraId INT, PRI_Kod TEXT, PRI_Typ INT, PRI_Archiwalny INT);" +
+                "CREATE TABLE CDN.PracEtaty (PRE_PraId INT, PRE_FormaOpodatkowania INT, PRE_DataOd TEXT, PRE_DataDo TEXT);" +
+                "CREATE TABLE CDN.BnkRachunki (BRa_PraID INT, BRa_Typ INT, BRa_Nieaktywny INT)");
+
+            public IDbConnection CreateConfigConnection() => CreateCompanyConnection();
+
+            public void Dispose() => File.Delete(path);
+
+            public IDbConnection CreateCompanyConnection()
+            {
+                var connection = new SqliteConnection("Data Source=:memory:");
+                connection.Open();
+                connection.Execute("ATTACH DATABASE @path AS CDN", new { path });
+                return connection;
+            }
+        }
+
+        private static ServiceProvider Calculation(string company, CalculationDb db, params string[] submitted)
+        {
+            var provider = LibraryServices.Build(company, services => services.AddSingleton<IOptimaDbConnectionFactory>(db));
+            foreach (var key in submitted)
+            {
+                provider.GetRequiredService<IOptimaConfiguration>().SetValue(key, true);
+            }
+
+            return provider;
+        }
+
+        private static IDeklaracja2[] Saved(ServiceProvider provider)
+        {
+            using var session = provider.GetRequiredService<IOptimaApplication>().CreateSession();
+            return session.CreateCollection<IDeklaracja2>().Cast<IDeklaracja2>().ToArray();
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Calculate_MonthlyVatUeLocked_AndAYearlyPit4RUnderDecember()
+        {
+            using var db = new CalculationDb();
+            using var provider = Calculation("CALC", db, "DeklaracjaVATUE", "DeklaracjaPIT4R");
+            using var scope = provider.CreateScope();
+            var calculator = scope.ServiceProvider.GetRequiredService<IDeclarationCalculator>();
+
+            var vatUe = await calculator.Calculate<IVatUeTaxReturn>(2025, 3, lockAfterCalculation: true);
+            var pit4R = await calculator.Calculate<IPit4RTaxReturn>(2025, 3, lockAfterCalculation: false);
+
+            Assert.Equal("Policzono deklarację VAT-UE.", vatUe.Text());
+            Assert.Equal("Policzono deklarację PIT-4R.", pit4R.Text());
+            var saved = Saved(provider).Select(d => (d.TypDeklar, d.Rok, d.Miesiac, d.Zablokowana)).OrderBy(d => d.TypDeklar);
+            Assert.Equal(new[] { (TypDeklarEnum.TypDeklar_PIT4R, 2025, 12, 0), (TypDeklarEnum.TypDeklar_VATUE, 2025, 3, 1) }, saved);
+        }
+
+        [Theory]
+        [InlineData("not submitted", "Firma nie składa deklaracji PIT-4R: nie policzono jej.")]
+        [InlineData("locked", "Deklaracja PIT-4R za 2025.12 jest zablokowana: nie przeliczono jej.")]
+        [InlineData("refused", "Operator nie ma uprawnienia do liczenia tej deklaracji (uprawnienie 3).")]
+        public async System.Threading.Tasks.Task Calculate_Refused_SavesNothing(string refusal, string message)
+        {
+            using var db = new CalculationDb();
+            using var provider = Calculation("CALC_" + refusal, db, refusal == "not submitted" ? new string[0] : new[] { "DeklaracjaPIT4R" });
+            using var connection = db.CreateCompanyConnection();
+            if (refusal == "locked")
+            {
+                connection.Execute("INSERT INTO CDN.DeklNag VALUES (0, 3, 202512, 1)");
+            }
+            else if (refusal == "refused")
+            {
+                connection.Execute("INSERT INTO CDN.OpeZakazy VALUES (@id, 3)", new { id = provider.GetRequiredService<IOptimaApplication>().GetOperatorId() });
+            }
+
+            using var scope = provider.CreateScope();
+            var result = await scope.ServiceProvider.GetRequiredService<IDeclarationCalculator>().Calculate<IPit4RTaxReturn>(2025, 3, false);
+
+            Assert.True(result.IsFail);
+            Assert.Equal(message, result.Text());
+            Assert.Empty(Saved(provider));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Calculate_Pit36AdvancePayments_OfEachOwnerNotCalculatedYet_LinearOnPit36L()
+        {
+            using var db = new CalculationDb();
+            using var provider = Calculation("CALC_OWNERS", db, "ZaliczkaPIT36");
+            using var connection = db.CreateCompanyConnection();
+            var owners = new[] { ("Nowak", 1), ("Lis", 2), ("Kos", 1) }.Select(owner =>
+            {
+                using var session = provider.GetRequiredService<IOptimaApplication>().CreateSession();
+                var employee = session.CreateObject<Pracownik>();
+                session.Save();
+                connection.Execute("INSERT INTO CDN.PracIdx VALUES (@ID, @name, 2, 0); INSERT INTO CDN.PracEtaty VALUES (@ID, @form, '2020-01-01', '2099-12-31')",
+                    new { employee.ID, name = owner.Item1, form = owner.Item2 });
+                return employee.ID;
+            }).ToArray();
+            connection.Execute("INSERT INTO CDN.DeklNag VALUES (@id, @type, 202503, 0); INSERT INTO CDN.BnkRachunki VALUES (@lis, 3, 0)",
+                new { id = owners[2], type = (int)TypDeklarEnum.TypDeklar_ZaliczkaPIT36, lis = owners[1] });
+
+            using var scope = provider.CreateScope();
+            var result = await scope.ServiceProvider.GetRequiredService<IDeclarationCalculator>().Calculate<IPit36AdvancePayment>(2025, 3, false);
+
+            Assert.True(result.IsSuccess, result.Text());
+            Assert.Equal("Właściciel Nowak nie ma indywidualnego rachunku podatkowego wymaganego dla zaliczki. | Deklaracja PIT-36 właściciela Kos za 2025.03 jest już policzona.", result.Text());
+            var saved = Saved(provider).Select(d => (d.TypDeklar, d.Pracownik.ID, d.Miesiac));
+            Assert.Equal(new[] { (TypDeklarEnum.TypDeklar_ZaliczkaPIT36, owners[0], 3), (TypDeklarEnum.TypDeklar_ZaliczkaPIT36L, owners[1], 3) }, saved);
         }
 
         [Fact]

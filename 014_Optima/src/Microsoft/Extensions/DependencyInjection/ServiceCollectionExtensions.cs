@@ -9,6 +9,7 @@ using Optima.Core.Common;
 using Optima.Core.Common.Login;
 using Optima.Core.Common.OptimaStampObject;
 using Optima.Core.Common.Progress;
+using Optima.Core.Declarations.Calculate;
 using Optima.Core.Declarations.Delete;
 using Optima.Core.DeclarationsService;
 using Optima.Core.FixedAssets;
@@ -86,6 +87,8 @@ namespace Microsoft.Extensions.DependencyInjection
             serviceCollection.AddFixedAssets();
 
             serviceCollection.AddDeleteDeclarationServices();
+
+            serviceCollection.AddDeclarationCalculationServices();
 
             // KSeF services use the KSeFTest app setting through the app settings provider
             // registered above.

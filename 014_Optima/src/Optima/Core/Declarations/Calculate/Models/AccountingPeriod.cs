@@ -1,9 +1,13 @@
+using System;
+
 namespace Optima.Core.Declarations.Calculate.Models
 {
     /// <summary>
-    /// An accounting period of the company; the present code only passes it between interfaces, so it holds no members yet.
+    /// An accounting period of the company (a row of CDN.OkresyObrach).
     /// </summary>
     public class AccountingPeriod
     {
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
     }
 }

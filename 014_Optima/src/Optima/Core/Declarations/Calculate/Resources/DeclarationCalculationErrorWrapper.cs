@@ -18,5 +18,7 @@ namespace Optima.Core.Declarations.Calculate.Resources
         public ErrorDto TaxReturnUnexpectedExceptionForOwner(Exception e, string declarationName, string ownerName) => new(string.Format(DeclarationCalculationResources.TaxReturnUnexpectedExceptionForOwner, declarationName, ownerName, e.GetComUserFriendlyMessage()));
 
         public ErrorDto IncomeStatementUnexpectedException(Exception e, string ownerName) => new(string.Format(DeclarationCalculationResources.IncomeStatementUnexpectedException, ownerName, e.GetComUserFriendlyMessage()));
+
+        public ErrorDto OperatorHasNoPermission(int permissionId) => new(string.Format(DeclarationCalculationResources.OperatorHasNoPermission, permissionId));
     }
 }

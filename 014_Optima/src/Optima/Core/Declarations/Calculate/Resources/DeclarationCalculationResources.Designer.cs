@@ -85,5 +85,47 @@ namespace Optima.Core.Declarations.Calculate.Resources {
                 return ResourceManager.GetString("OwnerDoesntHaveIndividualBankAccountForAdvancePayment", resourceCulture);
             }
         }
+
+        internal static string CompanyDoesntSubmitTaxReturn {
+            get {
+                return ResourceManager.GetString("CompanyDoesntSubmitTaxReturn", resourceCulture);
+            }
+        }
+
+        internal static string CompanyDoesntSubmitAdvancePayment {
+            get {
+                return ResourceManager.GetString("CompanyDoesntSubmitAdvancePayment", resourceCulture);
+            }
+        }
+
+        internal static string TaxReturnLocked {
+            get {
+                return ResourceManager.GetString("TaxReturnLocked", resourceCulture);
+            }
+        }
+
+        internal static string AdvancePaymentLocked {
+            get {
+                return ResourceManager.GetString("AdvancePaymentLocked", resourceCulture);
+            }
+        }
+
+        internal static string NoOwners {
+            get {
+                return ResourceManager.GetString("NoOwners", resourceCulture);
+            }
+        }
+
+        internal static string OwnerDeclarationCalculatedAlready {
+            get {
+                return ResourceManager.GetString("OwnerDeclarationCalculatedAlready", resourceCulture);
+            }
+        }
+
+        internal static string OperatorHasNoPermission {
+            get {
+                return ResourceManager.GetString("OperatorHasNoPermission", resourceCulture);
+            }
+        }
     }
 }

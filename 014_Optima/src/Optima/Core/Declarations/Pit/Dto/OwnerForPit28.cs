@@ -1,9 +1,15 @@
+using CDNDeklaracje;
+
 namespace Optima.Core.Declarations.Pit.Dto
 {
     /// <summary>
-    /// An owner whose PIT-28 is calculated; the present code only passes it between interfaces, so it holds no members yet.
+    /// An owner who settles on PIT-28 (lump-sum tax).
     /// </summary>
-    public class OwnerForPit28
+    public class OwnerForPit28 : IOwner
     {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public TypDeklarEnum TaxReturnType => TypDeklarEnum.TypDeklar_PIT28;
+        public int TaxReturnVersion => 1;
     }
 }
