@@ -39,10 +39,8 @@ public class HostDatabase
         sql => Regex.Replace(sql, @"(?<![\w'])N'", "'", Options),
         sql => Regex.Replace(sql, @"\bISNUMERIC\s*\(\s*([\w.\[\]]+)\s*\)", "(trim($1) GLOB '*[0-9]*' AND trim($1) NOT GLOB '*[^0-9.+-]*')", Options),
         sql => Regex.Replace(sql, @"(?<=')\s*\+\s*(?=IFNULL\s*\(|')|(?<=\)|')\s*\+\s*(?=')", " || ", Options),
-        sql => Regex.Replace(sql, @"\bSELECT\s+(\w+)\s*=\s*(\w+\s*\([^()]*\))", "SELECT $2 AS $1", Options),
         // SQL Server binds an ON clause's columns to the tables joined before it, SQLite to all of the FROM: the bank event beside BRK_PDokID is z's.
         sql => Regex.IsMatch(sql, @"\bBnkZdarzenia\s+z\b", Options) ? Regex.Replace(sql, @"(?<![\w.])(BRK_PDokID\s*=\s*)BZd_BZdID\b", "$1z.BZd_BZdID", Options) : sql,
-        sql => Regex.Replace(sql, @"\bMONTH\s*\(([^()]*)\)", "CAST(strftime('%m', $1) AS INTEGER)", Options),
         sql => Regex.Replace(sql, @"\bLEFT\s*\(([^(),]*),", "substr($1, 1,", Options),
         sql => Regex.Replace(sql, @"(@\w+)\s*\+\s*'", "$1 || '", Options),
         sql => Regex.Replace(sql, @"'\s*\+\s*(@\w+)", "' || $1", Options),

@@ -1,6 +1,7 @@
 // The host's stand-in: a printout of the stand-in sPrint engine. Its definition is text (code page
 // 1250): "TITLE text" and "PARAM NAME=value" lines, then the SQL query. The query runs on the
-// stand-in database with the application's filter and sorting and the parameters' values (@NAME),
+// stand-in database with the application's filter and sorting and the values (@NAME) of the printout's
+// dynamic variables and parameters,
 // and its rows are laid out one a line on PDF pages.
 using System;
 using System.Collections.Generic;
@@ -21,6 +22,7 @@ using Optima.Results;
 using Optima.Utils.DynamicLanguage.DynamicParameters;
 using Optima.Utils.DynamicLanguage.Services;
 using PdfSharp.Drawing;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 
 namespace OptimaCore.Example.Host
@@ -57,11 +59,17 @@ namespace OptimaCore.Example.Host
             using (var command = connection.CreateCommand())
             {
                 command.CommandText = GetPrintoutQuery();
+                var values = DynamicVariables?.ToDictionary(v => v.Key, v => v.Value.Value, StringComparer.OrdinalIgnoreCase) ?? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                 foreach (var parameter in parameters)
                 {
+                    values[parameter.ParameterName] = parameter.ParameterValue;
+                }
+
+                foreach (var value in values)
+                {
                     var sqlParameter = command.CreateParameter();
-                    sqlParameter.ParameterName = "@" + parameter.ParameterName;
-                    sqlParameter.Value = parameter.ParameterValue ?? DBNull.Value;
+                    sqlParameter.ParameterName = "@" + value.Key;
+                    sqlParameter.Value = value.Value ?? DBNull.Value;
                     command.Parameters.Add(sqlParameter);
                 }
 
@@ -94,9 +102,12 @@ namespace OptimaCore.Example.Host
 
         private static Stream Pdf(IList<string> text)
         {
+            GlobalFontSettings.FontResolver = GlobalFontSettings.FontResolver ?? new HostFontResolver();
             var stream = new MemoryStream();
             using (var document = new PdfDocument())
             {
+                // Uncompressed: PDFsharp's deflated streams fail their checksum under Mono.
+                document.Options.NoCompression = true;
                 var font = new XFont("DejaVu Sans", 9);
                 const int perPage = 60;
                 for (var start = 0; start < text.Count; start += perPage)

@@ -19,7 +19,8 @@ namespace OptimaCore.Example.Jobs
     /// L5 declarations: the host keeps the sample's employees and their DRA declarations of the month
     /// (as objects, and as rows of CDN.DeklNag); the job calculates the sample's company declarations,
     /// prepares the month's DRA declarations to be sent (calculated, locked, filled; a locked one
-    /// fails) and deletes the sample's "delete"-th DRA declaration.
+    /// fails), sends the sample's "edeclaration"-th DRA declaration as an e-declaration and deletes
+    /// the sample's "delete"-th DRA declaration.
     /// </summary>
     public static class L5
     {
@@ -72,6 +73,10 @@ namespace OptimaCore.Example.Jobs
                 }
 
                 results.Add(await scope.ServiceProvider.GetRequiredService<ISendToZusService>().PrepareDeclarationsToSend(new YearMonth(year, month)));
+                if (sample["edeclaration"] != null)
+                {
+                    results.AddRange(await Edeclaration(scope.ServiceProvider, ids[(int)sample["edeclaration"] - 1]));
+                }
 
                 var delete = ids[(int)sample["delete"] - 1];
                 var deleted = await scope.ServiceProvider.GetRequiredService<IDeleteDeclarationService>().DeleteDeclaration(delete, CancellationToken.None);
@@ -84,6 +89,27 @@ namespace OptimaCore.Example.Jobs
             }
 
             return Output.Print(OptimaResult.MergeAllOk(results));
+        }
+
+        /// <summary>
+        /// The e-declaration commands, run by the library's e-declaration handler (both internal to the
+        /// library, so named here): the declaration's XML is generated, sent (to the stand-in gate) and its
+        /// receipt (UPO) received.
+        /// </summary>
+        private static async Task<List<OptimaResult>> Edeclaration(IServiceProvider services, int id)
+        {
+            var library = typeof(ISendToZusService).Assembly;
+            var operation = services.GetRequiredService(library.GetType("kRyIKRuaiP9XhViNME3.IDeclarationOperation", true));
+            DeclarationDocument Command(string name, params object[] arguments) =>
+                (DeclarationDocument)ActivatorUtilities.CreateInstance(services, library.GetType("EdeclarationCommands." + name, true), arguments);
+            Task<OptimaResult> Run(DeclarationDocument command) =>
+                (Task<OptimaResult>)operation.GetType().GetMethod("Execute").Invoke(operation, new object[] { command, id });
+
+            var generate = Command("GenerateXmlCommand");
+            var results = new List<OptimaResult> { await Run(generate) };
+            results.Add(await Run(Command("SendDeclarationCommand", generate.GetType().GetProperty("Xml").GetValue(generate))));
+            results.Add(await Run(Command("ReceiveUpoCommand")));
+            return results;
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Threading;
 using CDNDeklaracje;
 using CDNPrac;
 using Dapper;
+using EdeclarationCommands;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 using Mono.Data.Sqlite;
@@ -18,6 +19,7 @@ using Optima.Core.Declarations.Calculate.Services.Common;
 using Optima.Core.Declarations.Calculate.Services.TaxReturns;
 using Optima.Core.Declarations.Delete;
 using Optima.Core.Declarations.Dra.Subservices;
+using Optima.Results;
 using Optima.Results.Abstraction;
 using Xunit;
 
@@ -250,6 +252,71 @@ namespace Program.Tests.Library
             Assert.StartsWith($"Nie udało się usunąć deklaracji \"{id}\". Przyczyna:", result.Text());
             using var session = provider.GetRequiredService<IOptimaApplication>().CreateSession();
             Assert.NotNull(session.CreateObject<IDeklaracja2>(id));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Edeclaration_OfTheOwnersDra_IsGeneratedSentAndItsUpoReceived()
+        {
+            using var db = new CalculationDb();
+            using var provider = Calculation("EDEKL", db);
+            var application = provider.GetRequiredService<IOptimaApplication>();
+            var id = SaveDra(application);
+            using var scope = provider.CreateScope();
+            scope.ServiceProvider.GetRequiredService<ISendToZusService>().PrepareDeclarationToSend(id);
+            var operation = scope.ServiceProvider.GetRequiredService<kRyIKRuaiP9XhViNME3.IDeclarationOperation>();
+            var generate = ActivatorUtilities.CreateInstance<GenerateXmlCommand>(scope.ServiceProvider);
+
+            var generated = await operation.Execute(generate, id);
+            var sent = await operation.Execute(ActivatorUtilities.CreateInstance<SendDeclarationCommand>(scope.ServiceProvider, generate.Xml), id);
+            var received = await operation.Execute(ActivatorUtilities.CreateInstance<ReceiveUpoCommand>(scope.ServiceProvider), id);
+
+            Assert.Equal("Wygenerowano plik XML deklaracji DRA 2025.03 właściciela Anna Nowak.", generated.Text());
+            Assert.Equal("Wysłano deklarację DRA 2025.03 właściciela Anna Nowak.", sent.Text());
+            Assert.Equal("Odebrano UPO deklaracji DRA 2025.03 właściciela Anna Nowak.", received.Text());
+            using var session = application.CreateSession();
+            var declaration = (Deklaracja2)session.CreateObject<IDeklaracja2>(id);
+            Assert.Contains(declaration.NumerReferencyjny, declaration.UPO);
+        }
+
+        [Theory]
+        [InlineData("refused", "Operator nie ma uprawnienia do e-Deklaracji (uprawnienie 100).")]
+        [InlineData("invalid", "Nieprawidłowa wartość \"13\" w polu Miesiac. (Miesiąc: wartość musi być większa lub równa 1, wartość musi być mniejsza lub równa 12)")]
+        [InlineData("not calculated", "Nie udało się wygenerować pliku XML deklaracji DRA: Deklaracja nie jest policzona.")]
+        [InlineData("not sent", "Nie odebrano UPO deklaracji DRA 2025.03 właściciela Anna Nowak.")]
+        public async System.Threading.Tasks.Task Edeclaration_Refused_SendsNothing(string refusal, string message)
+        {
+            using var db = new CalculationDb();
+            using var provider = Calculation("EDEKL_" + refusal, db);
+            var application = provider.GetRequiredService<IOptimaApplication>();
+            var id = SaveDra(application);
+            using var scope = provider.CreateScope();
+            var operation = scope.ServiceProvider.GetRequiredService<kRyIKRuaiP9XhViNME3.IDeclarationOperation>();
+            string xml = null;
+            if (refusal != "not calculated")
+            {
+                scope.ServiceProvider.GetRequiredService<ISendToZusService>().PrepareDeclarationToSend(id);
+                var generate = ActivatorUtilities.CreateInstance<GenerateXmlCommand>(scope.ServiceProvider);
+                await operation.Execute(generate, id);
+                xml = generate.Xml;
+            }
+
+            if (refusal == "refused")
+            {
+                db.CreateConfigConnection().Execute("INSERT INTO CDN.OpeZakazy VALUES (@id, 100)", new { id = application.GetOperatorId() });
+            }
+
+            DeclarationDocument command = refusal switch
+            {
+                "not calculated" => ActivatorUtilities.CreateInstance<GenerateXmlCommand>(scope.ServiceProvider),
+                "not sent" => ActivatorUtilities.CreateInstance<ReceiveUpoCommand>(scope.ServiceProvider),
+                _ => ActivatorUtilities.CreateInstance<SendDeclarationCommand>(scope.ServiceProvider, refusal == "invalid" ? xml.Replace("<Miesiac>3<", "<Miesiac>13<") : xml),
+            };
+            var result = await operation.Execute(command, id);
+
+            Assert.True(result.IsFail);
+            Assert.Equal(message, result.Text());
+            using var session = application.CreateSession();
+            Assert.Null(((Deklaracja2)session.CreateObject<IDeklaracja2>(id)).NumerReferencyjny);
         }
     }
 }

@@ -1,6 +1,8 @@
 using CommandHandlers;
+using DeclarationValidation;
 using Microsoft.Extensions.DependencyInjection;
 using Optima.Core.Declarations.Dra.Subservices;
+using Optima.Core.Declarations.Edeclaration.Checkers;
 using Optima.Core.Declarations.Lock.Resources;
 
 namespace Optima.Core.AssemblyHandlers
@@ -13,6 +15,8 @@ namespace Optima.Core.AssemblyHandlers
         public static IServiceCollection AddAssemblyHandlers(this IServiceCollection serviceCollection)
         {
             serviceCollection.AddScoped<kRyIKRuaiP9XhViNME3.IDeclarationOperation, EdeclarationCommandHandler>();
+            serviceCollection.AddScoped<IDocumentValidator, DocumentValidator>();
+            serviceCollection.AddScoped<IEdeclarationAccessChecker, EdeclarationAccessChecker>();
             serviceCollection.AddScoped<ISendToZusService, DeclarationZusSender>();
             serviceCollection.AddScoped<IDeclarationLockResourceService, DeclarationLockResourceService>();
             return serviceCollection;

@@ -1,5 +1,6 @@
 using GenerationErrors;
 using Microsoft.Extensions.DependencyInjection;
+using Optima.Core.Declarations;
 using ReceiveMessages;
 using SendMessages;
 
@@ -12,6 +13,7 @@ namespace Optima.Core.AssemblyHandlers
     {
         public static void RegisterOptimaMessageBus(IServiceCollection serviceCollection)
         {
+            serviceCollection.AddScoped<IDeclarationMessageFactory, DeclarationMessageFactory>();
             serviceCollection.AddScoped<ErrorMessageFactory>();
             serviceCollection.AddScoped<SendMessageFactory>();
             serviceCollection.AddScoped<ReceiveMessageFactory>();

@@ -91,6 +91,12 @@ namespace Optima.Core.Declarations.Edeclaration.Resources {
             }
         }
         
+        internal static string OperatorHasNoEdeclarationPermission {
+            get {
+                return ResourceManager.GetString("OperatorHasNoEdeclarationPermission", resourceCulture);
+            }
+        }
+        
         internal static string ReceiveUpoError {
             get {
                 return ResourceManager.GetString("ReceiveUpoError", resourceCulture);
