@@ -1,7 +1,9 @@
 namespace Meltalix.App
 {
+    using System;
     using System.Drawing;
     using System.Windows.Forms;
+    using Antidatum;
 
     /// <summary>
     /// Main window of the program; the modules are placed in it.
@@ -16,7 +18,20 @@ namespace Meltalix.App
             var statusStrip = new StatusStrip();
             statusStrip.Items.Add(fkApiBtn);
             Controls.Add(statusStrip);
+
+            watchdog.Init(typeof(InfoDialog));
+            watchdog.NoActionEvent += (s, e) =>
+            {
+                if (e.CloseApp)
+                {
+                    BeginInvoke(new Action(Close));
+                }
+            };
+            Shown += (s, e) => watchdog.Start();
+            FormClosed += (s, e) => watchdog.Stop();
         }
+
+        readonly AntidatumMain watchdog = new AntidatumMain();
 
         readonly ToolStripStatusLabel fkApiBtn = new ToolStripStatusLabel("API programu FK") { Visible = false };
 

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
 using CDNSrtb;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -13,13 +16,91 @@ using Xunit;
 
 namespace Program.Tests.Library
 {
+    /// <summary>The host's databases on the stand-in (stubs/HostDb), a temp file of their own.</summary>
+    internal sealed class TempHostDb : IOptimaDbConnectionFactory, IDisposable
+    {
+        public HostDatabase Database { get; } = new HostDatabase(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sqlite"));
+
+        public IDbConnection CreateConfigConnection() => Database.OpenConnection();
+
+        public IDbConnection CreateCompanyConnection() => Database.OpenConnection();
+
+        public void Dispose() => File.Delete(Database.FilePath);
+    }
+
     /// <summary>
-    /// The plan and document generators read the host database (cdn.TrwaleHist, TrwaleMaska,
-    /// TrwaleZawieszeniaAmo, OkresyObrach); here the value computers they use run on a stand-in asset
-    /// over calendar-year accounting periods.
+    /// The plan and document generators on the stand-in host database (cdn.TrwaleHist, OkresyObrach),
+    /// and the value computers they use on a stand-in asset over calendar-year accounting periods.
     /// </summary>
     public class FixedAssetsTests
     {
+        /// <summary>Saves the asset with its documents: taken over for 12000, last year's write-offs, January's and February's.</summary>
+        private static int SaveAsset(ServiceProvider provider, TempHostDb db, DepreciationMethod method, decimal factor, decimal lastYear, decimal monthly)
+        {
+            using var session = provider.GetRequiredService<IOptimaApplication>().CreateSession();
+            var asset = session.CreateObject<SrodekTrwaly>();
+            asset.Typ = 11;
+            asset.Grupa = "4";
+            asset.FullDisplayIdent = method.ToString();
+            asset.Metoda = asset.MetodaBil = (int)method;
+            asset.Stawka = asset.StawkaBil = 20m;
+            asset.Bilansowa = 1;
+            asset.Wspolczynnik = asset.WspolczynnikBil = factor;
+            asset.WartoscKoszt = asset.WartoscBilan = 12000m;
+            asset.DataPrz = new DateTime(2023, 12, 15);
+            asset.DataAmo = asset.DataUmo = new DateTime(2024, 1, 1);
+            asset.DataLikw = new DateTime(1899, 12, 30);
+            asset.ZapisyHist.AddRange(Asset(20m, factor).ZapisyHist);
+            session.Save();
+            foreach (var (type, date, cost, writeOff) in new[] { (4, new DateTime(2023, 12, 15), 12000m, 0m), (3, new DateTime(2024, 12, 31), 0m, lastYear), (3, new DateTime(2025, 1, 31), 0m, monthly), (3, new DateTime(2025, 2, 28), 0m, monthly) })
+            {
+                db.Database.Insert("TrwaleHist", new Dictionary<string, object>
+                {
+                    ["SrH_SrTID"] = asset.ID, ["SrH_TypDokumentu"] = type, ["SrH_DataOpe"] = date,
+                    ["SrH_KwotaKoszt"] = cost, ["SrH_KwotaBilan"] = cost, ["SrH_KwotaAm"] = writeOff, ["SrH_KwotaUm"] = writeOff,
+                });
+            }
+
+            return asset.ID;
+        }
+
+        [Fact]
+        public void PlanAndDocumentOfTheMonth_FromTheHostDatabase_LinearAndDegressive()
+        {
+            using var db = new TempHostDb();
+            using var provider = LibraryServices.Build("ASSETS_DB", host => host.AddSingleton<IOptimaDbConnectionFactory>(db));
+            var configuration = provider.GetRequiredService<IOptimaConfiguration>();
+            configuration.SetValue("RodzajKsiegowosci", 3);
+            configuration.SetValue("RozliczacInwestycje", 0);
+            configuration.SetValue("ZaokraglenieAmortyzacji", "0,01");
+            configuration.SetValue("GroszePrzyAmortyzacji", "0");
+            foreach (var year in new[] { 2024, 2025 })
+            {
+                db.Database.Insert("OkresyObrach", new Dictionary<string, object>
+                {
+                    ["OOb_OObID"] = year - 2023, ["OOb_Symbol"] = year.ToString(), ["OOb_DataOtw"] = new DateTime(year, 1, 1), ["OOb_DataKoncowa"] = new DateTime(year, 12, 31), ["OOb_Dlugosc"] = 12,
+                });
+            }
+
+            // Degressive: (12000 - 4800) * 20% * 2 / 12 = 240, above the linear 200.
+            var assets = new[] { (Id: SaveAsset(provider, db, DepreciationMethod.Linear, 1m, 2400m, 200m), Net: 9000m, Monthly: 200m), (Id: SaveAsset(provider, db, DepreciationMethod.Degressive, 2m, 4800m, 240m), Net: 6480m, Monthly: 240m) };
+            using var scope = provider.CreateScope();
+            var service = scope.ServiceProvider.GetRequiredService<IFixedAssetsService>();
+            var parameters = new DepreciationAdditionalParameters { StWn = AssetType.NormalAsset, IncludeExistingDocumentsWriteOffs = true };
+
+            foreach (var (id, net, monthly) in assets)
+            {
+                var plan = service.GenerateDepreciationPlan(id, new YearMonthRange(new YearMonth(2025, 1), new YearMonth(2025, 3)), parameters);
+                var document = service.GenerateDepreciationDocument(id, new YearMonth(2025, 3), parameters);
+
+                Assert.True(plan.IsSuccess, plan.Text());
+                Assert.Equal(new[] { monthly, monthly, monthly }, plan.Value.Elements.Select(e => e.WriteOffsPlan));
+                Assert.Equal(net, plan.Value.Elements[2].NetPlanEndMonth);
+                Assert.True(document.IsSuccess, document.Text());
+                Assert.Equal((new DateTime(2025, 3, 31), monthly, monthly), (document.Value.DataOpe, document.Value.KwotaAm, document.Value.KwotaUm));
+            }
+        }
+
         private static SrodekTrwaly Asset(decimal rate, decimal factor) => new SrodekTrwaly
         {
             WartoscKoszt = 12000m,

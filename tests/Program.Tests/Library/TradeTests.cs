@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using CDNTwrb1;
 using Microsoft.Extensions.DependencyInjection;
@@ -12,11 +13,63 @@ using Xunit;
 namespace Program.Tests.Library
 {
     /// <summary>
-    /// The next free EAN and a product's series code read the host database (CDN.TwrEan,
-    /// CDN.Towary); here the EAN rules they rest on and the product service's own branches.
+    /// The next free EAN and a product's series code from the stand-in host database (CDN.TwrEan,
+    /// CDN.Towary), the EAN rules they rest on and the product service's own branches.
     /// </summary>
     public class TradeTests
     {
+        private static ServiceProvider Products(TempHostDb db, string company, params (string Key, string Value)[] settings)
+        {
+            var provider = LibraryServices.Build(company, host => host.AddSingleton<IOptimaDbConnectionFactory>(db));
+            var configuration = provider.GetRequiredService<IOptimaConfiguration>();
+            configuration.SetValue("TowarAutonumeracja", true);
+            foreach (var (key, value) in settings)
+            {
+                configuration.SetValue(key, value);
+            }
+
+            return provider;
+        }
+
+        [Fact]
+        public async Task ProductAutoCode_TakesTheNextEanOfTheRange_TillTheRangeIsUsedUp()
+        {
+            using var db = new TempHostDb();
+            using var provider = Products(db, "TRADE_EAN", ("TowarAutonumeracjaSchematCzlon1", "ean"), ("GenerowanieEAN", "E13"), ("GenerowanieEANOd", "590123412343"), ("GenerowanieEANDo", "590123412344"));
+            db.Database.Insert("TwrEan", new Dictionary<string, object> { ["TwE_TwrId"] = 1, ["TwE_EAN"] = "5901234123457" });
+            using var scope = provider.CreateScope();
+            var products = scope.ServiceProvider.GetRequiredService<IProductService>();
+            var codes = new List<string>();
+
+            for (var i = 0; i < 2; i++)
+            {
+                var product = new Towar { EAN = "" };
+                await products.SetProductAutoCode(product);
+                codes.Add(product.Kod + "/" + product.EAN);
+                db.Database.Insert("TwrEan", new Dictionary<string, object> { ["TwE_TwrId"] = 2 + i, ["TwE_EAN"] = product.EAN });
+            }
+
+            Assert.Equal(new[] { "5901234123433/5901234123433", "5901234123440/5901234123440" }, codes);
+            var usedUp = await Assert.ThrowsAsync<EanOutOfBoundsException>(() => products.SetProductAutoCode(new Towar { EAN = "" }));
+            Assert.Equal("Koniec zakresu", usedUp.Message);
+        }
+
+        [Fact]
+        public async Task ProductAutoCode_OfASeries_IsTheNumberAfterItsHighestThatNoProductHasAsCode()
+        {
+            using var db = new TempHostDb();
+            using var provider = Products(db, "TRADE_SERIES", ("TowarAutonumeracjaSchematCzlon1", "seria"), ("TowarAutonumeracjaSeparator", "-"), ("TowarAutonumeracjaSchematCzlon2", "numer_z"));
+            provider.GetRequiredService<IOptimaConfiguration>().SetValue("TowarAutonumeracjaIloscCyfr", 3);
+            db.Database.Insert("Towary", new Dictionary<string, object> { ["Twr_Kod"] = "KAW-004", ["Twr_AutoKodSeria"] = "KAW", ["Twr_AutoKodNumer"] = 4 });
+            db.Database.Insert("Towary", new Dictionary<string, object> { ["Twr_Kod"] = "KAW-005", ["Twr_AutoKodSeria"] = "" });
+            using var scope = provider.CreateScope();
+            var product = new Towar { AutoKodSeria = "KAW", EAN = "" };
+
+            await scope.ServiceProvider.GetRequiredService<IProductService>().SetProductAutoCode(product);
+
+            Assert.Equal((6, "006"), (product.AutoKodNumer, product.AutoKodWartoscKodSkrot));
+        }
+
         [Theory]
         [InlineData(EanType.E13, 590123412345UL, "5901234123457")]
         [InlineData(EanType.E8, 9638507UL, "96385074")]
