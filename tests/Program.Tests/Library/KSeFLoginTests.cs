@@ -11,12 +11,9 @@ using KSeFConnector;
 using KSeFConnector.Entity.Enums;
 using KSeFTokenStore;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Optima.Base.Abstractions.License;
 using Optima.Core;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
-using Optima.Core.Common.Login;
 using Optima.Core.KSeF.Authentication;
 using Optima.Core.KSeF.Configuration;
 using Optima.Core.KSeF.Services;
@@ -26,18 +23,13 @@ namespace Program.Tests.Library
 {
     /// <summary>
     /// The host the KSeF services run on in these tests: the host stand-in signed in to a company of
-    /// its own, the services as AddKSeFServices registers them, and the host's SQL database as a
+    /// its own, the services as AddOptimaCore registers them, and the host's SQL database as a
     /// scripted connection (SQL Server cannot run here) that answers each statement from the
-    /// test's rows and records what the services wrote.
+    /// test's rows and records what the services wrote. The host's test environment (KSeF test
+    /// server, no exchange folder) and certificate password are its own.
     /// </summary>
     internal sealed class KSeFTestHost
     {
-        private sealed class PerpetualSignIn : ISignInConfiguration
-        {
-            public bool AutoSignIn => true;
-            public LicensePlan LicensePlan => LicensePlan.Perpetual;
-        }
-
         /// <summary>The host's own provider: the password the operator gave for the certificate.</summary>
         private sealed class OperatorPassword : IKSeFCertificatePasswordProvider
         {
@@ -65,10 +57,15 @@ namespace Program.Tests.Library
         public KSeFTestHost(string nip, AuthenticationMethod method = AuthenticationMethod.KSeFToken)
         {
             Nip = nip;
-            var credentials = new OptimaCredentials("CDN_KNF_Konfiguracja", "localhost", "CDN_KSEF" + nip, "KSEF" + nip, "ADMIN", "", "1");
-            Application = new OptimaApplication(NullLogger<OptimaApplication>.Instance, credentials, new DefaultOptimaDbConnectionFactory(credentials),
-                new DefaultApplicationObjectInitializer(credentials), new PerpetualSignIn(), new LoginServiceFactory());
-            Configuration = new OptimaConfiguration(Application);
+            var provider = LibraryServices.Build("KSEF" + nip, services =>
+            {
+                services.AddSingleton<IOptimaDbConnectionFactory>(new Connections(this));
+                services.AddSingleton<IAppSettingsProvider, TestEnvironment>();
+                services.AddSingleton<IPathProvider, TestEnvironment>();
+                services.AddSingleton<IKSeFCertificatePasswordProvider, OperatorPassword>();
+            });
+            Application = provider.GetRequiredService<IOptimaApplication>();
+            Configuration = provider.GetRequiredService<IOptimaConfiguration>();
             // The stand-in's configuration is one dictionary for every test; the KSeF tests share
             // a collection and write it under its lock.
             lock (HostStore.Configuration)
@@ -88,21 +85,12 @@ namespace Program.Tests.Library
             Answer("FROM [CDN].[Pieczatki]", _ => Row(("StampTaxId", nip), ("StampFullName", "Firma " + nip), ("StampAddressCountryCode", "PL"),
                 ("StampAddressCity", "Kraków"), ("SystemCurrency", "PLN")));
 
-            var services = new ServiceCollection();
-            services.AddLogging();
-            services.AddSingleton<IOptimaApplication>(Application);
-            services.AddSingleton<IOptimaConfiguration>(Configuration);
-            services.AddSingleton<IOptimaDbConnectionFactory>(new Connections(this));
-            services.AddSingleton<IAppSettingsProvider, TestEnvironment>();
-            services.AddSingleton<IPathProvider, TestEnvironment>();
-            services.AddSingleton<IKSeFCertificatePasswordProvider, OperatorPassword>();
-            KSeFRegistration.ServiceCollectionExtensions2.AddKSeFServices(services);
-            Services = services.BuildServiceProvider().CreateScope().ServiceProvider;
+            Services = provider.CreateScope().ServiceProvider;
         }
 
         public string Nip { get; }
-        public OptimaApplication Application { get; }
-        public OptimaConfiguration Configuration { get; }
+        public IOptimaApplication Application { get; }
+        public IOptimaConfiguration Configuration { get; }
         public IServiceProvider Services { get; }
 
         /// <summary>Rows written to CDN.KSeFTokens, as stored (encrypted).</summary>

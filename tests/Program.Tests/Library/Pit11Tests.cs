@@ -10,13 +10,9 @@ using System.Threading.Tasks;
 using CDNDeklaracje;
 using CDNPlcfg;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
 using Newtonsoft.Json.Linq;
-using Optima.Base.Abstractions.License;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
-using Optima.Core.Common.Login;
-using Optima.Core.Common.OptimaStampObject;
 using Optima.Core.DeclarationsService;
 using Optima.Core.DeclarationsService.DeclarationsDbServices;
 using Optima.Core.DeclarationsService.Models.CalculationModels.TaxReturns;
@@ -29,19 +25,13 @@ using Xunit;
 namespace Program.Tests.Library
 {
     /// <summary>
-    /// L6: the PIT-11 flow as AddDeclarationsServices builds it. The company database is given through
+    /// L6: the PIT-11 flow as AddOptimaCore builds it. The company database is given through
     /// IOptimaDbConnectionFactory (a connection that answers each of the flow's queries from the rows
     /// below, by the employee asked for), the saved declarations through IDeclarationsDbContext.
     /// </summary>
     public class Pit11Tests
     {
         private const int Nowak = 1, Kowalska = 2;
-
-        private sealed class PerpetualSignIn : ISignInConfiguration
-        {
-            public bool AutoSignIn => true;
-            public LicensePlan LicensePlan => LicensePlan.Perpetual;
-        }
 
         private sealed class Payroll : IOptimaDbConnectionFactory
         {
@@ -170,22 +160,16 @@ namespace Program.Tests.Library
 
         public Pit11Tests()
         {
-            var credentials = new OptimaCredentials("CDN_KNF_Konfiguracja", "localhost", "CDN_PIT11", "PIT11", "ADMIN", "", "1,2,5");
-            var application = new OptimaApplication(NullLogger<OptimaApplication>.Instance, credentials, new DefaultOptimaDbConnectionFactory(credentials),
-                new DefaultApplicationObjectInitializer(credentials), new PerpetualSignIn(), new LoginServiceFactory());
-            var configuration = new OptimaConfiguration(application);
+            var provider = LibraryServices.Build("PIT11", services =>
+            {
+                services.AddSingleton<IOptimaDbConnectionFactory>(payroll);
+                services.AddSingleton<IDeclarationsApiService>(calculator);
+                services.AddScoped<IDeclarationsDbContext>(_ => declarations);
+            });
+            var configuration = provider.GetRequiredService<IOptimaConfiguration>();
             configuration.SetValue("NIP", "5260001246");
             configuration.SetValue("/Program/Płace/Wskaźniki/LimitPrzychodow", 85528);
-
-            var services = new ServiceCollection();
-            services.AddDeclarationsServices();
-            services.AddSingleton<IOptimaApplication>(application);
-            services.AddSingleton<IOptimaConfiguration>(configuration);
-            services.AddSingleton<IOptimaDbConnectionFactory>(payroll);
-            services.AddSingleton<IOptimaStampFactory, OptimaStampFactory>();
-            services.AddSingleton<IDeclarationsApiService>(calculator);
-            services.AddScoped<IDeclarationsDbContext>(_ => declarations);
-            manager = services.BuildServiceProvider().CreateScope().ServiceProvider.GetRequiredService<IDeclarationsDataFlowManager>();
+            manager = provider.CreateScope().ServiceProvider.GetRequiredService<IDeclarationsDataFlowManager>();
 
             payroll.Employees.Add(new Taxpayer { Id = Nowak, LastName = "Nowak", BirthDate = new DateTime(1980, 5, 10), Gender = "M" });
             payroll.Employees.Add(new Taxpayer { Id = Kowalska, LastName = "Kowalska", BirthDate = new DateTime(2002, 3, 1), Gender = "K" });
