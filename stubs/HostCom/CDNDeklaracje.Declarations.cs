@@ -12,7 +12,6 @@ namespace CDNDeklaracje
 {
     public enum DeclarationWebEditModeEnum
     {
-        DeclarationWEBEditMode_None = 0,
         DeclarationWEBEditMode_Computation = 1,
     }
 

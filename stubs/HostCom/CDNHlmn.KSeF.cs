@@ -245,34 +245,12 @@ namespace CDNHlmn
         int PodmiotId { get; set; }
     }
 
-    public class KSeFPodmiot3 : IKSeFPodmiot3
-    {
-        public string Nazwa { get; set; }
-        public string Nip { get; set; }
-        public string NipKraj { get; set; }
-        public int RodzajIdentyfikatora { get; set; }
-        public int RolaPodmiotu { get; set; }
-        public string OpisRoli { get; set; }
-        public string EORI { get; set; }
-        public string Adres { get; set; }
-        public decimal Udzial { get; set; }
-        public string NrKlienta { get; set; }
-        public int PodmiotId { get; set; }
-    }
-
     /// <summary>An advance invoice settled on the document.</summary>
     public partial interface IElementFakZal
     {
         int ID { get; set; }
         string NumerPelny { get; set; }
         int Uwzgledniac { get; set; }
-    }
-
-    public class ElementFakZal : IElementFakZal
-    {
-        public int ID { get; set; }
-        public string NumerPelny { get; set; }
-        public int Uwzgledniac { get; set; }
     }
 
     /// <summary>A document a correction relates to.</summary>

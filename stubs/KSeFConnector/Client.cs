@@ -243,8 +243,6 @@ namespace KSeFConnector
                 var stored = server.SessionInvoice(server.Context(CurrentAccessToken?.Token), sessionReferenceNumber, invoiceReferenceNumber);
                 return Task.FromResult(new SessionInvoice
                 {
-                    ReferenceNumber = stored.ElementReferenceNumber,
-                    InvoiceNumber = stored.InvoiceNumber,
                     KsefNumber = stored.KsefNumber,
                     InvoiceHash = stored.Hash,
                     Status = stored.Status

@@ -68,7 +68,6 @@ namespace KSeFConnector.ApiKsef.Models.Sessions
     public class OnlineSessionResponse
     {
         public string ReferenceNumber { get; set; }
-        public DateTime ValidUntil { get; set; }
     }
 
     public class SendingEnvelope
@@ -78,8 +77,6 @@ namespace KSeFConnector.ApiKsef.Models.Sessions
 
     public class SessionInvoice
     {
-        public string ReferenceNumber { get; set; }
-        public string InvoiceNumber { get; set; }
         public string KsefNumber { get; set; }
         public string InvoiceHash { get; set; }
         public StatusInfo<InvoiceStatusEnum> Status { get; set; }
@@ -88,7 +85,6 @@ namespace KSeFConnector.ApiKsef.Models.Sessions
     /// <summary>The official receipt (UPO) of a session: one entry per invoice it stored.</summary>
     public class Potwierdzenie
     {
-        public string NumerReferencyjnySesji { get; set; }
         public PotwierdzenieDokument[] Dokument { get; set; }
     }
 
@@ -96,11 +92,9 @@ namespace KSeFConnector.ApiKsef.Models.Sessions
     {
         public string NipSprzedawcy { get; set; }
         public string NumerKSeFDokumentu { get; set; }
-        public string NumerFaktury { get; set; }
         public DateTime DataWystawieniaFaktury { get; set; }
         public DateTime DataPrzeslaniaDokumentu { get; set; }
         public DateTime DataNadaniaNumeruKSeF { get; set; }
-        public string SkrotDokumentu { get; set; }
     }
 }
 
@@ -168,14 +162,12 @@ namespace KSeFConnector.ApiKsef.Models.Invoices
     {
         public string SystemCode { get; set; }
         public string SchemaVersion { get; set; }
-        public string Value { get; set; }
     }
 
     public class InvoiceSummary
     {
         public string KsefNumber { get; set; }
         public string InvoiceNumber { get; set; }
-        public DateTimeOffset IssueDate { get; set; }
         public DateTimeOffset InvoicingDate { get; set; }
         public DateTimeOffset AcquisitionDate { get; set; }
         public InvoiceSeller Seller { get; set; }

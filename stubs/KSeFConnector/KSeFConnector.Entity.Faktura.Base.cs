@@ -45,11 +45,10 @@ namespace KSeFConnector.Entity.Faktura.Base
         public string StopkaBDO { get; set; }
     }
 
-    public class PodmiotPodatnik
+    /// <summary>What every party of an invoice has besides its identification.</summary>
+    public abstract class PodmiotBase
     {
-        public TKodyKrajowUE? PodatnikPrefiksNIP { get; set; }
         public string EORI { get; set; }
-        public DaneIdentyfikacyjnePodatnik DaneIdentyfikacyjne { get; set; }
         public Adres Adres { get; set; }
         public string Email { get; set; }
         public string[] Telefon { get; set; }
@@ -57,28 +56,22 @@ namespace KSeFConnector.Entity.Faktura.Base
         public DaneKontaktowe[] DaneKontaktowe { get; set; }
     }
 
-    public class PodmiotNabywca
+    public class PodmiotPodatnik : PodmiotBase
     {
-        public string EORI { get; set; }
+        public TKodyKrajowUE? PodatnikPrefiksNIP { get; set; }
+        public DaneIdentyfikacyjnePodatnik DaneIdentyfikacyjne { get; set; }
+    }
+
+    public class PodmiotNabywca : PodmiotBase
+    {
         public DaneIdentyfikacyjneNabywca DaneIdentyfikacyjne { get; set; }
-        public Adres Adres { get; set; }
-        public string Email { get; set; }
-        public string[] Telefon { get; set; }
-        [XmlElement("DaneKontaktowe")]
-        public DaneKontaktowe[] DaneKontaktowe { get; set; }
         public bool JST { get; set; }
         public bool GV { get; set; }
     }
 
-    public class Podmiot3
+    public class Podmiot3 : PodmiotBase
     {
-        public string EORI { get; set; }
         public DaneIdentyfikacyjnePodmiot3 DaneIdentyfikacyjne { get; set; }
-        public Adres Adres { get; set; }
-        public string Email { get; set; }
-        public string[] Telefon { get; set; }
-        [XmlElement("DaneKontaktowe")]
-        public DaneKontaktowe[] DaneKontaktowe { get; set; }
         public TRolaPodmiotu3? Podmiot3Rola { get; set; }
         public int? Podmiot3RolaInna { get; set; }
         public string Podmiot3OpisRoli { get; set; }
@@ -92,7 +85,8 @@ namespace KSeFConnector.Entity.Faktura.Base
         public string Nazwa { get; set; }
     }
 
-    public class DaneIdentyfikacyjneNabywca
+    /// <summary>The identification of a party that may be domestic, from the EU or from abroad.</summary>
+    public abstract class DaneIdentyfikacyjneBase
     {
         public string NIP { get; set; }
         public TKodyKrajowUE? KodUE { get; set; }
@@ -101,31 +95,21 @@ namespace KSeFConnector.Entity.Faktura.Base
         public string NrID { get; set; }
         public bool BrakId { get; set; }
         public string Nazwa { get; set; }
+    }
+
+    public class DaneIdentyfikacyjneNabywca : DaneIdentyfikacyjneBase
+    {
         public string ImiePierwsze { get; set; }
         public string Nazwisko { get; set; }
     }
 
-    public class DaneIdentyfikacyjnePodmiot3
+    public class DaneIdentyfikacyjnePodmiot3 : DaneIdentyfikacyjneBase
     {
-        public string NIP { get; set; }
         public string IDWew { get; set; }
-        public TKodyKrajowUE? KodUE { get; set; }
-        public string NrVatUE { get; set; }
-        public TKodKraju? KodKraju { get; set; }
-        public string NrID { get; set; }
-        public bool BrakId { get; set; }
-        public string Nazwa { get; set; }
     }
 
-    public class DaneIdentyfikacyjnePrzewoznik
+    public class DaneIdentyfikacyjnePrzewoznik : DaneIdentyfikacyjneBase
     {
-        public string NIP { get; set; }
-        public TKodyKrajowUE? KodUE { get; set; }
-        public string NrVatUE { get; set; }
-        public TKodKraju? KodKraju { get; set; }
-        public string NrID { get; set; }
-        public bool BrakId { get; set; }
-        public string Nazwa { get; set; }
     }
 
     public class Adres

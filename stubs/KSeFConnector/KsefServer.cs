@@ -173,7 +173,7 @@ namespace KSeFConnector
                 sessions[session.ReferenceNumber] = session;
             }
 
-            return new OnlineSessionResponse { ReferenceNumber = session.ReferenceNumber, ValidUntil = DateTime.Now.AddHours(12) };
+            return new OnlineSessionResponse { ReferenceNumber = session.ReferenceNumber };
         }
 
         private Session FindSession(string nip, string referenceNumber)
@@ -260,16 +260,13 @@ namespace KSeFConnector
 
                 return new Potwierdzenie
                 {
-                    NumerReferencyjnySesji = sessionReference,
                     Dokument = stored.OrderBy(i => i.KsefNumber == ksefNumber).Select(i => new PotwierdzenieDokument
                     {
                         NipSprzedawcy = i.SellerNip,
                         NumerKSeFDokumentu = i.KsefNumber,
-                        NumerFaktury = i.InvoiceNumber,
                         DataWystawieniaFaktury = i.IssueDate,
                         DataPrzeslaniaDokumentu = i.InvoicingDate,
-                        DataNadaniaNumeruKSeF = i.InvoicingDate,
-                        SkrotDokumentu = i.Hash
+                        DataNadaniaNumeruKSeF = i.InvoicingDate
                     }).ToArray()
                 };
             }
@@ -315,7 +312,6 @@ namespace KSeFConnector
                 {
                     KsefNumber = i.KsefNumber,
                     InvoiceNumber = i.InvoiceNumber,
-                    IssueDate = i.IssueDate,
                     InvoicingDate = i.InvoicingDate,
                     AcquisitionDate = i.InvoicingDate,
                     Seller = new InvoiceSeller { Nip = i.SellerNip, Name = i.SellerName },
@@ -324,7 +320,7 @@ namespace KSeFConnector
                     VatAmount = i.Vat,
                     GrossAmount = i.Gross,
                     Currency = i.Currency,
-                    FormCode = new FormCode { SystemCode = i.SystemCode, SchemaVersion = i.SchemaVersion, Value = "FA" }
+                    FormCode = new FormCode { SystemCode = i.SystemCode, SchemaVersion = i.SchemaVersion }
                 }).ToList()
             };
         }

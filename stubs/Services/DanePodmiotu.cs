@@ -6,7 +6,6 @@ namespace BIRService.Models
     {
         public string Nip { get; set; } = string.Empty;
         public string Regon { get; set; } = string.Empty;
-        public string Nazwa { get; set; } = string.Empty;
         public string Wojewodztwo { get; set; } = string.Empty;
         public string Powiat { get; set; } = string.Empty;
         public string Gmina { get; set; } = string.Empty;

@@ -40,14 +40,6 @@ namespace Meltalix.Business.ExternalApi
         }
 
         /// <summary>
-        /// The invoice's status as the service holds it.
-        /// </summary>
-        public string GetInvoiceStatus(string apiKey, string idMob)
-        {
-            return Find(apiKey, idMob).Status;
-        }
-
-        /// <summary>
         /// Sets the status; status gets back the status the service now holds.
         /// </summary>
         public void setInvoiceStatus(string sessionKey, string apiKey, string idMob, ref string status)

@@ -92,14 +92,12 @@ namespace KSeFIntegration
 
             // Code 0 is Hybrid, 1 is HybridSynchronous, 2 is Asynchronous. The work mode is no
             // environment: every known mode connects to production (the test setting picks the
-            // test environment in the client provider), an unknown code stays an error.
+            // test environment in GetConfiguration), an unknown code stays an error.
             switch (workMode)
             {
-                case 1:
-                    return KSeFConnector.Entity.Enums.ConnectionMode.Production;
-                case 2:
-                    return KSeFConnector.Entity.Enums.ConnectionMode.Production;
                 case 0:
+                case 1:
+                case 2:
                     return KSeFConnector.Entity.Enums.ConnectionMode.Production;
                 default:
                     throw new IncorrectKsefConfigurationException($"Unable to determine KSeF work mode. Value: {workMode}");

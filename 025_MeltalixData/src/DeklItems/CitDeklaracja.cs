@@ -9,9 +9,5 @@ namespace Meltalix.Data.DeklItems
     public class CitDeklaracja : IDeklaracjaItem
     {
         public TypDeklaracji Typ { get; set; } = TypDeklaracji.CIT8;
-        /// <summary>
-        /// The tax the declaration leaves to pay.
-        /// </summary>
-        public decimal DoZaplaty { get; set; }
     }
 }

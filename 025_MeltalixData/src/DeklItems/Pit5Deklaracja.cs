@@ -9,9 +9,5 @@ namespace Meltalix.Data.DeklItems
     public class Pit5Deklaracja : IDeklaracjaItem
     {
         public TypDeklaracji Typ { get; set; } = TypDeklaracji.PIT5;
-        /// <summary>
-        /// The tax the declaration leaves to pay.
-        /// </summary>
-        public decimal DoZaplaty { get; set; }
     }
 }

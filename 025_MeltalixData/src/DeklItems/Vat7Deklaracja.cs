@@ -9,9 +9,5 @@ namespace Meltalix.Data.DeklItems
     public class Vat7Deklaracja : IDeklaracjaItem
     {
         public TypDeklaracji Typ { get; set; } = TypDeklaracji.VAT7;
-        /// <summary>
-        /// The tax the declaration leaves to pay.
-        /// </summary>
-        public decimal DoZaplaty { get; set; }
     }
 }

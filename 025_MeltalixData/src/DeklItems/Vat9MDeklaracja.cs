@@ -9,9 +9,5 @@ namespace Meltalix.Data.DeklItems
     public class Vat9MDeklaracja : IDeklaracjaItem
     {
         public TypDeklaracji Typ { get; set; } = TypDeklaracji.VAT9M;
-        /// <summary>
-        /// The tax the declaration leaves to pay.
-        /// </summary>
-        public decimal DoZaplaty { get; set; }
     }
 }

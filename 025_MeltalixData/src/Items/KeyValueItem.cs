@@ -5,12 +5,5 @@ namespace Meltalix.Data.Items
     /// </summary>
     public class KeyValueItem
     {
-        public object Key { get; set; }
-        public string Value { get; set; } = string.Empty;
-
-        public override string ToString()
-        {
-            return Value;
-        }
     }
 }

@@ -8,11 +8,5 @@ namespace Meltalix.Data.Items
     public class OBDItem : IAddedObject
     {
         public int ID { get; set; }
-        /// <summary>
-        /// The entry (e.g. a VAT register record) the file is attached to.
-        /// </summary>
-        public int DokumentId { get; set; }
-        public string NazwaPliku { get; set; } = string.Empty;
-        public byte[] Plik { get; set; }
     }
 }

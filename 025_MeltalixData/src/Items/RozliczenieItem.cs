@@ -1,5 +1,3 @@
-using System;
-
 namespace Meltalix.Data.Items
 {
     /// <summary>
@@ -7,9 +5,5 @@ namespace Meltalix.Data.Items
     /// </summary>
     public class RozliczenieItem
     {
-        public int ID { get; set; }
-        public string NumerDokumentu { get; set; } = string.Empty;
-        public DateTime? Data { get; set; }
-        public decimal Kwota { get; set; }
     }
 }

@@ -5,12 +5,5 @@ namespace Meltalix.Data.Items
     /// </summary>
     public class WydrukDaneClass
     {
-        public string Id { get; set; } = string.Empty;
-        public string Nazwa { get; set; } = string.Empty;
-
-        public override string ToString()
-        {
-            return Nazwa;
-        }
     }
 }

@@ -15,7 +15,5 @@ namespace Fk.Core.Attributes
             /// </summary>
             Term
         }
-
-        public CompareType Compare { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress WinForms suite: key shortcuts and (super) tool tips kept as values;
+// Stand-in for the DevExpress WinForms suite: key shortcuts (taken, not used) and super tool tips;
 // a bar item with a SuperTip shows its items' text as the tool tip of its WinForms item.
 namespace DevExpress.Utils
 {
@@ -8,8 +8,7 @@ namespace DevExpress.Utils
 
     public class KeyShortcut
     {
-        public KeyShortcut(Keys key) { Key = key; }
-        public Keys Key { get; }
+        public KeyShortcut(Keys key) { }
     }
 
     public class SuperToolTip

@@ -13,7 +13,6 @@ namespace DevExpress.XtraBars
         BaseEdit editor;
 
         public RepositoryItem Edit { get; set; }
-        public int EditWidth { get; set; } = 100;
 
         public object EditValue
         {
@@ -32,7 +31,6 @@ namespace DevExpress.XtraBars
         protected override ToolStripItem CreateItem()
         {
             editor = BaseEdit.CreateFor(Edit);
-            editor.Width = EditWidth;
             editor.EditValue = editValue;
             editor.EditValueChanged += (s, e) => EditValue = editor.EditValue;
             return new ToolStripControlHost(editor);

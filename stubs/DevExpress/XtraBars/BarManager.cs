@@ -1,6 +1,5 @@
-// Stand-in for the DevExpress WinForms suite: BarManager (the component owning a form's bars; its dock
-// controls, items and images), BarDockControl (a panel at a form edge) and PopupMenu (a WinForms
-// ContextMenuStrip of bar items).
+// Stand-in for the DevExpress WinForms suite: BarManager (the component owning a form's bars and its dock
+// controls), BarDockControl (a panel at a form edge) and PopupMenu (a WinForms ContextMenuStrip of bar items).
 namespace DevExpress.XtraBars
 {
     using System.Collections.Generic;
@@ -12,14 +11,10 @@ namespace DevExpress.XtraBars
 
     public class BarManager : Component, ISupportInitialize
     {
-        public BarManager() { }
         public BarManager(IContainer container) { container?.Add(this); }
 
         public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
-        public ItemCollection<BarItem> Items { get; } = new ItemCollection<BarItem>();
-        public ImageList Images { get; set; }
         public Control Form { get; set; }
-        public int MaxItemId { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -37,17 +32,13 @@ namespace DevExpress.XtraBars
 
     public class PopupMenu : Component
     {
-        public PopupMenu() { }
-        public PopupMenu(IContainer container) { container?.Add(this); }
-
-        public BarManager Manager { get; set; }
         public ItemCollection<BarItem> ItemLinks { get; } = new ItemCollection<BarItem>();
 
         /// <summary>Shows the items as a context menu at a point of a control.</summary>
         public void ShowPopup(Control control, Point location)
         {
             var menu = new ContextMenuStrip();
-            menu.Items.AddRange(ItemLinks.Select(i => i.CreateToolStripItem(Manager?.Images)).ToArray());
+            menu.Items.AddRange(ItemLinks.Select(i => i.CreateToolStripItem(null)).ToArray());
             menu.Show(control, location);
         }
     }

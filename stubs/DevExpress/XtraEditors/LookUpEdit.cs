@@ -91,8 +91,8 @@ namespace DevExpress.XtraEditors
 
         public event ProcessNewValueEventHandler ProcessNewValue;
 
-        /// <summary>A typed text that names no row (also an empty one) goes to ProcessNewValue on the editor and its
-        /// settings; an empty text clears the value when null input is allowed. Then the list and text show the value again.</summary>
+        /// <summary>A typed text that names no row (also an empty one) goes to ProcessNewValue; an empty text clears
+        /// the value when null input is allowed. Then the list and text show the value again.</summary>
         void LeaveText()
         {
             var text = Combo.Text;
@@ -100,11 +100,8 @@ namespace DevExpress.XtraEditors
             if (match != null) SetValueFromInner(Properties.GetValue(match));
             else if (text != Properties.NullText || EditValue != null)
             {
-                var e = new ProcessNewValueEventArgs(text);
-                ProcessNewValue?.Invoke(this, e);
-                bool handled = e.Handled | Properties.RaiseProcessNewValue(this, text);
-                if (handled) Properties.ForceInitialize();
-                else if (string.IsNullOrEmpty(text) && Properties.AllowNullInput == DevExpress.Utils.DefaultBoolean.True) SetValueFromInner(null);
+                ProcessNewValue?.Invoke(this, new ProcessNewValueEventArgs(text));
+                if (string.IsNullOrEmpty(text) && Properties.AllowNullInput == DevExpress.Utils.DefaultBoolean.True) SetValueFromInner(null);
             }
             Fill(Properties.Rows.Cast<object>());
             ShowValue();

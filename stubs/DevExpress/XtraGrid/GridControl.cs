@@ -17,17 +17,8 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            Grid = new DataGridView
-            {
-                Dock = DockStyle.Fill,
-                AllowUserToAddRows = false,
-                AllowUserToDeleteRows = false,
-                AutoGenerateColumns = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                VirtualMode = true,
-                BackgroundColor = System.Drawing.SystemColors.Window,
-            };
-            Grid.DataError += (s, e) => e.ThrowException = false;
+            Grid = NewGrid(DockStyle.Fill);
+            Grid.BackgroundColor = System.Drawing.SystemColors.Window;
             Grid.KeyDown += (s, e) => ProcessGridKey?.Invoke(this, e);
             Footer = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, Visible = false };
             Controls.Add(Grid);
@@ -43,17 +34,8 @@ namespace DevExpress.XtraGrid
             get
             {
                 if (detailGrid != null) return detailGrid;
-                detailGrid = new DataGridView
-                {
-                    Dock = DockStyle.Bottom,
-                    Height = Math.Max(60, Height / 3),
-                    AllowUserToAddRows = false,
-                    AllowUserToDeleteRows = false,
-                    AutoGenerateColumns = false,
-                    SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                    VirtualMode = true,
-                };
-                detailGrid.DataError += (s, e) => e.ThrowException = false;
+                detailGrid = NewGrid(DockStyle.Bottom);
+                detailGrid.Height = Math.Max(60, Height / 3);
                 Controls.Add(new Splitter { Dock = DockStyle.Bottom });
                 Controls.Add(detailGrid);
                 Grid.BringToFront();
@@ -62,6 +44,22 @@ namespace DevExpress.XtraGrid
         }
 
         DataGridView detailGrid;
+
+        /// <summary>A DataGridView in virtual mode with row selection, whose columns a view makes; bad cell values are not thrown.</summary>
+        static DataGridView NewGrid(DockStyle dock)
+        {
+            var grid = new DataGridView
+            {
+                Dock = dock,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                AutoGenerateColumns = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                VirtualMode = true,
+            };
+            grid.DataError += (s, e) => e.ThrowException = false;
+            return grid;
+        }
 
         public object DataSource
         {

@@ -10,21 +10,12 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
-        {
-            PrevPage = prevPage;
-            Page = page;
-        }
-
-        public XtraTabPage PrevPage { get; }
-        public XtraTabPage Page { get; }
     }
 
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
     public class XtraTabControl : TabControl, ISupportInitialize
     {
-        XtraTabPage current;
         DefaultBoolean showTabHeader;
 
         public XtraTabPageAppearances AppearancePage { get; } = new XtraTabPageAppearances();
@@ -59,9 +50,7 @@ namespace DevExpress.XtraTab
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            var previous = current;
-            current = SelectedTabPage;
-            SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(previous, current));
+            SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs());
         }
 
         protected override void OnCreateControl()

@@ -31,7 +31,7 @@ namespace Program.Tests.Library
     /// </summary>
     internal static class LibraryServices
     {
-        private sealed class PerpetualSignIn : ISignInConfiguration
+        internal sealed class PerpetualSignIn : ISignInConfiguration
         {
             public bool AutoSignIn => true;
             public LicensePlan LicensePlan => LicensePlan.Perpetual;

@@ -19,15 +19,22 @@ namespace Program.Tests.Library
     [Collection("KSeF")]
     public class KSeFSendTests
     {
+        /// <summary>The XML of an invoice of the seller, as the host keeps it for sending.</summary>
+        private static byte[] InvoiceXml(string sellerNip, string number)
+        {
+            var xml = new MemoryStream();
+            new XmlSerializer(typeof(KSeFConnector.Entity.Faktura.FA3.Faktura)).Serialize(new StreamWriter(xml, new UTF8Encoding(false)) { AutoFlush = true },
+                KSeFImportTests.Invoice(sellerNip, "5213017228", number));
+            return xml.ToArray();
+        }
+
         [Fact]
         public async Task AnInvoiceSentById_GetsItsNumberStatusAndReceipt()
         {
             var host = new KSeFTestHost("3250019485");
             host.SaveIssuedKsefToken();
-            var xml = new MemoryStream();
-            new XmlSerializer(typeof(KSeFConnector.Entity.Faktura.FA3.Faktura)).Serialize(new StreamWriter(xml, new UTF8Encoding(false)) { AutoFlush = true },
-                KSeFImportTests.Invoice(host.Nip, "5213017228", "FV/55/2026"));
-            host.Answer("FROM [CDN].[DaneBinarne]", _ => KSeFTestHost.Row(("DAB_Wartosc", xml.ToArray())));
+            var xml = InvoiceXml(host.Nip, "FV/55/2026");
+            host.Answer("FROM [CDN].[DaneBinarne]", _ => KSeFTestHost.Row(("DAB_Wartosc", xml)));
             host.Answer("TrN_KSeFSessionReferenceNumber \n\t\t\tFROM CDN.TraNag", _ =>
             {
                 var sent = host.Statements("TrN_KSeFStatusId = 1").Last();
@@ -82,25 +89,23 @@ namespace Program.Tests.Library
         {
             var host = new KSeFTestHost("3250019485");
             host.SaveIssuedKsefToken();
-            var xml = new MemoryStream();
-            new XmlSerializer(typeof(KSeFConnector.Entity.Faktura.FA3.Faktura)).Serialize(new StreamWriter(xml, new UTF8Encoding(false)) { AutoFlush = true },
-                KSeFImportTests.Invoice(host.Nip, "5213017228", "FV/88/2026"));
+            var xml = InvoiceXml(host.Nip, "FV/88/2026");
             var key = Convert.FromBase64String(OfflineCertificate);
             var certificate = new X509Certificate2(key, "haslo");
-            host.Answer("FROM [CDN].[DaneBinarne]", _ => KSeFTestHost.Row(("DAB_Wartosc", xml.ToArray())));
+            host.Answer("FROM [CDN].[DaneBinarne]", _ => KSeFTestHost.Row(("DAB_Wartosc", xml)));
             host.Answer("Ope_KSeFCertificateKey", _ => KSeFTestHost.Row(("Certificate", certificate.RawData), ("CertKey", key)));
 
             var result = await host.Services.GetRequiredService<IKSeFService>().GenerateVerificationUrls(88);
 
             Assert.True(result.IsSuccess, string.Join(" ", result.Errors.Select(e => e.Message)));
-            var hash = Convert.ToBase64String(SHA256.Create().ComputeHash(xml.ToArray())).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            var hash = Convert.ToBase64String(SHA256.Create().ComputeHash(xml)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
             var links = Assert.Single(host.Statements("TrN_KSeFQRCertyfikat = @certificateUrl"));
             Assert.Equal($"https://qr-test.ksef.mf.gov.pl/invoice/{host.Nip}/{DateTime.Today:dd-MM-yyyy}/{hash}", links["invoiceUrl"]);
             var certificateLink = ((string)links["certificateUrl"]).Split('/');
             Assert.Equal(new[] { "https:", "", "qr-test.ksef.mf.gov.pl", "certificate", "NIP", host.Nip, host.Nip, certificate.SerialNumber, hash },
                 certificateLink.Take(9));
             Assert.Equal(342, certificateLink[9].Length);
-            Assert.Equal(xml.ToArray(), Assert.Single(host.Statements("INSERT INTO [CDN].[DaneBinarne]"))["invoiceXmlBytes"]);
+            Assert.Equal(xml, Assert.Single(host.Statements("INSERT INTO [CDN].[DaneBinarne]"))["invoiceXmlBytes"]);
         }
 
         [Theory]

@@ -279,9 +279,8 @@ namespace Program.Tests.Library
 
         /// <summary>
         /// The host's SQL Server databases on SQLite (Mono's Mono.Data.Sqlite over the system
-        /// libsqlite3): commands run as the code writes them, except three T-SQL spellings SQLite
-        /// lacks: "TOP 100 PERCENT" is dropped, "Alias = IsNull(a, b)" is read as "IfNull(a, b) AS
-        /// Alias" and the schema "CDN." is left out. Queries keeps each command as the code sent it.
+        /// libsqlite3): commands run as the code writes them, adapted to SQLite as the stand-in
+        /// (stubs/HostDb) adapts them. Queries keeps each command as the code sent it.
         /// </summary>
         private sealed class HostDb : IDbConnectionFactory, IDisposable
         {
@@ -349,9 +348,7 @@ namespace Program.Tests.Library
                     set
                     {
                         db.Queries.Add(value);
-                        var sql = Regex.Replace(value, @"TOP\s+100\s+PERCENT\s*", "");
-                        sql = Regex.Replace(sql, @"(\w+)\s*=\s*IsNull\(([^()]*)\)", "IfNull($2) AS $1");
-                        inner.CommandText = Regex.Replace(sql, @"\bCDN\.", "");
+                        inner.CommandText = HostDatabase.Adapt(value);
                     }
                 }
 
@@ -450,59 +447,6 @@ namespace Program.Tests.Library
 
             public Task<IEnumerable<SPrintDocumentParameter>> GetParameters() => Task.FromResult(parameters);
             public Task<string> GetSqlQuery() => Task.FromResult(query);
-        }
-
-        /// <summary>The host's context for the dynamic language; Registry holds the values kept per parameter name.</summary>
-        private sealed class TestHandler : IDynamicExpressionHandler, IDynamicParameterHandler
-        {
-            public Dictionary<string, string> Registry { get; } = new Dictionary<string, string>();
-
-            public TestHandler()
-            {
-            }
-
-            public TestHandler(TestHandler shared)
-            {
-                Registry = shared.Registry;
-            }
-
-            public DateTime Today => new DateTime(2024, 3, 1);
-            public string FullFirmDatabaseName => "FIRMA";
-            public string FullConfigDatabaseName => "KONFIG";
-            public bool CIV => false;
-            public int OperatorId => 1;
-            public string OperatorKod => "ADMIN";
-            public string GetDynamicVariableValue(string name, IDictionary<string, DynamicVariable> dynamicVariables) => null;
-            public string GetConfigVariable(string name) => null;
-            public object GetSqlQueryResult(string query, bool useConfigDatabase) => null;
-
-            public Action<Action> PropertyChangedInvoker => action => action();
-            public void SaveBooleanValue(string area, bool isStandard, bool isSet, int id, string name, bool value) { }
-            public void SaveComplexValue(string area, bool isStandard, bool isSet, int id, string name, ComplexValue value) { }
-            public void SaveDateValue(string area, bool isStandard, bool isSet, int id, string name, DateTime value) { }
-            public void SaveTimeValue(string area, bool isStandard, bool isSet, int id, string name, DateTime value) { }
-            public void SaveDateTimeValue(string area, bool isStandard, bool isSet, int id, string name, DateTime value) { }
-            public void SaveObjectValue(string area, bool isStandard, bool isSet, int id, string name, object value) { }
-            public void SaveBooleanFilterValue(string procName, string listName, string filterName, string name, bool value) { }
-            public void SaveComplexFilterValue(string procName, string listName, string filterName, string name, ComplexValue value) { }
-            public void SaveDateFilterValue(string procName, string listName, string filterName, string name, DateTime value) { }
-            public void SaveTimeFilterValue(string procName, string listName, string filterName, string name, DateTime value) { }
-            public void SaveDateTimeFilterValue(string procName, string listName, string filterName, string name, DateTime value) { }
-            public void SaveObjectFilterValue(string procName, string listName, string filterName, string name, object value) { }
-            public bool? ReadBooleanValue(string area, bool isStandard, bool isSet, int id, string name) => null;
-            public ComplexValue ReadComplexValue(string area, bool isStandard, bool isSet, int id, string name) => null;
-            public DateTime? ReadDateValue(string area, bool isStandard, bool isSet, int id, string name) => null;
-            public DateTime? ReadTimeValue(string area, bool isStandard, bool isSet, int id, string name) => null;
-            public DateTime? ReadDateTimeValue(string area, bool isStandard, bool isSet, int id, string name) => null;
-            public string ReadRawValue(string area, bool isStandard, bool isSet, int id, string name) => area == "Wydruki" && Registry.TryGetValue(name, out var value) ? value : null;
-            public bool? ReadBooleanFilterValue(string procName, string listName, string filterName, string name) => null;
-            public ComplexValue ReadComplexFilterValue(string procName, string listName, string filterName, string name) => null;
-            public DateTime? ReadDateFilterValue(string procName, string listName, string filterName, string name) => null;
-            public DateTime? ReadTimeFilterValue(string procName, string listName, string filterName, string name) => null;
-            public DateTime? ReadDateTimeFilterValue(string procName, string listName, string filterName, string name) => null;
-            public string ReadRawFilterValue(string procName, string listName, string filterName, string name) => null;
-            public Dictionary<object, string> GetDropdownItems(string sqlQuery) => new Dictionary<object, string>();
-            public ComplexValue LookupValue(DynamicParameterLookupData lookupData, ComplexValue complexValue) => complexValue;
         }
     }
 }

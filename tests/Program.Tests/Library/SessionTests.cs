@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using CDNHeal;
 using Microsoft.Extensions.Logging.Abstractions;
-using Optima.Base.Abstractions.License;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
 using Optima.Core.Common.Login;
@@ -12,12 +11,6 @@ namespace Program.Tests.Library
 {
     public class SessionTests
     {
-        private sealed class PerpetualSignIn : ISignInConfiguration
-        {
-            public bool AutoSignIn => true;
-            public LicensePlan LicensePlan => LicensePlan.Perpetual;
-        }
-
         private static OptimaApplication SignIn(ISignInConfiguration signIn, string company = "DEMO")
         {
             var credentials = new OptimaCredentials("CDN_KNF_Konfiguracja", "localhost", "CDN_" + company, company, "ADMIN", "", "1,2,5");
@@ -28,7 +21,7 @@ namespace Program.Tests.Library
         [Fact]
         public void SignIn_ThenASessionSavesAnObjectThatALaterSessionReadsById()
         {
-            using var application = SignIn(new PerpetualSignIn());
+            using var application = SignIn(new LibraryServices.PerpetualSignIn());
 
             Assert.True(application.IsLoggedIn);
             Assert.True(application.IsApplicationLocked);
@@ -69,7 +62,7 @@ namespace Program.Tests.Library
         [Fact]
         public void Configuration_ReadsTheTypesItsCallersAskFor()
         {
-            using var application = SignIn(new PerpetualSignIn(), "CONFIG");
+            using var application = SignIn(new LibraryServices.PerpetualSignIn(), "CONFIG");
             var configuration = new OptimaConfiguration(application);
 
             configuration.SetValue("Flag", true);

@@ -50,11 +50,9 @@ namespace DevExpress.Data.Filtering
     {
         public FunctionOperator(FunctionOperatorType type, params CriteriaOperator[] operands)
         {
-            OperatorType = type;
             Operands = operands.ToList();
         }
 
-        public FunctionOperatorType OperatorType { get; }
         public List<CriteriaOperator> Operands { get; }
 
         internal override object Evaluate(object row)

@@ -21,7 +21,6 @@ namespace DevExpress.XtraBars.Ribbon
         public ItemCollection<BarItem> Items { get; } = new ItemCollection<BarItem>();
         public ItemCollection<RibbonPage> Pages { get; } = new ItemCollection<RibbonPage>();
         public ImageList Images { get; set; }
-        public ImageList LargeImages { get; set; }
         public int MaxItemId { get; set; }
         public int OptionsMenuMinWidth { get; set; }
         public BarButtonItem ExpandCollapseItem { get; } = new BarButtonItem();
@@ -30,7 +29,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonQuickAccessToolbar Toolbar { get; } = new RibbonQuickAccessToolbar();
 
         /// <summary>Rebuilds the strip from the pages' visible groups.</summary>
-        public void ShowItems()
+        internal void ShowItems()
         {
             SuspendLayout();
             base.Items.Clear();
@@ -39,7 +38,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 group.Owner = this;
                 if (base.Items.Count > 0) base.Items.Add(new ToolStripSeparator());
-                foreach (var item in group.ItemLinks) base.Items.Add(item.CreateToolStripItem(LargeImages ?? Images));
+                foreach (var item in group.ItemLinks) base.Items.Add(item.CreateToolStripItem(Images));
             }
             ResumeLayout();
         }

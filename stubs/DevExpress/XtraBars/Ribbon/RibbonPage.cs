@@ -7,11 +7,6 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class RibbonPage : Component
     {
-        public RibbonPage() { }
-        public RibbonPage(string text) { Text = text; }
-
-        public string Name { get; set; }
-        public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public ItemCollection<RibbonPageGroup> Groups { get; } = new ItemCollection<RibbonPageGroup>();
     }
@@ -25,10 +20,6 @@ namespace DevExpress.XtraBars.Ribbon
             ItemLinks.Changed += (s, e) => Owner?.ShowItems();
         }
 
-        public RibbonPageGroup(string text) : this() { Text = text; }
-
-        public string Name { get; set; }
-        public string Text { get; set; }
         public ItemCollection<BarItem> ItemLinks { get; } = new ItemCollection<BarItem>();
 
         public bool Visible

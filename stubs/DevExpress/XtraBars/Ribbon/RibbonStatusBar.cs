@@ -1,10 +1,8 @@
-// Stand-in for the DevExpress WinForms suite: RibbonStatusBar (a WinForms StatusStrip showing its item
-// links) and RibbonForm (the form a ribbon sits on, an XtraForm).
+// Stand-in for the DevExpress WinForms suite: RibbonStatusBar, a WinForms StatusStrip showing its item links.
 namespace DevExpress.XtraBars.Ribbon
 {
     using System.Windows.Forms;
     using DevExpress.Utils;
-    using DevExpress.XtraEditors;
 
     public class RibbonStatusBar : StatusStrip
     {
@@ -13,17 +11,10 @@ namespace DevExpress.XtraBars.Ribbon
             ItemLinks.Changed += (s, e) =>
             {
                 base.Items.Clear();
-                foreach (var item in ItemLinks) base.Items.Add(item.CreateToolStripItem(Ribbon?.Images));
+                foreach (var item in ItemLinks) base.Items.Add(item.CreateToolStripItem(null));
             };
         }
 
-        public RibbonControl Ribbon { get; set; }
         public ItemCollection<BarItem> ItemLinks { get; } = new ItemCollection<BarItem>();
-    }
-
-    public class RibbonForm : XtraForm
-    {
-        public RibbonControl Ribbon { get; set; }
-        public RibbonStatusBar StatusBar { get; set; }
     }
 }

@@ -29,7 +29,6 @@ namespace DevExpress.XtraEditors.ButtonPanel
         bool visible = true;
         Image image;
 
-        public BaseButton() { }
         public BaseButton(string caption) { this.caption = caption; }
 
         public IButtonProperties Properties => this;
@@ -67,9 +66,6 @@ namespace DevExpress.XtraEditors.ButtonsPanelControl
             Visible = visible;
             Image = useImage ? imageOptions?.Image : null;
             Tag = tag;
-            ToolTip = toolTip;
         }
-
-        public string ToolTip { get; }
     }
 }

@@ -27,8 +27,6 @@ namespace DevExpress.XtraEditors.Controls
             this.enabled = enabled;
             Visible = visible;
             Image = imageOptions?.Image;
-            Shortcut = shortcut;
-            ToolTip = toolTip;
             Tag = tag;
         }
 
@@ -36,8 +34,6 @@ namespace DevExpress.XtraEditors.Controls
         public string Caption { get; set; }
         public bool Visible { get; set; } = true;
         public Image Image { get; set; }
-        public KeyShortcut Shortcut { get; set; }
-        public string ToolTip { get; set; }
         public object Tag { get; set; }
 
         public bool Enabled

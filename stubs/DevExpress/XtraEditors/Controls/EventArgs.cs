@@ -16,8 +16,7 @@ namespace DevExpress.XtraEditors.Controls
     public class CloseUpEventArgs : EventArgs
     {
         public CloseUpEventArgs(object value) { Value = value; }
-        public object Value { get; set; }
-        public bool AcceptValue { get; set; } = true;
+        public object Value { get; }
     }
 
     public delegate void CloseUpEventHandler(object sender, CloseUpEventArgs e);
@@ -35,8 +34,7 @@ namespace DevExpress.XtraEditors.Controls
     public class ProcessNewValueEventArgs : EventArgs
     {
         public ProcessNewValueEventArgs(object displayValue) { DisplayValue = displayValue; }
-        public object DisplayValue { get; set; }
-        public bool Handled { get; set; }
+        public object DisplayValue { get; }
     }
 
     public delegate void ProcessNewValueEventHandler(object sender, ProcessNewValueEventArgs e);

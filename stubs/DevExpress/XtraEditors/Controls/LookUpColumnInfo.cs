@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms suite: a column of a look-up's drop-down (field, caption, width,
-// visibility); the stand-in look-up shows the visible columns' values in its list.
+// visibility); the stand-in look-up lists its rows by their display text, so the columns are taken
+// and not read.
 namespace DevExpress.XtraEditors.Controls
 {
     using DevExpress.Data;
@@ -9,25 +10,11 @@ namespace DevExpress.XtraEditors.Controls
     {
         public LookUpColumnInfo(string fieldName, string caption)
         {
-            FieldName = fieldName;
-            Caption = caption;
         }
 
         public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString,
             bool visible, HorzAlignment alignment, ColumnSortOrder sortOrder, DefaultBoolean allowSort)
-            : this(fieldName, caption)
         {
-            Width = width;
-            FormatString = formatString;
-            Visible = visible;
-            SortOrder = sortOrder;
         }
-
-        public string FieldName { get; }
-        public string Caption { get; }
-        public int Width { get; set; }
-        public string FormatString { get; set; }
-        public bool Visible { get; set; } = true;
-        public ColumnSortOrder SortOrder { get; set; }
     }
 }

@@ -3,7 +3,6 @@
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
     using System.Collections.Generic;
-    using System.ComponentModel;
     using System.Linq;
     using System.Windows.Forms;
 
@@ -11,8 +10,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     {
         readonly List<Control> withError = new List<Control>();
 
-        public DXErrorProvider() { }
-        public DXErrorProvider(IContainer container) : base(container) { }
         public DXErrorProvider(ContainerControl parent) : base(parent) { }
 
         public bool HasErrors => withError.Count > 0;

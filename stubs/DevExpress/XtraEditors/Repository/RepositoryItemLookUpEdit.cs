@@ -35,7 +35,6 @@ namespace DevExpress.XtraEditors.Repository
         public SearchMode SearchMode { get; set; }
 
         public event PopupFilterEventHandler PopupFilter;
-        public event ProcessNewValueEventHandler ProcessNewValue;
 
         /// <summary>Re-reads the data source.</summary>
         public void ForceInitialize() => OnChanged();
@@ -66,14 +65,6 @@ namespace DevExpress.XtraEditors.Repository
             PopupFilter?.Invoke(editor, e);
             return rows.Where(r => (e.Criteria == null || e.Criteria.Fit(r))
                 && (e.SuppressSearchCriteria || GetDisplayText(r).IndexOf(searchText, System.StringComparison.CurrentCultureIgnoreCase) >= 0)).ToList();
-        }
-
-        /// <summary>Offers a typed text that matches no row to the ProcessNewValue handlers; true when one took it.</summary>
-        internal bool RaiseProcessNewValue(object editor, string text)
-        {
-            var e = new ProcessNewValueEventArgs(text);
-            ProcessNewValue?.Invoke(editor, e);
-            return e.Handled;
         }
     }
 

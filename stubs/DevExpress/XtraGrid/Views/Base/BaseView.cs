@@ -115,7 +115,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (value is DBNull) value = null;
             if (value != null && !type.IsInstanceOfType(value)) value = type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type);
             prop.SetValue(row, value);
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column));
         }
 
         protected string RaiseCustomDrawCell(int rowHandle, GridColumn column, object value, string text)

@@ -6,15 +6,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     using System.Collections;
     using System.Windows.Forms;
     using DevExpress.Utils;
-    using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Menu;
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
     public class MasterRowEmptyEventArgs : EventArgs
     {
-        public MasterRowEmptyEventArgs(int rowHandle, int relationIndex) { RowHandle = rowHandle; RelationIndex = relationIndex; }
+        public MasterRowEmptyEventArgs(int rowHandle) { RowHandle = rowHandle; }
         public int RowHandle { get; }
-        public int RelationIndex { get; }
         public bool IsEmpty { get; set; }
     }
 
@@ -22,9 +20,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class MasterRowGetChildListEventArgs : EventArgs
     {
-        public MasterRowGetChildListEventArgs(int rowHandle, int relationIndex) { RowHandle = rowHandle; RelationIndex = relationIndex; }
+        public MasterRowGetChildListEventArgs(int rowHandle) { RowHandle = rowHandle; }
         public int RowHandle { get; }
-        public int RelationIndex { get; }
         public IList ChildList { get; set; }
     }
 
@@ -32,8 +29,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class MasterRowGetRelationCountEventArgs : EventArgs
     {
-        public MasterRowGetRelationCountEventArgs(int rowHandle) { RowHandle = rowHandle; }
-        public int RowHandle { get; }
         public int RelationCount { get; set; }
     }
 
@@ -41,9 +36,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class MasterRowGetRelationNameEventArgs : EventArgs
     {
-        public MasterRowGetRelationNameEventArgs(int rowHandle, int relationIndex) { RowHandle = rowHandle; RelationIndex = relationIndex; }
-        public int RowHandle { get; }
-        public int RelationIndex { get; }
         public string RelationName { get; set; }
     }
 
@@ -54,16 +46,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public PopupMenuShowingEventArgs(GridViewMenu menu, GridHitInfo hitInfo) { Menu = menu; HitInfo = hitInfo; }
         public GridViewMenu Menu { get; }
         public GridHitInfo HitInfo { get; }
-        public bool Allow { get; set; } = true;
     }
 
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
     public class RowCellStyleEventArgs : EventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; }
+        public RowCellStyleEventArgs(int rowHandle) { RowHandle = rowHandle; }
         public int RowHandle { get; }
-        public GridColumn Column { get; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 

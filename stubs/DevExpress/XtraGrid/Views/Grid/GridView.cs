@@ -23,9 +23,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         DataGridView wired;
 
-        public GridView() { }
-        public GridView(GridControl grid) { GridControl = grid; }
-
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
@@ -136,7 +133,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 if (RowCellStyle != null)
                 {
-                    var style = new RowCellStyleEventArgs(e.RowIndex, column);
+                    var style = new RowCellStyleEventArgs(e.RowIndex);
                     RowCellStyle(this, style);
                     style.Appearance.ApplyTo(e.CellStyle);
                     if (!style.Appearance.BackColor.IsEmpty) e.CellStyle.SelectionBackColor = style.Appearance.BackColor;
@@ -164,7 +161,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             var e = new PopupMenuShowingEventArgs(new GridViewMenu(this), new GridHitInfo(rowHandle));
             PopupMenuShowing?.Invoke(this, e);
-            if (e.Allow) e.Menu.Show(grid, location);
+            e.Menu.Show(grid, location);
         }
 
         void ShowIndicators(DataGridView grid)
@@ -215,16 +212,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridLevelNode node = null;
             if (handle >= 0)
             {
-                var count = new MasterRowGetRelationCountEventArgs(handle) { RelationCount = gridControl.LevelTree.Nodes.Count };
+                var count = new MasterRowGetRelationCountEventArgs { RelationCount = gridControl.LevelTree.Nodes.Count };
                 MasterRowGetRelationCount?.Invoke(this, count);
-                var empty = new MasterRowEmptyEventArgs(handle, 0);
+                var empty = new MasterRowEmptyEventArgs(handle);
                 MasterRowEmpty?.Invoke(this, empty);
                 if (count.RelationCount > 0 && !empty.IsEmpty)
                 {
-                    var name = new MasterRowGetRelationNameEventArgs(handle, 0) { RelationName = gridControl.LevelTree.Nodes[0].RelationName };
+                    var name = new MasterRowGetRelationNameEventArgs { RelationName = gridControl.LevelTree.Nodes[0].RelationName };
                     MasterRowGetRelationName?.Invoke(this, name);
                     node = gridControl.LevelTree.Nodes.FirstOrDefault(n => n.RelationName == name.RelationName) ?? gridControl.LevelTree.Nodes[0];
-                    var list = new MasterRowGetChildListEventArgs(handle, 0) { ChildList = CriteriaOperator.PropertyValue(GetRow(handle), name.RelationName) as IList };
+                    var list = new MasterRowGetChildListEventArgs(handle) { ChildList = CriteriaOperator.PropertyValue(GetRow(handle), name.RelationName) as IList };
                     MasterRowGetChildList?.Invoke(this, list);
                     children = list.ChildList;
                 }

@@ -16,7 +16,6 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
         ,DateTime
         ,Boolean
         ,Complex
-        ,YesNo3State
         // Names used by 003 and 011 for the same values.
         ,ValidValue = Complex
         ,Number = DecimalNumber
