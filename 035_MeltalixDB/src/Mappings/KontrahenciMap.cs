@@ -22,6 +22,16 @@ namespace Meltalix.DB.Mappings
             ManyToOne(x => x.SchematWindykacji, m => m.Column("SchematWindykacjiID"));
             Bag(x => x.FakturyWindykacja, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
             Bag(x => x.PodatnikParametry, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
+            Property(x => x.WystawiajFakturyAuto);
+            Property(x => x.FaktobotKntAkronim);
+            Property(x => x.FaktobotCennikZaFvat);
+            Property(x => x.FaktobotZliczajFakturyZ);
+            Property(x => x.FaktobotLiczSprzedaz);
+            Property(x => x.DefDokumentuAutoFaktury);
+            Property(x => x.FormaPlatnosciAutoFaktury);
+            Component(x => x.Params, c => c.Property(p => p.FaktobotNieLiczOdsetek));
+            Bag(x => x.PlatnosciKnt, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
+            Bag(x => x.RejestrCzynnosciKnt, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
         }
     }
 }

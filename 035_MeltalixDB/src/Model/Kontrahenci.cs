@@ -21,5 +21,15 @@ namespace Meltalix.DB.Model
         public virtual SchematWindykacji SchematWindykacji { get; set; }
         public virtual IList<SchematWindFakturaFk> FakturyWindykacja { get; set; } = new List<SchematWindFakturaFk>();
         public virtual IList<PodatnikParametry> PodatnikParametry { get; set; } = new List<PodatnikParametry>();
+        public virtual bool WystawiajFakturyAuto { get; set; }
+        public virtual string FaktobotKntAkronim { get; set; }
+        public virtual string FaktobotCennikZaFvat { get; set; }
+        public virtual FaktobotZliczajFakturyZ FaktobotZliczajFakturyZ { get; set; }
+        public virtual bool FaktobotLiczSprzedaz { get; set; }
+        public virtual string DefDokumentuAutoFaktury { get; set; }
+        public virtual string FormaPlatnosciAutoFaktury { get; set; }
+        public virtual KontrahenciParams Params { get; set; }
+        public virtual IList<PlatnosciKnt> PlatnosciKnt { get; set; } = new List<PlatnosciKnt>();
+        public virtual IList<RejestrCzynnosci> RejestrCzynnosciKnt { get; set; } = new List<RejestrCzynnosci>();
     }
 }
