@@ -1,0 +1,21 @@
+// Stand-in for the InsERT GT program's database model (entity model of its SQL database): a row of
+// the VAT register table vat__EwidVAT.
+using System;
+
+namespace Fk.Insert.DB.V180
+{
+    public class vat__EwidVAT
+    {
+        public int ev_Id { get; set; }
+        public int ev_EwidencjaId { get; set; }
+        public string ev_NrDokumentu { get; set; }
+        public int ev_KontrahentId { get; set; }
+        public DateTime ev_DataWystawienia { get; set; }
+        public string ev_Opis { get; set; }
+        public decimal ev_Netto { get; set; }
+        public decimal ev_KwotaVAT { get; set; }
+        public decimal ev_Brutto { get; set; }
+        public string ev_FormaPlatnosci { get; set; }
+        public DateTime? ev_Termin { get; set; }
+    }
+}
