@@ -1,0 +1,16 @@
+using Meltalix.Data.Items;
+using Meltalix.Data.ProgramFkItems;
+using System.Collections.Generic;
+
+namespace Fk.Enova.Classes
+{
+    /// <summary>
+    /// A line of an enova VAT register document: amounts at one of enova's VAT rates.
+    /// </summary>
+    public class PozycjaVatEnova : PozycjaVatBase
+    {
+        public PozycjaVatEnova(List<StawkaVat> stawki_vat) : base(stawki_vat)
+        {
+        }
+    }
+}
