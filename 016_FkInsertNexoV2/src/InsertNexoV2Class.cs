@@ -80,8 +80,8 @@ namespace Fk.InsertNexoV2
 
         public InsertNexoV2Class()
         {
-            // Every call goes to the local web service on this port.
-            this.Client = new RestClient("http://localhost:5123");
+            // Every call goes to the local web service at the address of the setting NexoApiUrl.
+            this.Client = new RestClient(System.Configuration.ConfigurationManager.AppSettings["NexoApiUrl"] ?? "http://localhost:5123");
         }
 
         /// <summary>

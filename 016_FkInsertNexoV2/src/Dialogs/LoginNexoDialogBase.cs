@@ -3,6 +3,7 @@ namespace Fk.InsertNexoV2.Dialogs
     using Common.UI.Dialogs;
     using Fk.InsertNexo.ApiItems;
     using Meltalix.Data.Interfaces;
+    using Meltalix.Data.Items;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -13,7 +14,7 @@ namespace Fk.InsertNexoV2.Dialogs
     /// password. OK starts the product for the company and logs in; Program is then the signed-in
     /// connection. Built without a program, the dialog creates and initialises one itself.
     /// </summary>
-    public class LoginNexoDialogBase : BaseOkCancelDialog
+    public class LoginNexoDialogBase : BaseOkCancelDialog, ILoginFkDialog
     {
         private InsertNexoV2Class program;
         private string defaultFirma = string.Empty;
@@ -31,6 +32,13 @@ namespace Fk.InsertNexoV2.Dialogs
         {
             get { return program; }
         }
+
+        /// <summary>
+        /// The options of the working session; set by the module dialog, null here.
+        /// </summary>
+        public LoginFkDialogResult DialogItemResult { get; protected set; }
+
+        public string HelpUrl { get; set; }
 
         public LoginNexoDialogBase() : this(null)
         {
@@ -50,7 +58,7 @@ namespace Fk.InsertNexoV2.Dialogs
             AddField("Firma:", firmaEdit);
         }
 
-        private void AddField(string caption, Control edit)
+        protected void AddField(string caption, Control edit)
         {
             mainPanel.Controls.Add(edit);
             mainPanel.Controls.Add(new Label { Text = caption, Dock = DockStyle.Top, Height = 18 });

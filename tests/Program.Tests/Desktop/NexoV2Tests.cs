@@ -1,90 +1,171 @@
 using System;
-using System.Collections.Concurrent;
-using System.IO;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
+using System.Windows.Forms;
 using Common.Enums;
 using Fk.InsertNexo.ApiItems;
 using Fk.InsertNexoV2;
 using Fk.InsertNexoV2.Creators;
 using Fk.InsertNexoV2.Deklaracje;
+using Fk.InsertNexoV2.Dialogs;
+using Meltalix.App;
 using Meltalix.Business;
 using Meltalix.Data.DeklItems;
-using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
+using Meltalix.DB;
 using Meltalix.DB.Model;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using RestSharp;
 using Xunit;
 
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// The nexo connector (V2) against a local HTTP service answering as the test tells it.
+    /// The nexo connector (V2) as FkInit makes it, against the nexo API stand-in it starts from
+    /// nexo/NexoApi.exe and signed in to its company Firma1.
     /// </summary>
-    public class NexoV2Tests : IDisposable
+    public class NexoV2Tests : IClassFixture<NexoV2Tests.Server>
     {
-        readonly HttpListener listener = new HttpListener();
-        readonly ConcurrentDictionary<string, (int status, string json)> answers = new ConcurrentDictionary<string, (int, string)>();
-        readonly ConcurrentQueue<(string path, string body)> requests = new ConcurrentQueue<(string, string)>();
-        readonly InsertNexoV2Class nexo = new InsertNexoV2Class();
-
-        public NexoV2Tests()
+        /// <summary>
+        /// The program's context with its main window (on Xvfb when no display is set), the
+        /// connector after Init and sign-in; Dispose stops the stand-in and the display.
+        /// </summary>
+        public class Server : IDisposable
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            listener.Prefixes.Add($"http://localhost:{port}/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-            typeof(InsertNexoV2Class).GetProperty("Client").SetValue(nexo, new RestClient($"http://localhost:{port}"));
-        }
+            readonly Process xvfb;
+            public ContextApp Context { get; }
+            public InsertNexoV2Class Nexo { get; } = new InsertNexoV2Class();
 
-        void Serve()
-        {
-            while (listener.IsListening)
+            public Server()
             {
-                try { Answer(listener.GetContext()); } catch (Exception) { }
+                if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+                {
+                    xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
+                    Environment.SetEnvironmentVariable("DISPLAY", ":" + xvfb.StandardOutput.ReadLine());
+                }
+                Context = FakeProgramFk.NewContext();
+                Context.MainAppForm = new MainAppForm();
+                ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", Context.DbSession);
+                Nexo.Init(Context);
+                Nexo.UruchomSfere("Firma1", default(NexoProducts));
+                Assert.True(Nexo.Zaloguj("", "Firma1", "Szef", "robocze", false, null, out string err), err);
+            }
+
+            public void Dispose()
+            {
+                Nexo.Dispose();
+                xvfb?.Kill();
             }
         }
 
-        void Answer(HttpListenerContext c)
+        readonly Server server;
+        readonly InsertNexoV2Class nexo;
+
+        public NexoV2Tests(Server server)
         {
-            var path = c.Request.Url.AbsolutePath.TrimStart('/');
-            requests.Enqueue((path, new StreamReader(c.Request.InputStream).ReadToEnd()));
-            var (status, json) = answers.TryGetValue(path, out var a) ? a : (path.StartsWith("GetParam/") ? (200, "[]") : (404, ""));
-            var bytes = Encoding.UTF8.GetBytes(json);
-            c.Response.StatusCode = status;
-            c.Response.ContentType = "application/json";
-            c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            c.Response.Close();
+            this.server = server;
+            nexo = server.Nexo;
         }
 
-        public void Dispose() => listener.Close();
+        static IEnumerable<T> All<T>(Control c) => c.Controls.Cast<Control>().SelectMany(x => All<T>(x).Concat(x is T t ? new[] { t } : new T[0]));
 
-        JObject Sent(string path) => JObject.Parse(requests.Last(r => r.path == path).body);
-
-        void LogIn()
+        /// <summary>
+        /// Signs in on the nexo dialog the code shows next (Firma1, user Szef) after fill; a message shown
+        /// instead (a failed sign-in) is closed and the dialog with it.
+        /// </summary>
+        static void SignInOnNextDialog(Action<LoginNexoDialogBase> fill = null)
         {
-            answers["Zaloguj"] = (200, "\"ok\"");
-            answers["GetParam/Firma"] = (200, "{\"Nazwa\":\"Biuro\"}");
-            answers["GetParam/NazwyStawekVat"] = (200, "[{\"ID\":1,\"Nazwa\":\"23\",\"Wartosc\":23},{\"ID\":2,\"Nazwa\":\"8\",\"Wartosc\":8}]");
-            answers["GetParam/RejestryVatSprzedazy"] = (200, "[{\"ID\":4,\"Kod\":\"SPR\"}]");
-            answers["GetParam/GrupyAsortymentuJpk"] = (200, "[{\"Id\":1,\"Kod\":\"GTU_01\"}]");
-            answers["GetParam/ProceduryJpk"] = (200, "[{\"Id\":9,\"Kod\":\"TP\"}]");
-            answers["GetParam/Waluty"] = (200, "[{\"Id\":2,\"Value\":\"EUR\"}]");
-            Assert.True(nexo.Zaloguj("", "Firma1", "jan", "haslo", false, null, out string err), err);
+            var timer = new Timer { Interval = 100 };
+            bool pressed = false;
+            timer.Tick += (s, e) =>
+            {
+                var forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                forms.Where(f => !(f is LoginNexoDialogBase)).ToList().ForEach(f => f.Close());
+                var dlg = forms.OfType<LoginNexoDialogBase>().FirstOrDefault();
+                if (dlg == null || pressed)
+                    return;
+                pressed = true;
+                fill?.Invoke(dlg);
+                All<ComboBox>(dlg).Single(c => c.Items.Contains("Firma1")).SelectedItem = "Firma1";
+                All<TextBox>(dlg).Single(t => !t.UseSystemPasswordChar).Text = "Szef";
+                All<TextBox>(dlg).Single(t => t.UseSystemPasswordChar).Text = "robocze";
+                All<Button>(dlg).Single(b => b.Text == "OK").PerformClick();
+                timer.Dispose();
+                if (dlg.DialogResult != DialogResult.OK)
+                    dlg.Close();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void Init_StartsTheServiceAndSignInLoadsItsData()
+        {
+            Assert.False(server.Context.ApiProcess.HasExited);
+            Assert.Equal(new[] { "Firma1", "Firma2" }, nexo.FirmyAll);
+            Assert.True(nexo.ParamsLoaded);
+            Assert.Equal("5260250274", nexo.Firma.NIP);
+            Assert.Equal(5, nexo.StawkaVatBySymbol(StawkaVatSymbol.ZW).ID);
+            Assert.Equal("ZAK", nexo.RejestryVatZakupu.Single().Kod);
+            Assert.Contains(nexo.KontrahenciList, k => k.Akronim == "DOSTAWCA");
+            Assert.Equal(new[] { "Gotówka", "Przelew" }, nexo.FormyPlatnosci);
+        }
+
+        [Fact]
+        public void WrongPassword_FailsTheSignInWithTheServiceMessage()
+        {
+            var other = new InsertNexoV2Class();
+            other.Init(server.Context);
+
+            Assert.False(other.Zaloguj("", "Firma1", "Szef", "zle", false, null, out string err));
+            Assert.Equal("Nieprawidłowy użytkownik lub hasło", err);
+        }
+
+        [Fact]
+        public void PurchaseEntry_IsPostedAndReadBack()
+        {
+            var entry = new RejestrVatInsertNexoItem
+            {
+                TypRejestru = TypRejestru.Zakupu, NumerDokumentu = "FZ 12/2024", DataWystawienia = new DateTime(2024, 5, 6),
+                Kontrahent = (KontrahentItem)nexo.GetKontrahentItemByAkronim("DOSTAWCA"), Rejestr = nexo.RejestryVatZakupu[0]
+            };
+            var line = new PozycjaVatInsertNexo(nexo, TypRejestru.Zakupu, nexo.NazwyStawekVat);
+            line.Init(100, 23, 123, nexo.StawkaVatBySymbol(StawkaVatSymbol.p23).ID);
+            entry.Pozycje.Add(line);
+
+            var creator = new RejestrVatInsertNexoCretor(nexo, server.Context);
+            Assert.True(creator.Create(entry), creator.Error);
+
+            var read = (RejestrVatInsertNexoItem)nexo.GetRVatByID(entry.ID.ToString());
+            Assert.Equal("FZ 12/2024", read.NumerDokumentu);
+            Assert.Equal("ZAK", read.Rejestr.Kod);
+            Assert.Equal("1132853869", read.Kontrahent.NIP);
+            Assert.Equal(1, Convert.ToInt32(read.Pozycje.Single().IDStawkaVat));
+            Assert.False(read.Pozycje[0].Policz);
+            Assert.Equal(1, nexo.GetIloscDokByOkres(TypRejestru.Zakupu, new DateTime(2024, 5, 1), "Firma1"));
+            Assert.True(nexo.DocumentExist("FZ 12/2024", "1132853869"));
+            Assert.Null(nexo.GetRVatByID("999"));
+        }
+
+        [Fact]
+        public void NewContractor_IsPostedAndFoundByNip()
+        {
+            var creator = new PodmiotInsertNexoCreator(nexo, server.Context);
+
+            Assert.True(creator.Create(new KontrahentItem { NIP = "7792433421", Akronim = "NOWY" }), creator.Error);
+
+            var id = ((KontrahentInsertNexoItem)creator.ReturnObject).ID;
+            var exist = nexo.KontrahentExistByNip("7792433421");
+            Assert.True(exist.Exist);
+            Assert.Equal(id, Convert.ToInt32(exist.ItemId));
+            Assert.False(nexo.KontrahentExistByNip("0000000000").Exist);
+            Assert.True(nexo.KontrahentKodExist("NOWY"));
+            Assert.Equal(id, nexo.GetKontrahentItemByAkronim("NOWY").ID);
         }
 
         static FakturyOnline Faktura(string waluta)
         {
-            var f = new FakturyOnline { Numer = "FV/1/2024", Waluta = waluta, WalutaKurs = 4.3M, DataSprzedazy = new DateTime(2024, 3, 1), DataWystawienia = new DateTime(2024, 3, 2), KodyGTU = "GTU_01|GTU_12", ProceduryVat = "TP" };
+            var f = new FakturyOnline { Numer = "FV/1/2024", Waluta = waluta, WalutaKurs = 4.3M, DataSprzedazy = new DateTime(2024, 3, 1), DataWystawienia = new DateTime(2024, 3, 2), KodyGTU = "GTU_01|GTU_99", ProceduryVat = "TP" };
             void Line(StawkaVatSymbol s, decimal netto, decimal vat, decimal nettoW) => f.PozycjeVatOnline.Add(new PozycjeVatOnline
             {
                 StawkaVat = s, WartoscNetto = netto, WartoscVat = vat, WartoscBrutto = netto + vat,
@@ -97,23 +178,18 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void OnlineInvoice_IsPostedAsOneRegisterLinePerVatRate()
+        public void OnlineInvoice_IsPostedAsOneRegisterLinePerVatRateWithItsKnownJpkCodes()
         {
-            LogIn();
-            answers["RejestrVatCreate"] = (200, "{\"Id\":\"77\"}");
             var entry = (RejestrVatInsertNexoItem)nexo.FakturyOnlineToRvatItem(Faktura("PLN"), new KontrahentItem { ID = 5, NIP = "1234563218" }, new ImportParams { RejestrId = 4, Opis = "Import" });
+            Assert.Equal(new[] { 150M, 10M }, entry.Pozycje.Select(p => p.NettoRazem).ToArray());
 
-            var creator = new RejestrVatInsertNexoCretor(nexo, new ContextApp());
+            var creator = new RejestrVatInsertNexoCretor(nexo, server.Context);
             Assert.True(creator.Create(entry), creator.Error);
 
-            Assert.Equal(77, entry.ID);
-            var sent = Sent("RejestrVatCreate");
-            Assert.Equal("FV/1/2024", (string)sent["NumerDokumentu"]);
-            Assert.Equal("SPR", (string)sent["Rejestr"]["Kod"]);
-            Assert.Equal(new[] { 150M, 10M }, sent["Pozycje"].Select(p => (decimal)p["Netto"]).ToArray());
-            Assert.Equal(new[] { 1, 2 }, sent["Pozycje"].Select(p => (int)p["IDStawkaVat"]).ToArray());
-            Assert.All(sent["Pozycje"], p => Assert.False((bool)p["Policz"]));
-            Assert.Equal(new[] { "GTU_01", "TP" }, sent["KodyJpkVat"].Select(k => (string)k["Kod"]).ToArray());
+            var read = (RejestrVatInsertNexoItem)nexo.GetRVatByID(entry.ID.ToString());
+            Assert.Equal("SPR", read.Rejestr.Kod);
+            Assert.Equal(new[] { 1, 2 }, read.Pozycje.Select(p => Convert.ToInt32(p.IDStawkaVat)).ToArray());
+            Assert.Equal(new[] { "GTU_01", "TP" }, read.KodyJpkVat.Select(k => k.Kod).ToArray());
         }
 
         [Theory]
@@ -123,7 +199,6 @@ namespace Program.Tests.Desktop
         [InlineData("USD", 25, null)]
         public void OnlineInvoice_TakesAmountsInItsCurrency(string waluta, decimal netto23, string walutaWpisu)
         {
-            LogIn();
             var entry = (RejestrVatInsertNexoItem)nexo.FakturyOnlineToRvatItem(Faktura(waluta), new KontrahentItem(), new ImportParams());
 
             Assert.Equal(netto23, entry.Pozycje[0].NettoRazem);
@@ -131,41 +206,55 @@ namespace Program.Tests.Desktop
             Assert.Equal(walutaWpisu == null ? 0 : 4.3M, entry.KursWaluty);
         }
 
-        [Fact]
-        public void ServiceError_FailsTheCreationWithTheServiceMessage()
-        {
-            answers["RejestrVatCreate"] = (500, "{\"Error\":\"Brak rejestru VAT\"}");
-            var creator = new RejestrVatInsertNexoCretor(nexo, new ContextApp());
-
-            Assert.False(creator.Create(new RejestrVatInsertNexoItem()));
-            Assert.Equal("Brak rejestru VAT", creator.Error);
-        }
-
         [Theory]
-        [InlineData(200, StatusDodaniarejestruVAT.Dodano, "FS 1/2024")]
-        [InlineData(500, StatusDodaniarejestruVAT.BladDodania, "")]
-        public void SalesInvoice_RecordsWhetherItWasAdded(int status, StatusDodaniarejestruVAT expected, string numer)
+        [InlineData(true, StatusDodaniarejestruVAT.Dodano, "FS 1/2024", 3)]
+        [InlineData(false, StatusDodaniarejestruVAT.BladDodania, "", 4)]
+        public void SalesInvoice_RecordsWhetherItWasAdded(bool zNabywca, StatusDodaniarejestruVAT expected, string numer, int dzien)
         {
-            answers["FakturaCreate"] = (status, status == 200 ? "{\"Id\":\"12\",\"NumerFvat\":\"FS 1/2024\"}" : "{\"Error\":\"Brak towaru\"}");
-            var invoice = new RejestrVatItem();
+            var invoice = new RejestrVatItem { DataWystawienia = new DateTime(2024, 6, dzien), Kontrahent = zNabywca ? new KontrahentItem { NIP = "9512345678" } : null };
+            invoice.AddPozycja(80, 18.4M, 98.4M, 1, StawkiVAT.Vat_23, nexo.NazwyStawekVat);
 
-            new FakturaNexoCreator(nexo, new ContextApp()).Create(invoice);
+            new FakturaNexoCreator(nexo, server.Context).Create(invoice);
 
             Assert.Equal(expected, invoice.StatusDodania);
             Assert.Equal(numer, invoice.NumerDokumentu);
+            Assert.Equal(zNabywca, nexo.FakturaSprzExist(new DateTime(2024, 6, dzien), "9512345678", 80M));
         }
 
         [Fact]
-        public void CreatedContractor_JoinsTheProgramsList()
+        public void Settlements_OfAContractorComeOrderedByStatus()
         {
-            answers["PodmiotCreate"] = (200, "{\"ID\":31,\"NIP\":\"1234563218\",\"Akronim\":\"ACME\"}");
-            var creator = new PodmiotInsertNexoCreator(nexo, new ContextApp());
+            var rows = nexo.GetRozrachunki(new KontrahentItem { ID = 1 });
 
-            Assert.True(creator.Create(new KontrahentItem { NIP = "1234563218", Akronim = "ACME" }), creator.Error);
+            Assert.Equal(new[] { "FZ 9/2024", "FZ 7/2024" }, rows.Select(r => r.NumerFaktury).ToArray());
+        }
 
-            Assert.Equal("1234563218", (string)Sent("PodmiotCreate")["NIP"]);
-            Assert.Equal(31, ((IKontrahentItem)creator.ReturnObject).ID);
-            Assert.Equal(31, nexo.GetKontrahentItemByAkronim("ACME").ID);
+        [Fact]
+        public void Declarations_OfTheCompanyAndPeriodAreLoadedAfterSignIn()
+        {
+            var loader = new InsertNexoDeklLoader();
+            loader.Init(nexo, server.Context);
+            SignInOnNextDialog();
+
+            var podatki = loader.LoadPodatnikData(new DaneDeklaracji { Firma = new Kontrahenci { OptimaLogin = "Firma1" } }, new DateTime(2024, 3, 1));
+
+            Assert.Equal(new[] { typeof(Vat7Deklaracja), typeof(Pit5Deklaracja) }, podatki.Select(p => p.Deklaracja.GetType()).ToArray());
+            Assert.Equal(new DateTime?[] { new DateTime(2024, 4, 25), new DateTime(2024, 4, 20) }, podatki.Select(p => p.Termin).ToArray());
+            Assert.All(podatki, p => Assert.Equal("202403", p.Okres));
+        }
+
+        [Fact]
+        public void ModuleDialog_SignsInAndHandsBackTheSessionOptions()
+        {
+            var dlg = new LoginNexoDialog { Context = server.Context };
+            SignInOnNextDialog(d => All<CheckedListBox>(d).Single().SetItemChecked(0, true));
+
+            Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+
+            Assert.True(dlg.Program.ParamsLoaded);
+            Assert.True(dlg.DialogItemResult.TrybPoprawiania);
+            Assert.False(dlg.DialogItemResult.RozliczenieKB);
+            Assert.Equal(new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1), dlg.DialogItemResult.OkresRoboczy);
         }
 
         [Theory]
