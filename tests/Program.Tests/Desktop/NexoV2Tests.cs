@@ -28,22 +28,16 @@ namespace Program.Tests.Desktop
     public class NexoV2Tests : IClassFixture<NexoV2Tests.Server>
     {
         /// <summary>
-        /// The program's context with its main window (on Xvfb when no display is set), the
-        /// connector after Init and sign-in; Dispose stops the stand-in and the display.
+        /// The program's context with its main window, the
+        /// connector after Init and sign-in; Dispose stops the stand-in.
         /// </summary>
         public class Server : IDisposable
         {
-            readonly Process xvfb;
             public ContextApp Context { get; }
             public InsertNexoV2Class Nexo { get; } = new InsertNexoV2Class();
 
             public Server()
             {
-                if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
-                {
-                    xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
-                    Environment.SetEnvironmentVariable("DISPLAY", ":" + xvfb.StandardOutput.ReadLine());
-                }
                 Context = FakeProgramFk.NewContext();
                 Context.MainAppForm = new MainAppForm();
                 ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", Context.DbSession);
@@ -55,7 +49,6 @@ namespace Program.Tests.Desktop
             public void Dispose()
             {
                 Nexo.Dispose();
-                xvfb?.Kill();
             }
         }
 
