@@ -44,14 +44,29 @@ namespace CDNBase
         public void LoginOut() => current = null;
         public void Refresh() { }
 
-        public ILogin Login(string Operator, string Haslo, string Firma, params byte[] Moduly) => SignIn(Firma, Operator);
+        /// <summary>The companies of the host, as its configuration database lists them.</summary>
+        public IEnumerable<IFirma> Firmy => HostStore.Companies();
+
+        public ILogin Login(string Operator, string Haslo, string Firma, params byte[] Moduly) => SignIn(Firma, CheckPassword(Operator, Haslo));
         public ILogin LoginDomain(string Firma, int LogujDoFirmy, params byte[] Moduly) => SignIn(LogujDoFirmy == 0 ? null : Firma, null);
-        public ILogin LoginOpe(string Operator, string Haslo, params byte[] Moduly) => SignIn(current?.Firm?.Name, Operator);
+        public ILogin LoginOpe(string Operator, string Haslo, params byte[] Moduly) => SignIn(current?.Firm?.Name, CheckPassword(Operator, Haslo));
         public ILogin Login2Firm(string Firma, params byte[] Moduly) => SignIn(Firma, current?.OperatorParam.Akronim);
         public ILogin LoginSubscription(string Operator, string Haslo, string Firma, params byte[] Moduly) => Login(Operator, Haslo, Firma, Moduly);
         public ILogin LoginDomainSubscription(string Firma, int LogujDoFirmy, params byte[] Moduly) => LoginDomain(Firma, LogujDoFirmy, Moduly);
         public ILogin LoginOpeSubscription(string Operator, string Haslo, params byte[] Moduly) => LoginOpe(Operator, Haslo, Moduly);
         public ILogin Login2FirmSubscription(string Firma, params byte[] Moduly) => Login2Firm(Firma, Moduly);
+
+        /// <summary>An operator given a password in the operator list signs in only with it.</summary>
+        private static string CheckPassword(string operatorName, string password)
+        {
+            var op = HostStore.Operator(operatorName ?? string.Empty);
+            if (op.Haslo != null && op.Haslo != (password ?? string.Empty))
+            {
+                throw new System.Runtime.InteropServices.COMException($"Nieprawidłowe hasło operatora {op.Akronim}.");
+            }
+
+            return operatorName;
+        }
 
         private ILogin SignIn(string company, string operatorName)
         {

@@ -122,7 +122,7 @@ namespace CDNHlmn
         public string OdbTelefon { get; set; } = string.Empty;
         public string PlatnikRachunekNr { get; set; } = string.Empty;
         public object PlatnoscDokumentu { get; set; }
-        public CDNBase.ICollection Elementy { get; } = new ItemCollection();
+        public CDNBase.ICollection Elementy { get; } = new HostItems<ElementHaMag>();
         public CDNBase.ICollection VatElementy { get; } = new ItemCollection();
         public CDNBase.ICollection Atrybuty { get; } = new ItemCollection();
         public CDNBase.ICollection Zaliczki { get; } = new ItemCollection();

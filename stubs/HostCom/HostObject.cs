@@ -36,4 +36,9 @@ public abstract class HostObject : IAdoCollection
     }
 
     public IEnumerator GetEnumerator() => HostStore.All(Login?.Firm, ProgId).GetEnumerator();
+
+    /// <summary>What the host does when the object is first saved (numbering, ...).</summary>
+    internal virtual void OnFirstSave()
+    {
+    }
 }

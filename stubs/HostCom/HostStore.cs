@@ -30,6 +30,9 @@ public static class HostStore
         public string Akronim { get; set; }
         public string Nazwisko { get; set; }
         public int ZmianyOffLine { get; set; }
+
+        /// <summary>The operator's password; null when the operator has none.</summary>
+        public string Haslo { get; set; }
     }
 
     public static IFirma Company(string name)
@@ -60,6 +63,14 @@ public static class HostStore
         }
     }
 
+    public static IEnumerable<IFirma> Companies()
+    {
+        lock (companies)
+        {
+            return companies.Values.ToList();
+        }
+    }
+
     private static List<HostObject> Table(IFirma firm, string progId)
     {
         var key = (firm?.Name ?? string.Empty) + "|" + progId;
@@ -86,21 +97,28 @@ public static class HostStore
             {
                 hostObject.ID = table.Count == 0 ? 1 : table.Max(o => o.ID) + 1;
                 table.Add(hostObject);
+                hostObject.OnFirstSave();
             }
         }
     }
 
-    /// <summary>Finds the objects of a filter such as "KNT_KNTID=5" or "KNT_KNTID = 5".</summary>
+    /// <summary>Finds the objects of a filter such as "KNT_KNTID=5", "KNT_KNTID = 5" or "Kon_KonID='5'".</summary>
     public static IEnumerable<HostObject> Find(IFirma firm, string progId, string where)
     {
-        var match = Regex.Match(where, @"=\s*(\d+)\s*$");
+        var id = IdOf(where);
+        return Table(firm, progId).Where(o => o.ID == id).ToList();
+    }
+
+    /// <summary>The id a filter such as "KNT_KNTID=5" names.</summary>
+    public static int IdOf(string where)
+    {
+        var match = Regex.Match(where, @"=\s*'?(\d+)'?\s*$");
         if (!match.Success)
         {
             throw new ArgumentException($"Unsupported filter: {where}");
         }
 
-        var id = int.Parse(match.Groups[1].Value);
-        return Table(firm, progId).Where(o => o.ID == id).ToList();
+        return int.Parse(match.Groups[1].Value);
     }
 
     public static void Delete(IFirma firm, string progId, string where)
