@@ -2,7 +2,6 @@ using Common.Enova.Dialogs;
 using Common.Enums;
 using Common.Functions;
 using Common.Optima.Dialogs.UI;
-using Common.Optima.Items;
 using Common.UI.Dialogs;
 using Fk.Core;
 using Fk.Core.Interfaces;

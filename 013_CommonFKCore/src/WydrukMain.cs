@@ -1,6 +1,5 @@
 using Common.FK.Core.WydrukParams;
 using Common.FK.Items;
-using Common.FK.Wydruki;
 using Meltalix.App;
 using Meltalix.Data.Interfaces;
 using System;

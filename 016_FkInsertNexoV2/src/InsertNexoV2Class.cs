@@ -575,7 +575,7 @@ namespace Fk.InsertNexoV2
         {
             return new List<RejestrVatItem>();
         }
-        public NotaOdsetkItem GetNotaOdsetkowa(Object id)
+        public override NotaOdsetkItem GetNotaOdsetkowa(Object id)
         {
             return new NotaOdsetkItem();
         }

@@ -44,5 +44,10 @@ namespace Meltalix.Data.Interfaces
         /// </summary>
         KodJPKVatItem GetKodJpkPanelOnline(string kod);
         IAddedObject FakturyOnlineToRvatItem(FakturyOnline f, IKontrahentItem k, ImportParams importParam);
+        /// <summary>
+        /// The program's own report with this id (its WydrukInstance an ICustomReport), or null.
+        /// </summary>
+        WydrukDaneClass GetCustomWydruk(int id);
+        NotaOdsetkItem GetNotaOdsetkowa(object id);
     }
 }

@@ -60,6 +60,22 @@ namespace Meltalix.Data.Items
             return new KontrahentItem();
         }
 
+        /// <summary>
+        /// A program has no reports of its own unless it says so.
+        /// </summary>
+        public virtual WydrukDaneClass GetCustomWydruk(int id)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The interest note with this id, or null where the program keeps none.
+        /// </summary>
+        public virtual NotaOdsetkItem GetNotaOdsetkowa(object id)
+        {
+            return null;
+        }
+
         protected abstract List<string> GetFirmyAll();
         public abstract void LoadParameters();
         public abstract bool FakturaSprzExist(DateTime dataDok, string nip, decimal nettoRazem);

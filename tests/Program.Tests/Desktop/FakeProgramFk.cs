@@ -42,6 +42,8 @@ namespace Program.Tests.Desktop
         public IKontrahentItem GetKontrahentItemByAkronim(string akronim) => null;
         public KodJPKVatItem GetKodJpkPanelOnline(string kod) => null;
         public IAddedObject FakturyOnlineToRvatItem(FakturyOnline f, IKontrahentItem k, ImportParams importParam) => null;
+        public WydrukDaneClass GetCustomWydruk(int id) => null;
+        public NotaOdsetkItem GetNotaOdsetkowa(object id) => null;
 
         /// <summary>
         /// A program context on a new database file in the temp folder.
