@@ -27,7 +27,7 @@ namespace Fk.InsertNexo
         /// Counts owners, employees and contract workers for the month of dt; the day and time of
         /// dt are ignored.
         /// </summary>
-        public KadryIloscPracUmowItem GetKadryStat(string firma, DateTime dt)
+        public KadryIloscPracUmowItem GetKadryStat(string firma, DateTime dt, bool withZeroweEtaty = false)
         {
             var res = new KadryIloscPracUmowItem();
             var defListyPlac = GetDefListyPlac(firma);
@@ -35,7 +35,7 @@ namespace Fk.InsertNexo
 
             using (var conn = InsertNexo.Sfera.PodajPolaczenie())
             {
-                using (SqlCommand cmd = conn.CreateCommand())
+                using (var cmd = conn.CreateCommand())
                 {
                     // Month columns hold the first day of the month, e.g. March 2024 becomes
                     // '2024-03-01'.
@@ -96,7 +96,7 @@ namespace Fk.InsertNexo
 
             using (var conn = InsertNexo.Sfera.PodajPolaczenie())
             {
-                using (SqlCommand cmd = conn.CreateCommand())
+                using (var cmd = conn.CreateCommand())
                 {
                     // The type column is read as a byte, so a different column type makes GetByte
                     // throw.

@@ -2,25 +2,17 @@ using Common.Enums;
 using Fk.Core.Attributes;
 using InsERT.Moria.Zalaczniki;
 using InsERT.Moria.Sfera;
-using InsERT.Systemy.DuzePliki.Interfaces;
 using Meltalix.Data;
 using Meltalix.Data.Items;
 using System;
 using System.Linq;
 using NHibernate.Mapping;
-using InsERT.Moria.Asortymenty;
-using InsERT.Moria.Magazyny;
-using InsERT.Moria.Ryczalt;
-using InsERT.Moria.SrodkiTrwale;
-using InsERT.Moria.Operacje;
 using InsERT.Moria.EwidencjaVAT;
 using InsERT.Moria.BibliotekaZalacznikow;
 using Meltalix.Data.Interfaces;
 using InsERT.Moria.ModelDanych;
 using InsERT.Moria.Dokumenty.Logistyka;
 using Meltalix.Data.ProgramFkItems;
-using InsERT.Moria.Slowniki;
-using static InsERT.KodySlownikow.Kod;
 
 namespace Fk.InsertNexo.Creators
 {

@@ -48,9 +48,9 @@ namespace Fk.InsertNexo.Creators
                 IPodmioty podmioty = base.ProgramFK.Sfera.Podmioty();
                 ITypyAdresu typyAdresu = base.ProgramFK.Sfera.TypyAdresu();
                 IRodzajeKontaktu rodzajeKontaktu = base.ProgramFK.Sfera.RodzajeKontaktu();
-                // Any TypPodmiotu other than Osoba creates a company. Disposing the partner at the
+                // Any TypPodmiotu other than OsobaFizyczna creates a company. Disposing the partner at the
                 // end of the block releases it whether or not saving succeeds.
-                using (IPodmiot podmiot = (knt.TypPodmiotu == TypPodmiotu.Osoba ? podmioty.UtworzOsobe() : podmioty.UtworzFirme()))
+                using (IPodmiot podmiot = (knt.TypPodmiotu == TypPodmiotu.OsobaFizyczna ? podmioty.UtworzOsobe() : podmioty.UtworzFirme()))
                 {
                     AdresPodmiotu adres = null;
                     // A person never takes the acronym as its signature; only a company with a
@@ -63,7 +63,7 @@ namespace Fk.InsertNexo.Creators
                     {
                         podmiot.AutoSymbol();
                     }
-                    if (knt.TypPodmiotu == TypPodmiotu.Osoba)
+                    if (knt.TypPodmiotu == TypPodmiotu.OsobaFizyczna)
                     {
                         podmiot.Dane.Osoba.Imie = knt.Imie;
                         podmiot.Dane.Osoba.Nazwisko = knt.Nazwisko;
@@ -171,7 +171,7 @@ namespace Fk.InsertNexo.Creators
                     base.IdFk = id_added.ToString();
                     knt.ID = podmiot.Dane.Id;
                     add_object.ID = podmiot.Dane.Id;
-                    add_object.Akronim = podmiot.Dane.NazwaSkrocona;
+                    ((IKontrahentItem)add_object).Akronim = podmiot.Dane.NazwaSkrocona;
                     if (podmiot.Dane.ParametrAutomatycznejDekretacji != null)
                     {
                         // Parametry.Add can throw on a duplicate key if these keys are already

@@ -5,7 +5,6 @@ using Fk.InsertNexo.ApiItems;
 using InsERT.Mox.ObiektyBiznesowe;
 using InsERT.Moria.API;
 using InsERT.Moria.EwidencjaVAT;
-using InsERT.Moria.KsiegowoscUproszczona;
 using InsERT.Moria.Sfera;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
@@ -57,7 +56,7 @@ namespace Fk.InsertNexo.Creators
 
                     // For a purchase the delivery end date goes into its own field. For a sale the
                     // same input overwrites the sale or receipt date set just above.
-                    if (rvat.TypRejestru == TypRejestru.Zakup && rvat.DataZakDost.HasValue)
+                    if (rvat.TypRejestru == TypRejestru.Zakupu && rvat.DataZakDost.HasValue)
                     {
                         evaluator.Dane.DataZakonczeniaDostawy = (DateTime)rvat.DataZakDost;
                     }
@@ -103,7 +102,7 @@ namespace Fk.InsertNexo.Creators
                     // Records whether the vehicle deduction settings were applied above. The
                     // default method is forced below only when they were not.
                     bool odliczenie = false;
-                    if (rvat.TypRejestru == TypRejestru.Zakup)
+                    if (rvat.TypRejestru == TypRejestru.Zakupu)
                     {
                         // Vehicle value 1 skips the deduction settings. Any other value sets them,
                         // and 3 means full VAT deduction for vehicles. A null EkspoatacjaPojazdu
@@ -148,7 +147,7 @@ namespace Fk.InsertNexo.Creators
 
                     // For a purchase with vehicle value 2, method 1 is set only when the block
                     // above did not already set the method from UjecieWKosztach.
-                    if ((rvat.TypRejestru == TypRejestru.Zakup) &&
+                    if ((rvat.TypRejestru == TypRejestru.Zakupu) &&
                         rvat.EkspoatacjaPojazdu.Wartosc == 2 &&
                         odliczenie == false)
                     {
@@ -253,7 +252,7 @@ namespace Fk.InsertNexo.Creators
                             // record-level setting.
                             pozycja.SposobNaliczaniaKwotyDoOdliczenia = (byte)(rvat.EkspoatacjaPojazdu?.Wartosc == 1 ? 1 : 0);
 
-                            if (rvat.TypRejestru == TypRejestru.Zakup)
+                            if (rvat.TypRejestru == TypRejestru.Zakupu)
                             {
                                 if (szczegoly.CelZakupuId != null)
                                     pozycja.DaneDodatkowe.CelZakupu = Convert.ToByte(szczegoly.CelZakupuId);

@@ -1,4 +1,6 @@
+using Common.Enums;
 using Meltalix.Data.Interfaces;
+using System.Collections.Generic;
 
 namespace Meltalix.Data.Items
 {
@@ -26,6 +28,16 @@ namespace Meltalix.Data.Items
         public string Email { get; set; } = string.Empty;
         public string Telefon { get; set; } = string.Empty;
         public string StronaWWW { get; set; } = string.Empty;
+        public TypPodmiotu TypPodmiotu { get; set; }
+        public string Imie { get; set; } = string.Empty;
+        public string Nazwisko { get; set; } = string.Empty;
+        public string NazwaSkrot { get; set; } = string.Empty;
+        public string Kraj { get; set; } = string.Empty;
+        /// <summary>
+        /// Program-specific values read back after the contractor was added (e.g. its default
+        /// bookkeeping description), by name.
+        /// </summary>
+        public Dictionary<string, object> Parametry { get; set; } = new Dictionary<string, object>();
 
         public override string ToString()
         {

@@ -8,5 +8,10 @@ namespace Meltalix.Data.Items
     public class OBDItem : IAddedObject
     {
         public int ID { get; set; }
+        public string FilePath { get; set; } = string.Empty;
+        /// <summary>
+        /// Id of the VAT register entry the file is attached to.
+        /// </summary>
+        public string RvatId { get; set; } = string.Empty;
     }
 }
