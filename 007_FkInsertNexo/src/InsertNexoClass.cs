@@ -354,7 +354,14 @@ namespace Fk.InsertNexo
         {
             var typ = typRejestru == TypRejestru.Zakupu ? TypEwidencjiVAT.Zakup : TypEwidencjiVAT.Sprzedaz;
             var sfera = firma == LOGIN_FIRM ? Sfera : Uchwyt.Zaloguj(sqlConnectionVars.Server, GetDatabaseName(firma), USER, PASS);
-            return sfera.ZapisyWEwidencjiVAT().Dane.Wszystkie(z => z.Typ == typ && z.DataWystawienia.Year == okres.Year && z.DataWystawienia.Month == okres.Month).Count();
+            try
+            {
+                return sfera.ZapisyWEwidencjiVAT().Dane.Wszystkie(z => z.Typ == typ && z.DataWystawienia.Year == okres.Year && z.DataWystawienia.Month == okres.Month).Count();
+            }
+            finally
+            {
+                if (sfera != Sfera) sfera.Dispose();
+            }
         }
 
         /// <summary>

@@ -142,8 +142,9 @@ namespace Program.Tests.Desktop
         [InlineData(false)]
         public void SalesInvoice_GetsItsNumberAndOnePaymentOfTheTotalDue(bool odroczona)
         {
-            baza.Dodaj(new FormaPlatnosci { Nazwa = "Forma" });
-            baza.Tabela<FormaPlatnosci>().Single().TypPlatnosci.Odroczony = odroczona;
+            var forma = new FormaPlatnosci { Nazwa = "Forma" };
+            forma.TypPlatnosci.Odroczony = odroczona;
+            baza.Dodaj(forma);
             LogIn();
             var faktura = new RejestrVatItem
             {
