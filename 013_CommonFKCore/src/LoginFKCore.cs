@@ -275,7 +275,7 @@ public static class LoginFkCore
     /// <returns>Instancja klasy programu po logowaniu</returns>
     public static IProgramFKClass SimpleLogin(string user, string pass, string firma, ProgramFKTyp t)
     {
-        IProgramFKClass prg;
+        OptimaClass prg;
 
         if (t == ProgramFKTyp.Optima)
             prg = new OptimaClass();
