@@ -60,7 +60,6 @@ namespace InsERT.Moria.ModelDanych
     public class TypAdresu
     {
         public const string Glowny = "Główny";
-        public int Id { get; set; }
         public string Nazwa { get; set; }
     }
 
@@ -68,12 +67,11 @@ namespace InsERT.Moria.ModelDanych
     {
         public const string Email = "E-mail";
         public const string Telefon = "Telefon";
-        public int Id { get; set; }
         public string Nazwa { get; set; }
     }
 
     public class Kontakt { public RodzajKontaktu Rodzaj { get; set; } public string Wartosc { get; set; } public bool Podstawowy { get; set; } }
-    public class Panstwo { public int Id { get; set; } public string Nazwa { get; set; } }
+    public class Panstwo { public string Nazwa { get; set; } }
     public class StawkaVAT { public Guid Id { get; set; } public string Symbol { get; set; } public decimal Wartosc { get; set; } }
     public class TransakcjaVAT { public int Id { get; set; } public string Symbol { get; set; } public string Nazwa { get; set; } public bool Sprzedaz { get; set; } public int RodzajZakupu { get; set; } }
     public class RejestrVAT { public int Id { get; set; } public string Symbol { get; set; } public string Nazwa { get; set; } public bool Sprzedaz { get; set; } public TransakcjaVAT Transakcja { get; set; } }
@@ -168,7 +166,7 @@ namespace InsERT.Moria.ModelDanych
         }
     }
 
-    public class JednostkaMiary { public int Id { get; set; } public string Symbol { get; set; } }
+    public class JednostkaMiary { }
     public class Asortyment { public int Id { get; set; } public string Symbol { get; set; } public string Nazwa { get; set; } public JednostkaMiary JednostkaSprzedazy { get; set; } public StawkaVAT StawkaVAT { get; set; } }
     public class Magazyn { public int Id { get; set; } public string Symbol { get; set; } }
     /// <summary>A document definition: its symbol names the documents it numbers.</summary>
@@ -176,12 +174,11 @@ namespace InsERT.Moria.ModelDanych
     public class StatusDokumentu
     {
         public const string WydanoWykonano = "Wydano/Wykonano";
-        public int Id { get; set; }
         public string Nazwa { get; set; }
     }
 
     public class TypPlatnosci { public bool Odroczony { get; set; } }
-    public class FormaPlatnosci { public int Id { get; set; } public string Nazwa { get; set; } public TypPlatnosci TypPlatnosci { get; } = new TypPlatnosci(); }
+    public class FormaPlatnosci { public string Nazwa { get; set; } public TypPlatnosci TypPlatnosci { get; } = new TypPlatnosci(); }
     public class Platnosc { public FormaPlatnosci FormaPlatnosci { get; set; } public decimal Kwota { get; set; } public DateTime Termin { get; set; } }
     public class CenaPozycji { public decimal NettoPrzedRabatem { get; set; } }
 
@@ -240,7 +237,6 @@ namespace InsERT.Moria.ModelDanych
     /// <summary>A file of the attachment library and the objects it is attached to.</summary>
     public class Zalacznik : Encja
     {
-        public int Id { get; set; }
         public string Nazwa { get; set; }
         public byte[] Dane { get; set; }
         public List<object> Powiazania { get; } = new List<object>();
@@ -252,6 +248,6 @@ namespace InsERT.Moria.ModelDanych
     }
 
     public class OkresDeklaracji { public DateTime DataPoczatkowa { get; set; } public DateTime DataKoncowa { get; set; } }
-    public class Deklaracja { public int Id { get; set; } public string Nazwa { get; set; } public OkresDeklaracji Okres { get; } = new OkresDeklaracji(); }
-    public class WzorzecWydruku { public int Id { get; set; } public TypWzorcaWydruku Typ { get; set; } public string Nazwa { get; set; } }
+    public class Deklaracja { public string Nazwa { get; set; } public OkresDeklaracji Okres { get; } = new OkresDeklaracji(); }
+    public class WzorzecWydruku { public TypWzorcaWydruku Typ { get; set; } public string Nazwa { get; set; } }
 }
