@@ -12,6 +12,7 @@ using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.DB.Model;
 using MojeBiuroApi;
+using Common.FK.Core;
 using Xunit;
 
 namespace Program.Tests.Desktop
@@ -20,6 +21,7 @@ namespace Program.Tests.Desktop
     /// The enova and MojeBiuro connectors, built as the program's factories build them (new
     /// instance, Init, Zaloguj as LoginFkCore.Login does), on their stand-ins.
     /// </summary>
+    [Collection(LoginDialogs.Collection)]
     public class EnovaMojeBiuroTests
     {
         readonly ContextApp context = new ContextApp();
@@ -64,6 +66,19 @@ namespace Program.Tests.Desktop
             };
             rvat.AddPozycja(enova, 100, 23, 123, 1);
             return rvat;
+        }
+
+        [Fact]
+        public void ModuleLogin_SignsInThroughTheDialogAndLogsOut()
+        {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.Enova;
+            LoginDialogs.SignInOnNextDialog(baza.Nazwa, "Administrator", "tajne");
+
+            var result = LoginFkCore.LoginFkWithModules(new LoginParams(context, false));
+
+            Assert.Equal(baza.Nazwa, result.ProgramFK.Firma.NazwaProgramFK);
+            Assert.True(result.ProgramFK.ParamsLoaded);
+            LoginFkCore.Logout(result.ProgramFK);
         }
 
         [Fact]

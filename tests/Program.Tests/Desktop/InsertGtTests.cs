@@ -8,6 +8,7 @@ using InsertGT;
 using Meltalix.Business;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
+using Common.FK.Core;
 using Xunit;
 
 namespace Program.Tests.Desktop
@@ -15,6 +16,7 @@ namespace Program.Tests.Desktop
     /// <summary>
     /// The InsERT GT connector on the program's stand-in, built as 013's factories build it.
     /// </summary>
+    [Collection(LoginDialogs.Collection)]
     public class InsertGtTests
     {
         readonly string firma = "GT-" + Guid.NewGuid().ToString("N");
@@ -47,6 +49,19 @@ namespace Program.Tests.Desktop
         }
 
         PozycjaVat Line(int stawka, decimal netto) => new PozycjaVat(gt.NazwyStawekVat) { StawkaVat = gt.NazwyStawekVat.Single(s => s.Wartosc == stawka), Netto = netto };
+
+        [Fact]
+        public void ModuleLogin_SignsInThroughTheDialogAndLogsOut()
+        {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.Insert;
+            LoginDialogs.SignInOnNextDialog(firma, "Szef", "tajne");
+
+            var result = LoginFkCore.LoginFkWithModules(new LoginParams(context, false));
+
+            Assert.Equal(firma, result.ProgramFK.Firma.NazwaProgramFK);
+            Assert.True(result.ProgramFK.ParamsLoaded);
+            LoginFkCore.Logout(result.ProgramFK);
+        }
 
         [Fact]
         public void PurchaseEntryOfANewContractor_IsPostedAndReadBack()

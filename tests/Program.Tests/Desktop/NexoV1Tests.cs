@@ -10,6 +10,7 @@ using Meltalix.Business;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
 using Meltalix.DB;
+using Common.FK.Core;
 using Xunit;
 
 namespace Program.Tests.Desktop
@@ -18,6 +19,7 @@ namespace Program.Tests.Desktop
     /// The nexo connector (V1) on the stand-in SDK, created and signed in as the login code does
     /// (new InsertNexoClass, Init, Zaloguj).
     /// </summary>
+    [Collection(LoginDialogs.Collection)]
     public class NexoV1Tests
     {
         readonly string serwer = "nexo-" + Guid.NewGuid().ToString("N");
@@ -42,6 +44,19 @@ namespace Program.Tests.Desktop
         }
 
         void LogIn() => Assert.True(nexo.Zaloguj("", "Biuro", "jan", "haslo", false, null, out string err), err);
+
+        [Fact]
+        public void ModuleLogin_SignsInThroughTheDialogAndLogsOut()
+        {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo;
+            LoginDialogs.SignInOnNextDialog("Biuro", "jan", "haslo");
+
+            var result = LoginFkCore.LoginFkWithModules(new LoginParams(context, false));
+
+            Assert.Equal("Biuro", result.ProgramFK.Firma.NazwaProgramFK);
+            Assert.True(result.ProgramFK.ParamsLoaded);
+            LoginFkCore.Logout(result.ProgramFK);
+        }
 
         [Fact]
         public void Login_OpensTheCompanyAndLoadsItsLists()

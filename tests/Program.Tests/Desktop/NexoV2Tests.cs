@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Common.Enums;
+using Common.FK.Core;
 using Fk.InsertNexo.ApiItems;
 using Fk.InsertNexoV2;
 using Fk.InsertNexoV2.Creators;
@@ -25,6 +26,7 @@ namespace Program.Tests.Desktop
     /// The nexo connector (V2) as FkInit makes it, against the nexo API stand-in it starts from
     /// nexo/NexoApi.exe and signed in to its company Firma1.
     /// </summary>
+    [Collection(LoginDialogs.Collection)]
     public class NexoV2Tests : IClassFixture<NexoV2Tests.Server>
     {
         /// <summary>
@@ -42,6 +44,14 @@ namespace Program.Tests.Desktop
                 Context.MainAppForm = new MainAppForm();
                 ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", Context.DbSession);
                 Nexo.Init(Context);
+                SignIn();
+            }
+
+            /// <summary>
+            /// The service holds one session: a test that logs out signs the fixture in again.
+            /// </summary>
+            public void SignIn()
+            {
                 Nexo.UruchomSfere("Firma1", default(NexoProducts));
                 Assert.True(Nexo.Zaloguj("", "Firma1", "Szef", "robocze", false, null, out string err), err);
             }
@@ -59,36 +69,6 @@ namespace Program.Tests.Desktop
         {
             this.server = server;
             nexo = server.Nexo;
-        }
-
-        static IEnumerable<T> All<T>(Control c) => c.Controls.Cast<Control>().SelectMany(x => All<T>(x).Concat(x is T t ? new[] { t } : new T[0]));
-
-        /// <summary>
-        /// Signs in on the nexo dialog the code shows next (Firma1, user Szef) after fill; a message shown
-        /// instead (a failed sign-in) is closed and the dialog with it.
-        /// </summary>
-        static void SignInOnNextDialog(Action<LoginNexoDialogBase> fill = null)
-        {
-            var timer = new Timer { Interval = 100 };
-            bool pressed = false;
-            timer.Tick += (s, e) =>
-            {
-                var forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-                forms.Where(f => !(f is LoginNexoDialogBase)).ToList().ForEach(f => f.Close());
-                var dlg = forms.OfType<LoginNexoDialogBase>().FirstOrDefault();
-                if (dlg == null || pressed)
-                    return;
-                pressed = true;
-                fill?.Invoke(dlg);
-                All<ComboBox>(dlg).Single(c => c.Items.Contains("Firma1")).SelectedItem = "Firma1";
-                All<TextBox>(dlg).Single(t => !t.UseSystemPasswordChar).Text = "Szef";
-                All<TextBox>(dlg).Single(t => t.UseSystemPasswordChar).Text = "robocze";
-                All<Button>(dlg).Single(b => b.Text == "OK").PerformClick();
-                timer.Dispose();
-                if (dlg.DialogResult != DialogResult.OK)
-                    dlg.Close();
-            };
-            timer.Start();
         }
 
         [Fact]
@@ -227,7 +207,7 @@ namespace Program.Tests.Desktop
         {
             var loader = new InsertNexoDeklLoader();
             loader.Init(nexo, server.Context);
-            SignInOnNextDialog();
+            LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze");
 
             var podatki = loader.LoadPodatnikData(new DaneDeklaracji { Firma = new Kontrahenci { OptimaLogin = "Firma1" } }, new DateTime(2024, 3, 1));
 
@@ -237,17 +217,20 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void ModuleDialog_SignsInAndHandsBackTheSessionOptions()
+        public void ModuleLogin_SignsInThroughTheDialogAndHandsBackTheSessionOptions()
         {
-            var dlg = new LoginNexoDialog { Context = server.Context };
-            SignInOnNextDialog(d => All<CheckedListBox>(d).Single().SetItemChecked(0, true));
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
+            LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze", d => LoginDialogs.All<CheckedListBox>(d).Single().SetItemChecked(0, true));
 
-            Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+            var result = LoginFkCore.LoginFkWithModules(new LoginParams(server.Context, false));
 
-            Assert.True(dlg.Program.ParamsLoaded);
-            Assert.True(dlg.DialogItemResult.TrybPoprawiania);
-            Assert.False(dlg.DialogItemResult.RozliczenieKB);
-            Assert.Equal(new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1), dlg.DialogItemResult.OkresRoboczy);
+            Assert.True(result.ProgramFK.ParamsLoaded);
+            Assert.Equal("Firma1", result.ProgramFK.Firma.NazwaProgramFK);
+            Assert.True(result.TrybPoprawiania);
+            Assert.False(result.RozliczenieKB);
+            Assert.Equal(new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1), result.OkresRoboczy);
+            LoginFkCore.Logout(result.ProgramFK);
+            server.SignIn();
         }
 
         [Theory]

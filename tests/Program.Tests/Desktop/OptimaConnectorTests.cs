@@ -8,17 +8,26 @@ using CDNHeal2;
 using CDNKONFIGLib;
 using CDNPrac;
 using CDNTwrb1;
+using System.Collections.Generic;
+using Common.Core.Interfaces;
+using Common.Core.Items;
 using Common.Enums;
+using Common.FK.Core;
+using Common.FK.Core.WydrukParams;
 using Fk.Core.Interfaces;
 using Fk.Optima;
 using Fk.Optima.Creators;
 using Fk.Optima.Deklaracje;
+using Meltalix.App;
 using Meltalix.Business;
 using Meltalix.Data.DeklItems;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
+using Meltalix.DB;
 using Meltalix.DB.Model;
+using Faktobot.Logic;
+using Faktobot.Logic.Items;
 using Xunit;
 
 namespace Program.Tests.Desktop
@@ -27,6 +36,7 @@ namespace Program.Tests.Desktop
     /// The connector for the accounting host (Fk.Optima) on the host's stand-in, built as 013's
     /// factories build it for ProgramFKTyp.Optima. Each test works in a company of its own.
     /// </summary>
+    [Collection(LoginDialogs.Collection)]
     public class OptimaConnectorTests
     {
         readonly string firma = "Firma " + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -38,6 +48,7 @@ namespace Program.Tests.Desktop
         /// </summary>
         public OptimaConnectorTests()
         {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.Optima;
             HostStore.Operator(op).Haslo = "tajne";
             var login = Login(firma);
             var konfig = (IKonfiguracja)login.CreateObject("CDNKonfig.Konfiguracja");
@@ -80,15 +91,18 @@ namespace Program.Tests.Desktop
             return o;
         }
 
-        /// <summary>
-        /// As LoginFkCore.Login(ProgramFKTyp.Optima, ...): FkInit's instance, Init, then Zaloguj.
-        /// </summary>
-        OptimaClass Zaloguj(string haslo = "tajne")
+        OptimaClass Zaloguj() => (OptimaClass)LoginFkCore.Login(ProgramFKTyp.Optima, context, op, "tajne", firma);
+
+        [Fact]
+        public void ModuleLogin_SignsInThroughTheDialogAndLogsOut()
         {
-            var optima = new OptimaClass();
-            optima.Init(context);
-            Assert.True(optima.Zaloguj("", firma, op, haslo, false, null, out string info), info);
-            return optima;
+            LoginDialogs.SignInOnNextDialog(firma, op, "tajne");
+
+            var result = LoginFkCore.LoginFkWithModules(new LoginParams(context, false));
+
+            Assert.Equal(firma, result.ProgramFK.Firma.NazwaProgramFK);
+            Assert.True(result.ProgramFK.ParamsLoaded);
+            LoginFkCore.Logout(result.ProgramFK);
         }
 
         [Fact]
@@ -125,7 +139,7 @@ namespace Program.Tests.Desktop
         public void PurchaseEntry_AndNewContractor_AreReadBack()
         {
             var optima = Zaloguj();
-            var podmiot = new PodmiotOptimaCreator(optima, context);
+            var podmiot = optima.GetPodmiotCreator(context);
             Assert.True(podmiot.Create(new KontrahentItem { Akronim = "NOWY", Nazwa = "Nowy sklep", NIP = "5261040828", Miejscowosc = "Kraków" }), podmiot.Error);
             var nowy = (IKontrahentItem)podmiot.ReturnObject;
 
@@ -138,7 +152,7 @@ namespace Program.Tests.Desktop
             entry.AddPozycja(100, 23, 123, optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
             entry.AddPozycja(50, 4, 54, optima.StawkaVatBySymbol(StawkaVatSymbol.p8).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
             entry.Pozycje[1].KategoriaKod = "paliwo";
-            ICreatorItem creator = new RejestrVatCretor(optima, context);
+            var creator = optima.GetRvatCreator(context);
             Assert.True(creator.Create(entry), creator.Error);
 
             var read = (RejestrVatItem)Zaloguj().GetRVatByID(creator.IdFk);
@@ -153,7 +167,7 @@ namespace Program.Tests.Desktop
 
             var skan = Path.GetTempFileName();
             File.WriteAllBytes(skan, new byte[] { 1, 2, 3 });
-            var obd = new OBDOptimaCreator(optima, context);
+            var obd = optima.GetOBDCreator(context);
             Assert.True(obd.Create(new OBDItem { FilePath = skan, KontrahentId = nowy.ID.ToString(), Tytul = "FZ 7/2024", RvatId = creator.IdFk }), obd.Error);
             var plik = Zaloguj().Obiekty<CDNOBD.DokumentOBD>("CDN.DokumentyOBD").Single();
             Assert.Equal((entry.ID, "NOWY"), (plik.VaNID, plik.Podmiot.Akronim));
@@ -249,22 +263,19 @@ namespace Program.Tests.Desktop
             var optima = Zaloguj();
             var invoice = new RejestrVatItem { Kontrahent = optima.KontrahenciList[0], DataWystawienia = new DateTime(2024, 4, 1), FormaPlatnosci = "przelew" };
             invoice.Pozycje.Add(new PozycjaRejestruItem { Netto = 300, Ilosc = 2, NazwaTowaruUslugi = "KSIEG" });
-            ICreatorItem creator = new FakturaFkCreator(optima, context);
+            var creator = optima.InitFakturyCreator(context);
             Assert.True(creator.Create(invoice), creator.Error);
             Assert.True(optima.FakturaSprzExist(new DateTime(2024, 4, 1), "1234563218", 600));
 
-            var tmp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "optima-" + Guid.NewGuid().ToString("N"))).FullName;
-            IWydruk wydruk = new OptimaWydruki(optima);
-            var nazwa = new string(invoice.NumerDokumentu.Select(c => char.IsLetterOrDigit(c) ? c : '_').ToArray());
-            Assert.True(wydruk.Print(invoice.ID.ToString(), "1", tmp, nazwa, "TrN_TrNID"), wydruk.Error);
+            var plik = new WydrukMain(optima).Drukuj(new WydrukFakturaParam { IdDokumentu = invoice.ID.ToString(), NrFaktury = invoice.NumerDokumentu }, "1");
 
-            Assert.Equal(Path.Combine(tmp, $"FA_{invoice.ID}_2024.pdf"), wydruk.FileName);
-            var pdf = System.Text.Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(wydruk.FileName));
+            Assert.Equal(Path.Combine(MobConstants.PROGRAM_DATA_DIR, "TMP", $"FA_{invoice.ID}_2024.pdf"), plik);
+            var pdf = System.Text.Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(plik));
             Assert.StartsWith("%PDF-1.4", pdf);
             Assert.Contains($"(Faktura FA/{invoice.ID}/2024)", pdf);
             Assert.Contains("(1. Ksiegowosc 2 x 300.00 = 600.00 \\(23%\\))", pdf);
             Assert.Contains("(Razem brutto: 738.00)", pdf);
-            Assert.False(wydruk.Print("999", "1", tmp, "brak", "TrN_TrNID"));
+            Assert.Throws<Exception>(() => new WydrukMain(optima).Drukuj(new WydrukFakturaParam { IdDokumentu = "999", NrFaktury = "brak" }, "1"));
         }
 
         [Fact]
@@ -285,14 +296,13 @@ namespace Program.Tests.Desktop
             });
             var optima = Zaloguj();
 
-            var stats = new OptimaStats(optima);
+            var stats = StatsMain.InitStats(optima);
             var kadry = stats.GetKadryStat(optima.GetDatabaseName(klient.ToUpper()), new DateTime(2024, 3, 15));
             Assert.Equal((1, 1, 1), (kadry.IloscPracownikow, kadry.IloscUmow, kadry.Wlasciciele));
             Assert.Equal(2, stats.GetKadryStat(klient, new DateTime(2024, 3, 1), true).IloscPracownikow);
             Assert.Equal(string.Empty, optima.GetDatabaseName("nie ma"));
 
-            var loader = new OptimaDeklLoader();
-            loader.Init(optima, context);
+            var loader = (OptimaDeklLoader)optima.GetDeklaracjeLoader(context);
             var podatek = loader.LoadPodatnikData(new DaneDeklaracji { Firma = new Kontrahenci { OptimaLogin = klient } }, new DateTime(2024, 3, 1)).Single();
             Assert.IsType<Vat7Deklaracja>(podatek.Deklaracja);
             Assert.Equal(("202403", new DateTime(2024, 4, 25)), (podatek.Okres, podatek.Termin));
@@ -303,7 +313,7 @@ namespace Program.Tests.Desktop
             {
                 var entry = new RejestrVatItem { ID = 5, NumerDokumentu = nr, Kontrahent = knt, DataWystawienia = termin.AddDays(-14), Termin = termin, CzyZaplacono = zaplacono };
                 entry.AddPozycja(100, 23, 123, optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
-                var creator = new ZdarzenieKBOptimaCreator(optima, context);
+                var creator = optima.GetZdarzeniaKBCreator(context);
                 Assert.True(creator.Create(entry), creator.Error);
             }
 
@@ -314,6 +324,65 @@ namespace Program.Tests.Desktop
             Assert.Equal((123M, 15), (zalegle.Kwota, zalegle.DniZwloki));
             Assert.Equal(new[] { "FS 1" }, optima.LoadPrzeliminarzData(new LoadPreliminarzParams { DokumentTyp = DokumentTyp.Faktura }).Select(p => p.NumerFaktury));
             Assert.Empty(optima.LoadPrzeliminarzData(new LoadPreliminarzParams { DokumentTyp = DokumentTyp.NotaObciazeniowa }));
+        }
+
+        /// <summary>
+        /// P9: the month's invoices of the office's clients into the host. Client A has 3 purchase
+        /// documents (limit 1: 2 x 3.00 more) and a receivable 1230.00 overdue 30 days (11.25%:
+        /// 11.37); client B has no monthly fee. Run again, A's invoice exists and is skipped.
+        /// </summary>
+        [Fact]
+        public void Faktobot_InvoicesTheMonth_AndSkipsAnExistingInvoice()
+        {
+            var klient = "Klient " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Zapisz(Login(klient), s =>
+            {
+                for (int i = 0; i < 3; i++)
+                    Dodaj<CDNRVAT.VAT>(s, "CDN.RejestryVat", v => { v.Typ = 1; v.DataZap = new DateTime(2024, 2, 10); });
+            });
+            var db = FakeProgramFk.NewContext();
+            var optima = (OptimaClass)LoginFkCore.Login(ProgramFKTyp.Optima, db, op, "tajne", firma);
+            var acme = optima.KontrahenciList[0];
+            var naleznosc = new RejestrVatItem { NumerDokumentu = "FS 9", Kontrahent = acme, DataWystawienia = new DateTime(2024, 1, 10), Termin = new DateTime(2024, 1, 31) };
+            naleznosc.AddPozycja(1000, 230, 1230, optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            Assert.True(optima.GetZdarzeniaKBCreator(db).Create(naleznosc));
+            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.FaktobotCennik, "{\"Podstawowa\":{\"Select\":true,\"KodTowarUsluga\":\"KSIEG\"},\"FakturyPonadLimit\":{\"KodTowarUsluga\":\"KSIEG\"},\"Odsetki\":{\"Select\":true,\"KodTowarUsluga\":\"KSIEG\",\"TypOdsetek\":0}}", db.DbSession);
+            using (var tx = db.DbSession.BeginTransaction())
+            {
+                var a = new Kontrahenci { OptimaLogin = klient, NIP = "1234563218", WystawiajFakturyAuto = true, FaktobotKntAkronim = "ACME" };
+                a.PlatnosciKnt.Add(new PlatnosciKnt { Kontrahent = a, PlatnoscKntTyp = PlatnoscKntTyp.PodatekMies, DataOd = new DateTime(2024, 1, 1), DataDo = new DateTime(2024, 12, 31), Kwota = 300, LimitFaktur = 1, KwotaFvatPonadLimit = 3 });
+                db.DbSession.Save(a);
+                db.DbSession.Save(new Kontrahenci { OptimaLogin = "B", WystawiajFakturyAuto = true, FaktobotKntAkronim = "ACME" });
+                tx.Commit();
+            }
+            var komunikaty = new List<string>();
+            var progress = new SyncProgress(p => komunikaty.Add(p.Message));
+            var worker = new FaktobotAutoWorker(db);
+            var param = new FaktobotAutoWorkerParams { Program = optima, OkresFvat = new DateTime(2024, 3, 1), DataWystawienia = new DateTime(2024, 3, 31), TerminPlatnosci = new DateTime(2024, 4, 14), FormaPlatnosci = "przelew" };
+
+            worker.GenerateInvoices(progress, param, new LoggerDialog());
+            var faktura = worker.InvoicesList.Single();
+            Assert.Equal(new[] { (300M, 1M), (3M, 2M), (11.37M, 1M) }, faktura.Pozycje.Select(p => (p.Netto, p.Ilosc)));
+            Assert.Contains("Błąd: Brak płatności miesięcznej dla klienta B", komunikaty);
+            worker.AddToFK(progress, worker.InvoicesList, new LoggerDialog());
+            Assert.Equal(StatusDodaniarejestruVAT.Dodano, faktura.StatusDodania);
+
+            worker.GenerateInvoices(progress, param, new LoggerDialog());
+            Assert.Empty(worker.InvoicesList);
+            Assert.Contains(komunikaty, k => k.StartsWith("Faktura wystawiona dla klienta: " + klient));
+        }
+
+        class SyncProgress : IProgress<ProgressItem>
+        {
+            readonly Action<ProgressItem> report;
+            public SyncProgress(Action<ProgressItem> report) => this.report = report;
+            public void Report(ProgressItem value) => report(value);
+        }
+
+        class LoggerDialog : ILoggerDialog
+        {
+            public void SetMaxValue(int max) { }
+            public void EndTask() { }
         }
     }
 }
