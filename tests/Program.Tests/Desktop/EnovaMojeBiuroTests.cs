@@ -29,6 +29,7 @@ namespace Program.Tests.Desktop
 
         public EnovaMojeBiuroTests()
         {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.Enova;
             baza.NIP = "5252248481";
             baza.Operatorzy["Administrator"] = "tajne";
             baza.StawkiVat.Add(new EnovaStawkaVat { ID = 1, Kod = "23%", Procent = 23 });
@@ -47,8 +48,7 @@ namespace Program.Tests.Desktop
 
         EnovaClass LogInEnova(string firma = null)
         {
-            IProgramFKClass program = new EnovaClass();
-            program.Init(context);
+            var program = FkInit.InitFk(ProgramFKTyp.Enova, context);
             Assert.True(program.Zaloguj("", firma ?? baza.Nazwa, "Administrator", "tajne", false, null, out string err), err);
             return (EnovaClass)program;
         }
@@ -86,12 +86,12 @@ namespace Program.Tests.Desktop
         {
             var enova = LogInEnova();
             var knt = new KontrahentItem { Akronim = "ACME", Nazwa = "Acme sp. z o.o.", NIP = "1234563218", Miejscowosc = "Kraków" };
-            var kntCreator = new PodmiotEnovaCreator(enova, context);
+            var kntCreator = enova.GetPodmiotCreator(context);
             Assert.True(kntCreator.Create(knt), kntCreator.Error);
 
             var rvat = Zakup(enova, (IKontrahentItem)kntCreator.ReturnObject);
             rvat.Platnosci.Add(new PlatnoscItem { Rodzaj = PlatnoscRodzaj.Zobowiazania, Kwota = 123, Termin = new DateTime(2024, 3, 15), SposobZaplaty = enova.SposobZaplaty[1], EwidencjaSP = enova.EwidencjeSP[1] });
-            var creator = new RejestrVatEnovaCretor(enova, context);
+            var creator = enova.GetRvatCreator(context);
             Assert.True(creator.Create(rvat), creator.Error);
             Assert.Equal("ZAK/1/2024", ((CreateResultItem)creator.ReturnObject).NrKsiegowy);
 
@@ -120,7 +120,7 @@ namespace Program.Tests.Desktop
             rvat.TypRejestru = typ;
             rvat.DefinicjaDokumentu = definicja == null ? null : new DaneIdKodClass { Kod = definicja };
 
-            var creator = new RejestrVatEnovaCretor(enova, context);
+            var creator = enova.GetRvatCreator(context);
 
             Assert.Equal(numer != null, creator.Create(rvat));
             Assert.Equal(numer ?? string.Empty, rvat.Dokument);
@@ -162,7 +162,7 @@ namespace Program.Tests.Desktop
             f.PozycjeVatOnline.Add(new PozycjeVatOnline { StawkaVat = StawkaVatSymbol.p23, WartoscNetto = 50, WartoscVat = 11.5M, WartoscBrutto = 61.5M });
 
             var rvat = (RejestrVatEnovaItem)enova.FakturyOnlineToRvatItem(f, new KontrahentItem { NIP = "1234563218" }, new ImportParams { RejestrId = 3 });
-            var creator = new RejestrVatEnovaCretor(enova, context);
+            var creator = enova.GetRvatCreator(context);
             Assert.True(creator.Create(rvat), creator.Error);
 
             Assert.Equal("SPR/1/2024", rvat.Dokument);
@@ -208,13 +208,12 @@ namespace Program.Tests.Desktop
             MojeBiuroKonto.Zaloz(login, "tajne").Firmy.Add(new MojeBiuroFirma { Nazwa = "Firma1", NIP = "5252248481" });
             IProgramFKClass LogIn()
             {
-                IProgramFKClass program = new MojeBiuroClass();
-                program.Init(context);
+                var program = FkInit.InitFk(ProgramFKTyp.MojeBiuro, context);
                 Assert.True(program.Zaloguj("", "Firma1", login, "tajne", false, null, out string err), err);
                 return program;
             }
 
-            var creator = new PodmiotMojeBiuroCreator(LogIn(), context);
+            var creator = LogIn().GetPodmiotCreator(context);
             Assert.True(creator.Create(new KontrahentItem { Akronim = "ACME", NIP = "1234563218" }), creator.Error);
 
             var later = LogIn();

@@ -25,6 +25,7 @@ namespace Program.Tests.Desktop
 
         public InsertGtTests()
         {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.Insert;
             var baza = GtSerwer.Baza(firma);
             baza.Operatorzy["Szef"] = "tajne";
             baza.StawkiVat.Add(new GtStawkaVat { Id = 1, Symbol = "23", Stawka = 23 });
@@ -42,8 +43,7 @@ namespace Program.Tests.Desktop
         /// </summary>
         InsertClass LogIn(string haslo, out string info)
         {
-            var program = new InsertClass();
-            program.Init(context);
+            var program = (InsertClass)FkInit.InitFk(ProgramFKTyp.Insert, context);
             program.Zaloguj("", firma, "Szef", haslo, false, null, out info);
             return program;
         }
@@ -67,12 +67,12 @@ namespace Program.Tests.Desktop
         public void PurchaseEntryOfANewContractor_IsPostedAndReadBack()
         {
             var knt = new KontrahentItem { Akronim = "DOSTAWCA", Nazwa = "Dostawca sp. z o.o.", NIP = "9512345678", Ulica = "Polna", NrDomu = "1", NrLokalu = "2" };
-            var kntCreator = new PodmiotInsertCreator(gt, context);
+            var kntCreator = gt.GetPodmiotCreator(context);
             Assert.True(kntCreator.Create(knt), kntCreator.Error);
             var entry = new RejestrVatInsertItem { EwidencjaID = 2, TypRejestru = TypRejestru.Zakupu, NumerDokumentu = "FZ/7/2024", DataWystawienia = new DateTime(2024, 3, 5), Kontrahent = knt };
             entry.Pozycje.Add(Line(23, 100));
             entry.Pozycje.Add(Line(8, 50));
-            var creator = new RejestrVatInsertCretor(gt, context);
+            var creator = gt.GetRvatCreator(context);
             Assert.True(creator.Create(entry), creator.Error);
 
             var again = LogIn("tajne", out _);
@@ -101,7 +101,7 @@ namespace Program.Tests.Desktop
         public void EntryInARegisterOfTheOtherKind_IsRefused()
         {
             var entry = new RejestrVatInsertItem { EwidencjaID = 1, TypRejestru = TypRejestru.Zakupu, NumerDokumentu = "FZ/8/2024", DataWystawienia = new DateTime(2024, 3, 5), Kontrahent = gt.KontrahenciList[0] };
-            var creator = new RejestrVatInsertCretor(gt, context);
+            var creator = gt.GetRvatCreator(context);
 
             Assert.False(creator.Create(entry));
             Assert.Equal("Ewidencja 1 nie jest ewidencją zakupu", creator.Error);
@@ -116,7 +116,7 @@ namespace Program.Tests.Desktop
         {
             var fv = new RejestrVatItem { DataOperacji = new DateTime(2024, 4, 30), Kontrahent = gt.KontrahenciList[0], FormaPlatnosci = forma };
             fv.Pozycje.Add(new PozycjaRejestruItem(gt.NazwyStawekVat) { StawkaVat = gt.NazwyStawekVat[0], Netto = 200 });
-            var creator = new FakturaInsertGtCreator(gt, context);
+            var creator = gt.InitFakturyCreator(context);
 
             Assert.Equal(zapisana != null, creator.Create(fv));
             if (zapisana == null)
