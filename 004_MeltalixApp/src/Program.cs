@@ -3,6 +3,7 @@ namespace Meltalix.App
     using System;
     using System.IO;
     using System.Windows.Forms;
+    using Common.Enums;
     using Common.SimpleLogger;
     using Meltalix.Business;
     using Meltalix.DB;
@@ -21,7 +22,12 @@ namespace Meltalix.App
             Directory.CreateDirectory(LogFile.LOGS_DIR);
             var context = new ContextApp();
             context.OpenDb(DbCore.DefaultDbPath);
-            context.MainAppForm = new MainAppForm();
+            // The accounting program comes from the settings (Optima when not set).
+            Enum.TryParse(ConfiguractionWrapper.GetConfigValue<string>(KonfiguracjaField.PROGRAM_FK_TYP, context.DbSession), out ProgramFKTyp programTyp);
+            ContextApp.PROGRAM_TYP = programTyp;
+            // The program's own sign-in is not in the repository: the system user is the program's user.
+            context.LoginUser = DataLoaders.GetUser(context.DbSession, Environment.UserName);
+            context.MainAppForm = new MainAppForm(context);
             Application.Run(context.MainAppForm);
         }
     }

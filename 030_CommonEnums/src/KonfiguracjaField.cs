@@ -7,6 +7,22 @@ namespace Common.Enums
     {
         FaktobotCennik,
         FaktobotFkGlownaBaza,
-        INSERT_NEXO_CONNECTION_STRING
+        INSERT_NEXO_CONNECTION_STRING,
+        /// <summary>
+        /// The accounting program the desktop program works with (a ProgramFKTyp name).
+        /// </summary>
+        PROGRAM_FK_TYP,
+        /// <summary>
+        /// Address of the web scan service.
+        /// </summary>
+        SCAN_SERVICE_URL,
+        /// <summary>
+        /// The KSeF environment (a ConnectionMode name); production when not set.
+        /// </summary>
+        KSEF_CONNECTION_MODE,
+        /// <summary>
+        /// Cost of an hour of EVA's checking work.
+        /// </summary>
+        KOSZT_PRACY_EVA
     }
 }

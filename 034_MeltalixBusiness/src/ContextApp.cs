@@ -20,12 +20,17 @@ namespace Meltalix.Business
         public static string LastLoginUser { get; set; } = string.Empty;
         public static string LastLoginPassword { get; set; } = string.Empty;
         public static string API_KEY { get; set; } = string.Empty;
+        /// <summary>
+        /// Name of the Windows service that reads scanned documents (OCR).
+        /// </summary>
+        public static string ServiceName { get; set; } = "MeltalixSpyService";
 
         public ISessionFactory SessionFactory { get; private set; }
         public ISession DbSession { get; private set; }
         public MainAppForm MainAppForm { get; set; }
         public Process ApiProcess { get; set; }
         public Users LoginUser { get; set; }
+        public Licencja Licencja { get; } = new Licencja();
 
         /// <summary>
         /// Opens the program database (creating it when new) and the session the modules share.
@@ -39,6 +44,11 @@ namespace Meltalix.Business
         public void AddLogEx(string index, Exception ex)
         {
             LogFile.AddLogEx(ex, index);
+        }
+
+        public void AddLog(string message)
+        {
+            LogFile.AddLog(message);
         }
     }
 }

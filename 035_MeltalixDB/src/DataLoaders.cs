@@ -38,5 +38,31 @@ namespace Meltalix.DB
             return session.Query<Users>().Where(u => u.Aktywny).OrderBy(u => u.Name).ToList()
                 .Select(u => new UserExt { User = u }).ToList();
         }
+
+        /// <summary>
+        /// The active client whose login is the accounting program's company name, or null.
+        /// </summary>
+        public static Kontrahenci GetClient(ISession session, string login)
+        {
+            return session.Query<Kontrahenci>().FirstOrDefault(k => k.Aktywny && k.OptimaLogin == login);
+        }
+
+        /// <summary>
+        /// The user of that name; a new active user when there is none.
+        /// </summary>
+        public static Users GetUser(ISession session, string name)
+        {
+            var user = session.Query<Users>().FirstOrDefault(u => u.Name == name);
+            if (user == null)
+            {
+                user = new Users { Name = name };
+                using (var transaction = session.BeginTransaction())
+                {
+                    session.Save(user);
+                    transaction.Commit();
+                }
+            }
+            return user;
+        }
     }
 }

@@ -19,5 +19,45 @@ namespace Meltalix.Lang
         {
             get { return "Brak dokumentów do importu"; }
         }
+
+        public static string customer_no_database
+        {
+            get { return "Brak klienta w bazie programu dla tej firmy"; }
+        }
+
+        public static string AbyMocSieZalogowacUzupelnijNastepujaceDane
+        {
+            get { return "Aby móc się zalogować, uzupełnij w danych klienta:"; }
+        }
+
+        public static string AbyMocSieZalogowacUzupelnijNastepujaceDane2
+        {
+            get { return "Dane klienta uzupełnisz w kartotece klientów."; }
+        }
+
+        public static string customer_get_currently_read
+        {
+            get { return "Dokumenty klienta są właśnie odczytywane"; }
+        }
+
+        public static string no_directory
+        {
+            get { return "Brak katalogu {0}"; }
+        }
+
+        public static string select_row_delete
+        {
+            get { return "Zaznacz wiersze do usunięcia"; }
+        }
+
+        public static string delete_row_quest
+        {
+            get { return "Czy na pewno usunąć zaznaczone wiersze?"; }
+        }
+
+        public static string rows_delete
+        {
+            get { return "Usunięto zaznaczone wiersze"; }
+        }
     }
 }

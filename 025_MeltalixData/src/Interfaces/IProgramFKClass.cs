@@ -44,5 +44,9 @@ namespace Meltalix.Data.Interfaces
         /// </summary>
         KodJPKVatItem GetKodJpkPanelOnline(string kod);
         IAddedObject FakturyOnlineToRvatItem(FakturyOnline f, IKontrahentItem k, ImportParams importParam);
+        /// <summary>
+        /// The VAT register entry of that id, or null.
+        /// </summary>
+        IRejestrVat GetRVatByID(string id);
     }
 }

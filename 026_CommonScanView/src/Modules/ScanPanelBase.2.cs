@@ -5,31 +5,13 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection.Emit;
 using System.Windows.Forms;
-using Common.Core.Classes;
-using Common.Core.Extensions;
 using Common.Core.Items;
-using Common.Core.Tools;
 using Common.Core.View.Dialogs;
 using Common.Core.View.Views;
-using Common.CRM.Helpers;
 using Common.Enums;
-using Common.Functions.Helpers;
-using Common.Lang;
-using Common.MeltalixEntityFunctions;
-using Common.MojeBiuro.Items;
-using Common.Mx_Logic.Common.Types;
-using Common.OCR;
-using Common.Optima.View.Views;
 using Common.Scan.Classes;
 using Common.Scan.Helpers;
-using Common.Settings;
-using Common.Settings.Items;
-using Common.Sql;
-using Common.Timers;
-using Common.Types;
 using Common.UI;
-using Common.UI.WaitingBarForm;
-using Common.Vat.Classes;
 using DevExpress;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -39,9 +21,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Ionic;
 using Meltalix.DB;
-using Meltalix.DB.Helpers;
 using Meltalix.Lang;
 using Meltalix.Logic;
 using NHibernate;
@@ -49,7 +29,7 @@ using NHibernate.Linq;
 
 namespace Common.Scan.View.Modules
 {
-    public class ScanPanelBase : Common.Core.View.Views.BaseGridFkView
+    public partial class ScanPanelBase : Common.Core.View.Views.BaseGridFkView
     {
         #region Props
 

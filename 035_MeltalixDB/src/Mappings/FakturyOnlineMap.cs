@@ -24,6 +24,7 @@ namespace Meltalix.DB.Mappings
             Property(x => x.KodyGTU);
             Property(x => x.ProceduryVat);
             Bag(x => x.PozycjeVatOnline, c => { c.Key(k => k.Column("FakturaOnlineID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
+            ManyToOne(x => x.Kontrahenci, m => m.Column("KontrahentID"));
         }
     }
 }

@@ -32,6 +32,10 @@ namespace Meltalix.DB.Mappings
             Component(x => x.Params, c => c.Property(p => p.FaktobotNieLiczOdsetek));
             Bag(x => x.PlatnosciKnt, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
             Bag(x => x.RejestrCzynnosciKnt, c => { c.Key(k => k.Column("KontrahentID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
+            Property(x => x.FolderPath);
+            Property(x => x.ScanSale);
+            Property(x => x.Zczytuje);
+            Property(x => x.KsefToken);
         }
     }
 }

@@ -30,5 +30,9 @@ namespace Meltalix.DB.Model
         /// </summary>
         public virtual string ProceduryVat { get; set; }
         public virtual IList<PozycjeVatOnline> PozycjeVatOnline { get; set; } = new List<PozycjeVatOnline>();
+        /// <summary>
+        /// The client the invoice was issued for.
+        /// </summary>
+        public virtual Kontrahenci Kontrahenci { get; set; }
     }
 }

@@ -31,5 +31,18 @@ namespace Meltalix.DB.Model
         public virtual KontrahenciParams Params { get; set; }
         public virtual IList<PlatnosciKnt> PlatnosciKnt { get; set; } = new List<PlatnosciKnt>();
         public virtual IList<RejestrCzynnosci> RejestrCzynnosciKnt { get; set; } = new List<RejestrCzynnosci>();
+        /// <summary>
+        /// The client's folder of scanned documents.
+        /// </summary>
+        public virtual string FolderPath { get; set; }
+        public virtual bool ScanSale { get; set; }
+        /// <summary>
+        /// Set while the OCR reads the client's documents.
+        /// </summary>
+        public virtual bool? Zczytuje { get; set; }
+        /// <summary>
+        /// The client's token for the e-invoice service (KSeF).
+        /// </summary>
+        public virtual string KsefToken { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms suite: BarEditItem, a bar item holding an editor for its
-// repository item (a date, look-up, ...), shown in the ToolStrip; EditValue is the editor's value.
+// repository item (a date, look-up, ...), shown in the ToolStrip after its caption; EditValue is the
+// editor's value.
 namespace DevExpress.XtraBars
 {
     using System;
@@ -33,7 +34,11 @@ namespace DevExpress.XtraBars
             editor = BaseEdit.CreateFor(Edit);
             editor.EditValue = editValue;
             editor.EditValueChanged += (s, e) => EditValue = editor.EditValue;
-            return new ToolStripControlHost(editor);
+            // The caption stands before the editor, as a label.
+            var panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false, BackColor = System.Drawing.Color.Transparent };
+            panel.Controls.Add(new Label { Text = Caption, AutoSize = true, Anchor = AnchorStyles.Left });
+            panel.Controls.Add(editor);
+            return new ToolStripControlHost(panel);
         }
     }
 }

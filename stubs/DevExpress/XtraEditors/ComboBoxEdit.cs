@@ -55,7 +55,7 @@ namespace DevExpress.XtraEditors
             Updating = true;
             try
             {
-                int index = Combo.Items.IndexOf(EditValue);
+                int index = EditValue == null ? -1 : Combo.Items.IndexOf(EditValue);
                 Combo.SelectedIndex = index;
                 if (index < 0) Combo.Text = EditValue?.ToString() ?? string.Empty;
             }

@@ -11,7 +11,7 @@ using Meltalix.DB.Model;
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// An accounting program for the tests: its contractors and payment schedule are set by the test.
+    /// An accounting program for the tests: its contractors, payment schedule and register entries are set by the test.
     /// </summary>
     public class FakeProgramFk : IProgramFKClass
     {
@@ -23,6 +23,7 @@ namespace Program.Tests.Desktop
         public List<StawkaVat> NazwyStawekVat { get; } = new List<StawkaVat>();
         public Dictionary<string, List<PreliminarzItem>> Preliminarz { get; } = new Dictionary<string, List<PreliminarzItem>>();
         public List<PreliminarzItem> Rozrachunki { get; } = new List<PreliminarzItem>();
+        public Dictionary<string, IRejestrVat> Rejestry { get; } = new Dictionary<string, IRejestrVat>();
 
         public void Init(IContextApp contextApp) { }
         public bool Zaloguj(string server, string catalog, string userID, string pass, bool winAuth, object dodatkowe, out string err) { err = null; return true; }
@@ -42,6 +43,7 @@ namespace Program.Tests.Desktop
         public IKontrahentItem GetKontrahentItemByAkronim(string akronim) => null;
         public KodJPKVatItem GetKodJpkPanelOnline(string kod) => null;
         public IAddedObject FakturyOnlineToRvatItem(FakturyOnline f, IKontrahentItem k, ImportParams importParam) => null;
+        public IRejestrVat GetRVatByID(string id) => id != null && Rejestry.TryGetValue(id, out var r) ? r : null;
 
         /// <summary>
         /// A program context on a new database file in the temp folder.

@@ -24,11 +24,15 @@ namespace DevExpress.Data.Filtering
         /// <summary>Parses a filter string: [Field], 'text', numbers, = &lt;&gt; &lt; &gt; &lt;= &gt;=, AND, OR, NOT and parentheses.</summary>
         public static CriteriaOperator Parse(string text) => string.IsNullOrWhiteSpace(text) ? null : new CriteriaParser(text).ParseAll();
 
+        /// <summary>A property of the row; a dotted name ("A.B") follows the path.</summary>
         internal static object PropertyValue(object row, string name)
         {
-            if (row == null) return null;
-            var prop = TypeDescriptor.GetProperties(row).Find(name, true);
-            return prop?.GetValue(row);
+            foreach (var part in name.Split('.'))
+            {
+                if (row == null) return null;
+                row = TypeDescriptor.GetProperties(row).Find(part, true)?.GetValue(row);
+            }
+            return row;
         }
     }
 

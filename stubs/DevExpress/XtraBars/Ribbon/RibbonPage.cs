@@ -21,6 +21,7 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public ItemCollection<BarItem> ItemLinks { get; } = new ItemCollection<BarItem>();
+        public string Text { get; set; }
 
         public bool Visible
         {

@@ -1,0 +1,13 @@
+namespace Meltalix.App
+{
+    using Common.Scan.View.Modules;
+    using Meltalix.Business;
+
+    public partial class MainAppForm
+    {
+        partial void AddModules(ContextApp context)
+        {
+            AddModule(new ScanPanelBase(), "Dokumenty skanowane", context);
+        }
+    }
+}

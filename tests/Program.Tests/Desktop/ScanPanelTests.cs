@@ -1,0 +1,274 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Common.Enums;
+using Common.Scan.Classes;
+using Common.Scan.View.Modules;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Menu;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using Fk.InsertNexoV2;
+using Meltalix.Business;
+using Meltalix.Data.Interfaces;
+using Meltalix.Data.Items;
+using Meltalix.Data.ProgramFkItems;
+using Meltalix.DB;
+using Meltalix.DB.Model;
+using MeltalixOCR.DaneFaktury;
+using NHibernate.Linq;
+using Newtonsoft.Json.Linq;
+using RestSharp;
+using Xunit;
+
+namespace Program.Tests.Desktop
+{
+    /// <summary>
+    /// The scanned-documents module (ScanPanelBase) on a shown window: a client's documents from
+    /// the program's database, their state from the accounting program, deletion, commits of
+    /// checked invoices with their PDF and contractor. Message boxes are answered Yes and their
+    /// texts kept.
+    /// </summary>
+    [Collection("Desktop UI")]
+    public class ScanPanelTests : IDisposable
+    {
+        /// <summary>
+        /// The module with its login step and its ribbon items open to the test.
+        /// </summary>
+        class Panel : ScanPanelBase
+        {
+            public void Login(LoginFkDialogResult r) => InitLoginParameters(r);
+            public GridView View => mainView;
+            public void Click(string caption) => ribbon.Items.OfType<BarButtonItem>().First(i => i.Caption == caption).PerformClick();
+            public List<ScanDataClass> Rows => Enumerable.Range(0, mainView.RowCount).Select(i => (ScanDataClass)mainView.GetRow(i)).ToList();
+        }
+
+        readonly ContextApp context = FakeProgramFk.NewContext();
+        readonly Form host = new Form();
+        readonly Panel panel = new Panel();
+        readonly List<string> messages = new List<string>();
+        readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+        readonly string folder = Path.Combine(Path.GetTempPath(), "meltalix-scan-" + Guid.NewGuid().ToString("N"));
+        readonly Kontrahenci klient;
+
+        public ScanPanelTests()
+        {
+            context.LoginUser = DataLoaders.GetUser(context.DbSession, "jan");
+            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.SCAN_SERVICE_URL, "http://scan.test/" + Guid.NewGuid().ToString("N"), context.DbSession);
+            klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = "5213609527", FolderPath = folder };
+            context.DbSession.Save(klient);
+            panel.Context = context;
+            panel.CreateMenu("Dokumenty skanowane");
+            host.Controls.Add(panel);
+            host.Show();
+            answer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.DialogResult = box.AcceptButton != null && ((Button)box.AcceptButton).DialogResult == DialogResult.OK ? DialogResult.OK : DialogResult.Yes;
+                }
+            };
+            answer.Start();
+        }
+
+        public void Dispose()
+        {
+            answer.Dispose();
+            host.Dispose();
+        }
+
+        DaneFaktury Document(string numer, string nip, string idFk = null, Kontrahenci k = null)
+        {
+            Directory.CreateDirectory(folder);
+            var pdf = Path.Combine(folder, numer.Replace('/', '_') + ".pdf");
+            File.WriteAllText(pdf, "%PDF");
+            var faktura = new Faktura { NrFaktury = { NrFaktury = numer }, Data = { Data = DateTime.Today.ToString("dd-MM-yyyy") }, Kontrahent = { NIP = nip, Nazwa = "Dostawca " + nip, FlagaNip = true } };
+            var df = new DaneFaktury
+            {
+                Kontrahent = k ?? klient, DaneFakturyType = DaneFakturyType.Zakupowa, Status = DaneFakturyStatus.OPEN, DataSkanowania = DateTime.Now,
+                PrzetworzonoPlik = false, Local = true, PdfName = pdf, IdDokProgramFK = idFk, Xml = Faktura.SerializeObject(faktura)
+            };
+            context.DbSession.Save(df);
+            return df;
+        }
+
+        LoginFkDialogResult Options(IProgramFKClass program, bool trybPoprawiania = false) => new LoginFkDialogResult
+        {
+            ProgramFK = program, DataOd = DateTime.Today.AddDays(-7), DataDo = DateTime.Today, OkresRoboczy = DateTime.Today, TypDokumentu = "Wszystkie", TrybPoprawiania = trybPoprawiania
+        };
+
+        FakeProgramFk Program()
+        {
+            var program = new FakeProgramFk();
+            program.Firma.NazwaProgramFK = "Firma1";
+            program.Firma.NIP = klient.NIP;
+            return program;
+        }
+
+        [Fact]
+        public void P2_TheClientsDocumentsAreListedWithTheirEntryInTheProgram_AndOneIsDeleted()
+        {
+            var program = Program();
+            var pozycja = new PozycjaRejestruItem();
+            pozycja.AddKwoty(100, 23);
+            program.Rejestry["7"] = new RejestrVatItem { ID = 7, NumerDokumentu = "FZ/7/2026", DataDokumentu = DateTime.Today, Pozycje = { pozycja } };
+            Document("FZ/7/2026", "7010001454", "7");
+            var other = Document("FZ/8/2026", "7010001454");
+            var innyKlient = new Kontrahenci { OptimaLogin = "Inny", NIP = "1111111111" };
+            context.DbSession.Save(innyKlient);
+            Document("FZ/9/2026", "7010001454", null, innyKlient);
+
+            panel.Login(Options(program));
+
+            Assert.Equal(new[] { "FZ/7/2026", "FZ/8/2026" }, panel.Rows.Select(r => r.Faktura.NrFaktury.NrFaktury));
+            Assert.Equal("FZ/7/2026", panel.Rows[0].NumerDokumentu);
+            Assert.Equal(123m, panel.Rows[0].Brutto);
+            Assert.Equal(100m, panel.Rows[0].ProcentRozpoznania);
+            Assert.Null(panel.Rows[1].NumerDokumentu);
+
+            panel.View.FocusedRowHandle = 1;
+            panel.Click("Usuń");
+
+            Assert.Equal(new[] { "FZ/7/2026" }, panel.Rows.Select(r => r.Faktura.NrFaktury.NrFaktury));
+            Assert.False(File.Exists(other.PdfName));
+            using (var session = context.SessionFactory.OpenSession())
+                Assert.Null(session.Get<DaneFaktury>(other.ID));
+            Assert.Equal(new[] { Meltalix.Lang.MainLang.delete_row_quest, Meltalix.Lang.MainLang.rows_delete }, messages);
+        }
+
+        [Fact]
+        public void P7_ACheckedInvoiceIsCommittedWithItsPdfAndContractorInTheProgram()
+        {
+            using (var nexo = new NexoService())
+            {
+                var program = nexo.LogIn();
+                nexo.Answers["GetRVatByID/77"] = "{\"ID\":77,\"NumerDokumentu\":\"FZ/77/2026\"}";
+                nexo.Answers["PodmiotCreate"] = "{\"ID\":31,\"NIP\":\"7010001454\",\"Akronim\":\"7010001454\"}";
+                nexo.Answers["OBDCreate"] = "{\"ID\":5}";
+                var df = Document("FZ/77/2026", "7010001454", "77");
+                panel.Login(Options(program));
+                var row = panel.Rows.Single();
+                Assert.Equal(0, row.KontrahentStatus);
+
+                panel.View.FocusedRowHandle = 0;
+                panel.Click("Dodaj kontrahenta");
+                var faktura = Faktura.DeserializeXml(df.Xml);
+                faktura.Kontrahent.IdFk = "31";
+                var commit = new CommitFvatItem { Data = row, FaktutaNew = faktura };
+                panel.CommitFvat(commit, "", Stopwatch.StartNew());
+                panel.DodajPdfToFk(row, commit);
+
+                Assert.Equal("7010001454", (string)nexo.Sent("PodmiotCreate")["NIP"]);
+                Assert.Equal(1, row.KontrahentStatus);
+                var obd = nexo.Sent("OBDCreate");
+                Assert.Equal(new[] { df.PdfName, "31", "77" }, new[] { (string)obd["FilePath"], (string)obd["KontrahentId"], (string)obd["RvatId"] });
+                using (var session = context.SessionFactory.OpenSession())
+                {
+                    var saved = session.Get<DaneFaktury>(df.ID);
+                    Assert.Equal(DaneFakturyStatus.Zatwierdzono, saved.Status);
+                    Assert.Equal("31", Faktura.DeserializeXml(saved.Xml).Kontrahent.IdFk);
+                    Assert.Equal("jan", saved.Zatwierdzil);
+                    Assert.Equal(1, session.Query<Statystyki>().Single().IloscFakturWprowadzonych);
+                }
+                Assert.Empty(messages);
+            }
+        }
+
+        [Theory]
+        [InlineData(false, false, DaneFakturyStatus.OPEN, DaneFakturyStatus.Zatwierdzono, 1, 0)]
+        [InlineData(false, false, DaneFakturyStatus.CorrectMode, DaneFakturyStatus.SttorZatwierdzono, 1, 0)]
+        [InlineData(true, false, DaneFakturyStatus.OPEN, DaneFakturyStatus.CorrectMode, 0, 1)]
+        [InlineData(false, true, DaneFakturyStatus.OPEN, DaneFakturyStatus.ExcludeFromPrinting, 0, 0)]
+        public void Commit_SetsTheStatusOfTheModeAndCountsIt(bool trybPoprawiania, bool nieDoKsiegowania, DaneFakturyStatus before, DaneFakturyStatus after, int wprowadzone, int poprawione)
+        {
+            var df = Document("FZ/1/2026", "7010001454");
+            df.Status = before;
+            panel.Login(Options(Program(), trybPoprawiania));
+
+            panel.CommitFvat(new CommitFvatItem { Data = panel.Rows.Single(), FaktutaNew = new Faktura(), NieDoKsiegowania = nieDoKsiegowania }, "", Stopwatch.StartNew());
+
+            using (var session = context.SessionFactory.OpenSession())
+            {
+                Assert.Equal(after, session.Get<DaneFaktury>(df.ID).Status);
+                var statystyka = session.Query<Statystyki>().Single();
+                Assert.Equal(new[] { wprowadzone, poprawione }, new[] { statystyka.IloscFakturWprowadzonych, statystyka.IloscFakturPoprawionych });
+            }
+        }
+
+        [Theory]
+        [InlineData(true, false)]
+        [InlineData(false, true)]
+        public void RowMenu_OffersDownloadAgainOnlyForWebDocuments(bool local, bool offered)
+        {
+            Document("FZ/1/2026", "7010001454").Local = local;
+            panel.Login(Options(Program()));
+            var e = new PopupMenuShowingEventArgs(new GridViewMenu(panel.View), new GridHitInfo(0));
+
+            typeof(ScanPanelBase).GetMethod("FakturyView_PopupMenuShowing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { panel.View, e });
+
+            Assert.Equal(offered, e.Menu.Items.Single(i => (string)i.Tag == "DownloadAgain").Visible);
+        }
+
+        /// <summary>
+        /// The nexo local API service (V2 connector) answering as the test tells it.
+        /// </summary>
+        class NexoService : IDisposable
+        {
+            readonly HttpListener listener = new HttpListener();
+            readonly ConcurrentQueue<(string path, string body)> requests = new ConcurrentQueue<(string, string)>();
+            readonly InsertNexoV2Class nexo = new InsertNexoV2Class();
+            public readonly ConcurrentDictionary<string, string> Answers = new ConcurrentDictionary<string, string>();
+
+            public NexoService()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                listener.Prefixes.Add($"http://localhost:{port}/");
+                listener.Start();
+                new Thread(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        try
+                        {
+                            var c = listener.GetContext();
+                            var path = c.Request.Url.AbsolutePath.TrimStart('/');
+                            requests.Enqueue((path, new StreamReader(c.Request.InputStream).ReadToEnd()));
+                            var found = Answers.TryGetValue(path, out var json);
+                            var bytes = Encoding.UTF8.GetBytes(found ? json : path.StartsWith("GetParam/") ? "[]" : "");
+                            c.Response.StatusCode = found || path.StartsWith("GetParam/") ? 200 : 404;
+                            c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                            c.Response.Close();
+                        }
+                        catch (Exception) { }
+                    }
+                }) { IsBackground = true }.Start();
+                typeof(InsertNexoV2Class).GetProperty("Client").SetValue(nexo, new RestClient($"http://localhost:{port}"));
+            }
+
+            public InsertNexoV2Class LogIn()
+            {
+                Answers["Zaloguj"] = "\"ok\"";
+                Answers["GetParam/Firma"] = "{\"NazwaProgramFK\":\"Firma1\",\"NIP\":\"5213609527\"}";
+                Assert.True(nexo.Zaloguj("", "Firma1", "jan", "haslo", false, null, out string err), err);
+                return nexo;
+            }
+
+            public JObject Sent(string path) => JObject.Parse(requests.Last(r => r.path == path).body);
+
+            public void Dispose() => listener.Close();
+        }
+    }
+}
