@@ -24,7 +24,9 @@ namespace Meltalix.App
             ContextApp.PROGRAM_TYP = (ProgramFKTyp)Enum.Parse(typeof(ProgramFKTyp), ConfigurationManager.AppSettings["ProgramFkTyp"]);
             var context = new ContextApp();
             context.OpenDb(DbCore.DefaultDbPath);
-            context.MainAppForm = new MainAppForm();
+            // The program's own sign-in is not in the repository: the system user is the program's user.
+            context.LoginUser = DataLoaders.GetUser(context.DbSession, Environment.UserName);
+            context.MainAppForm = new MainAppForm(context);
             Application.Run(context.MainAppForm);
         }
     }

@@ -238,6 +238,17 @@ namespace Fk.Insert
         }
 
         /// <summary>
+        /// The register entry of the id as the company's register holds it, or null.
+        /// </summary>
+        public IRejestrVat GetRVatByID(string id)
+        {
+            var e = Baza.EwidVAT.FirstOrDefault(a => a.ev_Id.ToString() == id);
+            if (e == null)
+                return null;
+            return new RejestrVatInsertItem { ID = e.ev_Id, EwidencjaID = e.ev_EwidencjaId, NumerDokumentu = e.ev_NrDokumentu, Kontrahent = KontrahenciList.FirstOrDefault(k => k.ID == e.ev_KontrahentId), DataWystawienia = e.ev_DataWystawienia, Opis = e.ev_Opis };
+        }
+
+        /// <summary>
         /// Settlements are not read from InsERT GT: the payment schedule lists are empty.
         /// </summary>
         public List<PreliminarzItem> GetPreliminarzByPodmiot(DateTime dataOd, DateTime dataDo, string podmiotId)

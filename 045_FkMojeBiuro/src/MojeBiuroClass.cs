@@ -174,5 +174,13 @@ namespace Fk.MojeBiuro
         {
             return new List<ValueItem>();
         }
+
+        /// <summary>
+        /// The service keeps no VAT register here: no entry is found.
+        /// </summary>
+        public IRejestrVat GetRVatByID(string id)
+        {
+            return null;
+        }
     }
 }

@@ -49,5 +49,9 @@ namespace Meltalix.Data.Interfaces
         /// </summary>
         WydrukDaneClass GetCustomWydruk(int id);
         NotaOdsetkItem GetNotaOdsetkowa(object id);
+        /// <summary>
+        /// The VAT register entry of that id, or null.
+        /// </summary>
+        IRejestrVat GetRVatByID(string id);
     }
 }

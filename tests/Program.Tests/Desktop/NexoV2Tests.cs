@@ -41,7 +41,7 @@ namespace Program.Tests.Desktop
             public Server()
             {
                 Context = FakeProgramFk.NewContext();
-                Context.MainAppForm = new MainAppForm();
+                Context.MainAppForm = new MainAppForm(Context);
                 ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", Context.DbSession);
                 Nexo.Init(Context);
                 SignIn();
