@@ -7,6 +7,7 @@ using CDNRVAT;
 using CDNTwrb1;
 using Common.Enums;
 using Common.FK.Items;
+using Fk.Optima.Wydruki;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
@@ -465,6 +466,29 @@ namespace Fk.Optima
                 r.Pozycje.Add(poz);
             }
             return r;
+        }
+
+        /// <summary>
+        /// The program's own report of the id: 1, the interest note; null for any other id.
+        /// </summary>
+        public override WydrukDaneClass GetCustomWydruk(int id)
+        {
+            return id == 1 ? new WydrukDaneClass { WydrukInstance = typeof(NotaOdsetkowaReport) } : null;
+        }
+
+        /// <summary>
+        /// The host's interest note of the id with its rows, or null when the host holds none.
+        /// </summary>
+        public override NotaOdsetkItem GetNotaOdsetkowa(object id)
+        {
+            var n = Obiekty<NotaOdsetkowa>("CDN.NotyOdsetkowe").FirstOrDefault(a => a.ID.ToString() == id?.ToString());
+            if (n == null) return null;
+            var nota = new NotaOdsetkItem { Numer = n.NumerPelny, Data = n.DataDok, PodmiotNazwa = n.Podmiot?.Nazwa1, PodmiotNip = n.Podmiot?.Nip };
+            nota.Pozycje.AddRange(n.Elementy.Cast<NotaOdsetkowaElement>().Select(e => new NotaOdsetkPozycjaItem
+            {
+                Dokument = e.NumerDokumentu, Kwota = e.Kwota, Termin = e.Termin, DataZaplaty = e.DataZaplaty, DniZwloki = e.DniZwloki, Odsetki = e.Odsetki
+            }));
+            return nota;
         }
 
         #endregion

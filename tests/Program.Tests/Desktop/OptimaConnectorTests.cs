@@ -315,5 +315,32 @@ namespace Program.Tests.Desktop
             Assert.Equal(new[] { "FS 1" }, optima.LoadPrzeliminarzData(new LoadPreliminarzParams { DokumentTyp = DokumentTyp.Faktura }).Select(p => p.NumerFaktury));
             Assert.Empty(optima.LoadPrzeliminarzData(new LoadPreliminarzParams { DokumentTyp = DokumentTyp.NotaObciazeniowa }));
         }
+
+        [Fact]
+        public void InterestNote_IsPrintedByTheProgramsOwnReport_AsWydrukMainPrintsIt()
+        {
+            OP_KASBOLib.NotaOdsetkowa saved = null;
+            Zapisz(Login(firma), s => saved = Dodaj<OP_KASBOLib.NotaOdsetkowa>(s, "CDN.NotyOdsetkowe", n =>
+            {
+                n.NumerPelny = "NO/1/2024"; n.DataDok = new DateTime(2024, 5, 10); n.Podmiot = (Kontrahent)s.CreateObject("CDN.Kontrahenci", "KNT_KNTID=1");
+                var e = (OP_KASBOLib.NotaOdsetkowaElement)((IAdoCollection)n.Elementy).AddNew(null);
+                (e.NumerDokumentu, e.Kwota, e.Termin, e.DataZaplaty, e.DniZwloki, e.Odsetki) = ("FS 1", 1230, new DateTime(2024, 3, 1), new DateTime(2024, 4, 30), 60, 22.75M);
+            }));
+            IProgramFKClass optima = Zaloguj();
+
+            var wydruk = optima.GetCustomWydruk(1);
+            var report = (ICustomReport)Activator.CreateInstance(wydruk.WydrukInstance);
+            var nota = optima.GetNotaOdsetkowa(saved.ID.ToString());
+            report.Init(nota);
+            var plik = Path.Combine(Path.GetTempPath(), "Nota odsetkowa " + Guid.NewGuid().ToString("N") + ".pdf");
+            report.ExportToPdfFile(plik);
+
+            Assert.Equal(("Acme sp. z o.o.", 22.75M, (DateTime?)new DateTime(2024, 4, 30)), (nota.PodmiotNazwa, nota.Razem, nota.Pozycje.Single().DataZaplaty));
+            var pdf = System.Text.Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(plik));
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("(Nota odsetkowa NO/1/2024)", pdf);
+            Assert.Null(optima.GetCustomWydruk(2));
+            Assert.Null(optima.GetNotaOdsetkowa("999"));
+        }
     }
 }
