@@ -384,5 +384,29 @@ namespace Program.Tests.Desktop
             public void SetMaxValue(int max) { }
             public void EndTask() { }
         }
+
+        [Fact]
+        public void InterestNote_IsPrintedByTheProgramsOwnReport_AsWydrukMainPrintsIt()
+        {
+            OP_KASBOLib.NotaOdsetkowa saved = null;
+            Zapisz(Login(firma), s => saved = Dodaj<OP_KASBOLib.NotaOdsetkowa>(s, "CDN.NotyOdsetkowe", n =>
+            {
+                n.NumerPelny = "NO/1/2024"; n.DataDok = new DateTime(2024, 5, 10); n.Podmiot = (Kontrahent)s.CreateObject("CDN.Kontrahenci", "KNT_KNTID=1");
+                var e = (OP_KASBOLib.NotaOdsetkowaElement)((IAdoCollection)n.Elementy).AddNew(null);
+                (e.NumerDokumentu, e.Kwota, e.Termin, e.DataZaplaty, e.DniZwloki, e.Odsetki) = ("FS 1", 1230, new DateTime(2024, 3, 1), new DateTime(2024, 4, 30), 60, 22.75M);
+            }));
+            IProgramFKClass optima = Zaloguj();
+
+            var plik = new WydrukMain(optima).Drukuj(new WydrukNotaParam { IdDokumentu = saved.ID.ToString() }, "1");
+
+            var nota = optima.GetNotaOdsetkowa(saved.ID.ToString());
+            Assert.Equal(Path.Combine(MobConstants.PROGRAM_DATA_DIR, "TMP", "Nota odsetkowa NO_1_2024.pdf"), plik);
+            Assert.Equal(("Acme sp. z o.o.", 22.75M, (DateTime?)new DateTime(2024, 4, 30)), (nota.PodmiotNazwa, nota.Razem, nota.Pozycje.Single().DataZaplaty));
+            var pdf = System.Text.Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(plik));
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("(Nota odsetkowa NO/1/2024)", pdf);
+            Assert.Equal("Brak wydruku z ID 2", Assert.Throws<Exception>(() => new WydrukMain(optima).Drukuj(new WydrukNotaParam { IdDokumentu = saved.ID.ToString() }, "2")).Message);
+            Assert.Equal("Brak noty z ID 999", Assert.Throws<Exception>(() => new WydrukMain(optima).Drukuj(new WydrukNotaParam { IdDokumentu = "999" }, "1")).Message);
+        }
     }
 }
