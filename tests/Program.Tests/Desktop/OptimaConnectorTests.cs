@@ -328,8 +328,9 @@ namespace Program.Tests.Desktop
 
         /// <summary>
         /// P9: the month's invoices of the office's clients into the host. Client A has 3 purchase
-        /// documents (limit 1: 2 x 3.00 more) and a receivable 1230.00 overdue 30 days (11.25%:
-        /// 11.37); client B has no monthly fee. Run again, A's invoice exists and is skipped.
+        /// documents (tier from 3: 280.00; limit 1: 2 x 3.00 more) and a receivable 1230.00 overdue
+        /// 30 days (11.25%: 11.37); client B has no monthly fee. Run again, A's invoice exists and
+        /// is skipped.
         /// </summary>
         [Fact]
         public void Faktobot_InvoicesTheMonth_AndSkipsAnExistingInvoice()
@@ -350,7 +351,10 @@ namespace Program.Tests.Desktop
             using (var tx = db.DbSession.BeginTransaction())
             {
                 var a = new Kontrahenci { OptimaLogin = klient, NIP = "1234563218", WystawiajFakturyAuto = true, FaktobotKntAkronim = "ACME" };
-                a.PlatnosciKnt.Add(new PlatnosciKnt { Kontrahent = a, PlatnoscKntTyp = PlatnoscKntTyp.PodatekMies, DataOd = new DateTime(2024, 1, 1), DataDo = new DateTime(2024, 12, 31), Kwota = 300, LimitFaktur = 1, KwotaFvatPonadLimit = 3 });
+                var oplata = new PlatnosciKnt { Kontrahent = a, PlatnoscKntTyp = PlatnoscKntTyp.PodatekMies, DataOd = new DateTime(2024, 1, 1), DataDo = new DateTime(2024, 12, 31), Kwota = 300, LimitFaktur = 1, KwotaFvatPonadLimit = 3 };
+                oplata.Zakresy.Add(new PlatnosciKntZakres { Platnosc = oplata, ZakresOd = 0, ZakresDo = 2, Kwota = 25000 });
+                oplata.Zakresy.Add(new PlatnosciKntZakres { Platnosc = oplata, ZakresOd = 3, Kwota = 28000 });
+                a.PlatnosciKnt.Add(oplata);
                 db.DbSession.Save(a);
                 db.DbSession.Save(new Kontrahenci { OptimaLogin = "B", WystawiajFakturyAuto = true, FaktobotKntAkronim = "ACME" });
                 tx.Commit();
@@ -362,7 +366,7 @@ namespace Program.Tests.Desktop
 
             worker.GenerateInvoices(progress, param, new LoggerDialog());
             var faktura = worker.InvoicesList.Single();
-            Assert.Equal(new[] { (300M, 1M), (3M, 2M), (11.37M, 1M) }, faktura.Pozycje.Select(p => (p.Netto, p.Ilosc)));
+            Assert.Equal(new[] { (280M, 1M), (3M, 2M), (11.37M, 1M) }, faktura.Pozycje.Select(p => (p.Netto, p.Ilosc)));
             Assert.Contains("Błąd: Brak płatności miesięcznej dla klienta B", komunikaty);
             worker.AddToFK(progress, worker.InvoicesList, new LoggerDialog());
             Assert.Equal(StatusDodaniarejestruVAT.Dodano, faktura.StatusDodania);
