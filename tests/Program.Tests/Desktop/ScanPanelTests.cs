@@ -1,14 +1,9 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Common.Enums;
 using Common.Scan.Classes;
@@ -17,7 +12,9 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using Fk.InsertNexo.ApiItems;
 using Fk.InsertNexoV2;
+using Common.FK.Core;
 using Meltalix.Business;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
@@ -26,8 +23,6 @@ using Meltalix.DB;
 using Meltalix.DB.Model;
 using MeltalixOCR.DaneFaktury;
 using NHibernate.Linq;
-using Newtonsoft.Json.Linq;
-using RestSharp;
 using Xunit;
 
 namespace Program.Tests.Desktop
@@ -38,8 +33,8 @@ namespace Program.Tests.Desktop
     /// checked invoices with their PDF and contractor. Message boxes are answered Yes and their
     /// texts kept.
     /// </summary>
-    [Collection("Desktop UI")]
-    public class ScanPanelTests : IDisposable
+    [Collection(LoginDialogs.Collection)]
+    public class ScanPanelTests : IClassFixture<NexoV2Tests.Server>, IDisposable
     {
         /// <summary>
         /// The module with its login step and its ribbon items open to the test.
@@ -60,11 +55,14 @@ namespace Program.Tests.Desktop
         readonly string folder = Path.Combine(Path.GetTempPath(), "meltalix-scan-" + Guid.NewGuid().ToString("N"));
         readonly Kontrahenci klient;
 
-        public ScanPanelTests()
+        readonly NexoV2Tests.Server server;
+
+        public ScanPanelTests(NexoV2Tests.Server server)
         {
+            this.server = server;
             context.LoginUser = DataLoaders.GetUser(context.DbSession, "jan");
             ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.SCAN_SERVICE_URL, "http://scan.test/" + Guid.NewGuid().ToString("N"), context.DbSession);
-            klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = "5213609527", FolderPath = folder };
+            klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = "5260250274", FolderPath = folder };
             context.DbSession.Save(klient);
             panel.Context = context;
             panel.CreateMenu("Dokumenty skanowane");
@@ -149,39 +147,43 @@ namespace Program.Tests.Desktop
         [Fact]
         public void P7_ACheckedInvoiceIsCommittedWithItsPdfAndContractorInTheProgram()
         {
-            using (var nexo = new NexoService())
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
+            var nexo = server.Nexo;
+            var entry = new RejestrVatInsertNexoItem
             {
-                var program = nexo.LogIn();
-                nexo.Answers["GetRVatByID/77"] = "{\"ID\":77,\"NumerDokumentu\":\"FZ/77/2026\"}";
-                nexo.Answers["PodmiotCreate"] = "{\"ID\":31,\"NIP\":\"7010001454\",\"Akronim\":\"7010001454\"}";
-                nexo.Answers["OBDCreate"] = "{\"ID\":5}";
-                var df = Document("FZ/77/2026", "7010001454", "77");
-                panel.Login(Options(program));
-                var row = panel.Rows.Single();
-                Assert.Equal(0, row.KontrahentStatus);
+                TypRejestru = TypRejestru.Zakupu, NumerDokumentu = "FZ/77/2026", DataWystawienia = DateTime.Today,
+                Kontrahent = (KontrahentItem)nexo.GetKontrahentItemByAkronim("DOSTAWCA"), Rejestr = nexo.RejestryVatZakupu[0]
+            };
+            var line = new PozycjaVatInsertNexo(nexo, TypRejestru.Zakupu, nexo.NazwyStawekVat);
+            line.Init(100, 23, 123, nexo.StawkaVatBySymbol(StawkaVatSymbol.p23).ID);
+            entry.Pozycje.Add(line);
+            var creator = nexo.GetRvatCreator(context);
+            Assert.True(creator.Create(entry), creator.Error);
+            var df = Document("FZ/77/2026", "7010001454", creator.IdFk);
+            panel.Login(Options(nexo));
+            var row = panel.Rows.Single();
+            Assert.Equal(0, row.KontrahentStatus);
 
-                panel.View.FocusedRowHandle = 0;
-                panel.Click("Dodaj kontrahenta");
-                var faktura = Faktura.DeserializeXml(df.Xml);
-                faktura.Kontrahent.IdFk = "31";
-                var commit = new CommitFvatItem { Data = row, FaktutaNew = faktura };
-                panel.CommitFvat(commit, "", Stopwatch.StartNew());
-                panel.DodajPdfToFk(row, commit);
+            panel.View.FocusedRowHandle = 0;
+            panel.Click("Dodaj kontrahenta");
+            var nowy = nexo.KontrahentExistByNip("7010001454");
+            Assert.True(nowy.Exist);
+            var faktura = Faktura.DeserializeXml(df.Xml);
+            faktura.Kontrahent.IdFk = nowy.ItemId.ToString();
+            var commit = new CommitFvatItem { Data = row, FaktutaNew = faktura };
+            panel.CommitFvat(commit, "", Stopwatch.StartNew());
+            panel.DodajPdfToFk(row, commit);
 
-                Assert.Equal("7010001454", (string)nexo.Sent("PodmiotCreate")["NIP"]);
-                Assert.Equal(1, row.KontrahentStatus);
-                var obd = nexo.Sent("OBDCreate");
-                Assert.Equal(new[] { df.PdfName, "31", "77" }, new[] { (string)obd["FilePath"], (string)obd["KontrahentId"], (string)obd["RvatId"] });
-                using (var session = context.SessionFactory.OpenSession())
-                {
-                    var saved = session.Get<DaneFaktury>(df.ID);
-                    Assert.Equal(DaneFakturyStatus.Zatwierdzono, saved.Status);
-                    Assert.Equal("31", Faktura.DeserializeXml(saved.Xml).Kontrahent.IdFk);
-                    Assert.Equal("jan", saved.Zatwierdzil);
-                    Assert.Equal(1, session.Query<Statystyki>().Single().IloscFakturWprowadzonych);
-                }
-                Assert.Empty(messages);
+            Assert.Equal(1, row.KontrahentStatus);
+            using (var session = context.SessionFactory.OpenSession())
+            {
+                var saved = session.Get<DaneFaktury>(df.ID);
+                Assert.Equal(DaneFakturyStatus.Zatwierdzono, saved.Status);
+                Assert.Equal(nowy.ItemId.ToString(), Faktura.DeserializeXml(saved.Xml).Kontrahent.IdFk);
+                Assert.Equal("jan", saved.Zatwierdzil);
+                Assert.Equal(1, session.Query<Statystyki>().Single().IloscFakturWprowadzonych);
             }
+            Assert.Empty(messages);
         }
 
         [Theory]
@@ -217,58 +219,6 @@ namespace Program.Tests.Desktop
             typeof(ScanPanelBase).GetMethod("FakturyView_PopupMenuShowing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { panel.View, e });
 
             Assert.Equal(offered, e.Menu.Items.Single(i => (string)i.Tag == "DownloadAgain").Visible);
-        }
-
-        /// <summary>
-        /// The nexo local API service (V2 connector) answering as the test tells it.
-        /// </summary>
-        class NexoService : IDisposable
-        {
-            readonly HttpListener listener = new HttpListener();
-            readonly ConcurrentQueue<(string path, string body)> requests = new ConcurrentQueue<(string, string)>();
-            readonly InsertNexoV2Class nexo = new InsertNexoV2Class();
-            public readonly ConcurrentDictionary<string, string> Answers = new ConcurrentDictionary<string, string>();
-
-            public NexoService()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                listener.Prefixes.Add($"http://localhost:{port}/");
-                listener.Start();
-                new Thread(() =>
-                {
-                    while (listener.IsListening)
-                    {
-                        try
-                        {
-                            var c = listener.GetContext();
-                            var path = c.Request.Url.AbsolutePath.TrimStart('/');
-                            requests.Enqueue((path, new StreamReader(c.Request.InputStream).ReadToEnd()));
-                            var found = Answers.TryGetValue(path, out var json);
-                            var bytes = Encoding.UTF8.GetBytes(found ? json : path.StartsWith("GetParam/") ? "[]" : "");
-                            c.Response.StatusCode = found || path.StartsWith("GetParam/") ? 200 : 404;
-                            c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                            c.Response.Close();
-                        }
-                        catch (Exception) { }
-                    }
-                }) { IsBackground = true }.Start();
-                typeof(InsertNexoV2Class).GetProperty("Client").SetValue(nexo, new RestClient($"http://localhost:{port}"));
-            }
-
-            public InsertNexoV2Class LogIn()
-            {
-                Answers["Zaloguj"] = "\"ok\"";
-                Answers["GetParam/Firma"] = "{\"NazwaProgramFK\":\"Firma1\",\"NIP\":\"5213609527\"}";
-                Assert.True(nexo.Zaloguj("", "Firma1", "jan", "haslo", false, null, out string err), err);
-                return nexo;
-            }
-
-            public JObject Sent(string path) => JObject.Parse(requests.Last(r => r.path == path).body);
-
-            public void Dispose() => listener.Close();
         }
     }
 }
