@@ -14,6 +14,26 @@ namespace Common.Enums
         Zatwierdzono,
         CorrectMode,
         SttorZatwierdzono,
-        ExcludeFromPrinting
+        ExcludeFromPrinting,
+        /// <summary>
+        /// Not read by the OCR yet.
+        /// </summary>
+        NoAnaylized,
+        /// <summary>
+        /// Read and checked by the OCR.
+        /// </summary>
+        SkanDokCorrect,
+        /// <summary>
+        /// Read but its export to the spreadsheet failed the check.
+        /// </summary>
+        NotCorrectExportXL,
+        /// <summary>
+        /// Saved in the accounting program.
+        /// </summary>
+        Przetworzony,
+        /// <summary>
+        /// Posted in the accounting program.
+        /// </summary>
+        Zaksiegowany
     }
 }

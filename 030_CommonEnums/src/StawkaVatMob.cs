@@ -11,6 +11,11 @@ namespace Common.Enums
         vat00,
         vat05,
         vat08,
-        vat23
+        vat23,
+        vat07,
+        /// <summary>
+        /// Another rate, given as text.
+        /// </summary>
+        Inna
     }
 }

@@ -18,6 +18,35 @@ namespace Common.Functions
         }
 
         /// <summary>
+        /// A date written as yyyy-MM-dd (or as the machine writes dates).
+        /// </summary>
+        public static DateTime StringToDate(string text)
+        {
+            return DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.Parse(text);
+        }
+
+        /// <summary>
+        /// A date read from text; text that is no date gives false and the first day of the current
+        /// month.
+        /// </summary>
+        public static bool ParseDateFirstMonthDay(string text, out DateTime date)
+        {
+            if (DateTime.TryParseExact(text, new[] { "yyyy-MM-dd", "dd-MM-yyyy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) || DateTime.TryParse(text, out date))
+                return true;
+            date = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            return false;
+        }
+
+        /// <summary>
+        /// A date as the accounting host keeps it in text: days since 28 December 1800, e.g.
+        /// 2024-01-01 gives 81453.
+        /// </summary>
+        public static int ToLegacyDate(this DateTime date)
+        {
+            return (date.Date - new DateTime(1800, 12, 28)).Days;
+        }
+
+        /// <summary>
         /// An amount in hundredths, e.g. 12.34 gives 1234.
         /// </summary>
         public static long DecimalToLong(decimal value)

@@ -21,6 +21,12 @@ namespace Meltalix.Business
         public static string LastLoginPassword { get; set; } = string.Empty;
         public static string API_KEY { get; set; } = string.Empty;
         /// <summary>
+        /// The sales register a reverse-charge purchase's internal sales document went to last, and
+        /// the one set as its default.
+        /// </summary>
+        public static string LastRejestr { get; set; } = string.Empty;
+        public static string RejestrSprzedazyOdwrOb { get; set; } = string.Empty;
+        /// <summary>
         /// Name of the Windows service that reads scanned documents (OCR).
         /// </summary>
         public static string ServiceName { get; set; } = "MeltalixSpyService";

@@ -59,5 +59,64 @@ namespace Meltalix.Lang
         {
             get { return "Usunięto zaznaczone wiersze"; }
         }
+            public static string select_registr_sales
+        {
+            get { return "Wybierz rejestr sprzedaży"; }
+        }
+
+        public static string select_position_to_divide
+        {
+            get { return "Zaznacz pozycję do podziału"; }
+        }
+
+        public static string position_divided
+        {
+            get { return "Pozycja została już podzielona"; }
+        }
+
+        public static string doc_name_exist_fk_quest
+        {
+            get { return "Dokument o tym numerze i kontrahencie istnieje już w programie. Zapisać mimo to?"; }
+        }
+
+        public static string doc_date_no_period_quest
+        {
+            get { return "Okres VAT dokumentu jest inny niż okres roboczy. Zapisać mimo to?"; }
+        }
+
+        public static string error
+        {
+            get { return "Błąd"; }
+        }
+
+        public static string category_add_customer_info
+        {
+            get { return "Wybierz kategorię i kontrahenta"; }
+        }
+
+        public static string category_add_customer_quest
+        {
+            get { return "Przypisać kategorię {0} kontrahentowi {1}?"; }
+        }
+
+        public static string category_add_customer
+        {
+            get { return "Kategoria została przypisana kontrahentowi"; }
+        }
+
+        public static string error_category_add
+        {
+            get { return "Błąd przypisania kategorii"; }
+        }
+
+        public static string InvoiceNoItems
+        {
+            get { return "Faktura nie ma pozycji"; }
+        }
+
+        public static string SelectDefaultCurrencySaveDifferent
+        {
+            get { return "Faktura jest w walucie {0}; dokumenty wewnętrzne zostaną zapisane w tej walucie. Kontynuować?"; }
+        }
     }
 }

@@ -43,6 +43,11 @@ namespace Fk.Optima
             "SW", "EE", "TP", "TT_WNT", "TT_D", "MR_T", "MR_UZ", "I_42", "I_63", "B_SPV", "B_SPV_DOSTAWA", "B_MPV_PROWIZJA", "MPP"
         };
 
+        /// <summary>
+        /// The JPK_V7 markings of a purchase, as the law lists them.
+        /// </summary>
+        private static readonly string[] KodyJpkV7Zakup = { "MPP", "IMP", "MK", "VAT_RR" };
+
         private ApplicationClass application;
         private ILogin login;
 
@@ -74,6 +79,46 @@ namespace Fk.Optima
         public List<DaneClass> KolumnyKPRSprzedaz { get; } = new List<DaneClass>
         {
             new DaneClass("Wartość sprzedanych towarów i usług", 7), new DaneClass("Pozostałe przychody", 8)
+        };
+
+        /// <summary>
+        /// The host's kinds of transaction (a register entry's Export) of a purchase and of a sale.
+        /// </summary>
+        public List<DaneClass> StatusyDostawcy { get; } = new List<DaneClass>
+        {
+            new DaneClass("krajowy", 0), new DaneClass("wewnątrzunijny", 1), new DaneClass("pozaunijny", 2),
+            new DaneClass("wewnątrzunijny - podatnikiem jest nabywca", 3), new DaneClass("pozaunijny - podatnikiem jest nabywca", 4),
+            new DaneClass("krajowy - podatnikiem jest nabywca", 5)
+        };
+        public List<DaneClass> StatusyOdbiorcy { get; } = new List<DaneClass>
+        {
+            new DaneClass("krajowy", 0), new DaneClass("wewnątrzunijny", 1), new DaneClass("pozaunijny (eksport)", 2),
+            new DaneClass("krajowy - podatnikiem jest nabywca", 5), new DaneClass("procedura OSS", 10)
+        };
+
+        /// <summary>
+        /// The host's kinds of a register row (goods, services, ...) of a purchase and of a sale.
+        /// </summary>
+        public List<DaneClass> RodzajZakup { get; } = new List<DaneClass>
+        {
+            new DaneClass("Towary", 1), new DaneClass("Inne", 2), new DaneClass("Środki trwałe", 3), new DaneClass("Usługi", 4), new DaneClass("Paliwo", 5)
+        };
+        public List<DaneClass> RodzajSprzedaz { get; } = new List<DaneClass>
+        {
+            new DaneClass("Towary", 1), new DaneClass("Inne", 2), new DaneClass("Środki trwałe", 3), new DaneClass("Usługi", 4)
+        };
+
+        /// <summary>
+        /// Whether a purchase row's VAT is deducted, and whether a sales row counts in the VAT
+        /// structure (proportion).
+        /// </summary>
+        public List<DaneClass> OdliczeniaVAT { get; } = new List<DaneClass>
+        {
+            new DaneClass("Nie", 0), new DaneClass("Tak", 1), new DaneClass("Warunkowo", 2)
+        };
+        public List<DaneClass> StrukturyVAT { get; } = new List<DaneClass>
+        {
+            new DaneClass("Nie uwzględniaj", 0), new DaneClass("Uwzględniaj", 1)
         };
 
         #region Sign-in
@@ -241,8 +286,11 @@ namespace Fk.Optima
 
         private static KontrahentItem Item(Kontrahent k)
         {
+            KategoriaKodOpisClass Kat(Kategoria a) => a == null ? null : new KategoriaKodOpisClass { ID = a.ID, Kod = a.Kod, Opis = a.Opis };
             return new KontrahentItem
             {
+                KategoriaZakupu = Kat(k.KategoriaZakupu), KategoriaSprzedazy = Kat(k.KategoriaSprzedazy), KontoBankowe = k.RachunekNr,
+                SplitPay = k.SplitPay, Export = k.Export, PodatekVAT = k.PodatekVAT,
                 ID = k.ID, Akronim = k.Akronim, Nazwa = k.Nazwa1, NIP = k.Nip, PESEL = k.Pesel,
                 Ulica = k.Adres.Ulica, NrDomu = k.Adres.NrDomu, NrLokalu = k.Adres.NrLokalu, KodPocztowy = k.Adres.KodPocztowy,
                 Miejscowosc = k.Adres.Miasto, Poczta = k.Adres.Poczta, Gmina = k.Adres.Gmina, Powiat = k.Adres.Powiat,
@@ -322,6 +370,34 @@ namespace Fk.Optima
                 case StawkaVatSymbol.ZW: return Nazwa("ZW");
                 default: return Nazwa("NP");
             }
+        }
+
+        /// <summary>
+        /// The JPK_V7 codes of a purchase (its markings) or of a sale (goods groups and procedures).
+        /// </summary>
+        public List<KodJPKVatItem> GetKodyJpkByType(TypRejestru typ)
+        {
+            return typ == TypRejestru.Zakupu
+                ? KodyJpkV7Zakup.Select((k, i) => new KodJPKVatItem { Id = KodyJpkV7.Length + i + 1, Kod = k }).ToList()
+                : KodyJpkV7.Select(GetKodJpkPanelOnline).ToList();
+        }
+
+        /// <summary>
+        /// Sets the category as the contractor's purchase (or sales) category in the host.
+        /// </summary>
+        public bool AddKategoriaToKnt(IKontrahentItem knt, KategoriaKodOpisClass kategoria, TypRejestru typ)
+        {
+            return Try(() =>
+            {
+                var sesja = CreateAdoSession();
+                var k = (Kontrahent)sesja.CreateObject("CDN.Kontrahenci", "Knt_KntId=" + knt.ID);
+                var kat = (Kategoria)sesja.CreateObject("CDN.Kategorie", "Kat_KatID=" + kategoria.ID);
+                if (typ == TypRejestru.Zakupu) k.KategoriaZakupu = kat;
+                else k.KategoriaSprzedazy = kat;
+                sesja.Save();
+                if (typ == TypRejestru.Zakupu) knt.KategoriaZakupu = kategoria;
+                else knt.KategoriaSprzedazy = kategoria;
+            });
         }
 
         public KodJPKVatItem GetKodJpkPanelOnline(string kod)

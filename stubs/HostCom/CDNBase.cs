@@ -133,11 +133,12 @@ namespace CDNBase
     public partial interface ICollection : IEnumerable
     {
         int Count { get; }
+        object AddNew(object Original = null);
+        void Delete(object Item);
     }
 
     public partial interface IAdoCollection : ICollection
     {
-        object AddNew(object Original);
         void Delete(string Where);
     }
 

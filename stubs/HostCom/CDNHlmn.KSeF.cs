@@ -141,6 +141,10 @@ namespace CDNHlmn
     /// <summary>A collection of a document's parts: Add keeps an item, Count and foreach read them.</summary>
     public class ItemCollection : List<object>, CDNBase.ICollection
     {
+        /// <summary>A collection the host only reads out takes no new items.</summary>
+        public virtual object AddNew(object Original = null) => throw new System.NotSupportedException("The collection takes no new items.");
+
+        public void Delete(object Item) => Remove(Item);
     }
 
     /// <summary>A tax number as the document keeps it: plain and with its country prefix.</summary>

@@ -7,7 +7,7 @@ using CDNBase;
 
 public class HostItems<T> : CDNHlmn.ItemCollection, IAdoCollection where T : HostObject, new()
 {
-    public object AddNew(object Original = null)
+    public override object AddNew(object Original = null)
     {
         var created = new T { ID = Count == 0 ? 1 : this.Cast<HostObject>().Max(o => o.ID) + 1 };
         Add(created);

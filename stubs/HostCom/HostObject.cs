@@ -19,7 +19,7 @@ public abstract class HostObject : IAdoCollection
 
     public int Count => HostStore.All(Login?.Firm, ProgId).Count();
 
-    public object AddNew(object Original)
+    public object AddNew(object Original = null)
     {
         Session?.Untrack(this);
         var created = (HostObject)Activator.CreateInstance(GetType());
@@ -34,6 +34,9 @@ public abstract class HostObject : IAdoCollection
         Session?.Untrack(this);
         HostStore.Delete(Login?.Firm, ProgId, Where);
     }
+
+    /// <summary>Deletes an object of the table from the store.</summary>
+    public void Delete(object Item) => Delete("ID=" + ((HostObject)Item).ID);
 
     public IEnumerator GetEnumerator() => HostStore.All(Login?.Firm, ProgId).GetEnumerator();
 

@@ -1,3 +1,4 @@
+using Common.Enums;
 using System.Collections.Generic;
 
 namespace Meltalix.Data.Items
@@ -10,6 +11,7 @@ namespace Meltalix.Data.Items
         public string NazwaProgramFK { get; set; } = string.Empty;
         public string NIP { get; set; } = string.Empty;
         public string Nazwa { get; set; } = string.Empty;
+        public RodzajKsiegowosci RodzajKsiegowosci { get; set; }
         public List<Wspolnik> Wlasciciele { get; set; } = new List<Wspolnik>();
     }
 }

@@ -33,6 +33,16 @@ namespace Meltalix.Data.Items
         public string Nazwisko { get; set; } = string.Empty;
         public string NazwaSkrot { get; set; } = string.Empty;
         public string Kraj { get; set; } = string.Empty;
+        public string KontoBankowe { get; set; } = string.Empty;
+        public int Export { get; set; }
+        public int SplitPay { get; set; }
+        public int PodatekVAT { get; set; } = 1;
+        public int Medialny { get; set; }
+        public bool MetodaKasowaSpr { get; set; }
+        public bool MetodaKasowaZak { get; set; }
+        public KategoriaKodOpisClass KategoriaZakupu { get; set; }
+        public KategoriaKodOpisClass KategoriaSprzedazy { get; set; }
+        public List<KodJPKVatItem> KodyJPKVat { get; set; } = new List<KodJPKVatItem>();
         /// <summary>
         /// Program-specific values read back after the contractor was added (e.g. its default
         /// bookkeeping description), by name.

@@ -67,7 +67,7 @@ namespace Common.Scan.View.Dialogs {
         /// <param name="pozycje">Lista pozycji dokumentu finansowego.</param>
         /// <param name="kategoria">Kategoria wybrana początkowo.</param>
         /// <param name="rejestrZak">Rejestr zakupu wybrany początkowo.</param>
-        public OOOptimaDialog(IProgramFKClass optima, List<PozycjaClass> pozycje, KategoriaKodOpisClass kategoria, string rejestrZak) 
+        public OOOptimaDialog(Fk.Optima.OptimaClass optima, List<PozycjaClass> pozycje, KategoriaKodOpisClass kategoria, string rejestrZak) 
         {
             InitializeComponent();
             // ForceInitialize loads the lookup source now, so the EditValue set later from the

@@ -8,6 +8,7 @@ using Common.Enums;
 using Common.Functions;
 using Common.Scan.Classes;
 using Common.Scan.View.ViewControl;
+using Common.Scan.ViewControl;
 using Common.UI;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -332,7 +333,7 @@ namespace Common.Scan.View.ViewControl
                     PodzielPozycje(poz, kat.PodzielOdliczeniaProcent, false);
                 }
                 Common.FK.Items.DaneClass col = null;
-                if (typ_rejestru == TypRejestru.Zakup)
+                if (typ_rejestru == TypRejestru.Zakupu)
                 {
                     poz.OdliczeniaID = kat.Odliczenia;
                     col = Optima.GetItemDaneClass(Optima.KolumnyKPRZakup, kat.KolumnaKPIR);
@@ -346,7 +347,7 @@ namespace Common.Scan.View.ViewControl
                     poz.KolumnaID = kat.KolumnaKPIR;
                 // A contractor that is not a VAT payer forces the "NP" rate on purchase lines;
                 // this runs after the category rate so it takes precedence.
-                if (kontrahentOptima?.PodatekVAT == 0 && typ_rejestru == TypRejestru.Zakup)
+                if (kontrahentOptima?.PodatekVAT == 0 && typ_rejestru == TypRejestru.Zakupu)
                 {
                     var st = Optima.NazwyStawekVat.FirstOrDefault(x => x.Nazwa == "NP");
                     if (st != null)

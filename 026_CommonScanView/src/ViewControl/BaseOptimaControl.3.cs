@@ -14,16 +14,10 @@ using OP_KASBOLib;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 
-using Kaspar.API;
 using Fk.Optima;
 using Ksef.Logic;
-using MobOCRV3;
-using MeltalixOCR.WyciagBnk;
 using Fk.MojeBiuro;
-using Colors = Common.UI.FormColors;
-using Common.Scan.About;
 using Common.UI;
-using Optima.Common.Helpers;
 
 
 using Meltalix.Data.Items;
@@ -31,33 +25,23 @@ using Meltalix.Data.ProgramFkItems;
 using Meltalix.Data.Interfaces;
 using Meltalix.App;
 using Meltalix.Business;
-using Meltalix.DB.Logic;
 using Meltalix.DB.Model;
-using Meltalix.FK.Enums;
 using Meltalix.Lang;
 
 
 using Common.Functions;
 using Common.Optima;
 using Common.Optima.Dialogs.UI;
-using Common.Optima.Export;
-using Common.Settings;
 using Common.Enums;
 
-using Settings = MobOCRV3.Settings;
-using Common.CRM.Core.Dialogs;
-using Meltalix.FK.View.Actions;
-using Fk.Kaspar;
-using Common.Functions.Kaspar;
 using Fk.Insert;
 using Fk.Insert.DB;
-using Fk.Insert.UI;
-using Fk.InsertNexo.ApiItems.Dane;
 using Common.Scan.Classes;
+using Common.FK.Items;
+using Common.Scan.ViewControl;
 using Fk.InsertNexoV2;
 using Common.Scaning;
 using DevExpress.XtraGrid.Views.Layout;
-using Common.Scan.CustomControl;
 
 namespace Common.Scan.View.ViewControl
 {
@@ -263,7 +247,7 @@ namespace Common.Scan.View.ViewControl
             var stawki = Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 23);
             if (stawki != null)
             {
-               Element.StawkaObj = (CDNHeal2.CfgStawka)Optima.Sesja.CreateObject("CDN.CfgStawki", "Kon_KonID='" + stawki.ID?.ToString() + "'");
+               Element.StawkaObj = (CDNHeal2.CfgStawka)Optima.Sesja.CreateObject("CDN.CfgStawki", "Kon_KonID='" + stawki.ID.ToString() + "'");
             }
             Element.RodzajZakupu = element_base.RodzajZakupu;
             Element.Odliczenia = element_base.Odliczenia;
@@ -464,7 +448,7 @@ namespace Common.Scan.View.ViewControl
                 {
                     return;
                 }
-                if (this.program.AddKategoriaToKnt(this.kontrahentOptima, kat, this.typ_rejestru))
+                if (this.Optima.AddKategoriaToKnt(this.kontrahentOptima, kat, this.typ_rejestru))
                 {
                     CommonDialogs.MessageBoxInfo(MainLang.category_add_customer);
                 }

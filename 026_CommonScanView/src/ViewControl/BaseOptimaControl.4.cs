@@ -1,11 +1,8 @@
 using Common.Enums;
 using Common.Scan.Classes;
 using Common.Scan.Helpers;
-using Common.Scan.View.Components;
 using Common.Scan.View.Dialogs;
 using Common.Scan.ViewControl;
-using Common.Scan.ViewControl.Base;
-using Common.Scan.Logic;
 using Common.UI;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
@@ -18,8 +15,6 @@ using Meltalix.Data;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
-using Meltalix.Data.ProgramItems;
-using Meltalix.Enums;
 using MeltalixOCR.DaneFaktury;
 using System;
 using System.Collections.Generic;
@@ -254,9 +249,9 @@ namespace Common.Scan.View.ViewControl
                 // The dictionary is rebuilt only on OK, with one entry per attribute kind. Cancel
                 // keeps the previous attributes.
                 this.atrybuty_optima.Clear();
-                this.atrybuty_optima.Add(AtrybutOptima.Dokument, dlg.AtrybutyDok);
-                this.atrybuty_optima.Add(AtrybutOptima.JPK_VAT, dlg.AtrybutyJPK_VAT);
-                this.atrybuty_optima.Add(AtrybutOptima.JPK_FA, dlg.AtrybutyJPK_FA);
+                this.atrybuty_optima.Add(AtrybutOptima.Document, dlg.AtrybutyDok);
+                this.atrybuty_optima.Add(AtrybutOptima.JpkVAT, dlg.AtrybutyJPK_VAT);
+                this.atrybuty_optima.Add(AtrybutOptima.JpkFA, dlg.AtrybutyJPK_FA);
             }
         }
 
@@ -325,11 +320,11 @@ namespace Common.Scan.View.ViewControl
 
             switch (poz.StawkaVatMob)
             {
-                case StawkaVatMob.Stawka23: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 23);
-                case StawkaVatMob.Stawka8: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 8);
-                case StawkaVatMob.Stawka7: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 7);
-                case StawkaVatMob.Stawka5: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 5);
-                case StawkaVatMob.Zero: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Nazwa == "0.00  %");
+                case StawkaVatMob.vat23: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 23);
+                case StawkaVatMob.vat08: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 8);
+                case StawkaVatMob.vat07: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 7);
+                case StawkaVatMob.vat05: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Wartosc == 5);
+                case StawkaVatMob.vat00: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Nazwa == "0.00  %");
                 case StawkaVatMob.NP: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Nazwa.ToLower() == "np");
                 case StawkaVatMob.ZW: return this.Optima.NazwyStawekVat.FirstOrDefault(t => t.Nazwa.ToLower() == "zw");
                 default: throw new Exception(string.Format("Brak stawki VAT {0}", poz.StawkaVatMob));

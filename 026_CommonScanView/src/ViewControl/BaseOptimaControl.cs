@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
 using Common.Functions;
-using Common.Settings;
 
 using Common.Types;
 
@@ -19,6 +18,7 @@ using Common.Types;
 using Common.Enums;
 using Common.FK.Items;
 using Common.Scan.Classes;
+using Common.Scan.ViewControl;
 using Fk.Optima;
 
 using MeltalixOCR.DaneFaktury;
@@ -460,7 +460,7 @@ namespace Common.Scan.View.ViewControl
                 // register types leave the checkbox unchanged.
                 if (typ_rejestru == TypRejestru.Sprzedaz)
                     metodaKasowaCheck.Checked = this.kontrahentOptima.MetodaKasowaSpr;
-                else if (typ_rejestru == TypRejestru.Zakup)
+                else if (typ_rejestru == TypRejestru.Zakupu)
                     metodaKasowaCheck.Checked = this.kontrahentOptima.MetodaKasowaZak;
 
 
@@ -471,7 +471,7 @@ namespace Common.Scan.View.ViewControl
 
                 // Purchase registers take the contractor's purchase category and every other
                 // register type takes the sales category, each only when its code is non-empty.
-                if (typ_rejestru == TypRejestru.Zakup)
+                if (typ_rejestru == TypRejestru.Zakupu)
                 {
                     if (!string.IsNullOrEmpty(kontrahentOptima.KategoriaZakupu?.Kod))
                         kategoriaEdit.EditValue = kontrahentOptima.KategoriaZakupu.ID;
@@ -539,7 +539,7 @@ namespace Common.Scan.View.ViewControl
         /// </summary>
         private void CustomizeDates()
         {
-            if(typ_rejestru == TypRejestru.Zakup)
+            if(typ_rejestru == TypRejestru.Zakupu)
             {
                 return;
             }
@@ -624,7 +624,7 @@ namespace Common.Scan.View.ViewControl
         /// </summary>
         private void ObowPodatEdit_EditValueChanged(object sender, EventArgs e)
         {
-            if (this.typ_rejestru == TypRejestru.Zakup)
+            if (this.typ_rejestru == TypRejestru.Zakupu)
             {
                 CalcPrawoDoOdl(obowPodatEdit.DateTime);
             }
@@ -693,7 +693,7 @@ namespace Common.Scan.View.ViewControl
             platnikEdit.ForceInitialize();
 
             kontrahentInput.SetKontrahentSource(Optima.KontrahenciList);
-            kontrahentInput.Init(program, gus);
+            kontrahentInput.Init(program);
             kodyJpkInput.Init(this.program);
 
             zapisyKBInput.Init(program);

@@ -4,8 +4,6 @@ using CDNRVAT;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using MeltalixOCR.DaneFaktury;
-using Meltalix.Business.BusinessProcesses;
-using Meltalix.Business.BusinessProcesses.Settings;
 using Meltalix.Data;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
@@ -37,7 +35,7 @@ namespace Common.Scan.View.ViewControl
         public override void LoadDataSources()
         {
             base.LoadDataSources();
-            this.kodyJpkInput.SetKodyJpkSource(Optima.GetKodyJpkByType(TypRejestru.Sprzedaż));
+            this.kodyJpkInput.SetKodyJpkSource(Optima.GetKodyJpkByType(TypRejestru.Sprzedaz));
 
             this.rodzajTransEdit.Properties.DataSource = Optima.StatusyOdbiorcy;
             this.rodzajTransEdit.Properties.ForceInitialize();
@@ -92,8 +90,8 @@ namespace Common.Scan.View.ViewControl
 
                     pozycja.VAT = item.KwotaVat;
 
-                    pozycja.OdliczeniaID = item.OdlcizeniaVatId ?? (int?)null;
-                    pozycja.KolumnaID = item.KolumnaKPR ?? (int?)null;
+                    pozycja.OdliczeniaID = item.OdlcizeniaVatId ?? pozycja.OdliczeniaID;
+                    pozycja.KolumnaID = item.KolumnaKPR ?? pozycja.KolumnaID;
                     pozycja.Podzielono = item.Podzielono;
 
                     
@@ -137,7 +135,7 @@ namespace Common.Scan.View.ViewControl
             KategoriaKodOpisClass kategoria= this.kategoriaEdit.GetSelectedDataRow() as KategoriaKodOpisClass;
 
             CDNRVAT.VAT dokVat = NewDocument(Sesja, 0, null,
-                rejestrEdit.Text, Convert.ToInt32(RozliczajVAT), JPK, (int)TypRejestru.Sprzedaż,
+                rejestrEdit.Text, Convert.ToInt32(RozliczajVAT), JPK, 2,
                 Export, 0, Waluta, kategoria, kategoriaOpisEdit.Text);
 
             DodajElementyDoRejestru(dokVat, ds);

@@ -54,7 +54,7 @@ namespace Common.Scan.View.ViewControl
         public override void LoadDataSources()
         {
             base.LoadDataSources();
-            kodyJpkInput.SetKodyJpkSource(Optima.GetKodyJpkByType(Common.Enums.TypRejestru.Zakup));
+            kodyJpkInput.SetKodyJpkSource(Optima.GetKodyJpkByType(Common.Enums.TypRejestru.Zakupu));
 
             rodzajTransEdit.Properties.DataSource = Optima.StatusyDostawcy;
             rodzajTransEdit.Properties.ForceInitialize();
@@ -149,8 +149,8 @@ namespace Common.Scan.View.ViewControl
                             k.IDStawkaVat = sv.ID;
                     }
                     k.VAT = pozycja.KwotaVat;
-                    k.OdliczeniaID = pozycja.OdlcizeniaVatId;
-                    k.KolumnaID = pozycja.KolumnaKPR;
+                    k.OdliczeniaID = pozycja.OdlcizeniaVatId ?? k.OdliczeniaID;
+                    k.KolumnaID = pozycja.KolumnaKPR ?? k.KolumnaID;
                     k.RodzajID = pozycja.RodzajZakupId;
                     k.Podzielono = pozycja.Podzielono;
                 }

@@ -65,8 +65,8 @@ namespace Common.Scan.Helpers
 
                 var entity = (KSeFConnector.Entity.Faktura.FA3.Faktura)client.GetInvoiceAsync(numer, null, null).Result.Value.Entity;
                 var podmiot = typ == TypFakturyKsef.Zakupowe
-                    ? new KontrahentClass { NIP = entity.Podmiot1.DaneIdentyfikacyjne.NIP, Nazwa = entity.Podmiot1.DaneIdentyfikacyjne.Nazwa }
-                    : new KontrahentClass { NIP = entity.Podmiot2.DaneIdentyfikacyjne.NIP, Nazwa = entity.Podmiot2.DaneIdentyfikacyjne.Nazwa };
+                    ? new Kontrahent { NIP = entity.Podmiot1.DaneIdentyfikacyjne.NIP, Nazwa = entity.Podmiot1.DaneIdentyfikacyjne.Nazwa }
+                    : new Kontrahent { NIP = entity.Podmiot2.DaneIdentyfikacyjne.NIP, Nazwa = entity.Podmiot2.DaneIdentyfikacyjne.Nazwa };
                 podmiot.FlagaNip = !string.IsNullOrEmpty(podmiot.NIP);
                 var faktura = new Faktura
                 {

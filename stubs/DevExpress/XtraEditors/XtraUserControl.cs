@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress WinForms suite: XtraUserControl (a WinForms UserControl) and XtraForm (a
+// Stand-in for the DevExpress WinForms suite: XtraUserControl (a WinForms UserControl with an appearance) and XtraForm (a
 // WinForms Form with an appearance and icon options it shows).
 namespace DevExpress.XtraEditors
 {
@@ -9,6 +9,13 @@ namespace DevExpress.XtraEditors
 
     public class XtraUserControl : UserControl
     {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        protected override void OnLoad(EventArgs e)
+        {
+            if (Appearance.Options.UseFont && Appearance.Font != null) Font = Appearance.Font;
+            base.OnLoad(e);
+        }
     }
 
     public class XtraForm : Form

@@ -1,0 +1,14 @@
+using System.Drawing;
+
+namespace Common.Scan.View.Properties
+{
+    /// <summary>
+    /// The images of the scanned-documents screens; their files are not in the repository, so each
+    /// is a blank 16x16 image.
+    /// </summary>
+    public static class Resources
+    {
+        public static Bitmap pozycje_szczegółowe => new Bitmap(16, 16);
+        public static Bitmap CRM_TeczkiKlientow_usuń_kontrahenta => new Bitmap(16, 16);
+    }
+}
