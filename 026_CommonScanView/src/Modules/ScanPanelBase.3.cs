@@ -4,6 +4,7 @@ using Common.FK.Core;
 using Common.Scan.Classes;
 using Common.Scan.Helpers;
 using Common.Scan.Items;
+using Common.Scan.View.ViewControl;
 using Common.UI;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
@@ -127,12 +128,43 @@ namespace Common.Scan.View.Modules
         }
 
         /// <summary>
-        /// Opens the document window for the focused row; it comes with the posting controls and
-        /// is not in the program yet.
+        /// Opens the focused row in the document window with the chosen program's posting control;
+        /// after a save the scan is added to the program when the session asks for it.
         /// </summary>
         private void EditFaktura(bool faster)
         {
-            throw new NotImplementedException("Okno dokumentu (kontrolki księgowania) nie jest jeszcze w programie");
+            var row = GetSelectedRow();
+            if (row == null || program == null) return;
+            var p = new FkViewParams
+            {
+                ProgramFk = program,
+                TypRejestru = row.DaneFaktury.DaneFakturyType == DaneFakturyType.Sprzedazowa ? TypRejestru.Sprzedaz : TypRejestru.Zakupu,
+                Edit = string.IsNullOrEmpty(row.DaneFaktury.IdDokProgramFK),
+                FastInput = faster || faster_input,
+                OdwzorowanieKategorii = odwzorowanie_kategorii,
+                OkresRoboczy = okres_roboczy
+            };
+            using (var form = new ScanViewerForm(this, row, CreatePostingControl(p)))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK && dodajSkanDoFK)
+                    DodajPdfToFk(row, new CommitFvatItem { Data = row, FaktutaNew = row.Faktura });
+            }
+            mainView.RefreshData();
+        }
+
+        /// <summary>
+        /// The posting control of the program type; the other programs' controls are not in the
+        /// program yet.
+        /// </summary>
+        private static Common.Scan.ViewControl.CoreView CreatePostingControl(FkViewParams p)
+        {
+            switch (p.ProgramFk.TypProgramu)
+            {
+                case ProgramFKTyp.Optima:
+                    return p.TypRejestru == TypRejestru.Sprzedaz ? new OptimaSprzedazControl(p) : (Common.Scan.ViewControl.CoreView)new OptimaZakupControl(p);
+                default:
+                    throw new NotImplementedException($"Kontrolka księgowania programu {p.ProgramFk.TypProgramu} nie jest jeszcze w programie");
+            }
         }
 
         /// <summary>

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CDNBase;
+using CDNHeal;
+using CDNHeal2;
+using CDNKONFIGLib;
+using CDNRVAT;
+using Common.Enums;
+using Common.FK.Core;
+using Common.Scan;
+using Common.Scan.Classes;
+using Common.Scan.View.Dialogs;
+using Common.Scan.View.Modules;
+using Common.Scan.View.ViewControl;
+using Fk.Optima;
+using Meltalix.Business;
+using Meltalix.Data.Items;
+using Meltalix.Data.ProgramFkItems;
+using Meltalix.DB;
+using Meltalix.DB.Model;
+using MeltalixOCR.DaneFaktury;
+using Xunit;
+
+namespace Program.Tests.Desktop
+{
+    /// <summary>
+    /// Posting scanned invoices into the accounting host (P3): the module opens a document in its
+    /// window with the host's posting control, whose save writes the register entry on the host's
+    /// stand-in and commits the document. Message boxes are answered Yes, the window is saved and
+    /// the reverse-charge dialog confirmed as a user would.
+    /// </summary>
+    [Collection(LoginDialogs.Collection)]
+    public class OptimaPostingTests : IDisposable
+    {
+        class Panel : ScanPanelBase
+        {
+            public void Login(LoginFkDialogResult r) => InitLoginParameters(r);
+            public void Open(int row)
+            {
+                mainView.FocusedRowHandle = row;
+                typeof(ScanPanelBase).GetMethod("EditFaktura", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, new object[] { false });
+            }
+        }
+
+        readonly string firma = "Firma " + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly string op = "OP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly ContextApp context = FakeProgramFk.NewContext();
+        readonly Form host = new Form();
+        readonly Panel panel = new Panel();
+        readonly Timer answer = new Timer { Interval = 50 };
+        readonly HashSet<Form> answered = new HashSet<Form>();
+        readonly Kontrahenci klient;
+        readonly OptimaClass optima;
+
+        public OptimaPostingTests()
+        {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.Optima;
+            ContextApp.RejestrSprzedazyOdwrOb = "SPRZEDAŻ";
+            HostStore.Operator(op).Haslo = "tajne";
+            var app = new ApplicationClass();
+            app.LockApp(1);
+            var login = app.Login(op, "tajne", firma);
+            var konfig = (IKonfiguracja)login.CreateObject("CDNKonfig.Konfiguracja");
+            konfig.Value[OptimaClass.KonfigRejestryZakup] = "ZAKUP";
+            konfig.Value[OptimaClass.KonfigRejestrySprzedaz] = "SPRZEDAŻ";
+            var s = (AdoSession)login.CreateSession();
+            Dodaj<CDNHeal.Kontrahent>(s, "CDN.Kontrahenci", k => { k.Akronim = "ACME"; k.Nazwa1 = "Acme"; k.Nip = "1234563218"; });
+            Dodaj<CDNHeal.Kontrahent>(s, "CDN.Kontrahenci", k => { k.Akronim = "BUDEX"; k.Nazwa1 = "Budex"; k.Nip = "7010001454"; k.Export = 5; });
+            Dodaj<Kategoria>(s, "CDN.Kategorie", k => { k.Kod = "TOWARY"; k.Opis = "Zakup towarów"; k.Typ = 1; k.KolumnaKPIR = 10; });
+            Dodaj<Kategoria>(s, "CDN.Kategorie", k => { k.Kod = "PALIWO"; k.Opis = "Paliwo"; k.Typ = 1; k.KolumnaKPIR = 13; k.Odliczenia = 2; k.RodzajZakupu = 5; k.StawkaVat = "8%"; });
+            Dodaj<Kategoria>(s, "CDN.Kategorie", k => { k.Kod = "USŁUGI"; k.Opis = "Sprzedaż usług"; k.Typ = 2; k.KolumnaKPIR = 7; });
+            foreach (var (nazwa, stawka) in new[] { ("23%", 23M), ("8%", 8M), ("0%", 0M), ("ZW", 0M), ("NP", 0M) })
+                Dodaj<CfgStawka>(s, "CDN.CfgStawki", c => { c.Nazwa = nazwa; c.Stawka = stawka; });
+            Dodaj<Waluta>(s, "CDN.Waluty", w => w.Symbol = "PLN");
+            Dodaj<FormaPlatnosci>(s, "CDN.FormyPlatnosci", f => f.Nazwa = "przelew");
+            s.Save();
+            optima = (OptimaClass)LoginFkCore.Login(ProgramFKTyp.Optima, context, op, "tajne", firma);
+
+            context.LoginUser = DataLoaders.GetUser(context.DbSession, "jan");
+            klient = new Kontrahenci { OptimaLogin = firma, NIP = "5213609527", FolderPath = Path.Combine(Path.GetTempPath(), "meltalix-post-" + Guid.NewGuid().ToString("N")) };
+            context.DbSession.Save(klient);
+            panel.Context = context;
+            panel.CreateMenu("Dokumenty skanowane");
+            host.Controls.Add(panel);
+            host.Show();
+            answer.Tick += (o, e) =>
+            {
+                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                        f.DialogResult = f.AcceptButton != null && ((Button)f.AcceptButton).DialogResult == DialogResult.OK ? DialogResult.OK : DialogResult.Yes;
+                    else if (f is OOOptimaDialog d && d.Visible && answered.Add(d))
+                        d.BeginInvoke((Action)((Button)typeof(Common.UI.Dialogs.BaseOkDialog).GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).PerformClick);
+                    else if (f is ScanViewerForm w && w.Visible && answered.Add(w))
+                        w.BeginInvoke((Action)(() => w.Zapisz()));
+                }
+            };
+            answer.Start();
+        }
+
+        public void Dispose()
+        {
+            answer.Dispose();
+            host.Dispose();
+            optima.Wyloguj();
+        }
+
+        static void Dodaj<T>(AdoSession s, string progId, Action<T> ustaw)
+        {
+            ustaw((T)((IAdoCollection)s.CreateObject(progId, null)).AddNew(null));
+        }
+
+        DaneFaktury Document(DaneFakturyType typ, string numer, string nip, params (decimal netto, decimal vat, StawkaVatMob stawka)[] pozycje)
+        {
+            var faktura = new Faktura
+            {
+                NrFaktury = { NrFaktury = numer, FlagaNrFaktury = true }, Data = { Data = DateTime.Today.ToString("yyyy-MM-dd") },
+                Kontrahent = { NIP = nip, FlagaNip = true }, Platnosc = { Platnosc = "przelew", FlagaPlatnosc = true },
+                PozycjeFvat = { PozycjaNr = pozycje.Select(p => new NrPozycjiClass { KwotaNetto = p.netto, KwotaVat = p.vat, StawkaVatMob = p.stawka }).ToArray() }
+            };
+            var df = new DaneFaktury
+            {
+                Kontrahent = klient, DaneFakturyType = typ, Status = DaneFakturyStatus.OPEN, DataSkanowania = DateTime.Now,
+                PrzetworzonoPlik = false, Local = true, Xml = Faktura.SerializeObject(faktura)
+            };
+            context.DbSession.Save(df);
+            return df;
+        }
+
+        void Login() => panel.Login(new LoginFkDialogResult { ProgramFK = optima, DataOd = DateTime.Today.AddDays(-7), DataDo = DateTime.Today, OkresRoboczy = DateTime.Today, TypDokumentu = "Wszystkie" });
+
+        List<VAT> Wpisy() => optima.Obiekty<VAT>("CDN.RejestryVat").ToList();
+
+        [Fact]
+        public void P3_PurchaseAndSaleFromScansAreSavedInTheHostAndCommitted()
+        {
+            var zakup = Document(DaneFakturyType.Zakupowa, "FZ/1/2026", "123-456-32-18", (100, 23, StawkaVatMob.vat23), (50, 4, StawkaVatMob.vat08));
+            var sprzedaz = Document(DaneFakturyType.Sprzedazowa, "FS/1/2026", "1234563218", (200, 46, StawkaVatMob.vat23));
+            Login();
+
+            panel.Open(0);
+            panel.Open(1);
+
+            var z = (VAT)optima.GetRejestrVatByID(zakup.IdDokProgramFK, optima.CreateAdoSession());
+            Assert.Equal((1, "ZAKUP", "FZ/1/2026", "ACME"), (z.Typ, z.Rejestr, z.Dokument, ((IKontrahent)z.Podmiot).Akronim));
+            Assert.Equal(new[] { (100M, 23M, "23%"), (50M, 4M, "8%") }, z.Elementy.Cast<VATElement>().Select(e => (e.Netto, e.VAT, e.StawkaObj.Nazwa)));
+            var s = (VAT)optima.GetRejestrVatByID(sprzedaz.IdDokProgramFK, optima.CreateAdoSession());
+            Assert.Equal((2, "SPRZEDAŻ", "FS/1/2026", 200M), (s.Typ, s.Rejestr, s.Dokument, s.Elementy.Cast<VATElement>().Single().Netto));
+            context.DbSession.Refresh(zakup);
+            Assert.Equal(DaneFakturyStatus.Zatwierdzono, zakup.Status);
+            Assert.Equal("FZ/1/2026", Faktura.DeserializeXml(zakup.Xml).NrFaktury.NrFaktury);
+        }
+
+        [Fact]
+        public void P3_ReverseChargePurchaseMakesItsInternalSalesAndPurchaseDocuments()
+        {
+            var zakup = Document(DaneFakturyType.Zakupowa, "FZ/2/2026", "7010001454", (1000, 0, StawkaVatMob.NP));
+            Login();
+
+            panel.Open(0);
+
+            var wpisy = Wpisy();
+            var z = wpisy.Single(v => v.ID.ToString() == zakup.IdDokProgramFK);
+            var fsw = wpisy.Single(v => v.VanOrgID == z.ID);
+            var fzw = wpisy.Single(v => v.VanOrgID == fsw.ID);
+            Assert.Equal((1, 0, 1000M), (z.Typ, z.Wewnetrzna, z.Elementy.Cast<VATElement>().Single().Netto));
+            Assert.Equal((2, 1, "SPRZEDAŻ"), (fsw.Typ, fsw.Wewnetrzna, fsw.Rejestr));
+            Assert.Equal((1, 1, "ZAKUP"), (fzw.Typ, fzw.Wewnetrzna, fzw.Rejestr));
+            Assert.All(new[] { fsw, fzw }, v => Assert.Equal((1000M, "23%"), (v.Elementy.Cast<VATElement>().Single().Netto, v.Elementy.Cast<VATElement>().Single().StawkaObj.Nazwa)));
+        }
+    }
+}
