@@ -172,5 +172,63 @@ namespace Program.Tests.Desktop
             Assert.Equal((1, 1, "ZAKUP"), (fzw.Typ, fzw.Wewnetrzna, fzw.Rejestr));
             Assert.All(new[] { fsw, fzw }, v => Assert.Equal((1000M, "23%"), (v.Elementy.Cast<VATElement>().Single().Netto, v.Elementy.Cast<VATElement>().Single().StawkaObj.Nazwa)));
         }
+            /// <summary>
+        /// The purchase control with its rules open to the test.
+        /// </summary>
+        class Zakup : OptimaZakupControl
+        {
+            public Zakup(FkViewParams p) : base(p) { }
+            public void Mapuj(PozycjaClass poz) => KategoriaGridChange(poz, true);
+            public void Podziel(PozycjaClass poz) => PodzielPozycje(poz, 50, false);
+            public PozycjaClass Dodana => pozycjaClassBindingSource.Cast<PozycjaClass>().Single();
+            public StawkaVat Stawka(StawkaVatMob mob, string tekst = "") => GetStawkaVatByName(new NrPozycjiClass { StawkaVatMob = mob, StawkaVat = tekst });
+        }
+
+        Zakup Control()
+        {
+            var c = new Zakup(new FkViewParams { ProgramFk = optima, TypRejestru = TypRejestru.Zakupu, Edit = true, OdwzorowanieKategorii = true, OkresRoboczy = DateTime.Today });
+            c.DaneFaktury = new DaneFaktury { Status = DaneFakturyStatus.OPEN };
+            c.Context = context;
+            c.LoadDataSources();
+            return c;
+        }
+
+        [Fact]
+        public void Split5050_HalvesTheLineOnceIntoADeductibleAndANonDeductiblePart_KeepingTheTotals()
+        {
+            var poz = new PozycjaClass(optima) { Netto = 101.99M, VAT = 23.45M };
+
+            var c = Control();
+
+            c.Podziel(poz);
+            c.Podziel(poz);
+
+            Assert.Equal((51.00M, 1, 50.99M, 0, true), (poz.Netto, poz.OdliczeniaID, c.Dodana.Netto, c.Dodana.OdliczeniaID, c.Dodana.Podzielono));
+            Assert.Equal(23.45M, poz.VAT + c.Dodana.VAT);
+        }
+
+        [Fact]
+        public void CategoryMapping_SetsTheCategorysKindRateDeductionAndColumn_AndAnUnknownCodeIsCleared()
+        {
+            var c = Control();
+            var poz = new PozycjaClass(optima) { Kategoria = "paliwo" };
+            var nieznana = new PozycjaClass(optima) { Kategoria = "BRAK", KategoriaOpis = "x" };
+
+            c.Mapuj(poz);
+            c.Mapuj(nieznana);
+
+            Assert.Equal(("PALIWO", "Paliwo", 5, "8%", 2, 13), (poz.Kategoria, poz.KategoriaOpis, poz.RodzajID, poz.StawkaVat.Nazwa, poz.OdliczeniaID, poz.KolumnaID));
+            Assert.Equal((string.Empty, string.Empty), (nieznana.Kategoria, nieznana.KategoriaOpis));
+        }
+
+        [Fact]
+        public void RateMapping_ReadRatesFindTheHostsRatesByValueOrName()
+        {
+            var c = Control();
+
+            Assert.Equal(new[] { "23%", "8%", "ZW", "NP", "ZW" },
+                new[] { c.Stawka(StawkaVatMob.vat23), c.Stawka(StawkaVatMob.vat08), c.Stawka(StawkaVatMob.ZW), c.Stawka(StawkaVatMob.NP), c.Stawka(StawkaVatMob.Inna, "zw") }.Select(st => st.Nazwa));
+            Assert.Throws<Exception>(() => c.Stawka(StawkaVatMob.bezVat));
+        }
     }
 }
