@@ -13,7 +13,7 @@ namespace Common.Scan.View.Inputs
     /// </summary>
     public class KodyJpkInput : XtraUserControl
     {
-        private readonly CheckedListBox kodyEdit = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, MultiColumn = true, ColumnWidth = 110 };
+        private readonly CheckedListBox kodyEdit = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, MultiColumn = true, ColumnWidth = 110, DisplayMember = "Kod" };
 
         public ContextApp Context { get; set; }
 
@@ -27,7 +27,6 @@ namespace Common.Scan.View.Inputs
 
         public KodyJpkInput()
         {
-            kodyEdit.Format += (s, e) => { if (e.ListItem is KodJPKVatItem k) e.Value = k.Kod; };
             Controls.Add(kodyEdit);
         }
 
