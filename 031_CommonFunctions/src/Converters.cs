@@ -47,6 +47,15 @@ namespace Common.Functions
         }
 
         /// <summary>
+        /// An amount typed with a comma or a dot as the decimal mark, e.g. "123,40" or "123.40";
+        /// false when the text is no amount.
+        /// </summary>
+        public static bool DecimalTryParse(string text, out decimal value)
+        {
+            return decimal.TryParse((text ?? string.Empty).Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out value);
+        }
+
+        /// <summary>
         /// An amount in hundredths, e.g. 12.34 gives 1234.
         /// </summary>
         public static long DecimalToLong(decimal value)

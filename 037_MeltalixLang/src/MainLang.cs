@@ -118,5 +118,55 @@ namespace Meltalix.Lang
         {
             get { return "Faktura jest w walucie {0}; dokumenty wewnętrzne zostaną zapisane w tej walucie. Kontynuować?"; }
         }
+
+        public static string amount_gt_0
+        {
+            get { return "Kwota płatności musi być większa od zera"; }
+        }
+
+        public static string customer_check
+        {
+            get { return "Wybierz kontrahenta z bazy programu"; }
+        }
+
+        public static string enter_payment
+        {
+            get { return "Dodaj płatność"; }
+        }
+
+        public static string error_convert_amount
+        {
+            get { return "Nie można odczytać kwoty {0}"; }
+        }
+
+        public static string error_no_get_sales_retrieve
+        {
+            get { return "Brak ewidencji sprzedaży dla zapisu powiązanego"; }
+        }
+
+        public static string invoice_number_empty
+        {
+            get { return "Podaj numer faktury"; }
+        }
+
+        public static string select_doc_definition
+        {
+            get { return "Wybierz definicję dokumentu"; }
+        }
+
+        public static string select_status_entity
+        {
+            get { return "Wybierz status podmiotu"; }
+        }
+
+        public static string select_typ_entity
+        {
+            get { return "Wybierz rodzaj podmiotu"; }
+        }
+
+        public static string select_type_transaction
+        {
+            get { return "Wybierz rodzaj transakcji"; }
+        }
     }
 }

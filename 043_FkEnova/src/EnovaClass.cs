@@ -33,6 +33,12 @@ namespace Fk.Enova
         /// Cash desk and bank account evidences: Nazwa and, as Wartosc, the id in enova.
         /// </summary>
         public List<DaneClass> EwidencjeSP { get; private set; } = new List<DaneClass>();
+        /// <summary>
+        /// The kinds and statuses of entities and the groups of VAT lines, Wartosc their index in enova.
+        /// </summary>
+        public List<DaneClass> RodzajPodmiotu { get; private set; } = new List<DaneClass>();
+        public List<DaneClass> StatusPodmiotu { get; private set; } = new List<DaneClass>();
+        public List<DaneClass> GrupyPoz { get; private set; } = new List<DaneClass>();
 
         public ProgramFKTyp TypProgramu
         {
@@ -106,12 +112,17 @@ namespace Fk.Enova
                 Poczta = k.Poczta,
                 Gmina = k.Gmina,
                 Powiat = k.Powiat,
-                IsoCode = k.Kraj
+                IsoCode = k.Kraj,
+                RodzajPodmiotu = k.RodzajPodmiotu,
+                RodzajPodmiotuZakup = k.RodzajPodmiotuZakup
             }).ToList();
             NazwyStawekVat = Baza.StawkiVat.Select(s => new StawkaVat { ID = s.ID, Nazwa = s.Kod, Wartosc = s.Procent }).ToList();
             SposobZaplaty = Baza.SposobyZaplaty.Select(s => new DaneClass(s.Nazwa, s.ID)).ToList();
             FormyPlatnosci = Baza.SposobyZaplaty.Select(s => s.Nazwa).ToList();
             EwidencjeSP = Baza.EwidencjeSP.Select(e => new DaneClass(e.Nazwa, e.ID)).ToList();
+            RodzajPodmiotu = EnovaBaza.RodzajePodmiotu.Select((n, i) => new DaneClass(n, i)).ToList();
+            StatusPodmiotu = EnovaBaza.StatusyPodmiotu.Select((n, i) => new DaneClass(n, i)).ToList();
+            GrupyPoz = EnovaBaza.GrupyPozycji.Select((n, i) => new DaneClass(n, i)).ToList();
             ParamsLoaded = true;
         }
 
@@ -222,6 +233,11 @@ namespace Fk.Enova
                 DataWystawienia = d.DataWystawienia,
                 DataOperacji = d.DataOperacji,
                 Opis = d.Opis,
+                DataZaewidencjonowania = d.DataZaewidencjonowania,
+                RodzajPodmiotu = RodzajPodmiotu.FirstOrDefault(a => a.Wartosc == d.RodzajPodmiotu),
+                StatusPodmiotu = StatusPodmiotu.FirstOrDefault(a => a.Wartosc == d.StatusPodmiotu),
+                PodlegaVAT = d.PodlegaVAT,
+                DefinicjaPowstaniaObowiazku = new DaneIdKodClass(d.PowstanieObowiazkuID, null, null, null),
                 Platnosci = d.Platnosci.Select(p => new PlatnoscItem
                 {
                     Rodzaj = p.Zobowiazanie ? PlatnoscRodzaj.Zobowiazania : PlatnoscRodzaj.Naleznosci,

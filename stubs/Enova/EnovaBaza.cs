@@ -25,6 +25,11 @@ namespace EnovaApi
         public List<EnovaDefinicja> Definicje { get; } = new List<EnovaDefinicja>();
         public List<EnovaDeklaracja> Deklaracje { get; } = new List<EnovaDeklaracja>();
 
+        /// <summary>The kinds and statuses of entities and the groups of VAT lines the program knows, by index.</summary>
+        public static readonly string[] RodzajePodmiotu = { "Krajowy", "Unijny", "Pozaunijny" };
+        public static readonly string[] StatusyPodmiotu = { "Podmiot gospodarczy", "Osoba fizyczna" };
+        public static readonly string[] GrupyPozycji = { "Towary", "Usługi", "Środki trwałe" };
+
         /// <summary>The names of the program's databases.</summary>
         public static List<string> Nazwy
         {

@@ -21,6 +21,9 @@ namespace EnovaApi
         public string Gmina { get; set; }
         public string Powiat { get; set; }
         public string Kraj { get; set; }
+        /// <summary>The kind of entity on sales and on purchase documents: an index of EnovaBaza.RodzajePodmiotu.</summary>
+        public int RodzajPodmiotu { get; set; }
+        public int RodzajPodmiotuZakup { get; set; }
     }
 
     public class EnovaDokumentVat
@@ -37,6 +40,12 @@ namespace EnovaApi
         public DateTime DataWystawienia { get; set; }
         public DateTime DataOperacji { get; set; }
         public string Opis { get; set; }
+        public DateTime DataZaewidencjonowania { get; set; }
+        /// <summary>Indexes of EnovaBaza.RodzajePodmiotu and StatusyPodmiotu.</summary>
+        public int RodzajPodmiotu { get; set; }
+        public int StatusPodmiotu { get; set; }
+        public bool PodlegaVAT { get; set; }
+        public int PowstanieObowiazkuID { get; set; }
         public List<EnovaPozycjaVat> Pozycje { get; } = new List<EnovaPozycjaVat>();
         public List<EnovaPlatnosc> Platnosci { get; } = new List<EnovaPlatnosc>();
     }

@@ -22,6 +22,8 @@ namespace MeltalixOCR.DaneFaktury
         /// <summary>The invoice was checked and approved by a user.</summary>
         public bool IsCorrect { get; set; }
         public bool IsKorekta { get; set; }
+        /// <summary>The invoice is under reverse charge: its lines are not taxed by the seller.</summary>
+        public bool IsInverted { get; set; }
         public string KorektaNumer { get; set; } = string.Empty;
         public string Rejestr { get; set; } = string.Empty;
         public string Platnik { get; set; } = string.Empty;

@@ -5,6 +5,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraLayout;
 using Meltalix.Business;
 using Meltalix.Data.Interfaces;
 using Meltalix.DB.Model;
@@ -33,6 +34,8 @@ namespace Common.Scan.ViewControl
         protected DXErrorProvider errorProvider;
         protected KategoriaPopup popup;
         protected ResLoader resLoader = new ResLoader();
+        protected string numer_fvat_unique;
+        protected string numer_ksiegowy;
 
         /// <summary>
         /// The id of the entry saved in the program, once it is saved.
@@ -100,6 +103,32 @@ namespace Common.Scan.ViewControl
                 c.Enter += (s, e) => ActiveMarker = Marker((Control)s);
                 c.Leave += (s, e) => ActiveMarker = null;
             }
+        }
+
+        protected void ControlEnter(object sender, EventArgs e)
+        {
+            ActiveMarker = Marker((Control)sender);
+        }
+
+        protected void ControlLeave(object sender, EventArgs e)
+        {
+            ActiveMarker = null;
+        }
+
+        /// <summary>
+        /// Locks the editors of the layout groups and the given lookups, disables the buttons and
+        /// group controls and stops editing in the grids; the lists may be null.
+        /// </summary>
+        protected void SetReadOnly2(LayoutControlGroup[] groups, List<SimpleButton> buttons = null, List<GroupControl> groupControls = null, List<LookUpEdit> luEdits = null, List<GridView> gridViews = null)
+        {
+            foreach (var group in groups)
+                foreach (var item in group.Items)
+                    if ((item as LayoutControlItem)?.Control is BaseEdit edit)
+                        edit.ReadOnly = true;
+            buttons?.ForEach(b => b.Enabled = false);
+            groupControls?.ForEach(g => g.Enabled = false);
+            luEdits?.ForEach(l => l.ReadOnly = true);
+            gridViews?.ForEach(v => v.OptionsBehavior.Editable = false);
         }
 
         private AnalizeDataType? Marker(Control c)

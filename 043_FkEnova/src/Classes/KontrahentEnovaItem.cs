@@ -7,5 +7,10 @@ namespace Fk.Enova.Classes
     /// </summary>
     public class KontrahentEnovaItem : KontrahentItem
     {
+        /// <summary>
+        /// The kind of entity (Wartosc of EnovaClass.RodzajPodmiotu) on sales and on purchase documents.
+        /// </summary>
+        public int RodzajPodmiotu { get; set; }
+        public int RodzajPodmiotuZakup { get; set; }
     }
 }

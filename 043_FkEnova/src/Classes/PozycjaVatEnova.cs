@@ -12,5 +12,10 @@ namespace Fk.Enova.Classes
         public PozycjaVatEnova(List<StawkaVat> stawki_vat) : base(stawki_vat)
         {
         }
+
+        /// <summary>
+        /// The deduction of the line: 0 the first, 1 the second part of a split line.
+        /// </summary>
+        public int OdliczenieID { get; set; }
     }
 }

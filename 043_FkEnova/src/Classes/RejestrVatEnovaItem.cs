@@ -1,3 +1,4 @@
+using Common.FK.Items;
 using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
@@ -30,6 +31,19 @@ namespace Fk.Enova.Classes
         public DateTime DataWplywu { get; set; }
         public DateTime DataEwidencji { get; set; }
         public List<PlatnoscItem> Platnosci { get; set; } = new List<PlatnoscItem>();
+        public DateTime DataZaewidencjonowania { get; set; }
+        /// <summary>
+        /// The document this one corrects, or null.
+        /// </summary>
+        public RejestrVatEnovaItem KorektaDo { get; set; }
+        public DaneClass RodzajPodmiotu { get; set; }
+        public DaneClass StatusPodmiotu { get; set; }
+        public bool PodlegaVAT { get; set; }
+        public DaneIdKodClass DefinicjaPowstaniaObowiazku { get; set; }
+        /// <summary>
+        /// The gross value typed on the form.
+        /// </summary>
+        public decimal Wartosc { get; set; }
 
         /// <summary>
         /// Adds a line with the amounts as given, at the enova VAT rate of the id.

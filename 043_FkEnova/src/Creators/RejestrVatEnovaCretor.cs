@@ -39,7 +39,12 @@ namespace Fk.Enova.Creators
                     DataEwidencji = obj.DataEwidencji,
                     DataWystawienia = obj.DataWystawienia ?? obj.DataWplywu,
                     DataOperacji = obj.DataOperacji ?? obj.DataWplywu,
-                    Opis = obj.Opis
+                    Opis = obj.Opis,
+                    DataZaewidencjonowania = obj.DataZaewidencjonowania,
+                    RodzajPodmiotu = obj.RodzajPodmiotu?.Wartosc ?? 0,
+                    StatusPodmiotu = obj.StatusPodmiotu?.Wartosc ?? 0,
+                    PodlegaVAT = obj.PodlegaVAT,
+                    PowstanieObowiazkuID = obj.DefinicjaPowstaniaObowiazku?.ID ?? 0
                 };
                 dokument.Pozycje.AddRange(obj.Pozycje.Select(p => new EnovaPozycjaVat
                 {

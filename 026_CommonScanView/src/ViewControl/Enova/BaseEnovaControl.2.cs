@@ -11,9 +11,9 @@ using DevExpress.XtraGrid.Views.Base;
 using Common.Enova.Dialogs;
 using Common.FK.Items;
 using Common.Scan.Classes;
+using Common.Scan.ViewControl;
 using Common.Scan.View.Dialogs;
 using Common.Scan.View.Inputs;
-using Common.Scan.View.ViewControl.INovaInsert;
 using Fk.Enova;
 using Fk.Enova.Classes;
 using MeltalixOCR.DaneFaktury;
@@ -22,7 +22,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Common.Enums;
 using Common.Core.View;
 using Common.UI;
-using Common.Scan.Controller.Approval;
 
 namespace Common.Scan.View.ViewControl.Enova
 {
@@ -136,9 +135,9 @@ namespace Common.Scan.View.ViewControl.Enova
             PlatnoscItem poz1 = new PlatnoscItem();
             poz1.Kwota = faktura.PozycjeFvat.BruttoRazem;
 
-            if (this.TypRejestru == TypRejestru.Zakupu)
+            if (this.typ_rejestru == TypRejestru.Zakupu)
                 poz1.Rodzaj = PlatnoscRodzaj.Zobowiazania;
-            else if (this.TypRejestru == TypRejestru.Sprzedazy)
+            else if (this.typ_rejestru == TypRejestru.Sprzedaz)
                 poz1.Rodzaj = PlatnoscRodzaj.Naleznosci;
 
             // The payment method is matched by name, ignoring case. When nothing matches, cash
@@ -259,6 +258,9 @@ namespace Common.Scan.View.ViewControl.Enova
         public override void LoadDataSources()
         {
             this.SetPlatnoscButton();
+            // The register's document definitions and columns, as the register's own control would set them.
+            this.definicjaEdit.Properties.DataSource = Enova.GetDefinicjeDok(typ_rejestru == TypRejestru.Zakupu ? TypDefinicjiDok.Zakup : TypDefinicjiDok.Sprzedaz);
+            this.SetTypDocument(typ_rejestru);
 
             this.stawkaVatItem.DataSource = Enova.NazwyStawekVat;
 
@@ -281,7 +283,7 @@ namespace Common.Scan.View.ViewControl.Enova
             this.ewidencjaSpItem.ForceInitialize();
 
             this.kontrahentInput.SetKontrahentSource(Enova.KontrahenciList);
-            this.kontrahentInput.Init(program, gus);
+            this.kontrahentInput.Init(program);
 
             this.kodyJpkInput.Init(program);
 
@@ -322,7 +324,7 @@ namespace Common.Scan.View.ViewControl.Enova
                         this.colPsd.Visible = false;
                         break;
                     }
-                case TypRejestru.Sprzedazy:
+                case TypRejestru.Sprzedaz:
                     {
                         this.colOdliczenia.Visible = false;
                         break;
@@ -425,14 +427,14 @@ namespace Common.Scan.View.ViewControl.Enova
         /// </summary>
         private void SetPlatnoscButton()
         {
-            if(this.TypRejestru == Common.Enums.TypRejestru.Zakupu)
+            if(this.typ_rejestru == Common.Enums.TypRejestru.Zakupu)
             {
                 this.newPlatnoscBtn.Tag = "zobowiazanie";
                 this.newPlatnoscBtn.Text = "Nowy (Zobowiązanie)";
                 return;
             }
 
-            if(this.TypRejestru == Common.Enums.TypRejestru.Sprzedazy)
+            if(this.typ_rejestru == Common.Enums.TypRejestru.Sprzedaz)
             {
                 this.newPlatnoscBtn.Tag = "naleznosc";
                 this.newPlatnoscBtn.Text = "Nowy (Należność)";

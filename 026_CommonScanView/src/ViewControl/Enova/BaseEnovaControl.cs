@@ -1,21 +1,16 @@
 using Common.Core.View;
 using Common.Enums;
-using Common.Scan.CommonView;
 using Common.Scan.Events;
-using Common.Scan.Events.EventArgs;
-using Common.Scan.Extensions;
 using Common.Scan.View.Inputs;
 using Common.Functions;
-using Common.Scan.View.ViewControl.Items;
+using Common.Scan.ViewControl;
 using Common.UI;
 using DevExpress.XtraEditors;
 using Fk.Enova;
 using Fk.Enova.Classes;
 using Fk.Enova.Creators;
-using Meltalix.DB.Model.Kontrahent.Kontrahent;
 using Meltalix.Lang;
 using Meltalix.Data.Items;
-using Meltalix.Logic.ListsCache;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,11 +21,10 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using Meltalix.Data.ProgramFkItems;
-using Common.Scaning.Events.EventArgs;
 
 namespace Common.Scan.View.ViewControl.Enova
 {
-    public partial class BaseEnovaControl: CoreView, Classes.ICoreControl
+    public partial class BaseEnovaControl: CoreView, ICoreControl
     {
 		#region public proeprties
 
@@ -149,7 +143,7 @@ namespace Common.Scan.View.ViewControl.Enova
 
 				// The purchase register takes the purchase-side entity type. Any other register
 				// type takes the general one.
-				if (this.typ_rejestru == TypRejestru.zakupu)
+				if (this.typ_rejestru == TypRejestru.Zakupu)
 				{
                     rodzajPodmiotuEdit.EditValue = (int)kontrahent.RodzajPodmiotuZakup;
                 }
