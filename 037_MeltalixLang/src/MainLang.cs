@@ -168,5 +168,10 @@ namespace Meltalix.Lang
         {
             get { return "Wybierz rodzaj transakcji"; }
         }
+
+        public static string select_vat_rate
+        {
+            get { return "Wybierz stawkę VAT pozycji"; }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Common.Enums;
+using Common.FK.Items;
 using Fk.Insert.Classes;
 using Fk.Insert.DB.V180;
 using Fk.Insert.Dialogs;
@@ -30,9 +31,58 @@ namespace Fk.Insert
         public List<EwidencjaItem> EwidencjeZakup { get; private set; } = new List<EwidencjaItem>();
         public List<EwidencjaItem> EwidencjeSprzedaz { get; private set; } = new List<EwidencjaItem>();
         /// <summary>
+        /// The purchase kind of an entry (0: each line keeps its own), of purchase lines and of
+        /// sales lines; the special VAT and income-tax cases. Wartosc is the program's value.
+        /// </summary>
+        public List<DaneClass> Rodzaj { get; } = Dane("Różne (wg pozycji)", "Towary handlowe", "Usługi", "Środki trwałe");
+        public List<DaneClass> RodzajPozycjeZakup { get; } = Dane(null, "Towary handlowe", "Usługi", "Środki trwałe");
+        public List<DaneClass> RodzajPozycjeSprzedaz { get; } = Dane(null, "Towary", "Usługi");
+        public List<DaneClass> PrzypadkiSzczegiolne { get; } = Dane("Nie dotyczy", "Małe pojazdy transportowe", "Pojazdy osobowe (jadalne)", "Wyposażenie 100% z opodatkowaniem", "Wyposażenie 60% z opodatkowaniem");
+        public List<DaneClass> PrzypadkiSzczegolnePit { get; } = Dane("Nie dotyczy", "Samochód osobowy 75%", "Samochód osobowy 20%");
+
+        /// <summary>
+        /// The JPK codes of each group.
+        /// </summary>
+        private static readonly Dictionary<JpkKodRodzaj, string[]> KodyJpk = new Dictionary<JpkKodRodzaj, string[]>
+        {
+            { JpkKodRodzaj.Sprzedaz_WNT_Import, new[] { "IMP" } },
+            { JpkKodRodzaj.Zakup_WNT_Import, new[] { "MPP" } },
+            { JpkKodRodzaj.Oznaczenie, new[] { "MK", "VAT_RR", "WEW" } },
+            { JpkKodRodzaj.P, Enumerable.Range(1, 13).Select(i => "GTU_" + i.ToString("00")).ToArray() },
+            { JpkKodRodzaj.ddane, new[] { "SW", "EE", "TP", "TT_WNT", "TT_D", "MR_T", "MR_UZ", "I_42", "I_63", "B_SPV", "B_SPV_DOSTAWA", "B_MPV_PROWIZJA" } },
+            { JpkKodRodzaj.O4, new[] { "RO", "WEW", "FP" } }
+        };
+
+        /// <summary>
         /// The signed-in company database of the automation server; null before login.
         /// </summary>
         public GtBaza Baza { get; private set; }
+
+        /// <summary>
+        /// The names as a list whose values are their positions; a null name is left out.
+        /// </summary>
+        private static List<DaneClass> Dane(params string[] nazwy)
+        {
+            return nazwy.Select((n, i) => new DaneClass(n, i)).Where(d => d.Nazwa != null).ToList();
+        }
+
+        /// <summary>
+        /// The JPK codes of the group, for entries of the register kind typ (the groups are kept
+        /// per kind already).
+        /// </summary>
+        public List<KodJPKVatItem> GetKodyJpkByType(JpkKodRodzaj rodzaj, TypRejestru typ)
+        {
+            return KodyJpk[rodzaj].Select((k, i) => new KodJPKVatItem { Id = (int)rodzaj * 100 + i, Kod = k }).ToList();
+        }
+
+        /// <summary>
+        /// The purchase entry defaults of the contractor of the id.
+        /// </summary>
+        public KontrahentDaneInsert GetKontrahentDane(long id)
+        {
+            var k = Baza.Kontrahenci.First(a => a.Id == id);
+            return new KontrahentDaneInsert { Odliczenie = k.Odliczenie, PrzypadekSzczegVAT = k.PrzypadekSzczegVAT, Rodzaj = k.Rodzaj };
+        }
 
         protected override List<string> GetFirmyAll()
         {

@@ -21,6 +21,8 @@ namespace InsertGT
         public List<GtDeklaracja> Deklaracje { get; } = new List<GtDeklaracja>();
         /// <summary>The VAT register entries (table vat__EwidVAT).</summary>
         public List<vat__EwidVAT> EwidVAT { get; } = new List<vat__EwidVAT>();
+        /// <summary>Links between register entries: (entry id, linked entry id).</summary>
+        public List<Tuple<int, int>> Powiazania { get; } = new List<Tuple<int, int>>();
 
         /// <summary>Stores a new contractor under the next id; a symbol already used is refused.</summary>
         public GtKontrahent Zapisz(GtKontrahent k)

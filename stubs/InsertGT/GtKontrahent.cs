@@ -11,5 +11,9 @@ namespace InsertGT
         public string Ulica { get; set; } = string.Empty;
         public string KodPocztowy { get; set; } = string.Empty;
         public string Miejscowosc { get; set; } = string.Empty;
+        /// <summary>Defaults of the contractor's purchase entries: deduction method, special VAT case, purchase kind.</summary>
+        public int? Odliczenie { get; set; }
+        public int? PrzypadekSzczegVAT { get; set; }
+        public int? Rodzaj { get; set; }
     }
 }

@@ -17,5 +17,12 @@ namespace Fk.Insert.DB.V180
         public decimal ev_Brutto { get; set; }
         public string ev_FormaPlatnosci { get; set; }
         public DateTime? ev_Termin { get; set; }
+        public int? ev_RodzajZakupu { get; set; }
+        public int? ev_SposobOdliczania { get; set; }
+        public int ev_MalyPojazd { get; set; }
+        public DateTime? ev_DataOtrzymania { get; set; }
+        public DateTime? ev_DataZakDostawy { get; set; }
+        public int ev_RokVAT { get; set; }
+        public int ev_MiesiacVAT { get; set; }
     }
 }

@@ -24,6 +24,10 @@ namespace MeltalixOCR.DaneFaktury
         public bool IsKorekta { get; set; }
         /// <summary>The invoice is under reverse charge: its lines are not taxed by the seller.</summary>
         public bool IsInverted { get; set; }
+        /// <summary>The purchase kind, deduction method (index) and special VAT case chosen for the invoice, when chosen.</summary>
+        public int? RodzajId { get; set; }
+        public int? Odliczenia { get; set; }
+        public int? PrzypadekSzczegolny { get; set; }
         public string KorektaNumer { get; set; } = string.Empty;
         public string Rejestr { get; set; } = string.Empty;
         public string Platnik { get; set; } = string.Empty;

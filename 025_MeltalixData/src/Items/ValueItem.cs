@@ -8,6 +8,16 @@ namespace Meltalix.Data.Items
         public object Id { get; set; }
         public string Value { get; set; } = string.Empty;
 
+        public ValueItem()
+        {
+        }
+
+        public ValueItem(object id, string value)
+        {
+            Id = id;
+            Value = value;
+        }
+
         public override string ToString()
         {
             return Value;

@@ -7,6 +7,10 @@ namespace Fk.Insert.Classes
     {
         public int ID { get; set; }
         public string Nazwa { get; set; } = string.Empty;
+        /// <summary>
+        /// The kind of VAT transaction the register's entries take.
+        /// </summary>
+        public int TransakcjaVat { get; set; }
 
         public override string ToString()
         {

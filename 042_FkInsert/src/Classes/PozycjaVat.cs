@@ -12,5 +12,10 @@ namespace Fk.Insert.Classes
         public PozycjaVat(List<StawkaVat> stawkiVat) : base(stawkiVat)
         {
         }
+
+        /// <summary>
+        /// The purchase or sales kind of the line (Wartosc of the program's kinds).
+        /// </summary>
+        public int RodzajID { get; set; }
     }
 }

@@ -36,11 +36,24 @@ namespace Fk.Insert.Creators
                     ev_Opis = obj.Opis,
                     ev_Netto = obj.RazemNetto,
                     ev_KwotaVAT = obj.RazemVat,
-                    ev_Brutto = obj.RazemBrutto
+                    ev_Brutto = obj.RazemBrutto,
+                    ev_Termin = obj.TerminCheck ? obj.Termin : (DateTime?)null,
+                    ev_RodzajZakupu = obj.Rodzaj?.Wartosc,
+                    ev_SposobOdliczania = zakup ? (int)obj.SposobOdliczenia : (int?)null,
+                    ev_MalyPojazd = (int)obj.PrzypadekSzczegolny,
+                    ev_DataOtrzymania = obj.DataOtrzymania,
+                    ev_DataZakDostawy = obj.DataZakDostawy,
+                    ev_RokVAT = obj.RokVat,
+                    ev_MiesiacVAT = obj.MiesiacVat
                 });
                 obj.ID = e.ev_Id;
                 IdFk = e.ev_Id.ToString();
                 ReturnObject = obj;
+                if (obj.DodajPowiazania)
+                {
+                    DodajPowiazania(IdFk, obj.PowiazaniaId);
+                    DodajPowiazania(obj.PowiazaniaId, IdFk);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -48,6 +61,15 @@ namespace Fk.Insert.Creators
                 Error = ex.Message;
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Links the entry id with the entry idPowiazany (one way).
+        /// </summary>
+        public void DodajPowiazania(string id, string idPowiazany)
+        {
+            lock (ProgramFK.Baza.Powiazania)
+                ProgramFK.Baza.Powiazania.Add(Tuple.Create(Convert.ToInt32(id), Convert.ToInt32(idPowiazany)));
         }
     }
 }

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Common.Scan.View.Classes;
-using Common.Scan.View.Classes.Extension;
 using Common.UI;
-using Common.UI.View.Forms;
-using Common.UI.View.Forms.PanelControl;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -19,8 +15,6 @@ using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
 using SpyService.Wrapper;
-using Meltalix.Data.FkClasses;
-using Meltalix.FK.View.Classes.Extension;
 
 namespace Common.Scan.View.ViewControl.Insert
 {
@@ -59,7 +53,7 @@ namespace Common.Scan.View.ViewControl.Insert
          var rvInsert = new RejestrVatInsertItem()
          {
             EwidencjaID = ewidencja.ID,
-            TypRejestru = Common.Enums.TypRejestru.ZAKUPY,
+            TypRejestru = Common.Enums.TypRejestru.Zakupu,
             NumerDokumentu = fvatNrEdit.Text,
             Opis = opisEdit.Text,
             Uwagi = uwagiEdit.Text,
@@ -118,7 +112,7 @@ namespace Common.Scan.View.ViewControl.Insert
                           ?? throw new Exception(MainLang.error_no_get_sales_retrieve);
                rvInsert2.EwidencjaID = ew.ID;
                rvInsert2.TransakcjaVat = ew.TransakcjaVat;
-               rvInsert2.TypRejestru = Common.Enums.TypRejestru.SPRZEDAZ;
+               rvInsert2.TypRejestru = Common.Enums.TypRejestru.Sprzedaz;
                rvInsert2.DataZaplaty = null;
                rvInsert2.Rodzaj = null;
                // Sales items carry no purchase type, so every item's type ID is reset to 0.
@@ -209,17 +203,17 @@ namespace Common.Scan.View.ViewControl.Insert
          // taken for the purchase register type.
          var kodyJpk = Insert.GetKodyJpkByType(
             Common.Enums.JpkKodRodzaj.Sprzedaz_WNT_Import,
-            Common.Enums.TypRejestru.ZAKUPY);
+            Common.Enums.TypRejestru.Zakupu);
          kodyJpk.AddRange(
             Insert.GetKodyJpkByType(
                Common.Enums.JpkKodRodzaj.Zakup_WNT_Import,
-               Common.Enums.TypRejestru.ZAKUPY));
+               Common.Enums.TypRejestru.Zakupu));
          kodyJpkInput.SetKodyJpkSource(kodyJpk);
 
          oznaczenieLookUpEdit.Properties.DataSource = 
             Insert.GetKodyJpkByType(
                Common.Enums.JpkKodRodzaj.Oznaczenie,
-               Common.Enums.TypRejestru.ZAKUPY);
+               Common.Enums.TypRejestru.Zakupu);
       }
 
       protected override void OnGetDataFromFK(Fk.Insert.DB.V180.vat__EwidVAT rVat)
