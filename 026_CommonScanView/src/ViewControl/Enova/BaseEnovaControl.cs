@@ -459,9 +459,9 @@ namespace Common.Scan.View.ViewControl.Enova
             rejestrVat.DefinicjaDokumentu = definicjaEdit.GetSelectedDataRow() as  DaneIdKodClass;
             rejestrVat.DataWplywu = dataWplywuEdit.DateTime;
             rejestrVat.DataEwidencji = dataEwidencjiEdit.DateTime;
-            rejestrVat.NumerDokumentu = numerEdit.Text;
+            rejestrVat.NumerDokumentu = nrFvatEdit.Text;
             rejestrVat.NumerDodatkowy = numerDodatkowyEdit.Text;
-            rejestrVat.Dokument = nrFvatEdit.Text;
+            rejestrVat.Dokument = numerEdit.Text;
             rejestrVat.DataWystawienia = dataWystawieniaEdit.DateTime;
             rejestrVat.DataOperacji = dataOperacjiEdit.DateTime;
             rejestrVat.Podmiot = kontrahent;
