@@ -5,6 +5,8 @@ using Common.Scan.Classes;
 using Common.Scan.Helpers;
 using Common.Scan.Items;
 using Common.Scan.View.ViewControl;
+using Common.Scan.View.ViewControl.Enova;
+using Common.Scan.View.ViewControl.Insert;
 using Common.UI;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
@@ -153,7 +155,7 @@ namespace Common.Scan.View.Modules
         }
 
         /// <summary>
-        /// The posting control of the program type; the other programs' controls are not in the
+        /// The posting control of the program type; the nexo programs' controls are not in the
         /// program yet.
         /// </summary>
         private static Common.Scan.ViewControl.CoreView CreatePostingControl(FkViewParams p)
@@ -162,6 +164,10 @@ namespace Common.Scan.View.Modules
             {
                 case ProgramFKTyp.Optima:
                     return p.TypRejestru == TypRejestru.Sprzedaz ? new OptimaSprzedazControl(p) : (Common.Scan.ViewControl.CoreView)new OptimaZakupControl(p);
+                case ProgramFKTyp.Insert:
+                    return p.TypRejestru == TypRejestru.Sprzedaz ? new InsertSprzedazControl(p) : (Common.Scan.ViewControl.CoreView)new InsertZakupControl(p);
+                case ProgramFKTyp.Enova:
+                    return new BaseEnovaControl(p);
                 default:
                     throw new NotImplementedException($"Kontrolka księgowania programu {p.ProgramFk.TypProgramu} nie jest jeszcze w programie");
             }
