@@ -30,6 +30,7 @@ namespace Fk.Insert
         public List<StawkaVat> NazwyStawekVat { get; private set; } = new List<StawkaVat>();
         public List<EwidencjaItem> EwidencjeZakup { get; private set; } = new List<EwidencjaItem>();
         public List<EwidencjaItem> EwidencjeSprzedaz { get; private set; } = new List<EwidencjaItem>();
+        public List<TypDekretu> TypyDekretow { get; private set; } = new List<TypDekretu>();
         /// <summary>
         /// The purchase kind of an entry (0: each line keeps its own), of purchase lines and of
         /// sales lines; the special VAT and income-tax cases. Wartosc is the program's value.
@@ -131,8 +132,8 @@ namespace Fk.Insert
         }
 
         /// <summary>
-        /// Reloads contractors, VAT rates, registers (split by kind) and payment forms of the
-        /// signed-in company.
+        /// Reloads contractors, VAT rates, registers (split by kind), payment forms and decree types
+        /// of the signed-in company.
         /// </summary>
         public override void LoadParameters()
         {
@@ -145,6 +146,7 @@ namespace Fk.Insert
             EwidencjeZakup = Ewidencje(Baza, TypRejestru.Zakupu).Select(e => new EwidencjaItem { ID = e.Id, Nazwa = e.Nazwa }).ToList();
             EwidencjeSprzedaz = Ewidencje(Baza, TypRejestru.Sprzedaz).Select(e => new EwidencjaItem { ID = e.Id, Nazwa = e.Nazwa }).ToList();
             FormyPlatnosci = Baza.FormyPlatnosci.ToList();
+            TypyDekretow = Baza.TypyDekretow.Select(t => new TypDekretu { Symbol = t.Symbol, TypEwidencji = t.TypEwidencji }).ToList();
             ParamsLoaded = true;
         }
 

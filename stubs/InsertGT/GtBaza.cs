@@ -1,5 +1,5 @@
 // Stand-in for the InsERT GT program: one company database, with the lists the program keeps and
-// the contractors and VAT register entries posted to it.
+// the contractors, VAT register entries and their decrees posted to it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +23,9 @@ namespace InsertGT
         public List<vat__EwidVAT> EwidVAT { get; } = new List<vat__EwidVAT>();
         /// <summary>Links between register entries: (entry id, linked entry id).</summary>
         public List<Tuple<int, int>> Powiazania { get; } = new List<Tuple<int, int>>();
+        public List<GtTypDekretu> TypyDekretow { get; } = new List<GtTypDekretu>();
+        /// <summary>The decrees of register entries.</summary>
+        public List<GtDekret> Dekrety { get; } = new List<GtDekret>();
 
         /// <summary>Stores a new contractor under the next id; a symbol already used is refused.</summary>
         public GtKontrahent Zapisz(GtKontrahent k)
@@ -51,6 +54,21 @@ namespace InsertGT
                 e.ev_Id = EwidVAT.Count == 0 ? 1 : EwidVAT.Max(a => a.ev_Id) + 1;
                 EwidVAT.Add(e);
                 return e;
+            }
+        }
+
+        /// <summary>Stores a new decree of an existing register entry, of a known type, under the next id.</summary>
+        public GtDekret Zapisz(GtDekret d)
+        {
+            lock (Dekrety)
+            {
+                if (EwidVAT.All(a => a.ev_Id != d.EwidVatId))
+                    throw new Exception("Brak zapisu ewidencji " + d.EwidVatId);
+                if (TypyDekretow.All(t => t.Symbol != d.Typ))
+                    throw new Exception("Brak typu dekretu " + d.Typ);
+                d.Id = Dekrety.Count == 0 ? 1 : Dekrety.Max(a => a.Id) + 1;
+                Dekrety.Add(d);
+                return d;
             }
         }
     }

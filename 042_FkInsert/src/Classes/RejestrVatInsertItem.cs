@@ -3,6 +3,7 @@ using Meltalix.Data.Interfaces;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace Fk.Insert.Classes
@@ -52,6 +53,22 @@ namespace Fk.Insert.Classes
         /// </summary>
         public bool DodajPowiazania { get; set; }
         public string PowiazaniaId { get; set; }
+
+        /// <summary>
+        /// The exchange rate (0: none) and its date.
+        /// </summary>
+        public decimal KursWaluty { get; set; }
+        public DateTime DataKursu { get; set; }
+
+        /// <summary>
+        /// When set, the entry is posted with a decree of the type DekretTyp, dated DataDekretacji,
+        /// with the account lines PozycjeKontowe.
+        /// </summary>
+        public bool Dekretuj { get; set; }
+        public TypDekretu DekretTyp { get; set; }
+        public DateTime DataDekretacji { get; set; }
+        public List<KontoItem> PozycjeKontowe { get; set; }
+        public bool KontrolaBilansowania { get; set; }
 
         /// <summary>
         /// A copy with its own list of copied lines.

@@ -6,11 +6,13 @@ using Common.FK.Core;
 using Common.Scan;
 using Common.Scan.View.ViewControl.Enova;
 using Common.Scan.View.ViewControl.Insert;
+using Common.Scan.View.ViewControl.Insert.Dekret;
 using DevExpress.XtraEditors;
 using EnovaApi;
 using Fk.Enova;
 using Fk.Enova.Classes;
 using Fk.Insert;
+using Fk.Insert.Classes;
 using InsertGT;
 using Meltalix.Business;
 using MeltalixOCR.DaneFaktury;
@@ -51,6 +53,7 @@ namespace Program.Tests.Desktop
             baza.Ewidencje.Add(new GtEwidencja { Id = 13, Nazwa = "Import usług" });
             baza.Ewidencje.Add(new GtEwidencja { Id = 9, Nazwa = "Import usług (sprzedaż)", Sprzedaz = true });
             baza.Kontrahenci.Add(new GtKontrahent { Id = 1, Symbol = "DOSTAWCA", NIP = "1234563218", Rodzaj = 2 });
+            baza.TypyDekretow.Add(new GtTypDekretu { Symbol = "FZ", TypEwidencji = 2 });
             var gt = (InsertClass)FkInit.InitFk(ProgramFKTyp.Insert, context);
             Assert.True(gt.Zaloguj("", firma, "Szef", "tajne", false, null, out string err), err);
             return gt;
@@ -90,6 +93,26 @@ namespace Program.Tests.Desktop
             Assert.Equal(2, baza.EwidVAT.Single().ev_EwidencjaId);
             Assert.True(gt.RejestrExist(skan.NrFaktury.NrFaktury));
             Assert.False(gt.RejestrExist("FZ/inny"));
+        }
+
+        [Fact]
+        public void InsertGt_DecreeControl_PostsTheScanWithItsDecree()
+        {
+            var gt = LogInGt(out var baza);
+            var control = new InsertDekretZakupControl(new FkViewParams { ProgramFk = gt, TypRejestru = TypRejestru.Zakupu, OkresRoboczy = Dzien }) { Context = context };
+            control.LoadDataSources();
+            control.SetScanSource(Skan("1234563218"));
+            Edytor<CheckEdit>(control, "dekretCheckEdit").Checked = true;
+            Edytor<ComboBoxEdit>(control, "typDekretuComboBoxEdit1").SelectedIndex = 0;
+            Edytor<System.Windows.Forms.BindingSource>(control, "kontoItemBindingSource").Add(new KontoItem { Konto = "402", KwotaPln = 100 });
+            Edytor<System.Windows.Forms.BindingSource>(control, "kontoItemBindingSource").Add(new KontoItem { Konto = "221", KwotaPln = 23 });
+
+            Assert.True(control.CheckForm());
+            Assert.True(control.NewDocument());
+
+            var dekret = baza.Dekrety.Single();
+            Assert.Equal((baza.EwidVAT.Single().ev_Id, "FZ", Dzien), (dekret.EwidVatId, dekret.Typ, dekret.Data));
+            Assert.Equal(new[] { ("402", 100m), ("221", 23m) }, dekret.Pozycje.Select(p => (p.Konto, p.KwotaPln)));
         }
 
         [Fact]

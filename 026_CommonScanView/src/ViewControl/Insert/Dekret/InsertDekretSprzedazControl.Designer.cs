@@ -39,10 +39,10 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret {
             ewidencjaEdit.Properties.DataSource = Insert.EwidencjeSprzedaz;
             ewidencjaEdit.Properties.ForceInitialize();
             ewidencjaEdit.EditValue = 1;
-            var kodyJpk = Insert.GetKodyJpkByType(Common.Enums.JpkKodRodzaj.KodyNabycia, Common.Enums.TypRejestru.Zakupu);
-            kodyJpk.AddRange(Insert.GetKodyJpkByType(Common.Enums.JpkKodRodzaj.KodySWiadczenia, Common.Enums.TypRejestru.Zakupu));
+            var kodyJpk = Insert.GetKodyJpkByType(Common.Enums.JpkKodRodzaj.Zakup_WNT_Import, Common.Enums.TypRejestru.Zakupu);
+            kodyJpk.AddRange(Insert.GetKodyJpkByType(Common.Enums.JpkKodRodzaj.Sprzedaz_WNT_Import, Common.Enums.TypRejestru.Zakupu));
             kodyJpkInput.SetKodyJpkSource(kodyJpk);
-            oznaczenieLookUpEdit.Properties.DataSource = Insert.GetKodyJpkByType(Common.Enums.JpkKodRodzaj.InnaCechadok, Common.Enums.TypRejestru.Zakupu);
+            oznaczenieLookUpEdit.Properties.DataSource = Insert.GetKodyJpkByType(Common.Enums.JpkKodRodzaj.Oznaczenie, Common.Enums.TypRejestru.Zakupu);
             SetRodzajItemSource(Insert.RodzajPozycjeSprzedaz);
             SetRodzajColumnReadOnly(true);
         }
@@ -95,7 +95,7 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret {
                     Fk.Insert.Classes.EwidencjaItem ewidencja3 = ((Fk.Insert.InsertClass)program).EwidencjeSprzedaz.FirstOrDefault(q => q.ID == 13) ?? throw new Exception(Meltalix.Lang.MainLang.error_no_get_sales_retrieve);
                     doc3.EwidencjaID = ewidencja3.ID;
                     doc3.TransakcjaVat = ewidencja3.TransakcjaVat;
-                    doc3.TypRejestru = Common.Enums.TypRejestru.Sprzedazy;
+                    doc3.TypRejestru = Common.Enums.TypRejestru.Sprzedaz;
                     doc3.Dekretuj = false;
                     v.Create(doc3);
                     var inv_id = doc3.ID.ToString();

@@ -6,7 +6,6 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
   using System.Drawing;
   using System.Linq;
   using System.Windows.Forms;
-  using Common.Controls.BaseControls;
   using Common.Enums;
   using Common.FK.Items;
   using Common.Scaning;
@@ -222,7 +221,7 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
 
           newRegistry2.EwidencjaID = ew.ID;
           newRegistry2.TransakcjaVat = ew.TransakcjaVat;
-          newRegistry2.TypRejestru = TypRejestru.Sprzedazy;
+          newRegistry2.TypRejestru = TypRejestru.Sprzedaz;
           newRegistry2.DataZaplaty = null;
           // The mirrored sales entry is never posted, so the accounting entries are created only
           // once, with the purchase entry.
@@ -351,14 +350,14 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
       this.przypadekSzczPitEdit.Properties.ForceInitialize();
       this.przypadekSzczPitEdit.EditValue = 0;
 
-      var kodyJpk = this.Insert.GetKodyJpkByType(JpkKodRodzaj.Standard, TypRejestru.Zakupu);
+      var kodyJpk = this.Insert.GetKodyJpkByType(JpkKodRodzaj.Sprzedaz_WNT_Import, TypRejestru.Zakupu);
       // The JPK code picker offers standard and typical codes together. Additional codes go only
       // to the marking lookup.
-      kodyJpk.AddRange(this.Insert.GetKodyJpkByType(JpkKodRodzaj.Typowy, TypRejestru.Zakupu));
+      kodyJpk.AddRange(this.Insert.GetKodyJpkByType(JpkKodRodzaj.Zakup_WNT_Import, TypRejestru.Zakupu));
 
       this.kodyJpkInput.SetKodyJpkSource(kodyJpk);
 
-      this.oznaczenieLookUpEdit.Properties.DataSource = this.Insert.GetKodyJpkByType(JpkKodRodzaj.Dodatkowy, TypRejestru.Zakupu);
+      this.oznaczenieLookUpEdit.Properties.DataSource = this.Insert.GetKodyJpkByType(JpkKodRodzaj.Oznaczenie, TypRejestru.Zakupu);
     }
 
     /// <summary>
@@ -455,8 +454,8 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
       {
         // For mixed or proportional 8/23 cases, the first row with rate 8 and the first row with
         // rate 23 are each split. Rates that have no row are skipped.
-        case PrzypadekSzczegolny.MieszaneVat8Vat23:
-        case PrzypadekSzczegolny.ProporcjaVat8Vat23:
+        case PrzypadekSzczegolny.MaleTransportowe:
+        case PrzypadekSzczegolny.OsobowoJadalne:
         {
           var lista = new List<string> { "8", "23" };
 
@@ -473,7 +472,7 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
           break;
         }
 
-        case PrzypadekSzczegolny.NPO:
+        case PrzypadekSzczegolny.Wyposazone100_Z_OPodatkowanie:
         {
           // NPO adds at most one NPO row. If such a row already exists, deduction is left
           // unchanged.
@@ -499,7 +498,7 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
           break;
         }
 
-        case PrzypadekSzczegolny.Vat23PitTabela7:
+        case PrzypadekSzczegolny.Wyposazone60_Z_OPodatkowanie:
         {
           var rowNumber = this.GetRowFromDataSourceByStawka("23");
           if (rowNumber < 0)
@@ -554,9 +553,8 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
         item.RodzajId = rodzaj.Wartosc;
       }
 
-      // Deduction is stored as its display text. OnSetScanSource reads it back by text, so the two
-      // must match.
-      item.Odliczenia = this.odliczenieEdit.Text;
+      // Deduction is stored as its index in the combo.
+      item.Odliczenia = this.odliczenieEdit.SelectedIndex;
 
       var psz = this.przypadekSzczEdit.GetSelectedDataRow() as DaneClass;
       if (psz != null)
