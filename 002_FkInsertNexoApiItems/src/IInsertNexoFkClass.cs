@@ -27,6 +27,8 @@ namespace Fk.InsertNexo.ApiItems
 
         List<DaneIdKodClass> Opisy { get; }
 
+        List<ValueItem> Waluty { get; }
+
         List<DaneClass> RodzajeIdentyfikatorowPodatkowegoPodmiotu { get; set; }
 
         List<ValueItem> PodtypyRozrachunkow { get; }
@@ -75,5 +77,12 @@ namespace Fk.InsertNexo.ApiItems
         List<PreliminarzItem> GetRozrachunki(IKontrahentItem k);
 
         List<RozliczenieItem> GetRozliczeniaByRozrachunek(int idRozrachunek);
+
+        T GetKontrahentById<T>(object id) where T : class;
+
+        /// <summary>
+        /// Whether the program holds a document of this number from the contractor of this NIP.
+        /// </summary>
+        bool DocumentExist(string nrDok, object nipKnt);
     }
 }

@@ -20,7 +20,7 @@ namespace Common.Functions
         /// <summary>
         /// A date written as yyyy-MM-dd (or as the machine writes dates).
         /// </summary>
-        public static DateTime StringToDate(string text)
+        public static DateTime StringToDate(this string text)
         {
             return DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : DateTime.Parse(text);
         }
@@ -29,7 +29,7 @@ namespace Common.Functions
         /// A date read from text; text that is no date gives false and the first day of the current
         /// month.
         /// </summary>
-        public static bool ParseDateFirstMonthDay(string text, out DateTime date)
+        public static bool ParseDateFirstMonthDay(this string text, out DateTime date)
         {
             if (DateTime.TryParseExact(text, new[] { "yyyy-MM-dd", "dd-MM-yyyy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) || DateTime.TryParse(text, out date))
                 return true;
@@ -53,6 +53,22 @@ namespace Common.Functions
         public static bool DecimalTryParse(string text, out decimal value)
         {
             return decimal.TryParse((text ?? string.Empty).Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out value);
+        }
+
+        /// <summary>
+        /// An amount read as DecimalTryParse reads it; text that is no amount gives 0.
+        /// </summary>
+        public static decimal StringToDecimal(this string text)
+        {
+            return DecimalTryParse(text, out var value) ? value : 0;
+        }
+
+        /// <summary>
+        /// An amount in the given format, with a dot as the decimal mark, e.g. 4.3 in "n4" gives "4.3000".
+        /// </summary>
+        public static string DecimalToString(this decimal value, string format)
+        {
+            return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -36,6 +36,8 @@ namespace MeltalixOCR.DaneFaktury
         public object WaluteId { get; set; }
         public string DataKursu { get; set; } = string.Empty;
         public string DataZakupu { get; set; } = string.Empty;
+        public string DataOperacji { get; set; } = string.Empty;
+        public string Opis { get; set; } = string.Empty;
         public string DataWystawienia { get; set; } = string.Empty;
         public string ObowiazekPodatkowy { get; set; } = string.Empty;
         public string PrawoDoOdliczenia { get; set; } = string.Empty;

@@ -7,6 +7,7 @@ using Common.Scan.Items;
 using Common.Scan.View.ViewControl;
 using Common.Scan.View.ViewControl.Enova;
 using Common.Scan.View.ViewControl.Insert;
+using Common.Scan.View.ViewControl.InsertNexo;
 using Common.UI;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
@@ -155,8 +156,8 @@ namespace Common.Scan.View.Modules
         }
 
         /// <summary>
-        /// The posting control of the program type; the nexo programs' controls are not in the
-        /// program yet.
+        /// The posting control of the program type; both nexo connectors share one control, on its
+        /// simple entry.
         /// </summary>
         private static Common.Scan.ViewControl.CoreView CreatePostingControl(FkViewParams p)
         {
@@ -168,6 +169,9 @@ namespace Common.Scan.View.Modules
                     return p.TypRejestru == TypRejestru.Sprzedaz ? new InsertSprzedazControl(p) : (Common.Scan.ViewControl.CoreView)new InsertZakupControl(p);
                 case ProgramFKTyp.Enova:
                     return new BaseEnovaControl(p);
+                case ProgramFKTyp.InsertNexo:
+                case ProgramFKTyp.InsertNexo2:
+                    return new BaseInsertNexoControl(p, false);
                 default:
                     throw new NotImplementedException($"Kontrolka księgowania programu {p.ProgramFk.TypProgramu} nie jest jeszcze w programie");
             }

@@ -41,6 +41,7 @@ namespace Common.Scan.View.Modules
 
             var control = (ICoreControl)view;
             view.DaneFaktury = data.DaneFaktury;
+            view.InitView(new Common.Scan.Items.ScanViewParams { Context = panel.Context, DaneFaktury = data.DaneFaktury });
             view.Context = panel.Context;
             control.LoadDataSources();
             if (string.IsNullOrEmpty(data.DaneFaktury.IdDokProgramFK))

@@ -10,5 +10,10 @@ namespace Common.Scan.View.Properties
     {
         public static Bitmap pozycje_szczegółowe => new Bitmap(16, 16);
         public static Bitmap CRM_TeczkiKlientow_usuń_kontrahenta => new Bitmap(16, 16);
+        public static Bitmap podst_dane_faktury_1 => new Bitmap(16, 16);
+        public static Bitmap PLATFORMA_Synchronizuj_Listę_Klientów => new Bitmap(16, 16);
+        public static Bitmap dodaj_nową_pozycję_ => new Bitmap(16, 16);
+        public static Bitmap usuń_wybrane_pozycje_ => new Bitmap(16, 16);
+        public static Bitmap _16x16_pobieranie_wyciągów => new Bitmap(16, 16);
     }
 }

@@ -1,5 +1,6 @@
 using Common.Enums;
 using Common.Scan.Classes;
+using Common.Scan.Items;
 using Common.Scan.View.Inputs;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -26,6 +27,7 @@ namespace Common.Scan.ViewControl
         protected IProgramFKClass program;
         protected ContextApp context_app;
         protected TypRejestru typ_rejestru;
+        protected FkViewParams fkViewParams;
         protected DateTime okres_roboczy;
         protected Faktura faktura;
         protected string nr_faktury_old;
@@ -79,6 +81,7 @@ namespace Common.Scan.ViewControl
 
         public CoreView(FkViewParams p) : this()
         {
+            fkViewParams = p;
             program = p.ProgramFk;
             typ_rejestru = p.TypRejestru;
             okres_roboczy = p.OkresRoboczy;
@@ -141,6 +144,14 @@ namespace Common.Scan.ViewControl
         protected void LoadPozycjeView(GridControl grid)
         {
             PozycjeView = grid.MainView as GridView;
+        }
+
+        /// <summary>
+        /// Builds the parts of the control that depend on the document; the window calls it before
+        /// LoadDataSources.
+        /// </summary>
+        public virtual void InitView(ScanViewParams p)
+        {
         }
 
         public virtual void LoadDataSources()

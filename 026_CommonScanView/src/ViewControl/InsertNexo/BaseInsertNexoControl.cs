@@ -2,34 +2,17 @@ using Common.Core;
 using Common.FK.Core;
 using Common.Scan.Classes;
 using Common.Scan.Events;
-using Common.Scan.Interfaces;
 using Common.Scan.Items;
 using Common.Scan.View.Inputs;
-using Common.Scan.View.ViewData;
-using Common.Scan.Dialogs;
+using Common.Scan.View.Dialogs;
 using Common.Scan.View.ViewControl.InsertNexo.Controls;
-using Common.Scan.View.ViewControl.Magazyn;
-using Common.Settings;
 using Common.UI;
-using DevExpress.Utils;
-using DevExpress.XtraBars.Docking2010;
-using DevExpress.XtraEditors.ButtonsPanelControl;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.ButtonPanel;
-using DevExpress.XtraEditors.Mask;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
-using Fk.Core;
-using Fk.Core.Dialogs;
-using Fk.Core.Interfaces;
 using Fk.InsertNexo.ApiItems;
-using Fk.InsertNexo.UI.Dialogs;
-using Fk.InsertNexo.Dialogs;
 using Meltalix.Business;
 using Meltalix.Data.Interfaces;
-using Meltalix.DB.Model;
-using Fk.InsertNexo.ApiItems;
 using Meltalix.Lang;
 using MeltalixOCR.DaneFaktury;
 using System;
@@ -40,36 +23,15 @@ using System.Windows.Forms;
 using Common.Functions;
 using Common.UI.Dialogs;
 using Common.Enums;
-using Meltalix.Business;
 using Meltalix.Data.Items;
 using DevDataItem = Meltalix.DB.Model.DaneFaktury;
 using NewDataItem = MeltalixOCR.DaneFaktury.Faktura;
-using DocTypeView = Common.Enums.TypRejestruView;
-using
-DocumentItem = Meltalix.Data.ProgramFkItems.PreliminarzItem;
-using Common.Scan.View.ViewControl.InsertNexo.Rejestry;
-using Common.Scan.View.ViewControl.InsertNexo.Rejestry.Controls;
-using System.ComponentModel;
-using Fk.MojeBiuro.ApiItems;
-using Fk.InsertNexo;
-using Fk.Optima.ApiItems;
-using Meltalix.Data.Items;
-using Meltalix.Data.Interfaces;
-using MeltalixOCR.DaneFaktury;
-using Common.Scan.Items;
-using Meltalix.DB.Data.ScaningDocsData;
-using Fk.Optima.ApiItems;
-using Common.Core;
-using Common.Scaning.Controls;
-using Common.Scan.View.Controls;
-using Common.Scan.View.ViewControl.Scaning;
-using Common.Scaning.Controls.Zakup;
-using Common.Functions;
+using DocumentItem = Meltalix.Data.ProgramFkItems.PreliminarzItem;
 using DevExpress.XtraBars;
-using Meltalix.Lang;
-using Meltalix.App;
-using Common.UI.Dialogs;
-using Meltalix.SpyService.ApiItems;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.ButtonPanel;
+using DevExpress.XtraEditors.ButtonsPanelControl;
+using Common.Scan.ViewControl;
 
 namespace Common.Scan.View.ViewControl.InsertNexo
 {
@@ -175,7 +137,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo
         {
             this.widokZlozony = widokZlozony;
             InitializeComponent();
-            if (p.TypRejestru == Common.Enums.TypRejestru.RejestrSprzedaz)
+            if (p.TypRejestru == Common.Enums.TypRejestru.Sprzedaz)
             {
                 layoutControlItem6.Text = "Data dostawy";
                 layoutControlItem7.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
@@ -218,7 +180,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo
         {
             base.LoadDataSources();
             kontrahentInput.SetKontrahentSource(InsertNexo.KontrahenciList);
-            kontrahentInput.Init(program, gus);
+            kontrahentInput.Init(program);
             LoadOpisySource();
             stosujIdentEdit.Properties.DataSource = InsertNexo.RodzajeIdentyfikatorowPodatkowegoPodmiotu;
             stosujIdentEdit.Properties.ForceInitialize();
@@ -271,7 +233,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo
             // Identifier kind and settlement type are restored from the scan's named value items,
             // matched by the editor names. NewFaktura writes them back under the same names, so
             // renaming either editor breaks the round trip.
-            stosujIdentEdit.SetScanSource(faktura, stosujIdentEdit.Name, 0, null);
+            stosujIdentEdit.SetScanSource(faktura, stosujIdentEdit.Name, 0);
             rozrachunekEdit.SetScanSource(faktura, rozrachunekEdit.Name);
 
             szczegolyView.SetScanSource(faktura);
@@ -328,13 +290,13 @@ namespace Common.Scan.View.ViewControl.InsertNexo
         {
             base.InitView(p);
 
-            switch (p.DaneFaktury.TypeDoc)
+            switch (typ_rejestru)
             {
-                case DocTypeView.Zakup:
+                case TypRejestru.Zakupu:
                     szczegolyView = new Common.Scan.View.ViewControl.InsertNexo.Controls.ZakupProstyView(Context, fkViewParams, widokZlozony, this);
                     break;
 
-                case DocTypeView.Sprzedaz:
+                case TypRejestru.Sprzedaz:
                     szczegolyView = new Common.Scan.View.ViewControl.InsertNexo.Controls.SprzedazProstaView(Context, fkViewParams, widokZlozony, this);
                     break;
             }
@@ -347,9 +309,9 @@ namespace Common.Scan.View.ViewControl.InsertNexo
 
             // These editors are tied to recognised data kinds so the matching region can be marked
             // on the scan.
-            ControlWithMarkers.Add(AnalizeDataType.NrFaktury, nrDokumentuEdit);
+            ControlWithMarkers.Add(AnalizeDataType.FvatNr, nrDokumentuEdit);
             ControlWithMarkers.Add(AnalizeDataType.Kontrahent, kontrahentInput);
-            ControlWithMarkers.Add(AnalizeDataType.DataObecna, dataWystawieniaEdit);
+            ControlWithMarkers.Add(AnalizeDataType.FvatDate, dataWystawieniaEdit);
 
             Control[] control_leave = new Control[] { nrDokumentuEdit, kontrahentInput, dataWystawieniaEdit, opisEdit };
             AddEnterLeaveEvent(control_leave);
@@ -577,7 +539,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo
 
                     // The counterparty's default description depends on the register type. When
                     // present, it overwrites whatever description was entered.
-                    string param_name = this.fkViewParams.TypRejestru == Common.Enums.TypRejestru.RejestrZakup ? "OpisZakup" : "OpisSprzedaz";
+                    string param_name = this.fkViewParams.TypRejestru == Common.Enums.TypRejestru.Zakupu ? "OpisZakup" : "OpisSprzedaz";
                     if (kontrahent.Parametry.ContainsKey(param_name))
                         opisEdit.Text = kontrahent.Parametry[param_name].ToString();
 
@@ -640,7 +602,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo
             DaneIdKodClass newOp = null;
             switch (ContextApp.PROGRAM_TYP)
             {
-                case Common.Enums.ProgramFKTyp.Nexo:
+                case Common.Enums.ProgramFKTyp.InsertNexo:
                         var dialog1 = new Fk.InsertNexo.Dialogs.OpisKsiegowyCreateDialog(program)
                         {
                             Context = context_app
@@ -649,7 +611,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo
                         newOp = dialog1.Opis;
                     break;
 
-                case Common.Enums.ProgramFKTyp.NexoV2:
+                case Common.Enums.ProgramFKTyp.InsertNexo2:
                         var dialog2 = new Fk.InsertNexoV2.Dialogs.OpisKsiegowyCreateDialog(program)
                         {
                             Context = context_app
@@ -1235,7 +1197,6 @@ namespace Common.Scan.View.ViewControl.InsertNexo
             // kontrahentInput
             // 
             kontrahentInput.Context = null;
-            kontrahentInput.KontrahentKodNip = "";
             kontrahentInput.Location = new Point(78, 37);
             kontrahentInput.MinimumSize = new Size(0, 34);
             kontrahentInput.Name = "kontrahentInput";
