@@ -8,6 +8,7 @@ namespace Meltalix.App
         partial void AddModules(ContextApp context)
         {
             AddModule(new ScanPanelBase(), "Dokumenty skanowane", context);
+            AddModule(new Common.Konektor.View.Modules.FakturyOnlineModule(), "Faktury online", context);
         }
     }
 }

@@ -22,8 +22,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using Fk.Core.Items.Article;
-using Fk.Core.Items.Contractor;
 using Fk.InsertNexo.Dialogs;
 using Meltalix.Business.ExternalApi;
 using Meltalix.Data.Interfaces;
@@ -118,7 +116,7 @@ namespace Common.Konektor.View.Modules
             // The period defaults to the previous month.
             this.okresEdit.DateTime = DateTime.Today.AddMonths(-1);
 
-            if (ContextApp.PROGRAM_TYP == ProgramFKTyp.COMARCH)
+            if (ContextApp.PROGRAM_TYP == ProgramFKTyp.Optima)
             {
                 this.HelpUrl = "https://help.example/wiedza/pobieranie-faktur-klienta-z-panelu-online-do-comarch-erp-optima/";
             }
@@ -142,23 +140,22 @@ namespace Common.Konektor.View.Modules
 
             switch (ContextApp.PROGRAM_TYP)
             {
-                case ProgramFKTyp.BRAK:
-                case ProgramFKTyp.COMARCH_XL:
+                case ProgramFKTyp.MojeBiuro:
                 default:
                     break;
-                case ProgramFKTyp.COMARCH:
-                case ProgramFKTyp.SUBIEKT_GT:
+                case ProgramFKTyp.Optima:
+                case ProgramFKTyp.Enova:
                     c2 = Langs.Konektor.DodajDoFk;
                     idimg = 13;
                     b2.ItemClick += this.SaveToFk_ItemClick;
                     break;
-                case ProgramFKTyp.IMPORT_EMPEX:
+                case ProgramFKTyp.Insert:
                     c2 = Langs.Konektor.ZapiszDoInsert;
                     idimg = 13;
                     b2.ItemClick += this.SaveToInsert_ItemClick;
                     break;
-                case ProgramFKTyp.NEXO_PRO:
-                case ProgramFKTyp.SUBIEKT_NEXO:
+                case ProgramFKTyp.InsertNexo:
+                case ProgramFKTyp.InsertNexo2:
                     c2 = "Zapisz do Nexo";
                     idimg = 13;
                     b2.ItemClick += this.SaveToNexo_ItemClick;
@@ -846,13 +843,13 @@ namespace Common.Konektor.View.Modules
 
             // A line item with no loaded parent invoice is re-read from the session, so its
             // currency can be shown.
-            if (pv.FakturyOnline == null)
+            if (pv.FakturaOnline == null)
             {
                 this.Context.DbSession.Refresh(pv);
             }
 
             // The currency falls back to PLN when the parent invoice or its currency is missing.
-            var waluta = pv.FakturyOnline == null || string.IsNullOrEmpty(pv.FakturyOnline.Waluta) ? "PLN" : pv.FakturyOnline.Waluta;
+            var waluta = pv.FakturaOnline == null || string.IsNullOrEmpty(pv.FakturaOnline.Waluta) ? "PLN" : pv.FakturaOnline.Waluta;
 
             if (e.Column.Name == colStawkaVat.Name)
             {

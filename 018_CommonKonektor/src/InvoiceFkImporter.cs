@@ -5,7 +5,6 @@ using Common.FK.Items;
 using Common.Konektor.Langs;
 using Common.Konektor.ParamItems;
 using Fk.Core.Interfaces;
-using Fk.Insert.FKBase;
 using Meltalix.Business;
 using Meltalix.Business.ExternalApi;
 using Meltalix.Data;

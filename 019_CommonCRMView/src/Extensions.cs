@@ -1,6 +1,5 @@
 using Common.Enums;
 using Common.FK.Core;
-using Common.FunctionsCore;
 using Common.UI;
 using DevExpress.XtraEditors;
 using Meltalix.Business;
@@ -89,7 +88,7 @@ namespace Common.CRM.View
         {
             // Logs in without a fixed company, unlike LoginToFk; the accounting office's database
             // is selected next with ZmienFirme.
-            var fkProgram = LoginFkCore.Login(contextApp);
+            var fkProgram = LoginFkCore.Login(contextApp, false);
             if(fkProgram == null) { return string.Empty; }
             // If switching company fails, the error is shown and an empty code is returned, and
             // the session is not logged out.

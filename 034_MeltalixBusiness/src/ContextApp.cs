@@ -50,5 +50,32 @@ namespace Meltalix.Business
         {
             LogFile.AddLog(message);
         }
+
+        /// <summary>
+        /// The accounting office itself as a client of the program: its OptimaLogin names the
+        /// office's own company in the accounting program.
+        /// </summary>
+        public Kontrahenci BiuroRachunkowe { get; set; }
+
+        private System.Windows.Forms.Form waiter;
+
+        /// <summary>
+        /// Shows a small window telling the user to wait, until CloseWaiter.
+        /// </summary>
+        public void ShowWaiter(string caption, string description, System.Windows.Forms.Control owner)
+        {
+            CloseWaiter();
+            waiter = new System.Windows.Forms.Form { Text = caption, ControlBox = false, ShowInTaskbar = false, Size = new System.Drawing.Size(320, 90),
+                StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen, FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow };
+            waiter.Controls.Add(new System.Windows.Forms.Label { Text = description, Dock = System.Windows.Forms.DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter });
+            waiter.Show(owner?.FindForm());
+            waiter.Refresh();
+        }
+
+        public void CloseWaiter()
+        {
+            waiter?.Close();
+            waiter = null;
+        }
     }
 }

@@ -59,5 +59,35 @@ namespace Meltalix.Lang
         {
             get { return "Usunięto zaznaczone wiersze"; }
         }
+
+        public static string customer_name_no_database
+        {
+            get { return "Brak klienta {0} w bazie programu"; }
+        }
+
+        public static string customer_no_doc
+        {
+            get { return "Brak dokumentów klienta {0} w tym okresie"; }
+        }
+
+        public static string ZalogowanoDoKlienta
+        {
+            get { return "Zalogowano do klienta"; }
+        }
+
+        public static string ZalogujDoProgramuFk
+        {
+            get { return "[Zaloguj do firmy...]"; }
+        }
+
+        public static string doc_exist
+        {
+            get { return "Dokument {0} znajduje się już w bazie"; }
+        }
+
+        public static string error
+        {
+            get { return "Błąd"; }
+        }
     }
 }

@@ -279,5 +279,37 @@ namespace Fk.Insert
         {
             return new List<ValueItem>();
         }
+
+        /// <summary>
+        /// Posts a register entry with the lines' totals into the first register of its kind (typ
+        /// 2: sales, otherwise purchases); id_vat gets its id, err the reason when it fails.
+        /// </summary>
+        public bool AddRejestrVAT(int typ, KontrahentItem kontrahent, string numer, string opis, DateTime dataWystawienia, KategoriaKodOpisClass kategoria,
+            bool zaplacono, DateTime dataWplywu, DateTime? dataZaplaty, DateTime? terminPlatnosci, DateTime dataSprzedazy, DateTime dataObowiazkuVat,
+            DateTime dataOdliczenia, bool metodaKasowa, bool korekta, Common.FK.Items.DaneClass rodzaj, SposobOdliczenia sposobOdliczenia,
+            PrzypadekSzczegolny przypadek, List<PozycjaVat> pozycje, ref string err, ref int id_vat)
+        {
+            try
+            {
+                var e = Baza.Zapisz(new vat__EwidVAT
+                {
+                    ev_EwidencjaId = (typ == 2 ? EwidencjeSprzedaz : EwidencjeZakup).First().ID,
+                    ev_NrDokumentu = numer,
+                    ev_KontrahentId = kontrahent.ID,
+                    ev_DataWystawienia = dataWystawienia,
+                    ev_Opis = opis,
+                    ev_Netto = pozycje.Sum(a => a.Netto),
+                    ev_KwotaVAT = pozycje.Sum(a => a.VAT),
+                    ev_Brutto = pozycje.Sum(a => a.Brutto)
+                });
+                id_vat = e.ev_Id;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                err = ex.Message;
+                return false;
+            }
+        }
     }
 }

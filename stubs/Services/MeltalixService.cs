@@ -1,26 +1,50 @@
 // Stand-in for the program's SOAP invoice service: the calls the program makes, done on an
-// in-process store of invoices (PDF and status) per API key, shared like the server by every
-// client. Calls need a session key the service gave out.
+// in-process store of invoices (data, PDF and status) per service address and API key, shared
+// like the server by every client. A store new to this process is seeded from
+// MeltalixService.json beside the program when there is one. Calls need a session key the
+// service gave out.
 namespace Meltalix.Business.ExternalApi
 {
+    using Newtonsoft.Json;
     using System;
     using System.Collections.Concurrent;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
     using System.Threading.Tasks;
 
     public class MeltalixService
     {
-        class Invoice
+        class Seed
         {
-            public byte[] Pdf;
-            public string Status = "0";
+            public string apiKey { get; set; } = string.Empty;
+            public invoice invoice { get; set; }
         }
 
         static readonly ConcurrentDictionary<string, bool> sessions = new ConcurrentDictionary<string, bool>();
-        static readonly ConcurrentDictionary<string, Invoice> invoices = new ConcurrentDictionary<string, Invoice>();
+        static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, invoice>> stores =
+            new ConcurrentDictionary<string, ConcurrentDictionary<string, invoice>>();
+
+        readonly ConcurrentDictionary<string, invoice> invoices;
+
+        public MeltalixService(string url)
+        {
+            invoices = stores.GetOrAdd(url ?? string.Empty, u => Load());
+        }
+
+        static ConcurrentDictionary<string, invoice> Load()
+        {
+            var store = new ConcurrentDictionary<string, invoice>();
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MeltalixService.json");
+            if (File.Exists(file))
+                foreach (var s in JsonConvert.DeserializeObject<List<Seed>>(File.ReadAllText(file)))
+                    store[Key(s.apiKey, s.invoice.id)] = s.invoice;
+            return store;
+        }
 
         static string Key(string apiKey, string idMob)
         {
-            return apiKey + "\n" + idMob;
+            return (apiKey ?? string.Empty) + "\n" + idMob;
         }
 
         public string OpenSession()
@@ -31,12 +55,21 @@ namespace Meltalix.Business.ExternalApi
         }
 
         /// <summary>
-        /// Puts an invoice of the API key's account into the service, with status "0" (not
-        /// imported).
+        /// Puts an invoice into the API key's account, as its client sends it in.
         /// </summary>
-        public void AddInvoice(string apiKey, string idMob, byte[] pdf)
+        public void AddInvoice(string apiKey, invoice invoice)
         {
-            invoices[Key(apiKey, idMob)] = new Invoice { Pdf = pdf };
+            invoices[Key(apiKey, invoice.id)] = invoice;
+        }
+
+        /// <summary>
+        /// The client's invoices (or corrections) sold in the range, both ends included.
+        /// </summary>
+        public invoice[] getInvoices(string sessionKey, string apiKey, string nip, DateTime dateFrom, DateTime dateTo, bool corrections)
+        {
+            CheckSession(sessionKey);
+            return invoices.Where(i => i.Key.StartsWith(Key(apiKey, string.Empty)) && i.Value.sellerNip == nip && i.Value.isCorrection == corrections
+                && i.Value.saleDate.Date >= dateFrom.Date && i.Value.saleDate.Date <= dateTo.Date).Select(i => i.Value).OrderBy(i => i.saleDate).ToArray();
         }
 
         /// <summary>
@@ -46,8 +79,8 @@ namespace Meltalix.Business.ExternalApi
         {
             CheckSession(sessionKey);
             var invoice = Find(apiKey, idMob);
-            invoice.Status = status;
-            status = invoice.Status;
+            invoice.status = status;
+            status = invoice.status;
         }
 
         public Task setInvoiceStatusAsync(string sessionKey, string apiKey, string idMob, string status)
@@ -61,13 +94,13 @@ namespace Meltalix.Business.ExternalApi
         public string getInvoicePdfById(string sessionKey, string apiKey, string idMob, out string msg)
         {
             CheckSession(sessionKey);
-            if (!invoices.TryGetValue(Key(apiKey, idMob), out var invoice) || invoice.Pdf == null)
+            if (!invoices.TryGetValue(Key(apiKey, idMob), out var invoice) || invoice.pdf == null)
             {
                 msg = "Brak pliku faktury " + idMob;
                 return null;
             }
             msg = string.Empty;
-            return Convert.ToBase64String(invoice.Pdf);
+            return Convert.ToBase64String(invoice.pdf);
         }
 
         static void CheckSession(string sessionKey)
@@ -76,7 +109,7 @@ namespace Meltalix.Business.ExternalApi
                 throw new InvalidOperationException("Nieprawidłowy klucz sesji");
         }
 
-        static Invoice Find(string apiKey, string idMob)
+        invoice Find(string apiKey, string idMob)
         {
             if (!invoices.TryGetValue(Key(apiKey, idMob), out var invoice))
                 throw new InvalidOperationException("Brak faktury " + idMob);

@@ -15,5 +15,9 @@ namespace Meltalix.Data.Items
         /// Acronym given to buyers that are persons without an identifier.
         /// </summary>
         public string AkronimOsFizyczna { get; set; } = string.Empty;
+        /// <summary>
+        /// 0: every listed invoice, otherwise the selected ones.
+        /// </summary>
+        public int RodzajZanzacznia { get; set; }
     }
 }

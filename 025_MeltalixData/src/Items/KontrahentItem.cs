@@ -43,5 +43,45 @@ namespace Meltalix.Data.Items
         {
             return $"{Akronim} {Nazwa}";
         }
+
+        /// <summary>
+        /// The first 50 characters of the name, the part that stands for it where a short key is
+        /// needed.
+        /// </summary>
+        public string Nazwa1 { get; set; } = string.Empty;
+        /// <summary>
+        /// False for a foreign tax number.
+        /// </summary>
+        public bool NIP_PL { get; set; } = true;
+        /// <summary>
+        /// How an import checks that the contractor is already in the program before adding it.
+        /// </summary>
+        public AddByType AddByType { get; set; }
+        /// <summary>
+        /// Kind of transactions with the contractor (1 domestic, 3 within the EU).
+        /// </summary>
+        public Common.FK.Items.DaneClass Status { get; set; }
+
+        public void UstawNazwe(string nazwa)
+        {
+            Nazwa = nazwa ?? string.Empty;
+            Nazwa1 = Nazwa.Length > 50 ? Nazwa.Substring(0, 50) : Nazwa;
+        }
+
+        /// <summary>
+        /// The first word is the first name, the rest the surname.
+        /// </summary>
+        public void UstawImieNazwisko(string imieNazwisko)
+        {
+            var s = (imieNazwisko ?? string.Empty).Trim().Split(new[] { ' ' }, 2);
+            Imie = s[0];
+            Nazwisko = s.Length > 1 ? s[1] : string.Empty;
+        }
+
+        public void SetNIPZagraniczny(string nip)
+        {
+            NIP = nip;
+            NIP_PL = false;
+        }
     }
 }

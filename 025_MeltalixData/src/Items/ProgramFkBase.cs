@@ -35,6 +35,11 @@ namespace Meltalix.Data.Items
         }
 
         /// <summary>
+        /// The program's goods and services (its price list).
+        /// </summary>
+        public List<DaneIdKodClass> TowaryUslugi => GetTowaryUslugi();
+
+        /// <summary>
         /// Binds the connection to the running program, then runs AfterInit.
         /// </summary>
         public virtual void Init(IContextApp contextApp)

@@ -25,6 +25,14 @@ namespace Meltalix.DB.Mappings
             Property(x => x.ProceduryVat);
             Bag(x => x.PozycjeVatOnline, c => { c.Key(k => k.Column("FakturaOnlineID")); c.Inverse(true); c.Cascade(Cascade.All); }, r => r.OneToMany());
             ManyToOne(x => x.Kontrahenci, m => m.Column("KontrahentID"));
+            Property(x => x.UlicaKnt);
+            Property(x => x.NrDomuKnt);
+            Property(x => x.NrLokaluKnt);
+            Property(x => x.MiejscowoscKnt);
+            Property(x => x.KodPocztowyKnt);
+            Property(x => x.PocztaKnt);
+            Property(x => x.KntIso);
+            Property(x => x.IdFk);
         }
     }
 }

@@ -36,6 +36,7 @@ namespace Meltalix.DB.Mappings
             Property(x => x.ScanSale);
             Property(x => x.Zczytuje);
             Property(x => x.KsefToken);
+            Property(x => x.BazaBiuraID);
         }
     }
 }

@@ -34,5 +34,19 @@ namespace Meltalix.DB.Model
         /// The client the invoice was issued for.
         /// </summary>
         public virtual Kontrahenci Kontrahenci { get; set; }
+        public virtual string UlicaKnt { get; set; }
+        public virtual string NrDomuKnt { get; set; }
+        public virtual string NrLokaluKnt { get; set; }
+        public virtual string MiejscowoscKnt { get; set; }
+        public virtual string KodPocztowyKnt { get; set; }
+        public virtual string PocztaKnt { get; set; }
+        /// <summary>
+        /// ISO code of the buyer's country.
+        /// </summary>
+        public virtual string KntIso { get; set; }
+        /// <summary>
+        /// Id of the invoice's entry in the accounting program, once imported.
+        /// </summary>
+        public virtual string IdFk { get; set; }
     }
 }

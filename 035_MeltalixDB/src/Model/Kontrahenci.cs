@@ -44,5 +44,9 @@ namespace Meltalix.DB.Model
         /// The client's token for the e-invoice service (KSeF).
         /// </summary>
         public virtual string KsefToken { get; set; }
+        /// <summary>
+        /// Id of the client in the accounting office's own database, kept with BazaBiuraKod.
+        /// </summary>
+        public virtual string BazaBiuraID { get; set; }
     }
 }

@@ -52,6 +52,7 @@ namespace Common.Core.View.Views
             mainGrid = new GridControl { Dock = DockStyle.Fill, MainView = mainView };
             mainView.RowClick += (s, e) => RowClick();
             Controls.Add(mainGrid);
+            Controls.Add(groupControl1);
             Controls.Add(ribbonStatusBar);
             Controls.Add(ribbon);
         }
@@ -138,6 +139,35 @@ namespace Common.Core.View.Views
                 Invoke(action);
             else
                 action();
+        }
+
+        /// <summary>
+        /// The panel under the grid where a module puts its filters.
+        /// </summary>
+        protected GroupControl groupControl1 = new GroupControl { Dock = DockStyle.Bottom, Height = 110 };
+        protected BarManager ribbonBarManager = new BarManager(null);
+        /// <summary>
+        /// Version of the module's grid layout.
+        /// </summary>
+        protected int view_version;
+        public FormIconOptions IconOptions { get; } = new FormIconOptions();
+
+        /// <summary>
+        /// A button; a small one (large false) shows no large image.
+        /// </summary>
+        protected BarButtonItem CreateButtonItem(string caption, RibbonPageGroup group, int imageIndex, ItemClickEventHandler click, bool large)
+        {
+            var item = CreateButtonItem(caption, group, imageIndex, click);
+            if (!large) item.LargeImageIndex = -1;
+            return item;
+        }
+
+        /// <summary>
+        /// After a successful login: the module's controls switch to the logged-in state.
+        /// </summary>
+        protected void LoginFkSuccess()
+        {
+            EnableDisableControls(false);
         }
     }
 }
