@@ -1,0 +1,158 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Common.CRM.View;
+using Common.Enums;
+using Common.Konektor;
+using Common.Konektor.Creators;
+using Common.Konektor.ParamItems;
+using Common.UI.Dialogs;
+using Fk.InsertNexoV2;
+using Meltalix.Business;
+using Meltalix.Business.ExternalApi;
+using Meltalix.Data.Items;
+using Meltalix.DB;
+using Meltalix.DB.Model;
+using NHibernate.Linq;
+using Xunit;
+
+namespace Program.Tests.Desktop
+{
+    /// <summary>
+    /// Online invoices downloaded from the SOAP invoice service's stand-in and imported into nexo
+    /// (V2, the stand-in service of NexoV2Tests' fixture), and the CRM helpers on the same program.
+    /// </summary>
+    [Collection(LoginDialogs.Collection)]
+    public class OnlineInvoicesTests : IClassFixture<NexoV2Tests.Server>
+    {
+        readonly NexoV2Tests.Server server;
+        readonly InsertNexoV2Class nexo;
+        readonly SOAPMeltalix soap = new SOAPMeltalix();
+        readonly Kontrahenci klient;
+
+        public OnlineInvoicesTests(NexoV2Tests.Server server)
+        {
+            this.server = server;
+            nexo = server.Nexo;
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
+            server.Context.LoginUser = new Users { Name = "Anna" };
+            klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = Guid.NewGuid().ToString("N").Substring(0, 10) };
+            server.Context.DbSession.Save(klient);
+            server.Context.DbSession.Flush();
+        }
+
+        invoice Invoice(string id, int day, string buyerNip, string nipType, string isPerson, string name, string status = "0")
+        {
+            var i = new invoice
+            {
+                id = klient.NIP + id, sellerNip = klient.NIP, number = "FV/" + id, issueDate = new DateTime(2024, 3, day), saleDate = new DateTime(2024, 3, day),
+                buyerName = name, buyerNip = buyerNip, buyerNipType = nipType, buyerIsPerson = isPerson, status = status,
+                items = new[] { new invoiceItem { vatRate = "23", net = 100, vat = 23, gross = 123 } }
+            };
+            soap.Service.AddInvoice(ContextApp.API_KEY, i);
+            return i;
+        }
+
+        /// <summary>
+        /// The import's messages, in the order it reports them.
+        /// </summary>
+        class Log : IProgress<Common.Core.Items.ProgressItem>
+        {
+            public readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+            public void Report(Common.Core.Items.ProgressItem p) => Messages.Add(p.Message);
+        }
+
+        /// <summary>
+        /// Presses OK on the next dialog of type T; a message shown instead is closed, and a
+        /// dialog that stays open with it.
+        /// </summary>
+        static void OkOnNextDialog<T>() where T : BaseOkDialog
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                forms.Where(f => !(f is BaseOkDialog)).ToList().ForEach(f => f.Close());
+                var dlg = forms.OfType<T>().FirstOrDefault();
+                if (dlg == null)
+                    return;
+                timer.Dispose();
+                LoginDialogs.All<Button>(dlg).Single(b => b.Text == "OK").PerformClick();
+                if (dlg.DialogResult != DialogResult.OK)
+                    dlg.Close();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void MonthOfInvoices_IsDownloadedAndImportedIntoNexoWithTheStatusSentBack()
+        {
+            Invoice("1", 5, "113-285-38-69", "0", "0", "Dostawca sp. z o.o.");
+            var nowy = Invoice("2", 6, "7792433421", "0", "0", "Nowy Nabywca sp. z o.o.");
+            Invoice("3", 7, "1132853869", "0", "0", "Dostawca sp. z o.o.", "1");
+            soap.Service.AddInvoice(ContextApp.API_KEY, new invoice { id = klient.NIP + "4", sellerNip = klient.NIP, saleDate = new DateTime(2024, 4, 1) });
+
+            new FakturyOnlineCreator(klient, server.Context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
+            new FakturyKorektyOnlineCreator(klient, server.Context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
+            var rows = server.Context.DbSession.Query<FakturyOnline>().Where(f => f.Kontrahenci.ID == klient.ID).OrderBy(f => f.Numer).ToList();
+            Assert.Equal(new[] { FakturyOnlineFlag.NO_IMPORT, FakturyOnlineFlag.NO_IMPORT, FakturyOnlineFlag.ZAKSIEGOWANY }, rows.Select(f => f.FakturyOnlineFlag).ToArray());
+
+            var log = new Log();
+            new InvoiceFkImporter(server.Context, nexo, soap).ImportDocs(log, new ImportDocsParams { Items = rows, ImportParams = new ImportParams { RejestrId = 4 } });
+
+            rows.ForEach(f => server.Context.DbSession.Refresh(f));
+            Assert.True(rows.Take(2).All(f => f.FakturyOnlineFlag == FakturyOnlineFlag.IMPORTED), string.Join("\n", log.Messages));
+            Assert.Equal(new[] { "DOSTAWCA", "7792433421" }, rows.Take(2).Select(f => nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim).ToArray());
+            Assert.True(nexo.KontrahentExistByNip("7792433421").Exist);
+            for (int i = 0; i < 50 && nowy.status != "1"; i++) Thread.Sleep(100);
+            Assert.Equal("1", nowy.status);
+        }
+
+        [Theory]
+        [InlineData("1132853869", "0", "0", "Ktoś Inny", "DOSTAWCA")]
+        [InlineData("80010112345", "10", "0", "Jan Kowalski", "80010112345")]
+        [InlineData("", "0", "1", "Jan Kowalski", "OSOBA")]
+        [InlineData("", "20", "0", "Dostawca sp. z o.o.", "Dostawca sp. z o.o.")]
+        public void Buyer_IsFoundByNipPeselForeignIdOrAcronymOrCreated(string nip, string nipType, string isPerson, string name, string akronim)
+        {
+            var id = Guid.NewGuid().ToString("N").Substring(0, 6);
+            Invoice(id, 9, nip, nipType, isPerson, name);
+            var creator = new FakturyOnlineCreator(klient, server.Context, soap);
+            creator.DownloadInvoices(new DateTime(2024, 3, 1));
+            var f = creator.Faktury.Single(x => x.Id_mob == klient.NIP + id);
+
+            new InvoiceFkImporter(server.Context, nexo, soap).ImportDocs(null, new ImportDocsParams { Items = creator.Faktury, ImportParams = new ImportParams { RejestrId = 4, AkronimOsFizyczna = "OSOBA" } });
+
+            server.Context.DbSession.Refresh(f);
+            Assert.Equal(akronim, nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim);
+        }
+
+        [Fact]
+        public void CrmHelper_LinksTheClientToTheOfficeDatabaseAndReadsItsFaktobotParameters()
+        {
+            var context = server.Context;
+            context.BiuroRachunkowe = new Kontrahenci { OptimaLogin = "Firma1" };
+            var knt = new Kontrahenci { OptimaLogin = "Klient", NIP = "1132853869", DefDokumentuAutoFaktury = "FS", FormaPlatnosciAutoFaktury = "Przelew" };
+            context.DbSession.Save(knt);
+            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.FaktobotFkGlownaBaza, "Firma1", context.DbSession);
+            try
+            {
+                // The program signs in, then switches to the office's company through its dialog.
+                LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze", d => d.FormClosed += (s, e) => LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze"));
+                OkOnNextDialog<Common.CRM.View.Dialogs.ChooseOfficeClientDialog>();
+                Assert.Equal("DOSTAWCA", knt.PowiazKlientaBiura(context));
+                context.DbSession.Refresh(knt);
+                Assert.Equal(("DOSTAWCA", "1"), (knt.BazaBiuraKod, knt.BazaBiuraID));
+
+                LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze");
+                OkOnNextDialog<Common.CRM.View.Dialogs.FaktobotClientConfigDialog>();
+                Assert.Equal(("FS", "Przelew"), Common.CRM.View.Extensions.PobierzParamsFaktobot(knt, context));
+            }
+            finally
+            {
+                server.SignIn();
+            }
+        }
+    }
+}
