@@ -288,7 +288,7 @@ namespace Common.Konektor
                 if (exist.Exist)
                 {
                     // The existing buyer's id is reused and nothing new is created.
-                    knt.ID = (int)(object)exist.ItemId;
+                    knt.ID = Convert.ToInt32(exist.ItemId);
                     return knt;
                 }
             }

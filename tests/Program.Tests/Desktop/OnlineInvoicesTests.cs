@@ -30,16 +30,19 @@ namespace Program.Tests.Desktop
         readonly InsertNexoV2Class nexo;
         readonly SOAPMeltalix soap = new SOAPMeltalix();
         readonly Kontrahenci klient;
+        readonly ContextApp context = new ContextApp();
+        readonly string db = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "meltalix-test-" + Guid.NewGuid().ToString("N") + ".db");
 
         public OnlineInvoicesTests(NexoV2Tests.Server server)
         {
             this.server = server;
             nexo = server.Nexo;
             ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
-            server.Context.LoginUser = new Users { Name = "Anna" };
+            context.OpenDb(db);
+            context.LoginUser = new Users { Name = "Anna" };
             klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = Guid.NewGuid().ToString("N").Substring(0, 10) };
-            server.Context.DbSession.Save(klient);
-            server.Context.DbSession.Flush();
+            context.DbSession.Save(klient);
+            context.DbSession.Flush();
         }
 
         invoice Invoice(string id, int day, string buyerNip, string nipType, string isPerson, string name, string status = "0")
@@ -89,22 +92,22 @@ namespace Program.Tests.Desktop
         public void MonthOfInvoices_IsDownloadedAndImportedIntoNexoWithTheStatusSentBack()
         {
             Invoice("1", 5, "113-285-38-69", "0", "0", "Dostawca sp. z o.o.");
-            var nowy = Invoice("2", 6, "7792433421", "0", "0", "Nowy Nabywca sp. z o.o.");
+            var nowy = Invoice("2", 6, "5252248481", "0", "0", "Nowy Nabywca sp. z o.o.");
             Invoice("3", 7, "1132853869", "0", "0", "Dostawca sp. z o.o.", "1");
             soap.Service.AddInvoice(ContextApp.API_KEY, new invoice { id = klient.NIP + "4", sellerNip = klient.NIP, saleDate = new DateTime(2024, 4, 1) });
 
-            new FakturyOnlineCreator(klient, server.Context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
-            new FakturyKorektyOnlineCreator(klient, server.Context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
-            var rows = server.Context.DbSession.Query<FakturyOnline>().Where(f => f.Kontrahenci.ID == klient.ID).OrderBy(f => f.Numer).ToList();
+            new FakturyOnlineCreator(klient, context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
+            new FakturyKorektyOnlineCreator(klient, context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
+            var rows = context.DbSession.Query<FakturyOnline>().Where(f => f.Kontrahenci.ID == klient.ID).OrderBy(f => f.Numer).ToList();
             Assert.Equal(new[] { FakturyOnlineFlag.NO_IMPORT, FakturyOnlineFlag.NO_IMPORT, FakturyOnlineFlag.ZAKSIEGOWANY }, rows.Select(f => f.FakturyOnlineFlag).ToArray());
 
             var log = new Log();
-            new InvoiceFkImporter(server.Context, nexo, soap).ImportDocs(log, new ImportDocsParams { Items = rows, ImportParams = new ImportParams { RejestrId = 4 } });
+            Import(rows, new ImportParams { RejestrId = 4 }, log);
 
-            rows.ForEach(f => server.Context.DbSession.Refresh(f));
+            rows.ForEach(f => context.DbSession.Refresh(f));
             Assert.True(rows.Take(2).All(f => f.FakturyOnlineFlag == FakturyOnlineFlag.IMPORTED), string.Join("\n", log.Messages));
-            Assert.Equal(new[] { "DOSTAWCA", "7792433421" }, rows.Take(2).Select(f => nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim).ToArray());
-            Assert.True(nexo.KontrahentExistByNip("7792433421").Exist);
+            Assert.Equal(new[] { "DOSTAWCA", "5252248481" }, rows.Take(2).Select(f => nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim).ToArray());
+            Assert.True(nexo.KontrahentExistByNip("5252248481").Exist);
             for (int i = 0; i < 50 && nowy.status != "1"; i++) Thread.Sleep(100);
             Assert.Equal("1", nowy.status);
         }
@@ -118,14 +121,24 @@ namespace Program.Tests.Desktop
         {
             var id = Guid.NewGuid().ToString("N").Substring(0, 6);
             Invoice(id, 9, nip, nipType, isPerson, name);
-            var creator = new FakturyOnlineCreator(klient, server.Context, soap);
+            var creator = new FakturyOnlineCreator(klient, context, soap);
             creator.DownloadInvoices(new DateTime(2024, 3, 1));
             var f = creator.Faktury.Single(x => x.Id_mob == klient.NIP + id);
 
-            new InvoiceFkImporter(server.Context, nexo, soap).ImportDocs(null, new ImportDocsParams { Items = creator.Faktury, ImportParams = new ImportParams { RejestrId = 4, AkronimOsFizyczna = "OSOBA" } });
+            Import(creator.Faktury, new ImportParams { RejestrId = 4, AkronimOsFizyczna = "OSOBA" });
 
-            server.Context.DbSession.Refresh(f);
+            context.DbSession.Refresh(f);
             Assert.Equal(akronim, nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim);
+        }
+
+        /// <summary>
+        /// The import writes through the program's database (DbCore), which other tests' contexts
+        /// open too: it is pointed at this test's one first.
+        /// </summary>
+        void Import(System.Collections.Generic.List<FakturyOnline> items, ImportParams importParams, Log log = null)
+        {
+            DbCore.Init(db);
+            new InvoiceFkImporter(context, nexo, soap).ImportDocs(log, new ImportDocsParams { Items = items, ImportParams = importParams });
         }
 
         [Fact]
