@@ -53,6 +53,7 @@ namespace Common.Core.View.Views
             mainView.RowClick += (s, e) => RowClick();
             Controls.Add(mainGrid);
             Controls.Add(groupControl1);
+            groupControl1.ControlAdded += (s, e) => groupControl1.Visible = true;
             Controls.Add(ribbonStatusBar);
             Controls.Add(ribbon);
         }
@@ -142,9 +143,9 @@ namespace Common.Core.View.Views
         }
 
         /// <summary>
-        /// The panel under the grid where a module puts its filters.
+        /// The panel under the grid where a module puts its filters; shown once it holds one.
         /// </summary>
-        protected GroupControl groupControl1 = new GroupControl { Dock = DockStyle.Bottom, Height = 110 };
+        protected GroupControl groupControl1 = new GroupControl { Dock = DockStyle.Bottom, Height = 110, Visible = false };
         protected BarManager ribbonBarManager = new BarManager(null);
         /// <summary>
         /// Version of the module's grid layout.

@@ -27,7 +27,7 @@ namespace Program.Tests.Desktop
     /// nexo/NexoApi.exe and signed in to its company Firma1.
     /// </summary>
     [Collection(LoginDialogs.Collection)]
-    public class NexoV2Tests : IClassFixture<NexoV2Tests.Server>
+    public partial class NexoV2Tests : IClassFixture<NexoV2Tests.Server>
     {
         /// <summary>
         /// The program's context with its main window, the

@@ -33,10 +33,11 @@ namespace DevExpress.XtraBars.Ribbon
         {
             SuspendLayout();
             base.Items.Clear();
+            foreach (var group in Pages.SelectMany(p => p.Groups))
+                group.Owner = this;
             var groups = Pages.Where(p => p.Visible).SelectMany(p => p.Groups).Where(g => g.Visible).ToList();
             foreach (var group in groups)
             {
-                group.Owner = this;
                 if (base.Items.Count > 0) base.Items.Add(new ToolStripSeparator());
                 foreach (var item in group.ItemLinks) base.Items.Add(item.CreateToolStripItem(Images));
             }

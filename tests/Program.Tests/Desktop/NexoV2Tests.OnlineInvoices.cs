@@ -21,28 +21,26 @@ namespace Program.Tests.Desktop
 {
     /// <summary>
     /// Online invoices downloaded from the SOAP invoice service's stand-in and imported into nexo
-    /// (V2, the stand-in service of NexoV2Tests' fixture), and the CRM helpers on the same program.
+    /// (V2, this class's stand-in service), and the CRM helpers on the same program.
     /// </summary>
-    [Collection(LoginDialogs.Collection)]
-    public class OnlineInvoicesTests : IClassFixture<NexoV2Tests.Server>
+    public partial class NexoV2Tests
     {
-        readonly NexoV2Tests.Server server;
-        readonly InsertNexoV2Class nexo;
         readonly SOAPMeltalix soap = new SOAPMeltalix();
-        readonly Kontrahenci klient;
-        readonly ContextApp context = new ContextApp();
-        readonly string db = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "meltalix-test-" + Guid.NewGuid().ToString("N") + ".db");
+        readonly ContextApp online = new ContextApp();
+        readonly string onlineDb = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "meltalix-test-" + Guid.NewGuid().ToString("N") + ".db");
+        Kontrahenci klient;
 
-        public OnlineInvoicesTests(NexoV2Tests.Server server)
+        /// <summary>
+        /// The client of the online invoices, in the import's own program database.
+        /// </summary>
+        void OnlineClient()
         {
-            this.server = server;
-            nexo = server.Nexo;
             ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
-            context.OpenDb(db);
-            context.LoginUser = new Users { Name = "Anna" };
+            online.OpenDb(onlineDb);
+            online.LoginUser = new Users { Name = "Anna" };
             klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = Guid.NewGuid().ToString("N").Substring(0, 10) };
-            context.DbSession.Save(klient);
-            context.DbSession.Flush();
+            online.DbSession.Save(klient);
+            online.DbSession.Flush();
         }
 
         invoice Invoice(string id, int day, string buyerNip, string nipType, string isPerson, string name, string status = "0")
@@ -91,20 +89,21 @@ namespace Program.Tests.Desktop
         [Fact]
         public void MonthOfInvoices_IsDownloadedAndImportedIntoNexoWithTheStatusSentBack()
         {
+            OnlineClient();
             Invoice("1", 5, "113-285-38-69", "0", "0", "Dostawca sp. z o.o.");
             var nowy = Invoice("2", 6, "5252248481", "0", "0", "Nowy Nabywca sp. z o.o.");
             Invoice("3", 7, "1132853869", "0", "0", "Dostawca sp. z o.o.", "1");
             soap.Service.AddInvoice(ContextApp.API_KEY, new invoice { id = klient.NIP + "4", sellerNip = klient.NIP, saleDate = new DateTime(2024, 4, 1) });
 
-            new FakturyOnlineCreator(klient, context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
-            new FakturyKorektyOnlineCreator(klient, context, soap).DownloadInvoices(new DateTime(2024, 3, 20));
-            var rows = context.DbSession.Query<FakturyOnline>().Where(f => f.Kontrahenci.ID == klient.ID).OrderBy(f => f.Numer).ToList();
+            new FakturyOnlineCreator(klient, online, soap).DownloadInvoices(new DateTime(2024, 3, 20));
+            new FakturyKorektyOnlineCreator(klient, online, soap).DownloadInvoices(new DateTime(2024, 3, 20));
+            var rows = online.DbSession.Query<FakturyOnline>().Where(f => f.Kontrahenci.ID == klient.ID).OrderBy(f => f.Numer).ToList();
             Assert.Equal(new[] { FakturyOnlineFlag.NO_IMPORT, FakturyOnlineFlag.NO_IMPORT, FakturyOnlineFlag.ZAKSIEGOWANY }, rows.Select(f => f.FakturyOnlineFlag).ToArray());
 
             var log = new Log();
             Import(rows, new ImportParams { RejestrId = 4 }, log);
 
-            rows.ForEach(f => context.DbSession.Refresh(f));
+            rows.ForEach(f => online.DbSession.Refresh(f));
             Assert.True(rows.Take(2).All(f => f.FakturyOnlineFlag == FakturyOnlineFlag.IMPORTED), string.Join("\n", log.Messages));
             Assert.Equal(new[] { "DOSTAWCA", "5252248481" }, rows.Take(2).Select(f => nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim).ToArray());
             Assert.True(nexo.KontrahentExistByNip("5252248481").Exist);
@@ -119,15 +118,16 @@ namespace Program.Tests.Desktop
         [InlineData("", "20", "0", "Dostawca sp. z o.o.", "Dostawca sp. z o.o.")]
         public void Buyer_IsFoundByNipPeselForeignIdOrAcronymOrCreated(string nip, string nipType, string isPerson, string name, string akronim)
         {
+            OnlineClient();
             var id = Guid.NewGuid().ToString("N").Substring(0, 6);
             Invoice(id, 9, nip, nipType, isPerson, name);
-            var creator = new FakturyOnlineCreator(klient, context, soap);
+            var creator = new FakturyOnlineCreator(klient, online, soap);
             creator.DownloadInvoices(new DateTime(2024, 3, 1));
             var f = creator.Faktury.Single(x => x.Id_mob == klient.NIP + id);
 
             Import(creator.Faktury, new ImportParams { RejestrId = 4, AkronimOsFizyczna = "OSOBA" });
 
-            context.DbSession.Refresh(f);
+            online.DbSession.Refresh(f);
             Assert.Equal(akronim, nexo.GetRVatByID(f.IdFk).Kontrahent.Akronim);
         }
 
@@ -137,13 +137,14 @@ namespace Program.Tests.Desktop
         /// </summary>
         void Import(System.Collections.Generic.List<FakturyOnline> items, ImportParams importParams, Log log = null)
         {
-            DbCore.Init(db);
-            new InvoiceFkImporter(context, nexo, soap).ImportDocs(log, new ImportDocsParams { Items = items, ImportParams = importParams });
+            DbCore.Init(onlineDb);
+            new InvoiceFkImporter(online, nexo, soap).ImportDocs(log, new ImportDocsParams { Items = items, ImportParams = importParams });
         }
 
         [Fact]
         public void CrmHelper_LinksTheClientToTheOfficeDatabaseAndReadsItsFaktobotParameters()
         {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
             var context = server.Context;
             context.BiuroRachunkowe = new Kontrahenci { OptimaLogin = "Firma1" };
             var knt = new Kontrahenci { OptimaLogin = "Klient", NIP = "1132853869", DefDokumentuAutoFaktury = "FS", FormaPlatnosciAutoFaktury = "Przelew" };
