@@ -5,7 +5,6 @@ using Common.FK.Items;
 using Common.Konektor.Langs;
 using Common.Konektor.ParamItems;
 using Fk.Core.Interfaces;
-using Fk.Insert.FKBase;
 using Meltalix.Business;
 using Meltalix.Business.ExternalApi;
 using Meltalix.Data;
@@ -289,7 +288,7 @@ namespace Common.Konektor
                 if (exist.Exist)
                 {
                     // The existing buyer's id is reused and nothing new is created.
-                    knt.ID = (int)(object)exist.ItemId;
+                    knt.ID = Convert.ToInt32(exist.ItemId);
                     return knt;
                 }
             }
