@@ -168,5 +168,43 @@ namespace Program.Tests.Desktop
                 server.SignIn();
             }
         }
+
+        /// <summary>
+        /// The module with its ribbon and grid open to the test.
+        /// </summary>
+        class OnlineModule : Common.Konektor.View.Modules.FakturyOnlineModule
+        {
+            public void Click(string caption) => ribbon.Items.OfType<DevExpress.XtraBars.BarButtonItem>().First(i => i.Caption == caption).PerformClick();
+            public DevExpress.XtraGrid.Views.Grid.GridView View => mainView;
+        }
+
+        [Fact]
+        public void BookedInvoice_IsUnlockedFromTheModule_InTheServiceToo()
+        {
+            OnlineClient();
+            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", online.DbSession);
+            online.MainAppForm = server.Context.MainAppForm;
+            var miesiac = DateTime.Today.AddMonths(-1);
+            var zaksiegowana = Invoice("9", 1, "1132853869", "0", "0", "Dostawca sp. z o.o.", "1");
+            zaksiegowana.issueDate = zaksiegowana.saleDate = new DateTime(miesiac.Year, miesiac.Month, 5);
+            var module = new OnlineModule { Context = online };
+            using (var host = new Form())
+            {
+                host.Controls.Add(module);
+                module.CreateMenu("Faktury online");
+                host.Show();
+                LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze");
+                module.Click("Zaloguj");
+                var row = (FakturyOnline)module.View.GetRow(0);
+                Assert.Equal(FakturyOnlineFlag.ZAKSIEGOWANY, row.FakturyOnlineFlag);
+
+                module.View.FocusedRowHandle = 0;
+                module.Click(Common.Konektor.Langs.Konektor.OdblokujFakture);
+
+                Assert.Equal(FakturyOnlineFlag.NOWY, row.FakturyOnlineFlag);
+                Assert.Equal("0", zaksiegowana.status);
+                server.SignIn();
+            }
+        }
     }
 }
