@@ -1,5 +1,5 @@
 // Stand-in for the accounting host's SQL Server databases: a command on the stand-in's SQLite file
-// that keeps the T-SQL as the code wrote it and runs it as HostDatabase.Adapt rewrites it.
+// that keeps the T-SQL as the code wrote it and runs it as its connection adapts it.
 using System.Data;
 using System.Data.Common;
 
@@ -21,7 +21,7 @@ public sealed class HostDbCommand : DbCommand
         set
         {
             text = value;
-            inner.CommandText = HostDatabase.Adapt(value);
+            inner.CommandText = connection.Adapt(value);
         }
     }
 

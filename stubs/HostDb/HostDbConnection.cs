@@ -1,16 +1,22 @@
 // Stand-in for the accounting host's SQL Server databases: a connection to the stand-in's SQLite
-// file whose commands adapt the T-SQL given them (HostDatabase.Adapt) before they run.
+// file whose commands adapt the T-SQL given them (HostDatabase.Adapt, or the adapter its maker
+// hands in) before they run.
+using System;
 using System.Data;
 using System.Data.Common;
 
 public sealed class HostDbConnection : DbConnection
 {
     private readonly DbConnection inner;
+    private readonly Func<string, string> adapt;
 
-    public HostDbConnection(DbConnection inner)
+    public HostDbConnection(DbConnection inner, Func<string, string> adapt = null)
     {
         this.inner = inner;
+        this.adapt = adapt ?? HostDatabase.Adapt;
     }
+
+    internal string Adapt(string sql) => sql == null ? null : adapt(sql);
 
     public override string ConnectionString { get => inner.ConnectionString; set => inner.ConnectionString = value; }
     public override string Database => inner.Database;

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using System.Text.RegularExpressions;
 using InsERT.Moria.API;
 using InsERT.Moria.BibliotekaZalacznikow;
 using InsERT.Moria.Dokumenty.Logistyka;
@@ -11,6 +12,7 @@ using InsERT.Moria.EwidencjaVAT;
 using InsERT.Moria.Klienci;
 using InsERT.Moria.Ksiegowosc;
 using InsERT.Moria.ModelDanych;
+using Mono.Data.Sqlite;
 
 namespace InsERT.Moria.Sfera
 {
@@ -70,8 +72,14 @@ namespace InsERT.Moria.Sfera
         /// <summary>The session's object of the given type (the currencies).</summary>
         public T PodajObiektTypu<T>() => new object[] { new Waluty.Waluty(baza) }.OfType<T>().First();
 
-        /// <summary>A new, closed connection to the company database's SQL.</summary>
-        public DbConnection PodajPolaczenie() => new SferaPolaczenie(baza.PlikSql);
+        /// <summary>
+        /// A new, closed connection to the company database's SQLite file: the caller's T-SQL stays
+        /// as written, its commands drop the "[database].[ModelDanychContainer]." prefix of the
+        /// table names, which SQLite cannot parse, before they run.
+        /// </summary>
+        public DbConnection PodajPolaczenie() => new HostDbConnection(new SqliteConnection("Data Source=" + baza.PlikSql + ";Version=3"), sql => Kontener.Replace(sql, ""));
+
+        private static readonly Regex Kontener = new Regex(@"\[(?:[^\]]|\]\])*\]\.\[ModelDanychContainer\]\.", RegexOptions.IgnoreCase);
 
         public void Dispose()
         {
