@@ -36,7 +36,18 @@ namespace Meltalix.App
             Shown += (s, e) =>
             {
                 watchdog.Start();
-                modules.ForEach(m => m.AfterLoad());
+                // Shown runs outside the message loop: a module's error goes to the program's handler here.
+                modules.ForEach(m =>
+                {
+                    try
+                    {
+                        m.AfterLoad();
+                    }
+                    catch (Exception ex)
+                    {
+                        Application.OnThreadException(ex);
+                    }
+                });
             };
             FormClosed += (s, e) => watchdog.Stop();
         }

@@ -6,8 +6,8 @@ namespace Meltalix.App
     /// <summary>
     /// Properties recompute their paths on every read, so the current user's folders and base
     /// directory are picked up at each access. The per-user folder lives under the roaming
-    /// application data folder, while grid layouts go under the data folder shared by all users of
-    /// the machine. Tool folders sit next to the executable.
+    /// application data folder, as do the program's data and grid layouts. Tool folders sit next to
+    /// the executable.
     /// </summary>
     public static class MobConstants
     {
@@ -27,9 +27,9 @@ namespace Meltalix.App
         public static String PROGRAM_DATA_USER_DIR => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), APPLICATION_NAME);
 
         /// <summary>
-        /// Common application data directory.
+        /// Program data directory, one the user can write.
         /// </summary>
-        public static String PROGRAM_DATA_DIR => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), APPLICATION_NAME);
+        public static String PROGRAM_DATA_DIR => PROGRAM_DATA_USER_DIR;
 
         /// <summary>
         /// Grid views directory.

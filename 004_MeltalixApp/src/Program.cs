@@ -21,6 +21,13 @@ namespace Meltalix.App
             Application.SetCompatibleTextRenderingDefault(false);
             LogFile.LOGS_DIR = Path.Combine(MobConstants.PROGRAM_DATA_USER_DIR, "Logs");
             Directory.CreateDirectory(LogFile.LOGS_DIR);
+            // An error in a window is logged and its message shown; the program goes on.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) =>
+            {
+                LogFile.AddLogEx(e.Exception, "Program");
+                MessageBox.Show(e.Exception.Message, MobConstants.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            };
             ContextApp.PROGRAM_TYP = (ProgramFKTyp)Enum.Parse(typeof(ProgramFKTyp), ConfigurationManager.AppSettings["ProgramFkTyp"]);
             var context = new ContextApp();
             context.OpenDb(DbCore.DefaultDbPath);

@@ -3,6 +3,7 @@ using Meltalix.DB.Model;
 using NHibernate;
 using NHibernate.Linq;
 using System;
+using System.Configuration;
 using System.Linq;
 
 namespace Meltalix.DB
@@ -13,17 +14,18 @@ namespace Meltalix.DB
     public static class ConfiguractionWrapper
     {
         /// <summary>
-        /// The field's value converted to T; default(T) when the field has never been set.
+        /// The field's value converted to T: the database's, else the appSettings entry of the
+        /// field's name that ships with the program; default(T) when neither holds one.
         /// </summary>
         public static T GetConfigValue<T>(KonfiguracjaField field, ISession session)
         {
             var pole = field.ToString();
-            var row = session.Query<Konfiguracja>().FirstOrDefault(k => k.Pole == pole);
-            if (row == null || row.Wartosc == null)
+            var wartosc = session.Query<Konfiguracja>().FirstOrDefault(k => k.Pole == pole)?.Wartosc ?? ConfigurationManager.AppSettings[pole];
+            if (wartosc == null)
             {
                 return default(T);
             }
-            return (T)Convert.ChangeType(row.Wartosc, typeof(T));
+            return (T)Convert.ChangeType(wartosc, typeof(T));
         }
 
         public static void SetConfigValue(KonfiguracjaField field, object value, ISession session)
