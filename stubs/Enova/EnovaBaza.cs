@@ -1,16 +1,19 @@
 // Stand-in for the enova program's business API as the connector uses it: its databases (one a
 // company) with their operators, contractors, VAT register documents, dictionaries and
 // declarations, kept in memory. Signing in to a database hands it out; what is added to it stays
-// there for later sign-ins.
+// there for later sign-ins. On first use the databases of Enova.json beside the program, when
+// there is one, are put in.
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace EnovaApi
 {
     public class EnovaBaza
     {
-        private static readonly List<EnovaBaza> bazy = new List<EnovaBaza>();
+        private static readonly List<EnovaBaza> bazy = Wczytaj();
 
         public string Nazwa { get; private set; }
         public string NazwaFirmy { get; set; } = string.Empty;
@@ -34,6 +37,25 @@ namespace EnovaApi
         public static List<string> Nazwy
         {
             get { lock (bazy) return bazy.Select(b => b.Nazwa).ToList(); }
+        }
+
+        /// <summary>
+        /// The databases of Enova.json beside the program, by name, or none without the file; a
+        /// payment method's evidence is given by its name there.
+        /// </summary>
+        private static List<EnovaBaza> Wczytaj()
+        {
+            var wczytane = new List<EnovaBaza>();
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Enova.json");
+            if (File.Exists(file))
+                foreach (var b in JsonConvert.DeserializeObject<Dictionary<string, EnovaBaza>>(File.ReadAllText(file)))
+                {
+                    b.Value.Nazwa = b.Key;
+                    foreach (var s in b.Value.SposobyZaplaty.Where(s => s.Ewidencja != null))
+                        s.Ewidencja = b.Value.EwidencjeSP.First(e => e.Nazwa == s.Ewidencja.Nazwa);
+                    wczytane.Add(b.Value);
+                }
+            return wczytane;
         }
 
         /// <summary>A new empty database of the given name.</summary>
