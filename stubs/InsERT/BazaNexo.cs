@@ -1,13 +1,16 @@
 // Stand-in for the SQL Server databases of InsERT nexo that the in-process SDK (stubs/InsERT) works
 // on: one company database each, in memory. It keeps the operators who may sign in, the company's
 // own data, the tables of saved objects (a save gives a new object its id) and a SQLite file
-// (Mono.Data.Sqlite) holding the payroll tables that the connector's own SQL reads.
+// (Mono.Data.Sqlite) holding the payroll tables that the connector's own SQL reads. On first use
+// the store is seeded with the databases InsERT.json beside the program describes, when there is one.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using InsERT.Moria.ModelDanych;
 using Mono.Data.Sqlite;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 public class BazaNexo
 {
@@ -49,6 +52,40 @@ public class BazaNexo
         Dodaj(new StatusDokumentu { Nazwa = StatusDokumentu.WydanoWykonano });
     }
 
+    /// <summary>
+    /// The databases of InsERT.json: each names its server and database, its operators, the
+    /// company's data and the rows of its tables under the names of their types; a register's
+    /// transaction is given by its symbol.
+    /// </summary>
+    static BazaNexo()
+    {
+        var plik = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InsERT.json");
+        if (!File.Exists(plik))
+        {
+            return;
+        }
+
+        foreach (var b in JArray.Parse(File.ReadAllText(plik)))
+        {
+            var baza = Utworz((string)b["Serwer"], (string)b["Nazwa"]);
+            JsonConvert.PopulateObject(b["Operatorzy"].ToString(), baza.Operatorzy);
+            JsonConvert.PopulateObject(b["DaneFirmy"].ToString(), baza.DaneFirmy);
+            foreach (JProperty tabela in b["Tabele"])
+            {
+                var typ = typeof(Podmiot).Assembly.GetType(typeof(Podmiot).Namespace + "." + tabela.Name, true);
+                foreach (var wiersz in tabela.Value)
+                {
+                    baza.Dodaj(wiersz.ToObject(typ));
+                }
+            }
+
+            foreach (var rejestr in baza.Tabela<RejestrVAT>())
+            {
+                rejestr.Transakcja = baza.Tabela<TransakcjaVAT>().FirstOrDefault(t => t.Symbol == rejestr.Transakcja?.Symbol);
+            }
+        }
+    }
+
     /// <summary>A new, empty company database on the server (one of the same name is replaced).</summary>
     public static BazaNexo Utworz(string serwer, string nazwa)
     {
@@ -83,7 +120,10 @@ public class BazaNexo
         }
     }
 
-    /// <summary>Stores the object; a new one gets the next id (a new Guid where ids are Guids).</summary>
+    /// <summary>
+    /// Stores the object; a new one gets the next id (a new Guid where ids are Guids). An entry of
+    /// a fixed dictionary keeps its id, the SDK's value of it, 0 among them.
+    /// </summary>
     public void Dodaj(object encja)
     {
         lock (tabele)
@@ -94,7 +134,7 @@ public class BazaNexo
             }
 
             var id = encja.GetType().GetProperty("Id");
-            if (id?.PropertyType == typeof(int) && (int)id.GetValue(encja) == 0)
+            if (id?.PropertyType == typeof(int) && (int)id.GetValue(encja) == 0 && !(encja is PozycjaSlownika))
             {
                 id.SetValue(encja, rows.Count == 0 ? 1 : rows.Max(r => (int)id.GetValue(r)) + 1);
             }
