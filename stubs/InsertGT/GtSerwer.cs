@@ -1,14 +1,28 @@
 // Stand-in for the InsERT GT program's automation server (its COM SDK): the company databases it
-// holds, in memory, and the sign-in of an operator to one of them.
+// holds, in memory, and the sign-in of an operator to one of them. On first use the server takes
+// the company databases of InsertGT.json beside the program, when there is one.
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace InsertGT
 {
     public static class GtSerwer
     {
-        private static readonly Dictionary<string, GtBaza> bazy = new Dictionary<string, GtBaza>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, GtBaza> bazy = Wczytaj();
+
+        /// <summary>The company databases of InsertGT.json beside the program; none without the file.</summary>
+        private static Dictionary<string, GtBaza> Wczytaj()
+        {
+            var wczytane = new Dictionary<string, GtBaza>(StringComparer.OrdinalIgnoreCase);
+            var plik = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InsertGT.json");
+            if (File.Exists(plik))
+                foreach (var baza in JsonConvert.DeserializeObject<List<GtBaza>>(File.ReadAllText(plik)))
+                    wczytane[baza.Nazwa] = baza;
+            return wczytane;
+        }
 
         /// <summary>Names of the company databases.</summary>
         public static List<string> Bazy
