@@ -1,6 +1,7 @@
 // Stand-in for the accounting host's COM automation API, library CDNBase: the application object,
 // its sign-in calls, the login and the session. No COM here: objects are plain classes, created by
-// their ProgId through HostRegistry, and a session's Save keeps its objects in HostStore.
+// their ProgId through HostRegistry, and a session's Save keeps its objects in HostStore. The first
+// application object seeds the store from HostCom.json (HostSeed).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,6 +33,11 @@ namespace CDNBase
     public class ApplicationClass : Application
     {
         private Login current;
+
+        public ApplicationClass()
+        {
+            HostSeed.Load();
+        }
 
         public string KonfigConnectStr { get; set; }
         public string UILanguage { get; set; }

@@ -1,6 +1,7 @@
 // Stand-in for the accounting host's COM automation API: the host's own store, in memory. It keeps
 // the companies and operators that signed in, the objects sessions saved (per company and ProgId,
-// found again by "KEY=id") and the configuration values.
+// found again by "KEY=id") and the configuration values. It starts with the data of HostCom.json
+// beside the program (HostSeed), read when the first application object is made.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
