@@ -154,7 +154,7 @@ namespace Fk.InsertNexo
                 Akronim = p.NazwaSkrocona ?? string.Empty,
                 Nazwa = p.Firma?.Nazwa ?? $"{p.Osoba?.Imie} {p.Osoba?.Nazwisko}"
             }).ToList();
-            NazwyStawekVat = Sfera.StawkiVat().Dane.Wszystkie().Select(s => new StawkaVat { ID = s.Id.GuidToInt(), Nazwa = s.Symbol, Wartosc = s.Wartosc }).ToList();
+            NazwyStawekVat = Sfera.StawkiVat().Dane.Wszystkie().Select(s => new StawkaVat { ID = s.Id, Nazwa = s.Symbol, Wartosc = s.Wartosc }).ToList();
             GetOpisy();
             var transakcje = Sfera.TransakcjeVAT().Dane.Wszystkie().OrderBy(t => t.Symbol).ToList();
             TransakcjeZakupu = transakcje.Where(t => !t.Sprzedaz).Select(t => new TransakcjaVatNexoItem(t.Id, t.Symbol, t.Nazwa, t.RodzajZakupu)).ToList();

@@ -1,6 +1,7 @@
 // Stands in for the OCR library's (MeltalixOCR) reader: gives the invoice model for a scanned
-// file. Its store maps a file's content to the invoice read from it (Learn); a file it does not
-// know gives an invoice with nothing recognised.
+// file. Its store maps a file's content to the invoice read from it (Learn); else it reads the
+// invoice from the XML file of the same name beside the scanned file (the Faktura XML the program
+// keeps); any other file gives an invoice with nothing recognised.
 namespace MeltalixOCR
 {
     using System;
@@ -25,7 +26,18 @@ namespace MeltalixOCR
 
         public static Faktura Read(string file)
         {
-            return read.TryGetValue(Key(File.ReadAllBytes(file)), out var xml) ? Faktura.DeserializeXml(xml) : new Faktura();
+            if (read.TryGetValue(Key(File.ReadAllBytes(file)), out var xml))
+                return Faktura.DeserializeXml(xml);
+            var plik = XmlOf(file);
+            return File.Exists(plik) ? Faktura.DeserializeXml(File.ReadAllText(plik)) : new Faktura();
+        }
+
+        /// <summary>
+        /// The XML file of the scanned file's name, beside it.
+        /// </summary>
+        public static string XmlOf(string file)
+        {
+            return Path.ChangeExtension(file, ".xml");
         }
     }
 }

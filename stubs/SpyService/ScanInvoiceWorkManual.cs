@@ -1,7 +1,8 @@
 // Stand-in for the OCR Windows service's client library (SpyService.Wrapper): an OCR run on demand
 // over a client's new scans. Each file waiting in the client's purchase (and, when it scans sales,
-// sale) folder is read by the OCR library, moved into the client's folder and becomes a document
-// of the client. Built into the program, as it takes the program's types.
+// sale) folder is read by the OCR library, moved into the client's folder (with the invoice XML
+// beside it, which the reader reads and which is no scan of its own) and becomes a document of the
+// client. Built into the program, as it takes the program's types.
 namespace SpyService.Wrapper
 {
     using System;
@@ -42,6 +43,7 @@ namespace SpyService.Wrapper
                     var faktura = OcrReader.Read(file);
                     var pdf = Path.Combine(klient.FolderPath, Path.GetFileName(file));
                     File.Move(file, pdf);
+                    if (File.Exists(OcrReader.XmlOf(file))) File.Move(OcrReader.XmlOf(file), OcrReader.XmlOf(pdf));
                     using (var transaction = session.BeginTransaction())
                     {
                         session.Save(new DaneFaktury
@@ -63,7 +65,7 @@ namespace SpyService.Wrapper
 
         private static string[] Files(string dir)
         {
-            return Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0];
+            return Directory.Exists(dir) ? Directory.GetFiles(dir).Where(f => !f.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)).ToArray() : new string[0];
         }
 
         private void SetZczytuje(Kontrahenci klient, bool value)

@@ -1,11 +1,12 @@
 namespace Meltalix.Data.Items
 {
     /// <summary>
-    /// A VAT rate of the accounting program: its id there, its name (23, NP, ZW, ...) and its percent value.
+    /// A VAT rate of the accounting program: its id there (of the program's own type: a number, or
+    /// a Guid in nexo's SDK), its name (23, NP, ZW, ...) and its percent value.
     /// </summary>
     public class StawkaVat
     {
-        public int ID { get; set; }
+        public object ID { get; set; }
         public string Nazwa { get; set; } = string.Empty;
         public decimal Wartosc { get; set; }
 

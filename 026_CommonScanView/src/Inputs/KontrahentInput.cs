@@ -55,7 +55,10 @@ namespace Common.Scan.View.Inputs
 
         public void SetSelectedKontahentByNip(string nip)
         {
-            Select(kontrahenci.FirstOrDefault(k => Nip(k.NIP) == Nip(nip)));
+            var knt = kontrahenci.FirstOrDefault(k => Nip(k.NIP) == Nip(nip));
+            // A NIP the program doesn't know stays typed, for creating its contractor.
+            if (knt == null) kntEdit.Text = nip;
+            Select(knt);
         }
 
         public void SetSelectedKontahentByKod(string kod)

@@ -48,7 +48,7 @@ namespace Fk.Enova.Classes
         /// <summary>
         /// Adds a line with the amounts as given, at the enova VAT rate of the id.
         /// </summary>
-        public void AddPozycja(EnovaClass enova, decimal netto, decimal vat, decimal brutto, int idStawkaVat)
+        public void AddPozycja(EnovaClass enova, decimal netto, decimal vat, decimal brutto, object idStawkaVat)
         {
             var pozycja = new PozycjaVatEnova(enova.NazwyStawekVat);
             pozycja.Init(netto, vat, brutto, idStawkaVat);

@@ -48,7 +48,7 @@ namespace Fk.Enova.Creators
                 };
                 dokument.Pozycje.AddRange(obj.Pozycje.Select(p => new EnovaPozycjaVat
                 {
-                    Stawka = baza.StawkiVat.FirstOrDefault(s => s.ID == p.StawkaVat?.ID),
+                    Stawka = baza.StawkiVat.FirstOrDefault(s => s.ID.Equals(p.StawkaVat?.ID)),
                     Netto = p.Netto,
                     VAT = p.VAT
                 }));

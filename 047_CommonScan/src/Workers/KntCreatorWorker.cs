@@ -20,7 +20,8 @@ namespace Common.Scan.Workers
             var creator = program.GetPodmiotCreator(context);
             if (!creator.Create(item))
                 throw new Exception(creator.Error);
-            Kontrahent = item;
+            // The program's own record of the new contractor, with its id there, where it gives one.
+            Kontrahent = creator.ReturnObject as IKontrahentItem ?? item;
         }
     }
 }

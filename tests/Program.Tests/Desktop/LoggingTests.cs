@@ -8,6 +8,11 @@ using Xunit;
 
 namespace Program.Tests.Desktop
 {
+    /// <summary>
+    /// Logging into LogFile.LOGS_DIR, which the test sets for the process: run beside no other
+    /// test of the program, which logs there too.
+    /// </summary>
+    [Collection(LoginDialogs.Collection)]
     public class LoggingTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "meltalix-log-" + Guid.NewGuid().ToString("N"));

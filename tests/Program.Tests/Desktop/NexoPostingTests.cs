@@ -1,21 +1,27 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Common.ApiServices;
 using Common.ApiServices.Results;
 using Common.Enums;
 using Common.Scan;
 using Common.Scan.Items;
 using Common.Scan.View.ViewControl.InsertNexo;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using Fk.InsertNexo.ApiItems;
 using Meltalix.Business;
+using Meltalix.DB.Model;
 using MeltalixOCR.DaneFaktury;
 using Xunit;
 
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// The nexo posting control as the document window drives it, on connector V2 and the nexo API
-    /// stand-in: the scanned invoice is shown, the form checked and the entry saved into nexo.
+    /// The nexo posting control in the document window of the scanned-documents module, on
+    /// connector V2 and the nexo API stand-in: the scanned invoice is shown, the form checked and
+    /// the entry saved into nexo.
     /// </summary>
     [Collection(LoginDialogs.Collection)]
     public class NexoPostingTests : IClassFixture<NexoV2Tests.Server>
@@ -47,8 +53,13 @@ namespace Program.Tests.Desktop
             return control;
         }
 
+        static IEnumerable<Control> Wszystkie(Control c) => c.Controls.Cast<Control>().SelectMany(d => new[] { d }.Concat(Wszystkie(d)));
+
+        static void Klik(Control c, string tekst) => Wszystkie(c).OfType<SimpleButton>().Single(b => b.Text == tekst).PerformClick();
+
         /// <summary>
-        /// A purchase in euro takes the rate last published on or before the day before its date.
+        /// A purchase in euro, posted from the document window, takes the rate last published on
+        /// or before the day before its date.
         /// </summary>
         [Fact]
         public void PurchaseScan_IsPostedInItsCurrency_AtTheRateOfTheDayBefore()
@@ -56,21 +67,48 @@ namespace Program.Tests.Desktop
             NBPRestApi.Tabele["http://localhost:5124"] = new[] { (2, 4.31m), (6, 4.40m) }
                 .Select(k => new KursWalutyResult { Waluta = "EUR", Data = new DateTime(2024, 5, k.Item1), Kurs = k.Item2 }).ToList();
             var skan = Skan("1132853869", 2);
-            var control = Pokaz(skan);
+            using (var window = new ScanWindow(server.Context, "Firma1", "5260250274"))
+            {
+                var df = window.Document(skan);
+                window.Login(server.Nexo);
 
-            Assert.True(control.CheckForm());
-            Assert.True(control.NewDocument());
+                window.Open(df);
 
-            var read = (RejestrVatInsertNexoItem)server.Nexo.GetRVatByID(control.id_wpis);
-            Assert.Equal((skan.NrFaktury.NrFaktury, "ZAK", "1132853869", 123m), (read.NumerDokumentu, read.Rejestr.Kod, read.Kontrahent.NIP, read.Pozycje.Single().Brutto));
-            Assert.Equal(4.31m, read.KursWaluty);
-            Assert.True(server.Nexo.DocumentExist(skan.NrFaktury.NrFaktury, "1132853869"));
+                Assert.Equal(DaneFakturyStatus.Zatwierdzono, df.Status);
+                var read = (RejestrVatInsertNexoItem)server.Nexo.GetRVatByID(df.IdDokProgramFK);
+                Assert.Equal((skan.NrFaktury.NrFaktury, "ZAK", "1132853869", 123m), (read.NumerDokumentu, read.Rejestr.Kod, read.Kontrahent.NIP, read.Pozycje.Single().Brutto));
+                Assert.Equal(4.31m, read.KursWaluty);
+                Assert.True(server.Nexo.DocumentExist(skan.NrFaktury.NrFaktury, "1132853869"));
+            }
         }
 
+        /// <summary>
+        /// A scan whose lines were not read, of a contractor nexo doesn't know, opens in the window,
+        /// where the user creates the contractor and adds a line before it is posted.
+        /// </summary>
         [Fact]
-        public void ScanOfAnUnknownContractor_FailsTheCheck()
+        public void ScanWithoutLinesOfAnUnknownContractor_GetsBothInTheWindow_AndIsPosted()
         {
-            Assert.False(Pokaz(Skan("0000000000")).CheckForm());
+            var skan = Skan("7010001454");
+            skan.PozycjeFvat.PozycjaNr = null;
+            Assert.False(Pokaz(skan).CheckForm());
+            using (var window = new ScanWindow(server.Context, "Firma1", "5260250274"))
+            {
+                var df = window.Document(skan);
+                window.Login(server.Nexo);
+                
+                window.BeforeSave = c =>
+                {
+                    Klik(c, "Dodaj kontrahenta");
+                    Klik(c, "Dodaj pozycję");
+                    ((IList<PozycjaVatInsertNexo>)Wszystkie(c).OfType<GridControl>().Single(g => g.DataSource is IList<PozycjaVatInsertNexo>).DataSource)[0].Netto = 100;
+                };
+
+                window.Open(df);
+
+                var read = (RejestrVatInsertNexoItem)server.Nexo.GetRVatByID(df.IdDokProgramFK);
+                Assert.Equal(("7010001454", 123m), (read.Kontrahent.NIP, read.Pozycje.Single().Brutto));
+            }
         }
     }
 }

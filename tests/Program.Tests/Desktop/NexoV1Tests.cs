@@ -10,6 +10,8 @@ using Meltalix.Business;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
 using Meltalix.DB;
+using Meltalix.DB.Model;
+using MeltalixOCR.DaneFaktury;
 using Common.FK.Core;
 using Xunit;
 
@@ -36,7 +38,7 @@ namespace Program.Tests.Desktop
             baza.Operatorzy["jan"] = "haslo";
             baza.DaneFirmy.NIP = "5260001246";
             foreach (var o in new object[] { staly, vat23, vat8, eur, new Waluta { Symbol = "PLN" }, new RejestrVAT { Symbol = "ZAK", Sprzedaz = false },
-                new PozycjaSlownika { Slownik = "ProceduryJpk", Id = 1, Kod = "MPP" }, new PozycjaSlownika { Slownik = "ProceduryJpk", Id = 4, Kod = "TP" },
+                new PozycjaSlownika { Slownik = "ProceduryJpk", Id = 1, Kod = "MPP" }, new PozycjaSlownika { Slownik = "ProceduryJpk", Id = 4, Kod = "TP" }, new PozycjaSlownika { Slownik = "EkspoatacjePojazdu", Id = 0, Nazwa = "Nie dotyczy" },
                 new Magazyn { Symbol = "MAG" }, new KonfiguracjaDokumentu { Symbol = "FS" }, new Asortyment { Symbol = "USL", StawkaVAT = vat23 } })
                 baza.Dodaj(o);
             ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"" + serwer + "\"}", context.DbSession);
@@ -116,6 +118,28 @@ namespace Program.Tests.Desktop
             Assert.Equal(new[] { 150M, 10M }, read.Pozycje.Select(p => p.Netto));
             Assert.Equal(new[] { 34.5M, 0.8M }, read.Pozycje.Select(p => p.VAT));
             Assert.True(nexo.DocumentExist("FZ/7/2024", "1234563218"));
+        }
+
+        [Fact]
+        public void PurchaseScan_IsPostedFromTheDocumentWindow()
+        {
+            ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo;
+            LogIn();
+            using (var window = new ScanWindow(context, "Biuro", "5260001246"))
+            {
+                var df = window.Document(new Faktura
+                {
+                    NrFaktury = { NrFaktury = "FZ/9/2024" }, Data = { Data = "05-03-2024" }, Kontrahent = { NIP = "7010001454" },
+                    PozycjeFvat = { PozycjaNr = new[] { new NrPozycjiClass { StawkaVat = "23", KwotaNetto = 100, KwotaVat = 23 }, new NrPozycjiClass { StawkaVat = "8", KwotaNetto = 10, KwotaVat = 0.8M } } }
+                });
+                window.Login(nexo);
+
+                window.Open(df);
+
+                var zapis = baza.Tabela<ZapisWEwidencjiVAT>().Single();
+                Assert.Equal((DaneFakturyStatus.Zatwierdzono, zapis.Id.ToString()), (df.Status, df.IdDokProgramFK));
+                Assert.Equal(new[] { (vat23, 100M, 23M), (vat8, 10M, 0.8M) }, zapis.Pozycje.Select(p => (p.Stawka, p.Netto, p.VAT)));
+            }
         }
 
         [Theory]

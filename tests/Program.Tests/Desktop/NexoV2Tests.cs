@@ -78,7 +78,7 @@ namespace Program.Tests.Desktop
             Assert.Equal(new[] { "Firma1", "Firma2" }, nexo.FirmyAll);
             Assert.True(nexo.ParamsLoaded);
             Assert.Equal("5260250274", nexo.Firma.NIP);
-            Assert.Equal(5, nexo.StawkaVatBySymbol(StawkaVatSymbol.ZW).ID);
+            Assert.Equal(5L, nexo.StawkaVatBySymbol(StawkaVatSymbol.ZW).ID);
             Assert.Equal("ZAK", nexo.RejestryVatZakupu.Single().Kod);
             Assert.Contains(nexo.KontrahenciList, k => k.Akronim == "DOSTAWCA");
             Assert.Equal(new[] { "Gotówka", "Przelew" }, nexo.FormyPlatnosci);

@@ -149,8 +149,8 @@ namespace Program.Tests.Desktop
                 DataWystawienia = new DateTime(2024, 3, 5), Kategoria = optima.KategorieListZakup[0], FormaPlatnosci = "przelew",
                 KodyJpkVat = { optima.GetKodJpkPanelOnline("MPP") }
             };
-            entry.AddPozycja(100, 23, 123, optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
-            entry.AddPozycja(50, 4, 54, optima.StawkaVatBySymbol(StawkaVatSymbol.p8).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            entry.AddPozycja(100, 23, 123, (int)optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            entry.AddPozycja(50, 4, 54, (int)optima.StawkaVatBySymbol(StawkaVatSymbol.p8).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
             entry.Pozycje[1].KategoriaKod = "paliwo";
             var creator = optima.GetRvatCreator(context);
             Assert.True(creator.Create(entry), creator.Error);
@@ -179,9 +179,9 @@ namespace Program.Tests.Desktop
         {
             var optima = Zaloguj();
             var entry = new RejestrVatItem { TypRejestru = TypRejestru.Zakupu, Kontrahent = optima.KontrahenciList[0], Kategoria = optima.KategorieListZakup[0] };
-            entry.AddPozycja(10, 2.3M, 12.3M, optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
-            entry.AddPozycja(10, 2.3M, 12.3M, optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
-            entry.AddPozycja(10, 2.3M, 12.3M, optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            entry.AddPozycja(10, 2.3M, 12.3M, (int)optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            entry.AddPozycja(10, 2.3M, 12.3M, (int)optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            entry.AddPozycja(10, 2.3M, 12.3M, (int)optima.StawkaVatBySymbol(StawkaVatSymbol.p23).ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
             entry.Pozycje[1].KategoriaKod = "PALIWO";
             entry.Pozycje[2].KategoriaKod = "PALIWO";
             entry.Pozycje[2].KolumnaKPiR = 12;
@@ -201,7 +201,7 @@ namespace Program.Tests.Desktop
         {
             var optima = Zaloguj();
             var entry = new RejestrVatItem { Kontrahent = optima.KontrahenciList[0] };
-            entry.AddPozycja(10, 0, 10, stawka ?? optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            entry.AddPozycja(10, 0, 10, stawka ?? (int)optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
             entry.Pozycje[0].KategoriaKod = kategoria ?? string.Empty;
             var creator = new RejestrVatCretor(optima, context);
 
@@ -312,7 +312,7 @@ namespace Program.Tests.Desktop
             foreach (var (nr, zaplacono) in new[] { ("FS 1", false), ("FS 2", true) })
             {
                 var entry = new RejestrVatItem { ID = 5, NumerDokumentu = nr, Kontrahent = knt, DataWystawienia = termin.AddDays(-14), Termin = termin, CzyZaplacono = zaplacono };
-                entry.AddPozycja(100, 23, 123, optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+                entry.AddPozycja(100, 23, 123, (int)optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
                 var creator = optima.GetZdarzeniaKBCreator(context);
                 Assert.True(creator.Create(entry), creator.Error);
             }
@@ -345,7 +345,7 @@ namespace Program.Tests.Desktop
             var optima = (OptimaClass)LoginFkCore.Login(ProgramFKTyp.Optima, db, op, "tajne", firma);
             var acme = optima.KontrahenciList[0];
             var naleznosc = new RejestrVatItem { NumerDokumentu = "FS 9", Kontrahent = acme, DataWystawienia = new DateTime(2024, 1, 10), Termin = new DateTime(2024, 1, 31) };
-            naleznosc.AddPozycja(1000, 230, 1230, optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
+            naleznosc.AddPozycja(1000, 230, 1230, (int)optima.NazwyStawekVat[0].ID, StawkiVAT.Vat_23, optima.NazwyStawekVat);
             Assert.True(optima.GetZdarzeniaKBCreator(db).Create(naleznosc));
             ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.FaktobotCennik, "{\"Podstawowa\":{\"Select\":true,\"KodTowarUsluga\":\"KSIEG\"},\"FakturyPonadLimit\":{\"KodTowarUsluga\":\"KSIEG\"},\"Odsetki\":{\"Select\":true,\"KodTowarUsluga\":\"KSIEG\",\"TypOdsetek\":0}}", db.DbSession);
             using (var tx = db.DbSession.BeginTransaction())

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using CDNBase;
 using CDNHeal;
 using CDNHeal2;
@@ -12,15 +9,11 @@ using CDNRVAT;
 using Common.Enums;
 using Common.FK.Core;
 using Common.Scan;
-using Common.Scan.Classes;
-using Common.Scan.View.Dialogs;
-using Common.Scan.View.Modules;
 using Common.Scan.View.ViewControl;
 using Fk.Optima;
 using Meltalix.Business;
 using Meltalix.Data.Items;
 using Meltalix.Data.ProgramFkItems;
-using Meltalix.DB;
 using Meltalix.DB.Model;
 using MeltalixOCR.DaneFaktury;
 using Xunit;
@@ -36,24 +29,10 @@ namespace Program.Tests.Desktop
     [Collection(LoginDialogs.Collection)]
     public class OptimaPostingTests : IDisposable
     {
-        class Panel : ScanPanelBase
-        {
-            public void Login(LoginFkDialogResult r) => InitLoginParameters(r);
-            public void Open(int row)
-            {
-                mainView.FocusedRowHandle = row;
-                typeof(ScanPanelBase).GetMethod("EditFaktura", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, new object[] { false });
-            }
-        }
-
         readonly string firma = "Firma " + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly string op = "OP" + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly ContextApp context = FakeProgramFk.NewContext();
-        readonly Form host = new Form();
-        readonly Panel panel = new Panel();
-        readonly Timer answer = new Timer { Interval = 50 };
-        readonly HashSet<Form> answered = new HashSet<Form>();
-        readonly Kontrahenci klient;
+        readonly ScanWindow window;
         readonly OptimaClass optima;
 
         public OptimaPostingTests()
@@ -80,32 +59,12 @@ namespace Program.Tests.Desktop
             s.Save();
             optima = (OptimaClass)LoginFkCore.Login(ProgramFKTyp.Optima, context, op, "tajne", firma);
 
-            context.LoginUser = DataLoaders.GetUser(context.DbSession, "jan");
-            klient = new Kontrahenci { OptimaLogin = firma, NIP = "5213609527", FolderPath = Path.Combine(Path.GetTempPath(), "meltalix-post-" + Guid.NewGuid().ToString("N")) };
-            context.DbSession.Save(klient);
-            panel.Context = context;
-            panel.CreateMenu("Dokumenty skanowane");
-            host.Controls.Add(panel);
-            host.Show();
-            answer.Tick += (o, e) =>
-            {
-                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                        f.DialogResult = f.AcceptButton != null && ((Button)f.AcceptButton).DialogResult == DialogResult.OK ? DialogResult.OK : DialogResult.Yes;
-                    else if (f is OOOptimaDialog d && d.Visible && answered.Add(d))
-                        d.BeginInvoke((Action)((Button)typeof(Common.UI.Dialogs.BaseOkDialog).GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d)).PerformClick);
-                    else if (f is ScanViewerForm w && w.Visible && answered.Add(w))
-                        w.BeginInvoke((Action)(() => w.Zapisz()));
-                }
-            };
-            answer.Start();
+            window = new ScanWindow(context, firma, "5213609527");
         }
 
         public void Dispose()
         {
-            answer.Dispose();
-            host.Dispose();
+            window.Dispose();
             optima.Wyloguj();
         }
 
@@ -114,24 +73,12 @@ namespace Program.Tests.Desktop
             ustaw((T)((IAdoCollection)s.CreateObject(progId, null)).AddNew(null));
         }
 
-        DaneFaktury Document(DaneFakturyType typ, string numer, string nip, params (decimal netto, decimal vat, StawkaVatMob stawka)[] pozycje)
+        DaneFaktury Document(DaneFakturyType typ, string numer, string nip, params (decimal netto, decimal vat, StawkaVatMob stawka)[] pozycje) => window.Document(new Faktura
         {
-            var faktura = new Faktura
-            {
-                NrFaktury = { NrFaktury = numer, FlagaNrFaktury = true }, Data = { Data = DateTime.Today.ToString("yyyy-MM-dd") },
-                Kontrahent = { NIP = nip, FlagaNip = true }, Platnosc = { Platnosc = "przelew", FlagaPlatnosc = true },
-                PozycjeFvat = { PozycjaNr = pozycje.Select(p => new NrPozycjiClass { KwotaNetto = p.netto, KwotaVat = p.vat, StawkaVatMob = p.stawka }).ToArray() }
-            };
-            var df = new DaneFaktury
-            {
-                Kontrahent = klient, DaneFakturyType = typ, Status = DaneFakturyStatus.OPEN, DataSkanowania = DateTime.Now,
-                PrzetworzonoPlik = false, Local = true, Xml = Faktura.SerializeObject(faktura)
-            };
-            context.DbSession.Save(df);
-            return df;
-        }
-
-        void Login() => panel.Login(new LoginFkDialogResult { ProgramFK = optima, DataOd = DateTime.Today.AddDays(-7), DataDo = DateTime.Today, OkresRoboczy = DateTime.Today, TypDokumentu = "Wszystkie" });
+            NrFaktury = { NrFaktury = numer, FlagaNrFaktury = true }, Data = { Data = DateTime.Today.ToString("yyyy-MM-dd") },
+            Kontrahent = { NIP = nip, FlagaNip = true }, Platnosc = { Platnosc = "przelew", FlagaPlatnosc = true },
+            PozycjeFvat = { PozycjaNr = pozycje.Select(p => new NrPozycjiClass { KwotaNetto = p.netto, KwotaVat = p.vat, StawkaVatMob = p.stawka }).ToArray() }
+        }, typ);
 
         List<VAT> Wpisy() => optima.Obiekty<VAT>("CDN.RejestryVat").ToList();
 
@@ -140,17 +87,16 @@ namespace Program.Tests.Desktop
         {
             var zakup = Document(DaneFakturyType.Zakupowa, "FZ/1/2026", "123-456-32-18", (100, 23, StawkaVatMob.vat23), (50, 4, StawkaVatMob.vat08));
             var sprzedaz = Document(DaneFakturyType.Sprzedazowa, "FS/1/2026", "1234563218", (200, 46, StawkaVatMob.vat23));
-            Login();
+            window.Login(optima);
 
-            panel.Open(0);
-            panel.Open(1);
+            window.Open(zakup);
+            window.Open(sprzedaz);
 
             var z = (VAT)optima.GetRejestrVatByID(zakup.IdDokProgramFK, optima.CreateAdoSession());
             Assert.Equal((1, "ZAKUP", "FZ/1/2026", "ACME"), (z.Typ, z.Rejestr, z.Dokument, ((IKontrahent)z.Podmiot).Akronim));
             Assert.Equal(new[] { (100M, 23M, "23%"), (50M, 4M, "8%") }, z.Elementy.Cast<VATElement>().Select(e => (e.Netto, e.VAT, e.StawkaObj.Nazwa)));
             var s = (VAT)optima.GetRejestrVatByID(sprzedaz.IdDokProgramFK, optima.CreateAdoSession());
             Assert.Equal((2, "SPRZEDAŻ", "FS/1/2026", 200M), (s.Typ, s.Rejestr, s.Dokument, s.Elementy.Cast<VATElement>().Single().Netto));
-            context.DbSession.Refresh(zakup);
             Assert.Equal(DaneFakturyStatus.Zatwierdzono, zakup.Status);
             Assert.Equal("FZ/1/2026", Faktura.DeserializeXml(zakup.Xml).NrFaktury.NrFaktury);
         }
@@ -159,9 +105,9 @@ namespace Program.Tests.Desktop
         public void P3_ReverseChargePurchaseMakesItsInternalSalesAndPurchaseDocuments()
         {
             var zakup = Document(DaneFakturyType.Zakupowa, "FZ/2/2026", "7010001454", (1000, 0, StawkaVatMob.NP));
-            Login();
+            window.Login(optima);
 
-            panel.Open(0);
+            window.Open(zakup);
 
             var wpisy = Wpisy();
             var z = wpisy.Single(v => v.ID.ToString() == zakup.IdDokProgramFK);

@@ -15,6 +15,7 @@ using Fk.Insert;
 using Fk.Insert.Classes;
 using InsertGT;
 using Meltalix.Business;
+using Meltalix.DB.Model;
 using MeltalixOCR.DaneFaktury;
 using Xunit;
 
@@ -27,7 +28,7 @@ namespace Program.Tests.Desktop
     [Collection(LoginDialogs.Collection)]
     public class PostingControlsTests
     {
-        readonly ContextApp context = new ContextApp();
+        readonly ContextApp context = FakeProgramFk.NewContext();
         static readonly DateTime Dzien = new DateTime(2026, 3, 2);
 
         static Faktura Skan(string nip) => new Faktura
@@ -60,23 +61,25 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void InsertGt_PurchaseControl_PostsTheScanAndItsLinkedSalesEntry()
+        public void InsertGt_PurchaseScan_IsPostedFromTheDocumentWindowWithItsLinkedSalesEntry()
         {
             var gt = LogInGt(out var baza);
-            var control = new InsertZakupControl(new FkViewParams { ProgramFk = gt, TypRejestru = TypRejestru.Zakupu, OkresRoboczy = Dzien }) { Context = context };
-            control.LoadDataSources();
-            var skan = Skan("1234563218");
-            control.SetScanSource(skan);
-            Edytor<LookUpEdit>(control, "ewidencjaEdit").EditValue = 13;
+            using (var window = new ScanWindow(context, baza.Nazwa, "5260250274"))
+            {
+                var skan = Skan("1234563218");
+                var df = window.Document(skan);
+                window.Login(gt);
+                window.BeforeSave = c => Edytor<LookUpEdit>(c, "ewidencjaEdit").EditValue = 13;
 
-            Assert.True(control.CheckForm());
-            Assert.True(control.NewDocument());
+                window.Open(df);
 
-            var zakup = baza.EwidVAT.Single(e => e.ev_Id.ToString() == control.id_wpis);
-            Assert.Equal((skan.NrFaktury.NrFaktury, 13, 123m, 2), (zakup.ev_NrDokumentu, zakup.ev_EwidencjaId, zakup.ev_Brutto, zakup.ev_RodzajZakupu.Value));
-            var sprzedaz = baza.EwidVAT.Single(e => e.ev_Id != zakup.ev_Id);
-            Assert.Equal((9, skan.NrFaktury.NrFaktury, (int?)null), (sprzedaz.ev_EwidencjaId, sprzedaz.ev_NrDokumentu, sprzedaz.ev_RodzajZakupu));
-            Assert.Equal(new[] { Tuple.Create(zakup.ev_Id, sprzedaz.ev_Id), Tuple.Create(sprzedaz.ev_Id, zakup.ev_Id) }, baza.Powiazania);
+                var zakup = baza.EwidVAT.Single(e => e.ev_Id.ToString() == df.IdDokProgramFK);
+                Assert.Equal(DaneFakturyStatus.Zatwierdzono, df.Status);
+                Assert.Equal((skan.NrFaktury.NrFaktury, 13, 123m, 2), (zakup.ev_NrDokumentu, zakup.ev_EwidencjaId, zakup.ev_Brutto, zakup.ev_RodzajZakupu.Value));
+                var sprzedaz = baza.EwidVAT.Single(e => e.ev_Id != zakup.ev_Id);
+                Assert.Equal((9, skan.NrFaktury.NrFaktury, (int?)null), (sprzedaz.ev_EwidencjaId, sprzedaz.ev_NrDokumentu, sprzedaz.ev_RodzajZakupu));
+                Assert.Equal(new[] { Tuple.Create(zakup.ev_Id, sprzedaz.ev_Id), Tuple.Create(sprzedaz.ev_Id, zakup.ev_Id) }, baza.Powiazania);
+            }
         }
 
         [Fact]
@@ -116,7 +119,7 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void Enova_Control_PostsTheScanWithItsPayment_AndReadsItBack()
+        public void Enova_Scan_IsPostedFromTheDocumentWindowWithItsPayment_AndTheRowKeepsItsEntry()
         {
             ContextApp.PROGRAM_TYP = ProgramFKTyp.Enova;
             var baza = EnovaBaza.Utworz("Enova_" + Guid.NewGuid().ToString("N"));
@@ -129,22 +132,22 @@ namespace Program.Tests.Desktop
             baza.Dodaj(new EnovaKontrahent { Kod = "DOSTAWCA", NIP = "1234563218", RodzajPodmiotuZakup = 1 });
             var enova = (EnovaClass)FkInit.InitFk(ProgramFKTyp.Enova, context);
             Assert.True(enova.Zaloguj("", baza.Nazwa, "Administrator", "tajne", false, null, out string err), err);
+            using (var window = new ScanWindow(context, enova.Firma.NazwaProgramFK, "5260250274"))
+            {
+                var skan = Skan("1234563218");
+                var df = window.Document(skan);
+                window.Login(enova);
+                window.BeforeSave = c => Edytor<LookUpEdit>(c, "definicjaEdit").EditValue = "ZAK";
 
-            var control = new BaseEnovaControl(new FkViewParams { ProgramFk = enova, TypRejestru = TypRejestru.Zakupu, OkresRoboczy = Dzien }) { Context = context };
-            control.LoadDataSources();
-            var skan = Skan("1234563218");
-            control.SetScanSource(skan);
-            Edytor<LookUpEdit>(control, "definicjaEdit").EditValue = "ZAK";
+                window.Open(df);
 
-            Assert.True(control.CheckForm());
-            Assert.False(enova.DocumentExist(skan.NrFaktury.NrFaktury, 1));
-            Assert.True(control.NewDocument());
-
-            var doc = baza.Dokumenty.Single();
-            Assert.Equal(("ZAK/1/2026", 1, 123m, "Bank"), (doc.Numer, doc.RodzajPodmiotu, doc.Platnosci.Single().Kwota, doc.Platnosci.Single().Ewidencja.Nazwa));
-            Assert.True(doc.Platnosci.Single().Zobowiazanie);
-            var read = (RejestrVatEnovaItem)enova.GetRVatByID(doc.ID.ToString());
-            Assert.Equal((skan.NrFaktury.NrFaktury, 100m, "Unijny"), (read.NumerDokumentu, read.RazemNetto, read.RodzajPodmiotu.Nazwa));
+                var doc = baza.Dokumenty.Single();
+                Assert.Equal((DaneFakturyStatus.Zatwierdzono, doc.ID.ToString()), (df.Status, df.IdDokProgramFK));
+                Assert.Equal(("ZAK/1/2026", 1, 123m, "Bank"), (doc.Numer, doc.RodzajPodmiotu, doc.Platnosci.Single().Kwota, doc.Platnosci.Single().Ewidencja.Nazwa));
+                Assert.True(doc.Platnosci.Single().Zobowiazanie);
+                var read = (RejestrVatEnovaItem)enova.GetRVatByID(df.IdDokProgramFK);
+                Assert.Equal((skan.NrFaktury.NrFaktury, 100m, "Unijny"), (read.NumerDokumentu, read.RazemNetto, read.RodzajPodmiotu.Nazwa));
+            }
         }
     }
 }

@@ -4,16 +4,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
 using Common.Enums;
 using Common.Scan.Classes;
 using Common.Scan.View.Modules;
-using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Fk.InsertNexo.ApiItems;
-using Fk.InsertNexoV2;
 using Common.FK.Core;
 using Meltalix.Business;
 using Meltalix.Data.Interfaces;
@@ -22,7 +19,6 @@ using Meltalix.Data.ProgramFkItems;
 using Meltalix.DB;
 using Meltalix.DB.Model;
 using MeltalixOCR.DaneFaktury;
-using NHibernate.Linq;
 using Xunit;
 
 namespace Program.Tests.Desktop
@@ -36,23 +32,10 @@ namespace Program.Tests.Desktop
     [Collection(LoginDialogs.Collection)]
     public class ScanPanelTests : IClassFixture<NexoV2Tests.Server>, IDisposable
     {
-        /// <summary>
-        /// The module with its login step and its ribbon items open to the test.
-        /// </summary>
-        class Panel : ScanPanelBase
-        {
-            public void Login(LoginFkDialogResult r) => InitLoginParameters(r);
-            public GridView View => mainView;
-            public void Click(string caption) => ribbon.Items.OfType<BarButtonItem>().First(i => i.Caption == caption).PerformClick();
-            public List<ScanDataClass> Rows => Enumerable.Range(0, mainView.RowCount).Select(i => (ScanDataClass)mainView.GetRow(i)).ToList();
-        }
-
         readonly ContextApp context = FakeProgramFk.NewContext();
-        readonly Form host = new Form();
-        readonly Panel panel = new Panel();
-        readonly List<string> messages = new List<string>();
-        readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-        readonly string folder = Path.Combine(Path.GetTempPath(), "meltalix-scan-" + Guid.NewGuid().ToString("N"));
+        readonly ScanWindow window;
+        readonly ScanWindow.Panel panel;
+        readonly List<string> messages;
         readonly Kontrahenci klient;
 
         readonly NexoV2Tests.Server server;
@@ -60,35 +43,17 @@ namespace Program.Tests.Desktop
         public ScanPanelTests(NexoV2Tests.Server server)
         {
             this.server = server;
-            context.LoginUser = DataLoaders.GetUser(context.DbSession, "jan");
             ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.SCAN_SERVICE_URL, "http://scan.test/" + Guid.NewGuid().ToString("N"), context.DbSession);
-            klient = new Kontrahenci { OptimaLogin = "Firma1", NIP = "5260250274", FolderPath = folder };
-            context.DbSession.Save(klient);
-            panel.Context = context;
-            panel.CreateMenu("Dokumenty skanowane");
-            host.Controls.Add(panel);
-            host.Show();
-            answer.Tick += (s, e) =>
-            {
-                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.DialogResult = box.AcceptButton != null && ((Button)box.AcceptButton).DialogResult == DialogResult.OK ? DialogResult.OK : DialogResult.Yes;
-                }
-            };
-            answer.Start();
+            window = new ScanWindow(context, "Firma1", "5260250274");
+            (panel, messages, klient) = (window.Module, window.Messages, window.Klient);
         }
 
-        public void Dispose()
-        {
-            answer.Dispose();
-            host.Dispose();
-        }
+        public void Dispose() => window.Dispose();
 
         DaneFaktury Document(string numer, string nip, string idFk = null, Kontrahenci k = null)
         {
-            Directory.CreateDirectory(folder);
-            var pdf = Path.Combine(folder, numer.Replace('/', '_') + ".pdf");
+            Directory.CreateDirectory(klient.FolderPath);
+            var pdf = Path.Combine(klient.FolderPath, numer.Replace('/', '_') + ".pdf");
             File.WriteAllText(pdf, "%PDF");
             var faktura = new Faktura { NrFaktury = { NrFaktury = numer }, Data = { Data = DateTime.Today.ToString("dd-MM-yyyy") }, Kontrahent = { NIP = nip, Nazwa = "Dostawca " + nip, FlagaNip = true } };
             var df = new DaneFaktury
@@ -142,6 +107,27 @@ namespace Program.Tests.Desktop
             using (var session = context.SessionFactory.OpenSession())
                 Assert.Null(session.Get<DaneFaktury>(other.ID));
             Assert.Equal(new[] { Meltalix.Lang.MainLang.delete_row_quest, Meltalix.Lang.MainLang.rows_delete }, messages);
+        }
+
+        /// <summary>
+        /// OCR on demand reads each new scan of the client, with the invoice of its XML when one
+        /// lies beside it, into a document of the client; the XML is no scan of its own.
+        /// </summary>
+        [Fact]
+        public void P2_OcrOnDemand_ReadsTheClientsNewScans_EachWithTheInvoiceOfItsXml()
+        {
+            var nowe = new ClientMainPathGenerator(klient).ZakupPath.TmpDirFull;
+            Directory.CreateDirectory(nowe);
+            File.WriteAllText(Path.Combine(nowe, "skan1.pdf"), "%PDF-1");
+            File.WriteAllText(Path.Combine(nowe, "skan1.xml"), Faktura.SerializeObject(new Faktura { NrFaktury = { NrFaktury = "FZ/5/2026" }, Kontrahent = { NIP = "7010001454" } }));
+            File.WriteAllText(Path.Combine(nowe, "skan2.pdf"), "%PDF-2");
+            panel.Login(Options(Program()));
+
+            panel.Click("OCR na żądanie");
+            panel.Click("Odśwież");
+
+            Assert.Equal(new[] { ("skan1.pdf", "FZ/5/2026"), ("skan2.pdf", "") }, panel.Rows.Select(r => (Path.GetFileName(r.DaneFaktury.PdfName), r.Faktura.NrFaktury.NrFaktury)).OrderBy(r => r.Item1));
+            Assert.Empty(Directory.GetFiles(nowe));
         }
 
         [Fact]

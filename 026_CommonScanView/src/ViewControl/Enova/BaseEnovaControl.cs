@@ -417,8 +417,9 @@ namespace Common.Scan.View.ViewControl.Enova
         }
 
         /// <summary>
-        /// Creates the register entry. On success, the document number and the accounting number
-        /// returned by the creator are stored, so NumerFaktury reflects the created document.
+        /// Creates the register entry. On success, the document number, the accounting number and
+        /// the entry's id returned by the creator are stored, so NumerFaktury reflects the created
+        /// document and the committed row keeps its entry.
         /// </summary>
         protected virtual bool OnNewDocument()
         {
@@ -437,6 +438,7 @@ namespace Common.Scan.View.ViewControl.Enova
 
                 this.numer_fvat_unique = res.NrDokumentu;
                 this.numer_ksiegowy = res.NrKsiegowy;
+                this.id_wpis = creator.IdFk;
 
                 return true;
             }

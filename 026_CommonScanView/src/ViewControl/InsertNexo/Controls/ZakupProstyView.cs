@@ -19,7 +19,8 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
 {
     /// <summary>
     /// The simple details of a nexo purchase entry: the VAT register (the purchase list for a
-    /// purchase, the sales list otherwise), VAT period, currency and one line per VAT rate.
+    /// purchase, the sales list otherwise), VAT period, currency and one line per VAT rate, with
+    /// the buttons that add a line and create the missing contractor.
     /// </summary>
     public class ZakupProstyView : XtraUserControl, IInsertNexoSzczegolyControl
     {
@@ -28,6 +29,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
         private readonly DateEdit okresVatEdit = new DateEdit { Dock = DockStyle.Top };
         private readonly WalutaControl walutaControl = new WalutaControl { Dock = DockStyle.Top };
         private readonly GridControl grid = new GridControl { Dock = DockStyle.Fill };
+        private readonly FlowLayoutPanel przyciski = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 30 };
         private readonly BindingList<PozycjaVatInsertNexo> pozycje = new BindingList<PozycjaVatInsertNexo>();
         private readonly DXErrorProvider errorProvider;
 
@@ -48,7 +50,15 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             grid.DataSource = pozycje;
             foreach (var c in new[] { ("IDStawkaVat", "Stawka VAT"), ("Netto", "Netto"), ("VAT", "VAT"), ("Brutto", "Brutto") })
                 GridView.Columns.Add(new GridColumn { FieldName = c.Item1, Caption = c.Item2, Visible = true });
+            // The control's own line and contractor actions.
+            var dodajPozycjeButton = new SimpleButton { Text = "Dodaj pozycję", Width = 120 };
+            var dodajKontrahentaButton = new SimpleButton { Text = "Dodaj kontrahenta", Width = 120 };
+            dodajPozycjeButton.Click += (s, e) => parent.AddPozycja();
+            dodajKontrahentaButton.Click += (s, e) => parent.CreateKontrahent();
+            przyciski.Controls.Add(dodajPozycjeButton);
+            przyciski.Controls.Add(dodajKontrahentaButton);
             Controls.Add(grid);
+            Controls.Add(przyciski);
             Controls.Add(walutaControl);
             Controls.Add(okresVatEdit);
             Controls.Add(rejestrEdit);
@@ -74,7 +84,8 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
         {
             faktura.Data.Data.ParseDateFirstMonthDay(out var data);
             okresVatEdit.DateTime = data;
-            foreach (var line in faktura.PozycjeFvat.PozycjaNr)
+            // An unrecognised scan has no lines.
+            foreach (var line in faktura.PozycjeFvat.PozycjaNr ?? new NrPozycjiClass[0])
             {
                 var poz = NewPozycja();
                 poz.Init(line.KwotaNetto, line.KwotaVat, line.KwotaNetto + line.KwotaVat,
@@ -104,6 +115,9 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             rVat.Rejestr = rejestrEdit.GetSelectedDataRow() as RejestrVatNexoItem;
             rVat.MiesiacOdliczenia = okresVatEdit.DateTime;
             rVat.Pozycje.AddRange(pozycje);
+            // The simple view has no vehicle fields: the first entries of the program's lists.
+            rVat.EkspoatacjaPojazdu = Nexo.EkspoatacjePojazdu.FirstOrDefault();
+            rVat.UjecieWKosztach = Nexo.DoUjeciaWKosztachList.FirstOrDefault()?.ID;
             walutaControl.CommitData(rVat);
         }
 
@@ -137,6 +151,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             okresVatEdit.ReadOnly = true;
             walutaControl.SetReadOnly();
             GridView.OptionsBehavior.Editable = false;
+            przyciski.Enabled = false;
         }
 
         public void KontrahentChange(KontrahentItem kontrahent)
