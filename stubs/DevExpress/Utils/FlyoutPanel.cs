@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms suite: DevExpress.Utils.FlyoutPanel (a panel that pops up over
-// its owner with a row of buttons raising ButtonClick) and FlyoutPanelControl (its content area).
+// its owner with a row of buttons raising ButtonClick; like the suite's hiding animation, HidePopup
+// closes it once the current event is over) and FlyoutPanelControl (its content area).
 namespace DevExpress.Utils
 {
     using System;
@@ -39,7 +40,11 @@ namespace DevExpress.Utils
             BringToFront();
         }
 
-        public void HidePopup() => Visible = false;
+        public void HidePopup()
+        {
+            if (IsHandleCreated) BeginInvoke((Action)(() => Visible = false));
+            else Visible = false;
+        }
     }
 
     public class FlyoutPanelControl : Panel

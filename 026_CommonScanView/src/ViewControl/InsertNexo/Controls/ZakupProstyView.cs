@@ -48,11 +48,11 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             grid.MainView = GridView;
             GridView.GridControl = grid;
             grid.DataSource = pozycje;
-            foreach (var c in new[] { ("IDStawkaVat", "Stawka VAT"), ("Netto", "Netto"), ("VAT", "VAT"), ("Brutto", "Brutto") })
+            foreach (var c in new[] { ("StawkaVat", "Stawka VAT"), ("Netto", "Netto"), ("VAT", "VAT"), ("Brutto", "Brutto") })
                 GridView.Columns.Add(new GridColumn { FieldName = c.Item1, Caption = c.Item2, Visible = true });
             // The control's own line and contractor actions.
-            var dodajPozycjeButton = new SimpleButton { Text = "Dodaj pozycję", Width = 120 };
-            var dodajKontrahentaButton = new SimpleButton { Text = "Dodaj kontrahenta", Width = 120 };
+            var dodajPozycjeButton = new SimpleButton { Text = "Dodaj pozycję", AutoSize = true };
+            var dodajKontrahentaButton = new SimpleButton { Text = "Dodaj kontrahenta", AutoSize = true };
             dodajPozycjeButton.Click += (s, e) => parent.AddPozycja();
             dodajKontrahentaButton.Click += (s, e) => parent.CreateKontrahent();
             przyciski.Controls.Add(dodajPozycjeButton);
