@@ -39,12 +39,15 @@ namespace Meltalix.Business
         public Licencja Licencja { get; } = new Licencja();
 
         /// <summary>
-        /// Opens the program database (creating it when new) and the session the modules share.
+        /// Opens the program database (creating it when new) and the session the modules share, and
+        /// finds the accounting office among its clients.
         /// </summary>
         public void OpenDb(string dbPath)
         {
             SessionFactory = DbCore.Init(dbPath);
             DbSession = SessionFactory.OpenSession();
+            // The office's own company in the accounting program is the setting FaktobotFkGlownaBaza.
+            BiuroRachunkowe = DataLoaders.GetClient(DbSession, ConfiguractionWrapper.GetConfigValue<string>(KonfiguracjaField.FaktobotFkGlownaBaza, DbSession));
         }
 
         public void AddLogEx(string index, Exception ex)

@@ -53,6 +53,14 @@ namespace NexoApi
         }
 
         /// <summary>
+        /// An invoice's date: its issue date, else the operation date the connector sends.
+        /// </summary>
+        private static DateTime? DataFaktury(JToken faktura)
+        {
+            return (DateTime?)faktura["DataWystawienia"] ?? (DateTime?)faktura["DataOperacji"];
+        }
+
+        /// <summary>
         /// Answers the call name (the first path segment) with arg (the rest of the path), the
         /// query q and the posted body; throws with the message the caller gets when refused.
         /// </summary>
@@ -113,13 +121,13 @@ namespace NexoApi
                 case "fakturacreate":
                     if (!(body["Kontrahent"] is JObject))
                         throw new Exception("Faktura bez nabywcy");
-                    var rok = ((DateTime?)body["DataWystawienia"] ?? DateTime.Today).Year;
-                    var numer = List("Faktury").Count(f => (string)f["Firma"] == nazwaFirmy && ((DateTime?)f["DataWystawienia"] ?? DateTime.Today).Year == rok) + 1;
+                    var rok = (DataFaktury(body) ?? DateTime.Today).Year;
+                    var numer = List("Faktury").Count(f => (string)f["Firma"] == nazwaFirmy && (DataFaktury(f) ?? DateTime.Today).Year == rok) + 1;
                     body["NumerDokumentu"] = $"FS {numer}/{rok}";
                     var faktura = Add("Faktury", body);
                     return new JObject { ["Id"] = (string)faktura["ID"], ["NumerFvat"] = faktura["NumerDokumentu"] };
                 case "fakturasprzexist":
-                    return List("Faktury").Any(f => ((DateTime?)f["DataWystawienia"])?.Date == Date(q["dataDok"]) && (string)f.SelectToken("Kontrahent.NIP") == q["nip"]
+                    return List("Faktury").Any(f => DataFaktury(f)?.Date == Date(q["dataDok"]) && (string)f.SelectToken("Kontrahent.NIP") == q["nip"]
                         && (long)Math.Round((decimal)f["RazemNetto"] * 100M, MidpointRounding.AwayFromZero) == long.Parse(q["nettoRazem"]));
                 case "obdcreate":
                     return Add("Dokumenty", body);

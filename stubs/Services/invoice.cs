@@ -37,5 +37,18 @@ namespace Meltalix.Business.ExternalApi
         public string status { get; set; } = "0";
         public byte[] pdf { get; set; }
         public invoiceItem[] items { get; set; } = new invoiceItem[0];
+        public DateTime? paymentDue { get; set; }
+        /// <summary>
+        /// 0 transfer, 1 cash.
+        /// </summary>
+        public int? paymentMethod { get; set; }
+        public string issuePlace { get; set; }
+        /// <summary>
+        /// The kind of the document, e.g. "Faktura VAT".
+        /// </summary>
+        public string type { get; set; }
+        public string notes { get; set; }
+        public bool paid { get; set; }
+        public bool approved { get; set; }
     }
 }

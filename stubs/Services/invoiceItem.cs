@@ -1,5 +1,6 @@
 // Stand-in for the program's SOAP invoice service: a VAT line of an invoice as its data contract
-// gives it (rate symbol, amounts in PLN and in the invoice currency).
+// gives it (goods, quantity, unit and prices, rate symbol, amounts in PLN and in the invoice
+// currency).
 namespace Meltalix.Business.ExternalApi
 {
     public class invoiceItem
@@ -14,5 +15,17 @@ namespace Meltalix.Business.ExternalApi
         public decimal netCurrency { get; set; }
         public decimal vatCurrency { get; set; }
         public decimal grossCurrency { get; set; }
+        public string name { get; set; }
+        public decimal quantity { get; set; }
+        public string unit { get; set; }
+        /// <summary>
+        /// Net price of one unit.
+        /// </summary>
+        public decimal unitNet { get; set; }
+        /// <summary>
+        /// Purchase price of one unit in the invoice currency.
+        /// </summary>
+        public decimal? purchasePriceCurrency { get; set; }
+        public string pkwiu { get; set; }
     }
 }

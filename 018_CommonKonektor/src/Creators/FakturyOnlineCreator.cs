@@ -45,14 +45,17 @@ namespace Common.Konektor.Creators
                 Waluta = i.currency, WalutaKurs = i.currencyRate, NazwaKnt = i.buyerName, NIPKnt = i.buyerNip ?? string.Empty,
                 UlicaKnt = i.buyerStreet, NrDomuKnt = i.buyerHouseNo, NrLokaluKnt = i.buyerFlatNo, MiejscowoscKnt = i.buyerCity,
                 KodPocztowyKnt = i.buyerPostCode, PocztaKnt = i.buyerPost, KntIso = i.buyerCountry,
-                FakturyOnlineFlag = i.status == "1" ? FakturyOnlineFlag.ZAKSIEGOWANY : FakturyOnlineFlag.NO_IMPORT
+                FakturyOnlineFlag = i.status == "1" ? FakturyOnlineFlag.ZAKSIEGOWANY : FakturyOnlineFlag.NO_IMPORT,
+                TerminPlatnosci = i.paymentDue, MetodaPlatnosci = (MetodaPlatnosciFvatOnline?)i.paymentMethod, MiejsceWystawienia = i.issuePlace,
+                Typ = i.type, Notatki = i.notes, Zaplacono = i.paid, Zatwierdzona = i.approved
             };
             SetIdentyfikator(f, i.buyerNipType, i.buyerIsPerson, i.buyerNip);
             foreach (var p in i.items)
                 f.PozycjeVatOnline.Add(new PozycjeVatOnline
                 {
                     FakturaOnline = f, StawkaVat = Stawka(p.vatRate), WartoscNetto = p.net, WartoscVat = p.vat, WartoscBrutto = p.gross,
-                    WartoscNettoWaluta = p.netCurrency, WartoscVatWaluta = p.vatCurrency, WartoscBruttoWaluta = p.grossCurrency
+                    WartoscNettoWaluta = p.netCurrency, WartoscVatWaluta = p.vatCurrency, WartoscBruttoWaluta = p.grossCurrency,
+                    NazwaTowaru = p.name, Ilosc = p.quantity, JednMiary = p.unit, CenaNetto = p.unitNet, CenaZakupuWaluta = p.purchasePriceCurrency, PKWIU = p.pkwiu
                 });
             using (var tx = context.DbSession.BeginTransaction())
             {

@@ -33,6 +33,13 @@ namespace Meltalix.DB.Mappings
             Property(x => x.PocztaKnt);
             Property(x => x.KntIso);
             Property(x => x.IdFk);
+            Property(x => x.TerminPlatnosci);
+            Property(x => x.MetodaPlatnosci);
+            Property(x => x.MiejsceWystawienia);
+            Property(x => x.Typ);
+            Property(x => x.Notatki);
+            Property(x => x.Zaplacono);
+            Property(x => x.Zatwierdzona);
         }
     }
 }

@@ -18,6 +18,12 @@ namespace Meltalix.DB.Mappings
             Property(x => x.WartoscNettoWaluta);
             Property(x => x.WartoscVatWaluta);
             Property(x => x.WartoscBruttoWaluta);
+            Property(x => x.NazwaTowaru);
+            Property(x => x.Ilosc);
+            Property(x => x.JednMiary);
+            Property(x => x.CenaNetto);
+            Property(x => x.CenaZakupuWaluta);
+            Property(x => x.PKWIU);
         }
     }
 }

@@ -1,6 +1,7 @@
 using Common.Enums;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Meltalix.DB.Model
 {
@@ -48,5 +49,21 @@ namespace Meltalix.DB.Model
         /// Id of the invoice's entry in the accounting program, once imported.
         /// </summary>
         public virtual string IdFk { get; set; }
+        public virtual DateTime? TerminPlatnosci { get; set; }
+        public virtual MetodaPlatnosciFvatOnline? MetodaPlatnosci { get; set; }
+        public virtual string MiejsceWystawienia { get; set; }
+        /// <summary>
+        /// The kind of the document, as the service names it.
+        /// </summary>
+        public virtual string Typ { get; set; }
+        public virtual string Notatki { get; set; }
+        public virtual bool Zaplacono { get; set; }
+        public virtual bool Zatwierdzona { get; set; }
+        /// <summary>
+        /// Totals of the lines, in the invoice currency as the lines show them.
+        /// </summary>
+        public virtual decimal NettoRazem => PozycjeVatOnline.Sum(p => p.WartoscNettoWaluta ?? 0);
+        public virtual decimal VatRazem => PozycjeVatOnline.Sum(p => p.WartoscVatWaluta ?? 0);
+        public virtual decimal BruttoRazem => PozycjeVatOnline.Sum(p => p.WartoscBruttoWaluta ?? 0);
     }
 }

@@ -3,7 +3,8 @@ using Common.Enums;
 namespace Meltalix.DB.Model
 {
     /// <summary>
-    /// A VAT line of an online invoice: its rate and amounts in PLN and in the invoice currency.
+    /// A line of an online invoice: its goods, quantity and prices, its VAT rate and amounts in PLN
+    /// and in the invoice currency.
     /// </summary>
     public class PozycjeVatOnline
     {
@@ -16,5 +17,11 @@ namespace Meltalix.DB.Model
         public virtual decimal? WartoscNettoWaluta { get; set; }
         public virtual decimal? WartoscVatWaluta { get; set; }
         public virtual decimal? WartoscBruttoWaluta { get; set; }
+        public virtual string NazwaTowaru { get; set; }
+        public virtual decimal? Ilosc { get; set; }
+        public virtual string JednMiary { get; set; }
+        public virtual decimal? CenaNetto { get; set; }
+        public virtual decimal? CenaZakupuWaluta { get; set; }
+        public virtual string PKWIU { get; set; }
     }
 }

@@ -10,7 +10,9 @@ namespace Common.Core.View.Dialogs
 {
     /// <summary>
     /// Runs a work in the background while showing its progress and the messages it reports. With
-    /// AutoClose the dialog closes when the work ends; a work that throws has its error shown.
+    /// AutoClose the dialog closes when the work ends without an error: it stays open, its log to
+    /// be read, after a report of an error or a final report with a message (such as nothing to
+    /// do); a work that throws has its error shown.
     /// </summary>
     public class ProgressWithLogDialog : XtraForm
     {
@@ -21,6 +23,8 @@ namespace Common.Core.View.Dialogs
         private readonly Button closeButton = new Button { Text = "Zamknij", Dock = DockStyle.Bottom, Enabled = false, DialogResult = DialogResult.OK };
 
         public bool AutoClose { get; set; }
+
+        private bool reported;
 
         public ProgressWithLogDialog(string title, Action<IProgress<ProgressItem>, object> work) : this(title, work, null)
         {
@@ -48,6 +52,7 @@ namespace Common.Core.View.Dialogs
             if (p.MaxValue > 0) SetMaxValue(p.MaxValue);
             progressBar.Value = Math.Min(Math.Max(p.Value, 0), progressBar.Maximum);
             if (!string.IsNullOrEmpty(p.Message)) log.Items.Add(p.Message);
+            reported |= p.IsError || (p.IsEnd && !string.IsNullOrEmpty(p.Message));
         }
 
         protected override void OnShown(EventArgs e)
@@ -77,7 +82,7 @@ namespace Common.Core.View.Dialogs
         private void Finish(Exception error)
         {
             closeButton.Enabled = true;
-            if (AutoClose) Close();
+            if (AutoClose && error == null && !reported) Close();
             if (error != null) CommonDialogs.MessageBoxError(error);
         }
     }

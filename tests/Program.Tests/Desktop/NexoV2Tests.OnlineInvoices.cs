@@ -8,6 +8,7 @@ using Common.Konektor;
 using Common.Konektor.Creators;
 using Common.Konektor.ParamItems;
 using Common.UI.Dialogs;
+using Fk.InsertNexo.Dialogs;
 using Fk.InsertNexoV2;
 using Meltalix.Business;
 using Meltalix.Business.ExternalApi;
@@ -49,7 +50,7 @@ namespace Program.Tests.Desktop
             {
                 id = klient.NIP + id, sellerNip = klient.NIP, number = "FV/" + id, issueDate = new DateTime(2024, 3, day), saleDate = new DateTime(2024, 3, day),
                 buyerName = name, buyerNip = buyerNip, buyerNipType = nipType, buyerIsPerson = isPerson, status = status,
-                items = new[] { new invoiceItem { vatRate = "23", net = 100, vat = 23, gross = 123 } }
+                items = new[] { new invoiceItem { vatRate = "23", net = 100, vat = 23, gross = 123, netCurrency = 100, vatCurrency = 23, grossCurrency = 123 } }
             };
             soap.Service.AddInvoice(ContextApp.API_KEY, i);
             return i;
@@ -145,11 +146,17 @@ namespace Program.Tests.Desktop
         public void CrmHelper_LinksTheClientToTheOfficeDatabaseAndReadsItsFaktobotParameters()
         {
             ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
-            var context = server.Context;
-            context.BiuroRachunkowe = new Kontrahenci { OptimaLogin = "Firma1" };
+            // The office is the client whose company is the main database of the settings; the
+            // program finds it when it opens its database.
+            var biuro = new ContextApp();
+            biuro.OpenDb(onlineDb);
+            biuro.DbSession.Save(new Kontrahenci { OptimaLogin = "Firma1" });
+            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.FaktobotFkGlownaBaza, "Firma1", biuro.DbSession);
+            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", biuro.DbSession);
+            var context = new ContextApp { MainAppForm = server.Context.MainAppForm };
+            context.OpenDb(onlineDb);
             var knt = new Kontrahenci { OptimaLogin = "Klient", NIP = "1132853869", DefDokumentuAutoFaktury = "FS", FormaPlatnosciAutoFaktury = "Przelew" };
             context.DbSession.Save(knt);
-            ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.FaktobotFkGlownaBaza, "Firma1", context.DbSession);
             try
             {
                 // The program signs in, then switches to the office's company through its dialog.
@@ -176,18 +183,33 @@ namespace Program.Tests.Desktop
         {
             public void Click(string caption) => ribbon.Items.OfType<DevExpress.XtraBars.BarButtonItem>().First(i => i.Caption == caption).PerformClick();
             public DevExpress.XtraGrid.Views.Grid.GridView View => mainView;
+            public void Check(string name, bool value) => ((DevExpress.XtraEditors.CheckEdit)typeof(Common.Konektor.View.Modules.FakturyOnlineModule).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(this)).Checked = value;
         }
 
+        /// <summary>
+        /// The module's filter shows the new or the booked invoices by its check boxes' flag
+        /// values; a booked invoice unlocked (in the service too) is imported again.
+        /// </summary>
         [Fact]
-        public void BookedInvoice_IsUnlockedFromTheModule_InTheServiceToo()
+        public void Module_FiltersNewAndBooked_AndABookedInvoiceUnlockedIsImportedAgain()
         {
             OnlineClient();
             ConfiguractionWrapper.SetConfigValue(KonfiguracjaField.INSERT_NEXO_CONNECTION_STRING, "{\"Server\":\"localhost\",\"DbName\":\"Nexo_Firma1\",\"WinAuth\":true}", online.DbSession);
             online.MainAppForm = server.Context.MainAppForm;
             var miesiac = DateTime.Today.AddMonths(-1);
+            var nowa = Invoice("8", 3, "1132853869", "0", "0", "Dostawca sp. z o.o.");
             var zaksiegowana = Invoice("9", 1, "1132853869", "0", "0", "Dostawca sp. z o.o.", "1");
+            nowa.issueDate = nowa.saleDate = new DateTime(miesiac.Year, miesiac.Month, 3);
             zaksiegowana.issueDate = zaksiegowana.saleDate = new DateTime(miesiac.Year, miesiac.Month, 5);
             var module = new OnlineModule { Context = online };
+            var answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    if (f is ImportFakturyOnlineDialog) LoginDialogs.All<Button>(f).Single(b => b.Text == "OK").PerformClick();
+                    else if (f is Common.Core.View.Dialogs.ProgressWithLogDialog ? LoginDialogs.All<Button>(f).Single().Enabled : f.GetType().Name == "MessageBoxForm") f.Close();
+            };
+            using (answer)
             using (var host = new Form())
             {
                 host.Controls.Add(module);
@@ -195,14 +217,26 @@ namespace Program.Tests.Desktop
                 host.Show();
                 LoginDialogs.SignInOnNextDialog("Firma1", "Szef", "robocze");
                 module.Click("Zaloguj");
+                answer.Start();
+                string[] Shown(bool nowy, bool zaksiegowany)
+                {
+                    module.Check("nowyCheck", nowy);
+                    module.Check("zaksiegowanyCheck", zaksiegowany);
+                    return Enumerable.Range(0, module.View.RowCount).Select(i => ((FakturyOnline)module.View.GetRow(i)).Id_mob).ToArray();
+                }
+
+                Assert.Equal(new[] { nowa.id }, Shown(true, false));
+                Assert.Equal(new[] { zaksiegowana.id }, Shown(false, true));
                 var row = (FakturyOnline)module.View.GetRow(0);
-                Assert.Equal(FakturyOnlineFlag.ZAKSIEGOWANY, row.FakturyOnlineFlag);
+                Assert.Equal((100m, 23m, 123m), (row.NettoRazem, row.VatRazem, row.BruttoRazem));
 
                 module.View.FocusedRowHandle = 0;
                 module.Click(Common.Konektor.Langs.Konektor.OdblokujFakture);
+                Assert.Equal((FakturyOnlineFlag.NOWY, "0"), (row.FakturyOnlineFlag, zaksiegowana.status));
+                module.Click("Zapisz do Nexo");
 
-                Assert.Equal(FakturyOnlineFlag.NOWY, row.FakturyOnlineFlag);
-                Assert.Equal("0", zaksiegowana.status);
+                Assert.Equal(FakturyOnlineFlag.IMPORTED, row.FakturyOnlineFlag);
+                Assert.NotNull(nexo.GetRVatByID(row.IdFk));
                 server.SignIn();
             }
         }
