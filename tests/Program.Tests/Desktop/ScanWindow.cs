@@ -22,10 +22,10 @@ namespace Program.Tests.Desktop
 {
     /// <summary>
     /// The scanned-documents module on a shown window, logged in to a program for its client (made
-    /// when the database has none), as a
-    /// user works with it: a row opens in the document window, which the test may fill
-    /// (BeforeSave, whose errors are kept with the messages) and which is then saved; message boxes are answered Yes (their texts kept) and
-    /// the reverse-charge dialog confirmed.
+    /// when the database has none), as a user works with it: a row opens in the document window,
+    /// which the test may fill (BeforeSave, whose errors are kept with the messages) and which is
+    /// then saved; message boxes are answered Yes (their texts kept) and the reverse-charge dialog
+    /// confirmed.
     /// </summary>
     public sealed class ScanWindow : IDisposable
     {
@@ -56,7 +56,6 @@ namespace Program.Tests.Desktop
         public List<string> Messages { get; } = new List<string>();
         /// <summary>Fills the document window's posting control before it is saved.</summary>
         public Action<CoreView> BeforeSave { get; set; }
-        public List<ScanDataClass> Rows => panel.Rows;
 
         public ScanWindow(ContextApp context, string firma, string nip)
         {
@@ -125,8 +124,6 @@ namespace Program.Tests.Desktop
         {
             ProgramFK = program, DataOd = DateTime.Today.AddDays(-7), DataDo = DateTime.Today, OkresRoboczy = DateTime.Today, TypDokumentu = "Wszystkie"
         });
-
-        public void Click(string caption) => panel.Click(caption);
 
         /// <summary>
         /// Opens the document's row in the document window (saved there), then reads the row back
