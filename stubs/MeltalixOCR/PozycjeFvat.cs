@@ -5,7 +5,8 @@ namespace MeltalixOCR.DaneFaktury
 
     public class PozycjeFvat
     {
-        public NrPozycjiClass[] PozycjaNr { get; set; }
+        /// <summary>The lines read; none for an unrecognised invoice.</summary>
+        public NrPozycjiClass[] PozycjaNr { get; set; } = new NrPozycjiClass[0];
 
         public decimal BruttoRazem => PozycjaNr?.Sum(p => p.KwotaNetto + p.KwotaVat) ?? 0;
     }

@@ -34,8 +34,9 @@ namespace Common.Scan.View.Inputs
         {
             Height = 24;
             kntEdit.FormattingEnabled = true;
-            kntEdit.Format += (s, e) => { if (e.ListItem is IKontrahentItem k) e.Value = k.Akronim + " | " + k.NIP + " | " + k.Nazwa; };
+            kntEdit.Format += (s, e) => { if (e.ListItem is IKontrahentItem k) e.Value = Tekst(k); };
             kntEdit.SelectedIndexChanged += (s, e) => KontrahentChangeEventHandler?.Invoke(new KontrahentChangeEvent { Kontrahent = SelectedKnt });
+            kntEdit.TextChanged += (s, e) => Unselect();
             Controls.Add(kntEdit);
         }
 
@@ -50,6 +51,8 @@ namespace Common.Scan.View.Inputs
             kntEdit.Items.Clear();
             kntEdit.Items.AddRange(kontrahenci.Cast<object>().ToArray());
         }
+
+        private static string Tekst(IKontrahentItem k) => k.Akronim + " | " + k.NIP + " | " + k.Nazwa;
 
         private static string Nip(string nip) => (nip ?? string.Empty).Replace("-", "").Replace(" ", "");
 
@@ -69,6 +72,19 @@ namespace Common.Scan.View.Inputs
         public void SetSelectedKontahent(long id)
         {
             Select(kontrahenci.FirstOrDefault(k => k.ID == id));
+        }
+
+        /// <summary>
+        /// A text that no longer names the chosen contractor leaves none chosen (the event tells
+        /// so); the typed text stays.
+        /// </summary>
+        private void Unselect()
+        {
+            if (kntEdit.SelectedIndex < 0 || kntEdit.Text == Tekst(SelectedKnt)) return;
+            var text = kntEdit.Text;
+            kntEdit.SelectedIndex = -1;
+            kntEdit.Text = text;
+            kntEdit.SelectionStart = text.Length;
         }
 
         private void Select(IKontrahentItem knt)

@@ -7,6 +7,7 @@ using Common.ApiServices.Results;
 using Common.Enums;
 using Common.Scan;
 using Common.Scan.Items;
+using Common.Scan.View.Inputs;
 using Common.Scan.View.ViewControl.InsertNexo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -108,6 +109,51 @@ namespace Program.Tests.Desktop
 
                 var read = (RejestrVatInsertNexoItem)server.Nexo.GetRVatByID(df.IdDokProgramFK);
                 Assert.Equal(("7010001454", 123m), (read.Kontrahent.NIP, read.Pozycje.Single().Brutto));
+            }
+        }
+
+        /// <summary>
+        /// A line's rate is picked from nexo's rates in the line grid, and a reopened entry shows it.
+        /// </summary>
+        [Fact]
+        public void LineRate_IsPickedFromTheProgramsRates_AndShownWhenTheEntryIsReopened()
+        {
+            var skan = Skan("1132853869");
+            using (var window = new ScanWindow(server.Context, "Firma1", "5260250274"))
+            {
+                var df = window.Document(skan);
+                window.Login(server.Nexo);
+                window.BeforeSave = c => ScanWindow.Cells(c, "IDStawkaVat")[0].Value = server.Nexo.NazwyStawekVat.Single(s => s.Nazwa == "8").ID;
+
+                window.Open(df);
+
+                var read = (RejestrVatInsertNexoItem)server.Nexo.GetRVatByID(df.IdDokProgramFK);
+                Assert.Equal(108m, read.Pozycje.Single().Brutto);
+                object shown = null;
+                window.BeforeSave = c => shown = ScanWindow.Cells(c, "IDStawkaVat")[0].FormattedValue;
+                window.Open(df);
+                Assert.Equal("8", shown);
+            }
+        }
+
+        /// <summary>
+        /// A contractor whose text the user erased is no longer chosen: the form's check stops the
+        /// save and nothing is posted.
+        /// </summary>
+        [Fact]
+        public void ErasedContractor_StopsTheSave()
+        {
+            var skan = Skan("1132853869");
+            using (var window = new ScanWindow(server.Context, "Firma1", "5260250274"))
+            {
+                var df = window.Document(skan);
+                window.Login(server.Nexo);
+                window.BeforeSave = c => Wszystkie(c).OfType<KontrahentInput>().Single().Controls.OfType<ComboBox>().Single().Text = "";
+
+                window.Open(df);
+
+                Assert.Equal(DaneFakturyStatus.OPEN, df.Status);
+                Assert.False(server.Nexo.DocumentExist(skan.NrFaktury.NrFaktury, "1132853869"), string.Join("\n", window.Messages));
             }
         }
     }

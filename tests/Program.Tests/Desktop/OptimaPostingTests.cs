@@ -88,8 +88,11 @@ namespace Program.Tests.Desktop
             var zakup = Document(DaneFakturyType.Zakupowa, "FZ/1/2026", "123-456-32-18", (100, 23, StawkaVatMob.vat23), (50, 4, StawkaVatMob.vat08));
             var sprzedaz = Document(DaneFakturyType.Sprzedazowa, "FS/1/2026", "1234563218", (200, 46, StawkaVatMob.vat23));
             window.Login(optima);
+            List<object> stawki = null;
+            window.BeforeSave = c => stawki = ScanWindow.Cells(c, "IDStawkaVat").Select(k => k.FormattedValue).ToList();
 
             window.Open(zakup);
+            Assert.Equal(new object[] { "23%", "8%" }, stawki);
             window.Open(sprzedaz);
 
             var z = (VAT)optima.GetRejestrVatByID(zakup.IdDokProgramFK, optima.CreateAdoSession());

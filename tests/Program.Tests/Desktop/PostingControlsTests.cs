@@ -15,6 +15,7 @@ using Fk.Insert;
 using Fk.Insert.Classes;
 using InsertGT;
 using Meltalix.Business;
+using Meltalix.Data.Interfaces;
 using Meltalix.DB.Model;
 using MeltalixOCR.DaneFaktury;
 using Xunit;
@@ -118,11 +119,10 @@ namespace Program.Tests.Desktop
             Assert.Equal(new[] { ("402", 100m), ("221", 23m) }, dekret.Pozycje.Select(p => (p.Konto, p.KwotaPln)));
         }
 
-        [Fact]
-        public void Enova_Scan_IsPostedFromTheDocumentWindowWithItsPayment_AndTheRowKeepsItsEntry()
+        EnovaClass LogInEnova(out EnovaBaza baza)
         {
             ContextApp.PROGRAM_TYP = ProgramFKTyp.Enova;
-            var baza = EnovaBaza.Utworz("Enova_" + Guid.NewGuid().ToString("N"));
+            baza = EnovaBaza.Utworz("Enova_" + Guid.NewGuid().ToString("N"));
             baza.Operatorzy["Administrator"] = "tajne";
             baza.StawkiVat.Add(new EnovaStawkaVat { ID = 1, Kod = "23%", Procent = 23 });
             var bank = new EnovaEwidencjaSP { ID = 2, Nazwa = "Bank", Domyslna = true };
@@ -132,6 +132,13 @@ namespace Program.Tests.Desktop
             baza.Dodaj(new EnovaKontrahent { Kod = "DOSTAWCA", NIP = "1234563218", RodzajPodmiotuZakup = 1 });
             var enova = (EnovaClass)FkInit.InitFk(ProgramFKTyp.Enova, context);
             Assert.True(enova.Zaloguj("", baza.Nazwa, "Administrator", "tajne", false, null, out string err), err);
+            return enova;
+        }
+
+        [Fact]
+        public void Enova_Scan_IsPostedFromTheDocumentWindowWithItsPayment_AndTheRowKeepsItsEntry()
+        {
+            var enova = LogInEnova(out var baza);
             using (var window = new ScanWindow(context, enova.Firma.NazwaProgramFK, "5260250274"))
             {
                 var skan = Skan("1234563218");
@@ -147,6 +154,29 @@ namespace Program.Tests.Desktop
                 Assert.True(doc.Platnosci.Single().Zobowiazanie);
                 var read = (RejestrVatEnovaItem)enova.GetRVatByID(df.IdDokProgramFK);
                 Assert.Equal((skan.NrFaktury.NrFaktury, 100m, "Unijny"), (read.NumerDokumentu, read.RazemNetto, read.RodzajPodmiotu.Nazwa));
+            }
+        }
+
+        /// <summary>
+        /// A scan the OCR recognised nothing of opens in the document window, for the user to type
+        /// the invoice in.
+        /// </summary>
+        [Theory]
+        [InlineData(ProgramFKTyp.Insert)]
+        [InlineData(ProgramFKTyp.Enova)]
+        public void UnrecognisedScan_OpensInTheDocumentWindow(ProgramFKTyp typ)
+        {
+            IProgramFKClass program = typ == ProgramFKTyp.Insert ? (IProgramFKClass)LogInGt(out _) : LogInEnova(out _);
+            using (var window = new ScanWindow(context, program.Firma.NazwaProgramFK, "5260250274"))
+            {
+                var df = window.Document(new Faktura());
+                window.Login(program);
+                var otwarty = false;
+                window.BeforeSave = c => otwarty = true;
+
+                window.Open(df);
+
+                Assert.True(otwarty, string.Join("\n", window.Messages));
             }
         }
     }

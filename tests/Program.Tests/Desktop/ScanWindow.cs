@@ -120,6 +120,19 @@ namespace Program.Tests.Desktop
             return df;
         }
 
+        /// <summary>
+        /// The cells of a posting control's line grid in the column of a field, as shown.
+        /// </summary>
+        public static List<DataGridViewCell> Cells(Control control, string field)
+        {
+            IEnumerable<Control> all(Control c) => c.Controls.Cast<Control>().SelectMany(d => new[] { d }.Concat(all(d)));
+            foreach (var grid in all(control).OfType<DataGridView>())
+                foreach (DataGridViewColumn column in grid.Columns)
+                    if ((column.Tag as DevExpress.XtraGrid.Columns.GridColumn)?.FieldName == field)
+                        return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column.Index]).ToList();
+            return new List<DataGridViewCell>();
+        }
+
         public void Login(IProgramFKClass program) => panel.Login(new LoginFkDialogResult
         {
             ProgramFK = program, DataOd = DateTime.Today.AddDays(-7), DataDo = DateTime.Today, OkresRoboczy = DateTime.Today, TypDokumentu = "Wszystkie"

@@ -23,7 +23,17 @@ namespace DevExpress.XtraGrid.Columns
         public string Caption { get => caption; set { caption = value; Changed(); } }
         public string FieldName { get => fieldName; set { fieldName = value; Changed(); } }
         public int Width { get => width; set { width = value; Changed(); } }
-        public RepositoryItem ColumnEdit { get => columnEdit; set { columnEdit = value; Changed(); } }
+        public RepositoryItem ColumnEdit
+        {
+            get => columnEdit;
+            set
+            {
+                columnEdit = value;
+                // The column shows its editor's settings (a look-up's data) as they are when shown.
+                if (value != null) value.Changed += (s, e) => Changed();
+                Changed();
+            }
+        }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();

@@ -2,6 +2,7 @@ using Common.Enums;
 using Common.Functions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -30,6 +31,8 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
         private readonly WalutaControl walutaControl = new WalutaControl { Dock = DockStyle.Top };
         private readonly GridControl grid = new GridControl { Dock = DockStyle.Fill };
         private readonly FlowLayoutPanel przyciski = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 30 };
+        // A line's rate is picked from the program's rates.
+        private readonly RepositoryItemLookUpEdit stawkaVatItem = new RepositoryItemLookUpEdit { DisplayMember = "Nazwa", ValueMember = "ID" };
         private readonly BindingList<PozycjaVatInsertNexo> pozycje = new BindingList<PozycjaVatInsertNexo>();
         private readonly DXErrorProvider errorProvider;
 
@@ -48,8 +51,8 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             grid.MainView = GridView;
             GridView.GridControl = grid;
             grid.DataSource = pozycje;
-            foreach (var c in new[] { ("StawkaVat", "Stawka VAT"), ("Netto", "Netto"), ("VAT", "VAT"), ("Brutto", "Brutto") })
-                GridView.Columns.Add(new GridColumn { FieldName = c.Item1, Caption = c.Item2, Visible = true });
+            foreach (var c in new[] { ("IDStawkaVat", "Stawka VAT"), ("Netto", "Netto"), ("VAT", "VAT"), ("Brutto", "Brutto") })
+                GridView.Columns.Add(new GridColumn { FieldName = c.Item1, Caption = c.Item2, Visible = true, ColumnEdit = c.Item1 == "IDStawkaVat" ? stawkaVatItem : null });
             // The control's own line and contractor actions.
             var dodajPozycjeButton = new SimpleButton { Text = "Dodaj pozycję", AutoSize = true };
             var dodajKontrahentaButton = new SimpleButton { Text = "Dodaj kontrahenta", AutoSize = true };
@@ -73,6 +76,7 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             rejestrEdit.Properties.ValueMember = "ID";
             rejestrEdit.Properties.ForceInitialize();
             rejestrEdit.EditValue = rejestry.FirstOrDefault()?.ID;
+            stawkaVatItem.DataSource = Nexo.NazwyStawekVat;
             walutaControl.LoadSource();
         }
 
