@@ -123,7 +123,7 @@ namespace Program.Tests.Desktop
             {
                 var df = window.Document(skan);
                 window.Login(server.Nexo);
-                window.BeforeSave = c => ScanWindow.Cells(c, "IDStawkaVat")[0].Value = server.Nexo.NazwyStawekVat.Single(s => s.Nazwa == "8").ID;
+                window.BeforeSave = c => ScanWindow.Cells(c, "IDStawkaVat")[0].Value = "8";
 
                 window.Open(df);
 

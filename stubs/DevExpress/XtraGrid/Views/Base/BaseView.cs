@@ -106,6 +106,21 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected object GetCellValue(object row, GridColumn column) => CriteriaOperator.PropertyValue(row, column.FieldName);
 
+        /// <summary>A cell's value as its grid column holds it: a look-up's cell holds the display text of the value's row in the look-up's data.</summary>
+        protected object GetShownValue(object row, GridColumn column)
+        {
+            var value = GetCellValue(row, column);
+            return column.ColumnEdit is RepositoryItemLookUpEdit lookUp ? lookUp.GetDisplayText(lookUp.GetRowByValue(value)) : value;
+        }
+
+        /// <summary>Sets a cell from the value its grid column holds: a look-up's display text stands for its row's value.</summary>
+        protected void SetShownValue(int rowHandle, GridColumn column, object value)
+        {
+            if (column.ColumnEdit is RepositoryItemLookUpEdit lookUp)
+                value = lookUp.GetValue(lookUp.Rows.Cast<object>().FirstOrDefault(r => lookUp.GetDisplayText(r) == value as string));
+            SetCellValue(rowHandle, column, value);
+        }
+
         protected void SetCellValue(int rowHandle, GridColumn column, object value)
         {
             var row = GetRow(rowHandle);
@@ -134,12 +149,11 @@ namespace DevExpress.XtraGrid.Views.Base
             DataGridViewColumn result;
             if (column.ColumnEdit is RepositoryItemLookUpEdit lookUp)
             {
+                // The cells hold the display texts of the look-up's rows (GetShownValue, SetShownValue).
                 var combo = new DataGridViewComboBoxColumn { DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing };
-                var rows = lookUp.Rows.Cast<object>().ToList();
-                combo.DataSource = rows.Select(r => new KeyValuePair<object, string>(lookUp.GetValue(r), lookUp.GetDisplayText(r))).ToList();
-                combo.ValueMember = "Key";
-                combo.DisplayMember = "Value";
+                combo.Items.AddRange(lookUp.Rows.Cast<object>().Select(lookUp.GetDisplayText).ToArray());
                 result = combo;
+                valueType = typeof(string);
             }
             else if (column.ColumnEdit is RepositoryItemComboBox comboItem)
             {

@@ -14,7 +14,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     using System.Windows.Forms;
     using DevExpress.Data;
     using DevExpress.Data.Filtering;
-    using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Menu;
     using DevExpress.XtraGrid.Views.Base;
@@ -114,12 +113,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 var column = ColumnAt(grid, e.ColumnIndex);
                 var row = GetRow(e.RowIndex);
-                if (column != null && row != null) e.Value = GetCellValue(row, column);
+                if (column != null && row != null) e.Value = GetShownValue(row, column);
             };
             grid.CellValuePushed += (s, e) =>
             {
                 var column = ColumnAt(grid, e.ColumnIndex);
-                if (column != null) SetCellValue(e.RowIndex, column, e.Value);
+                if (column != null) SetShownValue(e.RowIndex, column, e.Value);
             };
             grid.CellFormatting += (s, e) =>
             {
@@ -131,12 +130,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                     var text = value is IFormattable f && !string.IsNullOrEmpty(e.CellStyle.Format) ? f.ToString(e.CellStyle.Format, CultureInfo.CurrentCulture) : value?.ToString() ?? string.Empty;
                     var shown = RaiseCustomDrawCell(e.RowIndex, column, value, text);
                     if (shown != text) { e.Value = shown; e.FormattingApplied = true; }
-                }
-                else if (column.ColumnEdit is RepositoryItemLookUpEdit lookUp)
-                {
-                    // A look-up column shows the display text of its value in the look-up's data as it is now.
-                    e.Value = lookUp.GetDisplayText(lookUp.GetRowByValue(e.Value));
-                    e.FormattingApplied = true;
                 }
                 if (RowCellStyle != null)
                 {
