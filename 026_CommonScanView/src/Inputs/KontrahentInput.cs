@@ -18,6 +18,7 @@ namespace Common.Scan.View.Inputs
         private readonly ComboBox kntEdit = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDown, AutoCompleteMode = AutoCompleteMode.SuggestAppend, AutoCompleteSource = AutoCompleteSource.ListItems };
         private List<IKontrahentItem> kontrahenci = new List<IKontrahentItem>();
         private IProgramFKClass program;
+        private IKontrahentItem zgloszony;
 
         public event KontrahentChangeHandler KontrahentChangeEventHandler;
 
@@ -35,7 +36,7 @@ namespace Common.Scan.View.Inputs
             Height = 24;
             kntEdit.FormattingEnabled = true;
             kntEdit.Format += (s, e) => { if (e.ListItem is IKontrahentItem k) e.Value = Tekst(k); };
-            kntEdit.SelectedIndexChanged += (s, e) => KontrahentChangeEventHandler?.Invoke(new KontrahentChangeEvent { Kontrahent = SelectedKnt });
+            kntEdit.SelectedIndexChanged += (s, e) => Zglos();
             kntEdit.TextChanged += (s, e) => Unselect();
             Controls.Add(kntEdit);
         }
@@ -74,13 +75,24 @@ namespace Common.Scan.View.Inputs
             Select(kontrahenci.FirstOrDefault(k => k.ID == id));
         }
 
+        private void Zglos()
+        {
+            zgloszony = SelectedKnt;
+            KontrahentChangeEventHandler?.Invoke(new KontrahentChangeEvent { Kontrahent = zgloszony });
+        }
+
         /// <summary>
-        /// A text that no longer names the chosen contractor leaves none chosen (the event tells
-        /// so); the typed text stays.
+        /// A text that no longer names the chosen contractor leaves none chosen, and the event
+        /// tells so once; the typed text stays.
         /// </summary>
         private void Unselect()
         {
-            if (kntEdit.SelectedIndex < 0 || kntEdit.Text == Tekst(SelectedKnt)) return;
+            if (SelectedKnt == null)
+            {
+                if (zgloszony != null) Zglos();
+                return;
+            }
+            if (kntEdit.Text == Tekst(SelectedKnt)) return;
             var text = kntEdit.Text;
             kntEdit.SelectedIndex = -1;
             kntEdit.Text = text;

@@ -50,9 +50,10 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             errorProvider = new DXErrorProvider(this);
             grid.MainView = GridView;
             GridView.GridControl = grid;
-            grid.DataSource = pozycje;
             foreach (var c in new[] { ("IDStawkaVat", "Stawka VAT"), ("Netto", "Netto"), ("VAT", "VAT"), ("Brutto", "Brutto") })
                 GridView.Columns.Add(new GridColumn { FieldName = c.Item1, Caption = c.Item2, Visible = true, ColumnEdit = c.Item1 == "IDStawkaVat" ? stawkaVatItem : null });
+            // Bound after its columns are made: a view without columns would show every property.
+            grid.DataSource = pozycje;
             // The control's own line and contractor actions.
             var dodajPozycjeButton = new SimpleButton { Text = "Dodaj pozycję", AutoSize = true };
             var dodajKontrahentaButton = new SimpleButton { Text = "Dodaj kontrahenta", AutoSize = true };
