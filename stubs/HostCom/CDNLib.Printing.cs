@@ -1,14 +1,16 @@
 // Stand-in for the accounting host's COM automation API, library CDNLib: the host's printing of a
 // document to a PDF file. The filter names the document by its key ("TrN_TrNID=12": a trade document);
-// the stand-in lays out its header, lines and total as text on one PDF page.
+// the stand-in lays out its header, lines and total as text on one PDF page (PDFsharp).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
 using CDNHlmn;
+using PdfSharp.Drawing;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf;
+using PdfSharp.Snippets.Font;
 
 namespace CDNLib
 {
@@ -40,43 +42,32 @@ namespace CDNLib
             lines.AddRange(dok.Elementy.Cast<ElementHaMag>().Select(e =>
                 string.Format(c, "{0}. {1} {2} x {3:0.00} = {4:0.00} ({5:0.##}%)", e.Lp, e.TowarNazwa, e.IloscJM, e.Cena0WD, e.WartoscNettoWal, e.Stawka)));
             lines.Add(string.Format(c, "Razem brutto: {0:0.00}", dok.RazemBruttoWal));
-            File.WriteAllBytes(Plik, Pdf(lines));
+            Pdf(lines, Plik);
         }
 
-        /// <summary>A one-page PDF showing the lines in Helvetica.</summary>
-        private static byte[] Pdf(IEnumerable<string> lines)
+        /// <summary>A one-page PDF showing the lines, with their Polish letters, in a font built into PDFsharp.</summary>
+        private static void Pdf(IEnumerable<string> lines, string plik)
         {
-            var text = "BT /F1 11 Tf 50 800 Td 14 TL " + string.Concat(lines.Select(l => "(" + l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj T* ")) + "ET";
-            var content = Encoding.GetEncoding(1252).GetBytes(text);
-            var objects = new[]
+            if (GlobalFontSettings.FontResolver == null)
+                GlobalFontSettings.FontResolver = new FailsafeFontResolver();
+            using (var document = new PdfDocument())
             {
-                "<< /Type /Catalog /Pages 2 0 R >>",
-                "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
-                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >>",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>",
-                $"<< /Length {content.Length} >>\nstream\n",
-            };
-            using (var pdf = new MemoryStream())
-            {
-                void Write(string s) { var b = Encoding.GetEncoding(1252).GetBytes(s); pdf.Write(b, 0, b.Length); }
-                var offsets = new List<long>();
-                Write("%PDF-1.4\n");
-                for (int i = 0; i < objects.Length; i++)
+                // Uncompressed: PDFsharp's deflated streams fail their checksum under Mono.
+                document.Options.NoCompression = true;
+                document.Options.CompressContentStreams = false;
+                var page = document.AddPage();
+                using (var g = XGraphics.FromPdfPage(page))
                 {
-                    offsets.Add(pdf.Position);
-                    Write($"{i + 1} 0 obj\n{objects[i]}");
-                    if (i == objects.Length - 1)
+                    var font = new XFont("Segoe WP", 11);
+                    var y = 50.0;
+                    foreach (var line in lines)
                     {
-                        pdf.Write(content, 0, content.Length);
-                        Write("\nendstream");
+                        g.DrawString(line, font, XBrushes.Black, 50, y);
+                        y += 14;
                     }
-                    Write("\nendobj\n");
                 }
 
-                var xref = pdf.Position;
-                Write($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n" + string.Concat(offsets.Select(o => $"{o:D10} 00000 n \n")));
-                Write($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
-                return pdf.ToArray();
+                document.Save(plik);
             }
         }
     }

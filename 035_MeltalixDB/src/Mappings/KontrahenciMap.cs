@@ -12,6 +12,7 @@ namespace Meltalix.DB.Mappings
             Id(x => x.ID, m => m.Generator(Generators.Native));
             Property(x => x.OptimaLogin);
             Property(x => x.NIP);
+            Property(x => x.Nazwa);
             Property(x => x.BazaBiuraKod);
             Property(x => x.Email);
             Property(x => x.WindykacjaEmail);

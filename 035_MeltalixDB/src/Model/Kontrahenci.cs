@@ -11,6 +11,8 @@ namespace Meltalix.DB.Model
         public virtual int ID { get; set; }
         public virtual string OptimaLogin { get; set; }
         public virtual string NIP { get; set; }
+        /// <summary>The client's name (the seller of its online invoices).</summary>
+        public virtual string Nazwa { get; set; }
         public virtual string BazaBiuraKod { get; set; }
         public virtual string Email { get; set; }
         public virtual string WindykacjaEmail { get; set; }

@@ -31,6 +31,8 @@ namespace DevExpress.XtraEditors
         /// <summary>The WinForms control that does the editing.</summary>
         protected Control Inner { get; }
 
+        internal Control InnerControl => Inner;
+
         protected abstract Control CreateInner();
 
         protected virtual RepositoryItem CreateProperties() => new RepositoryItem();

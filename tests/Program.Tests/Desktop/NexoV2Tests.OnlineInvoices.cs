@@ -237,6 +237,12 @@ namespace Program.Tests.Desktop
 
                 Assert.Equal(FakturyOnlineFlag.IMPORTED, row.FakturyOnlineFlag);
                 Assert.NotNull(nexo.GetRVatByID(row.IdFk));
+
+                // A download with a later row focused lists the month's invoices again.
+                Assert.Equal(2, Shown(true, true).Length);
+                module.View.FocusedRowHandle = 1;
+                module.Click(Common.Konektor.Langs.Konektor.PobierzFaktury);
+                Assert.Equal(new[] { nowa.id, zaksiegowana.id }, Shown(true, true).OrderBy(id => id));
                 server.SignIn();
             }
         }

@@ -271,7 +271,7 @@ namespace Program.Tests.Desktop
 
             Assert.Equal(Path.Combine(MobConstants.PROGRAM_DATA_DIR, "TMP", $"FA_{invoice.ID}_2024.pdf"), plik);
             var pdf = System.Text.Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(plik));
-            Assert.StartsWith("%PDF-1.4", pdf);
+            Assert.StartsWith("%PDF", pdf);
             Assert.Contains($"(Faktura FA/{invoice.ID}/2024)", pdf);
             Assert.Contains("(1. Ksiegowosc 2 x 300.00 = 600.00 \\(23%\\))", pdf);
             Assert.Contains("(Razem brutto: 738.00)", pdf);

@@ -210,7 +210,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             int handle = FocusedRowHandle;
             IList children = null;
             GridLevelNode node = null;
-            if (handle >= 0)
+            // The events are asked only about a row the view holds (not one the grid still focuses while its list changes).
+            if (handle >= 0 && handle < RowCount)
             {
                 var count = new MasterRowGetRelationCountEventArgs { RelationCount = gridControl.LevelTree.Nodes.Count };
                 MasterRowGetRelationCount?.Invoke(this, count);
