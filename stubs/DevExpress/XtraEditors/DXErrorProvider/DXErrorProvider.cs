@@ -13,7 +13,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         readonly List<Control> withError = new List<Control>();
         readonly Dictionary<Control, string> errors = new Dictionary<Control, string>();
         readonly Dictionary<Control, PictureBox> marks = new Dictionary<Control, PictureBox>();
-        readonly ToolTip tip = new ToolTip();
+        readonly ToolTip tip = new ToolTip { ShowAlways = true };
 
         public DXErrorProvider(ContainerControl parent) : base(parent) { }
 
@@ -31,7 +31,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             // Inside the editor, at the end of its text (before a drop-down's arrow and the side
             // buttons), so a field as wide as its window keeps its mark in sight.
             var inner = (control as BaseEdit)?.InnerControl;
-            var right = inner == null ? control.ClientSize.Width : inner.Right - (inner is ComboBox ? SystemInformation.VerticalScrollBarWidth : 0);
+            var right = (inner == null ? control.ClientSize.Width : inner.Right) - ((inner ?? control) is ComboBox ? SystemInformation.VerticalScrollBarWidth : 0);
             var mark = new PictureBox
             {
                 Image = Icon.ToBitmap(), SizeMode = PictureBoxSizeMode.StretchImage, Size = new Size(16, 16),
