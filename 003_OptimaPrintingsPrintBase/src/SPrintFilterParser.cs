@@ -27,9 +27,9 @@ internal static class SPrintFilterParser
 
         // Equal start and end mean no WHERE exists but a later clause was found; the keyword is
         // added here and whereStart moves past the character before that clause so it is kept.
-        if (whereStart == whereEnd && !string.IsNullOrEmpty(whereClause))
+        if (whereStart == whereEnd)
         {
-            whereClause = "WHERE " + whereClause;
+            if (!string.IsNullOrEmpty(whereClause)) whereClause = "WHERE " + whereClause;
             whereStart++;
         }
 
@@ -195,7 +195,7 @@ internal static class SPrintFilterParser
                 case "'":
                     isQuoted = !isQuoted;
                     break;
-                case "\"":
+                case "\"" when !isQuoted:
                     isDoubleQuoted = !isDoubleQuoted;
                     break;
                 case "(" when !isQuoted && !isDoubleQuoted:
