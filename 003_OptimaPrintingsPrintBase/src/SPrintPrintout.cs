@@ -188,7 +188,9 @@ public abstract class SPrintPrintout : PrintoutBase<SPrintPrintoutParameters>
                     // An empty or unset date becomes a Today() expression; a date is written as
                     // Date(month, day, year).
                     var dateTimeValue = "{Today()}";
-                    var value = Convert.ToDateTime(parameterValueAsString);
+                    var value = string.IsNullOrEmpty(parameterValueAsString)
+                        ? DateTime.MinValue
+                        : Convert.ToDateTime(parameterValueAsString);
                     if (value != DateTime.MinValue)
                     {
                         dateTimeValue = "{Date(" + value.Month + ", " + value.Day + ", " + value.Year + ")}";
