@@ -71,11 +71,13 @@ namespace Optima.Core.Common.OptimaDbContext
                         stampable.BeforeSave(state);
                     }
 
+                    var afterSaveEntities = GetEntryEntities<IAfterSaveOptimaDbContext>(entries);
+
                     var result = await base.SaveChangesAsync(cancellationToken);
 
                     // Each hook gets the state its entry had when the entries were taken, not the
                     // state after saving.
-                    foreach (var (stampable, state) in GetEntryEntities<IAfterSaveOptimaDbContext>(entries))
+                    foreach (var (stampable, state) in afterSaveEntities)
                     {
                         stampable.AfterSave(state);
                     }
@@ -188,12 +190,15 @@ namespace Optima.Core.Common.OptimaDbContext
 
         private PropertyInfo[] GetProperties(Type type)
         {
-            if (!propertyCache.TryGetValue(type, out var properties))
+            lock (propertyCache)
             {
-                properties = type.GetProperties();
-                propertyCache[type] = properties;
+                if (!propertyCache.TryGetValue(type, out var properties))
+                {
+                    properties = type.GetProperties();
+                    propertyCache[type] = properties;
+                }
+                return properties;
             }
-            return properties;
         }
 
         /// <summary>
