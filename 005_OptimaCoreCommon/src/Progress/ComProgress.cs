@@ -23,10 +23,11 @@ public class ComProgress : IComProgress, _IProgressEvents
 
     /// <summary>
     /// The first started action becomes the root; later actions at top level after the root
-    /// completes start a new tree that is not reachable from the root.
+    /// completes are added as children of the root.
     /// </summary>
     private ComProgressResultBranch? _root;
     private ComProgressResultBranch? _current;
+    private bool _rootClosed;
 
     public OptimaLogs FlattenIntoOptimaLogs()
     {
@@ -105,9 +106,9 @@ public class ComProgress : IComProgress, _IProgressEvents
 
     private void StartAction(string actionName)
     {
-        // A new action becomes a child of the current one, or a new standalone branch when nothing
-        // is open.
-        _current = _current?.AddChild<ComProgressResultBranch>( actionName ) ?? new ComProgressResultBranch() { Text = actionName };
+        // A new action becomes a child of the current one, a child of the root when the root has
+        // already completed, or the root itself when nothing has started.
+        _current = ( _current ?? _root )?.AddChild<ComProgressResultBranch>( actionName ) ?? new ComProgressResultBranch() { Text = actionName };
         _root ??= _current;
     }
 
@@ -119,7 +120,9 @@ public class ComProgress : IComProgress, _IProgressEvents
         _current.State = state;
         // Moving to the parent closes the action; at the root the parent is null, which leaves no
         // open action.
-        _current = _current.Parent as ComProgressResultBranch;
+        var parent = _current.Parent as ComProgressResultBranch;
+        _current = _rootClosed && parent == _root ? null : parent;
+        _rootClosed |= _current == null;
     }
 
     private void Log(string message, ProgressMessageFlagsEnum action)
