@@ -46,7 +46,11 @@ namespace Fk.InsertNexo.Creators
                 // size of the register.
                 var evatrecord = evata.Dane.Wszystkie().FirstOrDefault(a => a.Id == idRvat);
 
-                // With no matching entry nothing is attached and true is still returned.
+                // With no matching entry nothing is attached and the creation fails.
+                if (evatrecord == null)
+                {
+                    throw new Exception($"VAT register entry {idRvat} not found.");
+                }
                 if (evatrecord != null)
                 {
                     using (var doc = attachments.Utworz())
