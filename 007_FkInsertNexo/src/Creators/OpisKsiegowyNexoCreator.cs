@@ -36,9 +36,11 @@ namespace Fk.InsertNexo.Creators
                     // Kod becomes the description text and Nazwa the remarks.
                     inc.Dane.Tekst = item.Kod;
                     inc.Dane.Uwagi = item.Nazwa;
-                    // The result of Zapisz is ignored, so a rejected save still returns true and
-                    // IdFk is set from whatever Id holds.
-                    inc.Zapisz();
+                    // A rejected save returns false; IdFk is set only after Zapisz succeeds.
+                    if (!inc.Zapisz())
+                    {
+                        throw new Exception(inc.WypiszBledy());
+                    }
                     IdFk = inc.Dane.Id.ToString();
 
                 }
