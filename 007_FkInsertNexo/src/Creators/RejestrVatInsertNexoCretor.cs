@@ -106,10 +106,10 @@ namespace Fk.InsertNexo.Creators
                     {
                         // Vehicle value 1 skips the deduction settings. Any other value sets them,
                         // and 3 means full VAT deduction for vehicles. A null EkspoatacjaPojazdu
-                        // also enters this branch, and the next line then reads its Wartosc.
+                        // also enters this branch and is treated as no full deduction.
                         if (rvat.EkspoatacjaPojazdu?.Wartosc != 1)
                         {
-                            evaluator.Dane.PelneOdliczenieVATPojazdow = rvat.EkspoatacjaPojazdu.Wartosc == 3;
+                            evaluator.Dane.PelneOdliczenieVATPojazdow = rvat.EkspoatacjaPojazdu?.Wartosc == 3;
                             evaluator.Dane.SposobNaliczaniaKwotyDoOdliczenia = Convert.ToByte(rvat.UjecieWKosztach.Value);
                             evaluator.Dane.NieDotyczyPaliwa = rvat.NieDotyczyPaliwa;
                             odliczenie = true;
@@ -148,7 +148,7 @@ namespace Fk.InsertNexo.Creators
                     // For a purchase with vehicle value 2, method 1 is set only when the block
                     // above did not already set the method from UjecieWKosztach.
                     if ((rvat.TypRejestru == TypRejestru.Zakupu) &&
-                        rvat.EkspoatacjaPojazdu.Wartosc == 2 &&
+                        rvat.EkspoatacjaPojazdu?.Wartosc == 2 &&
                         odliczenie == false)
                     {
                         evaluator.Dane.SposobNaliczaniaKwotyDoOdliczenia = 1;
