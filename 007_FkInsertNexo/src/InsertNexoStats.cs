@@ -56,7 +56,7 @@ namespace Fk.InsertNexo
                         }
                     }
 
-                    cmd.CommandText = "select Definicja_Id,count(*) Ilosc from [" + baza + "].[ModelDanychContainer].[ListyWynagrodzen] l " + string.Format("left join [{0}].[ModelDanychContainer].[Wynagrodzenia] w on l.Id=w.ListaWynagrodzen_Id " +
+                    cmd.CommandText = "select Definicja_Id,count(w.ListaWynagrodzen_Id) Ilosc from [" + baza + "].[ModelDanychContainer].[ListyWynagrodzen] l " + string.Format("left join [{0}].[ModelDanychContainer].[Wynagrodzenia] w on l.Id=w.ListaWynagrodzen_Id " +
                     " where Miesiac='{1}-{2:D2}-01' group by Definicja_Id", baza, dt.Year, dt.Month);
 
                     using (var rdr = cmd.ExecuteReader())
