@@ -47,6 +47,8 @@ internal class NonGenericResultJsonConverter : JsonConverter<ResultBase>
                     // ReSharper disable once ConditionIsAlwaysTrueOrFalseAccordingToNullableAPIContract
                     if (propertyName == errorsPropertyName)
                         errors = JsonSerializer.Deserialize<List<ErrorDto>>(ref reader, options)!;
+                    else
+                        reader.Skip();
                     break;
                 }
             }
