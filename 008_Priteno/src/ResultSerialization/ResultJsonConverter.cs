@@ -57,6 +57,8 @@ internal class ResultJsonConverter<TValue> : JsonConverter<Result<TValue>>
                     // ReSharper disable once ConditionIsAlwaysTrueOrFalseAccordingToNullableAPIContract
                     else if (propertyName == valuePropertyName)
                         value = JsonSerializer.Deserialize<TValue>(ref reader, options);
+                    else
+                        reader.Skip();
                     break;
                 }
             }
