@@ -77,10 +77,10 @@ namespace Common.Konektor.View.Modules
                     int[] arr = this.mainView.GetSelectedRows();
                     for (int i = 0; i < arr.Length; i++)
                     {
-                        // A row that is not a DaneWebClass is added as null and would fail when
-                        // the import reads it.
+                        // A row that is not a DaneWebClass (e.g. a group row) is skipped.
                         DaneWebClass dane = this.mainView.GetRow(arr[i])as DaneWebClass;
-                        dane_import.Add(dane);
+                        if (dane != null)
+                            dane_import.Add(dane);
                     }
                 }
 
