@@ -108,6 +108,8 @@ namespace Common.Konektor.View.Modules
         protected override Dictionary<string, decimal> GetWartosciFvat(int? id_dok)
         {
             Dictionary<string, decimal> dt = new Dictionary<string, decimal>();
+            if (!id_dok.HasValue)
+                return dt;
             var insert = (InsertClass)this.program;
             using (RewizorGtDemoEntities ents = insert.InitEntities())
             {
