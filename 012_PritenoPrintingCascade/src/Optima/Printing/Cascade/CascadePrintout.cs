@@ -542,12 +542,12 @@ namespace Optima.Printing.Cascade
 
             foreach (string column in columns)
             {
-                // This is plain text replacement without quoting, and it is done in column order,
-                // so a column whose name is a prefix of another can replace part of the longer
-                // placeholder, for example @ID inside @IDX.
+                // This is plain text replacement with apostrophes doubled, and it is done in column
+                // order, so a column whose name is a prefix of another can replace part of the
+                // longer placeholder, for example @ID inside @IDX.
                 if (filter.Contains("@" + column))
                 {
-                    filter = filter.Replace("@" + column, reader[column].ToString());
+                    filter = filter.Replace("@" + column, reader[column].ToString().Replace("'", "''"));
                 }
             }
 
