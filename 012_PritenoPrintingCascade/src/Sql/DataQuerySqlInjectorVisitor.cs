@@ -140,13 +140,13 @@ namespace Optima.Printing.Cascade.Sql
             }
             else
             {
-                // ScriptDom adds no parentheses on its own, so an OR in the existing condition may
-                // bind differently once it is joined with AND here.
+                // ScriptDom adds no parentheses on its own, so both sides are wrapped to keep an OR
+                // from binding differently once it is joined with AND here.
                 var combinedCondition = new BooleanBinaryExpression
                 {
-                    FirstExpression = node.WhereClause.SearchCondition,
+                    FirstExpression = new BooleanParenthesisExpression { Expression = node.WhereClause.SearchCondition },
                     BinaryExpressionType = BooleanBinaryExpressionType.And,
-                    SecondExpression = filterCondition
+                    SecondExpression = new BooleanParenthesisExpression { Expression = filterCondition }
                 };
 
                 node.WhereClause.SearchCondition = combinedCondition;

@@ -92,7 +92,7 @@ namespace Program.Tests.Library
                     Assert.Equal(new[] { 152, 153, 123, 112 }, merged.Pages.Cast<PdfPage>().Select(page => (int)page.Width.Point));
                 }
                 var query = DataQuery();
-                Assert.Contains("SELECT TOP 100 PERCENT Id, Numer, Kwota, Typ FROM Dokumenty WHERE Kwota >= @Prog AND Numer <> 'FV/3' ORDER BY Id DESC, Numer", query);
+                Assert.Contains("SELECT TOP 100 PERCENT Id, Numer, Kwota, Typ FROM Dokumenty WHERE (Kwota >= @Prog) AND (Numer <> 'FV/3') ORDER BY Id DESC, Numer", query);
                 Assert.Contains("(CASE WHEN Typ = 1 THEN 1 ELSE 0 END) AS __ConditionResult_0, (CASE WHEN Kwota > 100 THEN 1 ELSE 0 END) AS __ConditionResult_1 FROM BaseData", query);
                 Assert.Equal(new[] { "Numer <> 'FV/3'" }, PagePrintout.Filters.Distinct());
             }
@@ -100,7 +100,7 @@ namespace Program.Tests.Library
 
         [Theory]
         [InlineData("SELECT Id FROM Dokumenty", false, false, "WITH BaseData AS ( SELECT TOP 100 PERCENT Id FROM Dokumenty WHERE Typ = 1 ORDER BY Kwota DESC ) SELECT *, (CASE WHEN 1=1 THEN 1 ELSE 0 END) AS __ConditionResult_0 FROM BaseData")]
-        [InlineData("SELECT Id FROM Dokumenty WHERE Id > 1 ORDER BY Numer, Kwota", false, false, "SELECT TOP 100 PERCENT Id FROM Dokumenty WHERE Id > 1 AND Typ = 1 ORDER BY Kwota DESC, Numer )")]
+        [InlineData("SELECT Id FROM Dokumenty WHERE Id > 1 ORDER BY Numer, Kwota", false, false, "SELECT TOP 100 PERCENT Id FROM Dokumenty WHERE (Id > 1) AND (Typ = 1) ORDER BY Kwota DESC, Numer )")]
         [InlineData("SELECT Id FROM Dokumenty WHERE Id > 1 ORDER BY Numer", true, true, "SELECT TOP 100 PERCENT Id FROM Dokumenty WHERE Id > 1 ORDER BY Numer )")]
         public async Task CascadePrintout_RewritesTheRecordsetQuery(string dataQuery, bool ignoreFilter, bool ignoreSorting, string expected)
         {
