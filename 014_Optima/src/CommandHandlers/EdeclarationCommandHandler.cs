@@ -59,8 +59,8 @@ internal class EdeclarationCommandHandler : kRyIKRuaiP9XhViNME3.IDeclarationOper
 				return edeclarationAccessResult.With(checkResult.Messages).AsFail();
 			}
 
-			// The login is set, the command started and the login cleared before this task is
-			// awaited, so the session is saved while the command may still be running.
+			// The login is set, the command run to completion and then the login cleared and the
+			// session saved, all within this task.
 			var executeTask = ExecuteWithLogin(session, edeclarationCommand, declaration);
 			var results = new List<IOptimaResult> { edeclarationAccessResult, checkResult };
 			var executeResult = await executeTask;
@@ -79,13 +79,13 @@ internal class EdeclarationCommandHandler : kRyIKRuaiP9XhViNME3.IDeclarationOper
 	}
 
 	/// <summary>
-	/// Gives the command the current login only for the synchronous part of its start, then clears
+	/// Gives the command the current login until the command has finished, then clears
 	/// it.
 	/// </summary>
-	private Task<OptimaResult> ExecuteWithLogin(IOptimaSession session, DeclarationDocument edeclarationCommand, IDeklaracja2 declaration)
+	private async Task<OptimaResult> ExecuteWithLogin(IOptimaSession session, DeclarationDocument edeclarationCommand, IDeklaracja2 declaration)
 	{
 		var eDeclaration = new EDeklaracjaClass { Login = _optimaApplication.Login };
-		var result = edeclarationCommand.Execute(eDeclaration, declaration);
+		var result = await edeclarationCommand.Execute(eDeclaration, declaration);
 		RemoveLogin(session, eDeclaration);
 		return result;
 	}
