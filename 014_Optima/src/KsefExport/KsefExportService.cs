@@ -70,10 +70,18 @@ namespace KsefExport
             var ksefInvoiceMetadata = new KSeFInvoiceMetadata(invoice.ID, response.Value.ElementReferenceNumber, sessionReferenceNumber);
             // The status is read immediately after sending, so it may still describe an invoice in
             // processing; GetUpo rechecks it later.
-            var invoiceStatus = await GetInvoiceStatus(ksefInvoiceMetadata);
+            SessionInvoice invoiceStatus = null;
+            try
+            {
+                invoiceStatus = await GetInvoiceStatus(ksefInvoiceMetadata);
+            }
+            catch (KSeFInvoiceResultException)
+            {
+                // The status may not be available yet; the reference numbers are still stored.
+            }
             // An empty string is stored when no KSeF number has been assigned yet.
             await dbInvoiceHandler.UpdateInvoiceStatus(ksefInvoiceMetadata, session.Configuration().ConnectionMode,
-                invoiceStatus.KsefNumber ?? string.Empty, GetStatusDetails(invoiceStatus));
+                invoiceStatus?.KsefNumber ?? string.Empty, GetStatusDetails(invoiceStatus));
 
             await CloseSessionAsync(session.Client(), sessionReferenceNumber);
             return response.Value;
