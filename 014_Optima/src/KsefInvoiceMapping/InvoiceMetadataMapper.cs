@@ -24,7 +24,7 @@ namespace KsefInvoiceMapping
             // Dashes and spaces are stripped so the stored NIP can be compared for equality with
             // the seller NIP taken from the summary.
             companyNip = credentialsProvider.GetValueOrDefault<string>("FirmaNIP")
-                .Replace("-", "")
+                ?.Replace("-", "")
                 .Replace(" ", "");
         }
 
