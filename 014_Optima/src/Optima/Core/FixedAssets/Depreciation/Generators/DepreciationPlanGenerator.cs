@@ -117,6 +117,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
         public OptimaResult<DepreciationPlan> Generate(int fixedAssetId, YearMonthRange yearMonthRange, DepreciationAdditionalParameters depreciationAdditionalParameters)
         {
             _isDocumentGeneration = false;
+            _documentYearMonth = null;
             _yearMonthRange = yearMonthRange;
             _depreciationAdditionalParameters = depreciationAdditionalParameters;
             // The session is disposed when this block ends, so everything that reads the asset
@@ -306,7 +307,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
                     return OptimaResult<DepreciationPlan>.Fail(new ErrorDto(message));
                 }
 
-                var resultDepreciationPlanElement = FillDepreciationPlanElements(yearMonthRange, _yearMonthRange.From,
+                var resultDepreciationPlanElement = FillDepreciationPlanElements(yearMonthRange, tmpYearMonthRangeFrom,
                     depreciationPlan);
                 if (resultDepreciationPlanElement.IsFail)
                 {
@@ -771,7 +772,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
                 return false;
             }
 
-            if (IsPlanGeneration && !TryValidateAssetAndMonth(yearMonthRangeFrom, out message))
+            if (!TryValidateAssetAndMonth(yearMonthRangeFrom, out message))
             {
                 return false;
             }
@@ -987,7 +988,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
             }
             else
             {
-                _depreciationTaxValueComputerAnotherAssetObjMethod = new DepreciationValueComputerLinearMethod(_optimaDbConnectionFactory, true, _assetObj, _yearMonthRange, new DepreciationAdditionalExtendedParameters(_depreciationAdditionalParameters, _accountingPeriodYmDataDict, _investmentReliefOpt2), _loggerFactory);
+                _depreciationTaxValueComputerAnotherAssetObjMethod = new DepreciationValueComputerLinearMethod(_optimaDbConnectionFactory, false, _assetObj, _yearMonthRange, new DepreciationAdditionalExtendedParameters(_depreciationAdditionalParameters, _accountingPeriodYmDataDict, _investmentReliefOpt2), _loggerFactory);
             }
         }
 
