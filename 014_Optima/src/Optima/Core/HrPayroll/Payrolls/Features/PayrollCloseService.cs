@@ -51,8 +51,8 @@ namespace Optima.Core.HrPayroll.Payrolls.Features
                 {
                     case PayrollStatus.None:
                         this.ClosePayrollRecord(session, distinctPayroll, dateTimeProvider.Now);
-                        // Success is reported even when the save inside ClosePayrollRecord failed,
-                        // because that method only logs the error.
+                        // A failed save inside ClosePayrollRecord is logged and rethrown,
+                        // so success is reported only after the list was saved.
                         return payrollWrapperResources.PayrollBlockedInfo(distinctPayroll).ToOk();
 
                     case PayrollStatus.Exported:
@@ -88,6 +88,7 @@ namespace Optima.Core.HrPayroll.Payrolls.Features
             catch (Exception ex)
             {
                 this.logger.LogOptimaException(ex, "Error while closing payroll with id {PayrollId}", payroll.ID);
+                throw;
             }
 
             // With XL or Altum cooperation on, only a warning is logged and the type 100 check is
