@@ -26,15 +26,14 @@ namespace Optima.Core.KSeF.Exports.Mappers.Common
                 return;
             }
 
-            // The trimmed, upper-case copy is used only to compare against the alternative Greek
-            // code.
+            // The trimmed, upper-case copy is compared against the alternative Greek code and
+            // otherwise parsed.
             var trimmedCode = countryCode.Trim().ToUpper();
 
-            // Any code other than the Greek alternative is parsed as it was given, untrimmed and
-            // in its original case.
+            // Any code other than the Greek alternative is parsed trimmed and in upper case.
             var codeToParse = trimmedCode == GeneralConst.Countries.GREECE_ALTERNATIVE_CODE
                 ? GeneralConst.Countries.GREECE_CODE
-                : countryCode;
+                : trimmedCode;
 
             // When the code cannot be parsed, KodKraju keeps its previous value.
             if (Enum.TryParse(codeToParse, out TKodKraju parsedCountryCode))
