@@ -32,7 +32,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.Common
 
             // Whitespace and hyphens are stripped only for tax-style identifiers. ID numbers and
             // internal IDs keep their formatting.
-            if (identifierType is null or Entity3IdentifierType.TaxId or Entity3IdentifierType.EUVatNumber)
+            if (identifierType is null or Entity3IdentifierType.None or Entity3IdentifierType.TaxId or Entity3IdentifierType.EUVatNumber)
             {
                 cleanedTaxId = KSeFDbInvoiceHandler.RemoveWhitespacesAndHyphens(cleanedTaxId);
             }
