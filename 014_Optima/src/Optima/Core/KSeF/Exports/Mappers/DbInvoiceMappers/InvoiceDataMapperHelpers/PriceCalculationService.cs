@@ -105,8 +105,8 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHel
                             parameters.DecimalPlaces);
                     }
 
-                    // This rounds to a fixed 2 places, whatever DecimalPlaces is.
-                    return Math.Round(parameters.UnitPriceAfterDiscountProforma, 2);
+                    // The price is already gross, so only rounding is needed.
+                    return Math.Round(parameters.UnitPriceAfterDiscountProforma, parameters.DecimalPlaces);
 
                 case DocumentKind.SalesInvoiceAdvanceInvoiceValueCorrection:
                     return Math.Round(parameters.LineValue / parameters.QuantityProforma, parameters.DecimalPlaces);
