@@ -61,6 +61,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.DocumentHaMagInvoiceMappers
             await MapEoriAsync(inputInvoice, result);
 
             MapPrzedsiebiorcaTypFromPodmiotyKSeF(inputInvoice, result);
+            MapContactInfo(inputInvoice, result);
             return result;
         }
 
