@@ -254,9 +254,8 @@ public class ComPayerRecipientMapper
         // present.
         var taxId = KSeFDbInvoiceHandler.RemoveWhitespacesAndHyphens(inputInvoice.OdbNipE ?? inputInvoice.OdbNumerNIP?.NipE ?? inputInvoice.OdbNumerNIP?.Nip ?? string.Empty);
         var receiverName = GetInvoiceRecipientName(inputInvoice);
-        // Throws if the contractor row has a null internal id, because Trim is called before any
-        // emptiness check.
-        var trimmedInternalId = internalId.Trim();
+        // A null internal id on the contractor row stays null and is not used below.
+        var trimmedInternalId = internalId?.Trim();
         
         // When the recipient's tax id and country both match the issuer's, the recipient is
         // identified by the contractor's internal id instead of the shared tax id. Null tax ids
