@@ -77,11 +77,11 @@ namespace Common.CRM.View
             var fkProgram = LoginToFk(context);
             if (fkProgram == null) { return string.Empty; }
             var frm = new Dialogs.CennikFkWybierzDialog(fkProgram) { Context = context };
-            // On cancel this returns early and skips Wyloguj, and even on OK the session is not
-            // logged out.
-            if (frm.ShowDialog() != DialogResult.OK) { return string.Empty; }
+            // Logs out whether or not the dialog was confirmed.
+            string kod = frm.ShowDialog() == DialogResult.OK ? frm.CennikKod : string.Empty;
+            fkProgram.Wyloguj();
 
-            return frm.CennikKod;
+            return kod;
         }
 
         public static string PowiazKlientaBiura(this Kontrahenci knt, ContextApp contextApp)
