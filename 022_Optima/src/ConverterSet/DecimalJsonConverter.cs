@@ -1,4 +1,5 @@
 using System;
+using System.Numerics;
 using Newtonsoft.Json;
 
 namespace ConverterSet;
@@ -16,9 +17,15 @@ internal sealed class DecimalJsonConverter : JsonConverter
         {
             if (Decimal.Truncate(decimalValue) == decimalValue)
             {
-                // The int cast throws OverflowException for whole values outside the Int32 range,
-                // such as 3000000000m.
-                writer.WriteValue((int)decimalValue);
+                // Whole values outside the Int64 range, such as 1e20m, are written as a BigInteger.
+                if (decimalValue >= long.MinValue && decimalValue <= long.MaxValue)
+                {
+                    writer.WriteValue((long)decimalValue);
+                }
+                else
+                {
+                    writer.WriteValue((object)new BigInteger(decimalValue));
+                }
             }
             else
             {
