@@ -231,7 +231,7 @@ namespace Program.Tests.Library
         [Theory]
         [InlineData(96000, 0, 85528, 0, 10472)]   // one exempt source over the limit: the excess becomes taxable revenue
         [InlineData(60000, 0, 60000, 0, 0)]       // under the limit: all stays exempt
-        [InlineData(60000, 40000, 45528, 40000, 0)] // two sources over the limit: the excess comes off the first
+        [InlineData(60000, 40000, 45528, 40000, 14472)] // two sources over the limit: the excess comes off the first and becomes its taxable revenue
         public async Task Under26Exemption_IsCappedAtTheConfiguredLimit(int employment, int contract, int exemptEmployment, int exemptContract, int taxable)
         {
             var salary = Salary(2024, 6, employment);

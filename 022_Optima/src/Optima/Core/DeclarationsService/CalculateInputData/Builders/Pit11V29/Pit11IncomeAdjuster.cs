@@ -50,9 +50,14 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
             UpdateArt21Pt148(inputData, employment, contract, internship, maternity);
 
             // Check total and distribute if needed
+            decimal employmentBefore = employment, contractBefore = contract, internshipBefore = internship, maternityBefore = maternity;
             if (DistributeExcess(ref employment, ref contract, ref internship, ref maternity, limit))
             {
                  UpdateArt21Pt148(inputData, employment, contract, internship, maternity);
+                 inputData.TaxpayerIncome.EmploymentIncome26Under.Revenue += employmentBefore - employment;
+                 inputData.TaxpayerIncome.ContractIncome26Under.Revenue += contractBefore - contract;
+                 inputData.TaxpayerIncome.InternshipIncome.Revenue += internshipBefore - internship;
+                 inputData.TaxpayerIncome.MaternityBenefitIncome.Revenue += maternityBefore - maternity;
             }
 
             // True when any exempt amount remains after the adjustment.
