@@ -84,7 +84,9 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
                         inputData.TaxpayerIncome.EmploymentIncome.ExemptIncome += payout.Value - payout.Revenue50DeductibleExpenses;
                     }
 
-                    inputData.TaxpayerIncome.EmploymentIncome.Costs += payout.Costs;
+                    inputData.TaxpayerIncome.EmploymentIncome.Costs += payout.Costs - payout.Costs50DeductibleExpenses;
+                    inputData.TaxpayerIncome.EmploymentIncome.RevenueKup50 += payout.Revenue50DeductibleExpenses;
+                    inputData.TaxpayerIncome.EmploymentIncome.CostsKup50 += payout.Costs50DeductibleExpenses;
                     inputData.TaxpayerIncome.EmploymentIncome.Tax += (decimal)payout.AdvanceTax;
                 }
                 else if (!payout.PayrollForAbroad)
