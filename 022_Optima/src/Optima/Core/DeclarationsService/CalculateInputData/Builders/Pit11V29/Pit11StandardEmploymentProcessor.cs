@@ -144,8 +144,11 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
             }
             else
             {
-                income.RevenueKup50 += payout.Revenue50DeductibleExpenses;
-                income.Revenue += value - payout.Revenue50DeductibleExpenses;
+                if (payout.TaxType != 1)
+                {
+                    income.RevenueKup50 += payout.Revenue50DeductibleExpenses;
+                    income.Revenue += value - payout.Revenue50DeductibleExpenses;
+                }
                 if (useOptionalCosts)
                 {
                     income.Costs = theoreticalCosts;
@@ -154,8 +157,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
                 {
                     income.Costs += payout.Costs - payout.Costs50DeductibleExpenses;
                 }
-                // For tax type 1, the full value is added again on top of the revenue already
-                // added above.
+                // For tax type 1, the full value goes to revenue or to exempt income.
                 if (payout.TaxType == 1)
                 {
                     if (payout.PropotionalMethod)
