@@ -154,7 +154,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Services
             {
                 // This returns the highest stored value for element 100100 plus one, so the result
                 // is 1 when no row matches and ISNULL gives 0.
-                return await connection.QuerySingleOrDefaultAsync<int>(sql, new { employeeId = e.EmployeeId, yearMonth = e.YearMonth.AsInt(), elementNumber = 100100 }) + 1;
+                return await connection.QuerySingleOrDefaultAsync<int>(sql, new { employeeId = e.EmployeeId, yearMonth = e.YearMonth.Year.ToString(), elementNumber = 100100 }) + 1;
             }
         }
         #endregion
