@@ -192,8 +192,11 @@ namespace RevenueCostAllocation
             }
             else
             {
-                retirementIncome.RevenueKup50 += pit11PayoutRow.Revenue50DeductibleExpenses;
-                retirementIncome.Revenue += (changedValue - pit11PayoutRow.Revenue50DeductibleExpenses);
+                if (pit11PayoutRow.TaxType != 1)
+                {
+                    retirementIncome.RevenueKup50 += pit11PayoutRow.Revenue50DeductibleExpenses;
+                    retirementIncome.Revenue += (changedValue - pit11PayoutRow.Revenue50DeductibleExpenses);
+                }
 
                 if (useOptionalCosts == true)
                 {
@@ -204,8 +207,8 @@ namespace RevenueCostAllocation
                     retirementIncome.Costs += (pit11PayoutRow.Costs - pit11PayoutRow.Costs50DeductibleExpenses);
                 }
 
-                // For tax type 1 the full value is added again on top of the revenue added above,
-                // so both additions reach the totals.
+                // For tax type 1 the full value is added here in place of the split above,
+                // so it reaches the totals once.
                 if (pit11PayoutRow.TaxType == 1)
                 {
                     if (pit11PayoutRow.PropotionalMethod == true)
