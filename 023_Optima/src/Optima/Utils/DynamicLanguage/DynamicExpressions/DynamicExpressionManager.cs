@@ -237,9 +237,9 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
             foreach (KeyValuePair<string, DynamicParameter> item in dynamicParameters)
             {
                 DynamicParameter localDynamicParameter;
-                // This writes straight to the field, so the DynamicParameters property must have
-                // been read first or this call throws on a null dictionary.
-                if (!this.dynamicParameters.TryGetValue(item.Key, out localDynamicParameter))
+                // The lookup goes through the DynamicParameters property, so the dictionary is
+                // created from Source when needed before the field is written.
+                if (!this.DynamicParameters.TryGetValue(item.Key, out localDynamicParameter))
                 {
                     this.dynamicParameters.Add(item.Key, item.Value);
                 }
@@ -427,9 +427,11 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
         public string Compute()
         {
             this.lastError = String.Empty;
+            if (this.dynamicParameters == null)
+                CreateDynamicParameters();
             this.temporarySource = SkipRemovalOfLastDynamicParameterDefinition(this.temporarySource);
-            // This uses the field rather than the property, so it is null unless DynamicParameters
-            // was read first.
+            // This uses the field, which is created above from Source before its declarations
+            // are removed.
             this.temporarySource = ApplyDynamicParameters(this.temporarySource, this.dynamicParameters, this.checkedIDs);
             this.temporarySource = RecomputeNestedExpressions(this.temporarySource, this.dynamicParameters, this.checkedIDs, false, false);
             this.temporarySource = ReplaceCurlyBrackets(this.temporarySource);
@@ -465,8 +467,8 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
 
         public bool ComputeBool()
         {
-            temporarySource = ApplyDynamicParameters(temporarySource, this.dynamicParameters, checkedIDs);
-            return ComputeBoolInternal(temporarySource, this.dynamicParameters);
+            temporarySource = ApplyDynamicParameters(temporarySource, this.DynamicParameters, checkedIDs);
+            return ComputeBoolInternal(temporarySource, this.DynamicParameters);
         }
 
         public string ComputeExpressionsOnly(string src, IDictionary<string, DynamicParameter> dynamicParameters, IList<int> checkedIDs)
