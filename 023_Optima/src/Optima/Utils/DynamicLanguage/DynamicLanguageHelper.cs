@@ -317,8 +317,8 @@ namespace Optima.Utils.DynamicLanguage
 
 
         /// <summary>
-        /// Expects "H:M:S" or "H:M:S.f". The fraction is read as a whole number of milliseconds, so
-        /// ".5" gives 5 ms, not 500.
+        /// Expects "H:M:S" or "H:M:S.f". The fraction is read as a decimal part of a second, so
+        /// ".5" gives 500 ms; digits after the third are dropped.
         /// </summary>
         public static bool Str2HMSmS(string val, out int h, out int m, out int s, out int ms)
         {
@@ -339,7 +339,7 @@ namespace Optima.Utils.DynamicLanguage
                 ms = 0;
                 if (s2.Length == 2)
                 {
-                    ms = Convert.ToInt32(s2[1]);
+                    ms = Convert.ToInt32(s2[1].PadRight(3, '0').Substring(0, 3));
                 }
                 result = true;
             }
