@@ -497,7 +497,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicVariables
                         else DateTime.TryParse(value.ToString(), out date);
                         // A date below year 1800 (including the MinValue left by a failed
                         // TryParse) gets a second attempt through Convert.ToDateTime; an
-                        // InvalidCastException there keeps the earlier result.
+                        // InvalidCastException or FormatException there keeps the earlier result.
                         if (date.Year < 1800)
                         {
                             try
@@ -505,6 +505,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicVariables
                                 date = Convert.ToDateTime(value);
                             }
                             catch (InvalidCastException) { }
+                            catch (FormatException) { }
                         }
 
                     }
