@@ -91,14 +91,14 @@ namespace Optima.Common.ListDefinitions.Handel
 	}
 
 	    /// <summary>
-	    /// Reads from CDN.Towary, yet the key field names a TraNag column and no mandatory filter
+	    /// Reads from CDN.Towary, so the key field names a Towary column, and no mandatory filter
 	    /// applies, so this view differs from the others in this file.
 	    /// </summary>
 	    public class ZasListDefinition : ListDefinitionBase
     {
         public override string GetKeyField()
         {
-            return "TrN_TrNID";
+            return "Twr_TwrId";
         }
 
         public override string GetFrom()
