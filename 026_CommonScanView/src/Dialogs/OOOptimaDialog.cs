@@ -157,10 +157,9 @@ namespace Common.Scan.View.Dialogs {
                 // register.
                 return;
             }
-            // Stores SelectedText, the highlighted part of the editor text, not the whole Text
-            // checked above; when nothing is highlighted this is an empty string and the next
-            // dialog's LastRejestr check will skip it.
-            Meltalix.Business.ContextApp.LastRejestr = rejestrSprzedazyEdit.SelectedText;
+            // Stores the whole editor Text checked above, so the next dialog's LastRejestr check
+            // preselects this register.
+            Meltalix.Business.ContextApp.LastRejestr = rejestrSprzedazyEdit.Text;
 
             DialogResult = DialogResult.OK;
         }
