@@ -436,8 +436,8 @@ namespace Common.Scan.View.Modules
             {
                 ScanDataClass row = this.mainView.GetRow(i) as ScanDataClass;
                 this.mainView.FocusedRowHandle = i;
-                // PrzetworzonoPlik is read with .Value, so a row whose flag is unset throws here.
-                if (row != null && (!row.DaneFaktury.PrzetworzonoPlik.Value))
+                // A row whose PrzetworzonoPlik flag is unset counts as not processed.
+                if (row != null && (row.DaneFaktury.PrzetworzonoPlik != true))
                 {
                     this.EditFaktura(false);
                     return;
