@@ -189,12 +189,11 @@ namespace Common.Scan.View.Modules
                 switch (tag)
                 {
                     case "PoprawItem":
-                        // PrzetworzonoPlik.Value throws when the flag is null. Only the
-                        // NieKsiegowacItem case uses GetValueOrDefault.
-                        menu_items[i].Enabled = row.DaneFaktury.PrzetworzonoPlik.Value;
+                        // A null processed flag is treated as not processed.
+                        menu_items[i].Enabled = row.DaneFaktury.PrzetworzonoPlik.GetValueOrDefault();
                         break;
                     case "OpenOptimaItem":
-                        menu_items[i].Enabled = row.DaneFaktury.PrzetworzonoPlik.Value;
+                        menu_items[i].Enabled = row.DaneFaktury.PrzetworzonoPlik.GetValueOrDefault();
                         break;
                     case "NieKsiegowacItem":
                         menu_items[i].Enabled = true;
@@ -209,7 +208,7 @@ namespace Common.Scan.View.Modules
                         }
                         break;
                     case "StatusVat":
-                        menu_items[i].Enabled = row.DaneFaktury.PrzetworzonoPlik.Value;
+                        menu_items[i].Enabled = row.DaneFaktury.PrzetworzonoPlik.GetValueOrDefault();
                         break;
                     case "NieprzetworzonyFlag":
                         menu_items[i].Enabled = row.DaneFaktury.Status == DaneFakturyStatus.TRANSFERRED_TO_SCANNER;
@@ -276,6 +275,8 @@ namespace Common.Scan.View.Modules
                     datas.Add(mainView.GetRow(ind) as ScanDataClass);
                 }
 
+                List<string> pdfsToDelete = new List<string>();
+
                 using (ITransaction tran = Context.DbSession.BeginTransaction())
                 {
                     Context.AddLog("Ilość dokumentów do usunięcia: " + datas.Count);
@@ -284,14 +285,11 @@ namespace Common.Scan.View.Modules
                     {
                         // Only unapproved records are deleted. Approved ones among the selection
                         // are silently kept, and the confirmation message is still shown.
-                        if (d.DaneFaktury.PrzetworzonoPlik.Value == false)
+                        if (d.DaneFaktury.PrzetworzonoPlik.GetValueOrDefault() == false)
                         {
-                            // The PDF is removed from disk before the database delete is
-                            // committed. If the commit fails, the file is already gone.
-                            if (File.Exists(d.DaneFaktury.PdfName))
-                            {
-                                File.Delete(d.DaneFaktury.PdfName);
-                            }
+                            // The PDF is removed from disk only after the database delete is
+                            // committed.
+                            pdfsToDelete.Add(d.DaneFaktury.PdfName);
 
                             Context.DbSession.Delete(d.DaneFaktury);
 
@@ -302,6 +300,14 @@ namespace Common.Scan.View.Modules
                     }
 
                     tran.Commit();
+
+                    foreach (string pdf in pdfsToDelete)
+                    {
+                        if (File.Exists(pdf))
+                        {
+                            File.Delete(pdf);
+                        }
+                    }
                 } 
 
                 mainView.RefreshData();
