@@ -81,7 +81,7 @@ namespace Common.Scan.View.ViewControl
                 kategoriaPodpowiedzEdit.Text = faktura.KategoriaEva.Kod;
                 // The suggested category is applied only when the invoice has no category id of
                 // its own; the popup gets the suggestion either way.
-                if (string.IsNullOrEmpty(faktura.Kategoria.IdFk))
+                if (string.IsNullOrEmpty(faktura.Kategoria?.IdFk))
                 {
                     popup.KategoriaKod = faktura.KategoriaEva.Kod;
                     popup.KategoriaOpis = faktura.KategoriaEva.Nazwa;
