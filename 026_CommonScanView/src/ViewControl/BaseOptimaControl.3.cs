@@ -540,8 +540,9 @@ namespace Common.Scan.View.ViewControl
                 return;
             if (e.Button.Tag.ToString() == "Calc")
             {
-                // This reads Waluta.Id without a null check, so it expects a currency to be
-                // selected.
+                // With no currency selected there is no rate to calculate.
+                if (Waluta == null)
+                    return;
                 var waluta = Optima.GetWalutaClassByID((int)Waluta.Id);
                 if (waluta != null)
                 {
@@ -591,7 +592,8 @@ namespace Common.Scan.View.ViewControl
                 atrybuty_optima.Add(AtrybutOptima.JpkFA, GetAttributesFromFK(rejestrVat_Edit.AtrybutyJPKFA, Optima.AtrybutyJpkFA));
 
                 kontrahentOptima = Optima.KontrahenciList.FirstOrDefault(a => a.ID == rejestrVat_Edit.Podmiot.ID);
-                kontrahentInput.SetSelectedKontahent(kontrahentOptima.ID);
+                if (kontrahentOptima != null)
+                    kontrahentInput.SetSelectedKontahent(kontrahentOptima.ID);
                 kontrahentInput.ReadOnly();
                 rejestrEdit.Text = rejestrVat_Edit.Rejestr;
                 fvatNrEdit.Text = rejestrVat_Edit.NumerPelny;
@@ -609,9 +611,11 @@ namespace Common.Scan.View.ViewControl
                 platnoscVatwPlnCheck.Checked = rejestrVat_Edit.TrybNettoVAT == 1;
                 // The VAT return year and month become the first day of that month, e.g. 2024 and
                 // 3 give 2024-03-01.
-                okresVatEdit.DataValue = new DateTime(rejestrVat_Edit.DeklRokVAT, rejestrVat_Edit.DeklMiesiacVAT, 1);
+                if (rejestrVat_Edit.DeklMiesiacVAT > 0)
+                    okresVatEdit.DataValue = new DateTime(rejestrVat_Edit.DeklRokVAT, rejestrVat_Edit.DeklMiesiacVAT, 1);
 
-                formaPlatnosciEdit.SelectedItem = rejestrVat_Edit.FormaPlatnosci.Nazwa;
+                if (rejestrVat_Edit.FormaPlatnosci != null)
+                    formaPlatnosciEdit.SelectedItem = rejestrVat_Edit.FormaPlatnosci.Nazwa;
                 rodzajTransEdit.EditValue = rejestrVat_Edit.Export;
                 zaplaconoCheck.Checked = Convert.ToBoolean(rejestrVat_Edit.CzyZaplacono);
                 jpkCheck.Checked = Convert.ToBoolean(rejestrVat_Edit.JPK_FA);
@@ -684,7 +688,10 @@ namespace Common.Scan.View.ViewControl
                     SetReadOnly();
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                CommonDialogs.MessageBoxError(ex.Message);
+            }
         }
         #endregion
     }
