@@ -388,12 +388,12 @@ namespace Common.Scan.View.ViewControl.Enova
 
             try
             {
-                // The question about a date outside the period is asked only when both the year
-                // and the month of the issue date differ from the working period. If the user
+                // The question about a date outside the period is asked when the year or the
+                // month of the issue date differs from the working period. If the user
                 // answers No, no document is created.
-                if (this.dataWystawieniaEdit.DateTime.Year != this.okres_roboczy.Year)
+                if (this.dataWystawieniaEdit.DateTime.Year != this.okres_roboczy.Year || this.dataWystawieniaEdit.DateTime.Month != this.okres_roboczy.Month)
                 {
-                    if (this.dataWystawieniaEdit.DateTime.Month != this.okres_roboczy.Month && CommonDialogs.MessageBoxYesNo(MainLang.doc_date_no_period_quest) == DialogResult.No)
+                    if (CommonDialogs.MessageBoxYesNo(MainLang.doc_date_no_period_quest) == DialogResult.No)
                     {
                         return false;
                     }
