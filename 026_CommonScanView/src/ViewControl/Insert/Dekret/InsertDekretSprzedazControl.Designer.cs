@@ -97,10 +97,13 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret {
                     doc3.TransakcjaVat = ewidencja3.TransakcjaVat;
                     doc3.TypRejestru = Common.Enums.TypRejestru.Sprzedaz;
                     doc3.Dekretuj = false;
-                    v.Create(doc3);
-                    var inv_id = doc3.ID.ToString();
-                    v.DodajPowiazania(id_wpis, inv_id);
-                    v.DodajPowiazania(inv_id, id_wpis);
+                    if(v.Create(doc3)) {
+                        var inv_id = doc3.ID.ToString();
+                        v.DodajPowiazania(id_wpis, inv_id);
+                        v.DodajPowiazania(inv_id, id_wpis);
+                    } else {
+                        Common.UI.CommonDialogs.MessageBoxError(v.Error);
+                    }
                 }
                 return true;
             } else {
