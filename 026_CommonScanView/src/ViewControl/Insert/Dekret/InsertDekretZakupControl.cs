@@ -226,15 +226,20 @@ namespace Common.Scan.View.ViewControl.Insert.Dekret
           // The mirrored sales entry is never posted, so the accounting entries are created only
           // once, with the purchase entry.
           newRegistry2.Dekretuj = false;
-          // The result of this second Create is not checked. The links below are written from
-          // whatever ID the clone holds after the call.
-          creator.Create(newRegistry2);
-
-          string idWpis = newRegistry2.ID.ToString();
-          // The links are written in both directions, so each entry can find the other one
-          // starting from its own ID.
-          creator.DodajPowiazania(this.id_wpis, idWpis);
-          creator.DodajPowiazania(idWpis, this.id_wpis);
+          // The links below are written only when this second Create succeeds. Otherwise the
+          // creator's error is shown and no links are written.
+          if (creator.Create(newRegistry2))
+          {
+            string idWpis = newRegistry2.ID.ToString();
+            // The links are written in both directions, so each entry can find the other one
+            // starting from its own ID.
+            creator.DodajPowiazania(this.id_wpis, idWpis);
+            creator.DodajPowiazania(idWpis, this.id_wpis);
+          }
+          else
+          {
+            CommonDialogs.MessageBoxError(creator.Error);
+          }
         }
 
         return true;
