@@ -122,7 +122,13 @@ namespace Common.Scan.View.ViewControl.Insert
                     rvatIE.TypRejestru = TypRejestru.Sprzedaz2;
                     rvatIE.DodajPowiazania = true;
                     rvatIE.PowiazaniaId = id_wpis;
-                    rvatCreator.Create(rvatIE);
+                    if (!rvatCreator.Create(rvatIE))
+                    {
+                        if (string.IsNullOrEmpty(rvatCreator.ErrorSource))
+                            CommonDialogs.MessageBoxError(rvatCreator.Error);
+                        else
+                            CommonDialogs.MessageBoxError(new Exception(rvatCreator.ErrorSource), rvatCreator.Error);
+                    }
                 }
 
                 return true;
