@@ -427,15 +427,13 @@ namespace Common.Scan.View.ViewControl.InsertNexo
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                // The period question is asked only when both the year and the month of the issue
-                // date differ from the working period.
-                if (this.dataWystawieniaEdit.DateTime.Year != this.okres_roboczy.Year)
+                // The period question is asked when the year or the month of the issue date
+                // differs from the working period.
+                if (this.dataWystawieniaEdit.DateTime.Year != this.okres_roboczy.Year
+                    || dataWystawieniaEdit.DateTime.Month != okres_roboczy.Month)
                 {
-                    if (dataWystawieniaEdit.DateTime.Month != okres_roboczy.Month)
-                    {
-                        if (CommonDialogs.MessageBoxYesNo(MainLang.doc_date_no_period_quest) == DialogResult.No)
-                            return false;
-                    }
+                    if (CommonDialogs.MessageBoxYesNo(MainLang.doc_date_no_period_quest) == DialogResult.No)
+                        return false;
                 }
 
                 // This dereferences kontrahent, so a counterparty must be selected first, as
@@ -699,7 +697,9 @@ namespace Common.Scan.View.ViewControl.InsertNexo
         {
             rozliczenieViewEdit.EditValue = null;
             rozliczenieViewEdit.Tag = null;
+            rozrachunekEdit.EditValueChanged -= RozrachunekEdit_EditValueChanged;
             rozrachunekEdit.EditValue = null;
+            rozrachunekEdit.EditValueChanged += RozrachunekEdit_EditValueChanged;
             if (rozliczenieViewEdit.Properties.PopupControl != null)
             {
                 rozliczenieViewEdit.Properties.PopupControl.Controls.Clear();
