@@ -65,8 +65,8 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             if (walutaLayoutItem.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
             {
                 walutaLayoutItem.Text = $"1 {value.Value}=";
-                Pobierz();
             }
+            Pobierz();
         }
 
         /// <summary>
@@ -146,13 +146,14 @@ namespace Common.Scan.View.ViewControl.InsertNexo.Controls
             try
             {
                 // When api is null because construction failed, or the call throws, the exception
-                // is swallowed and kursEdit keeps its previous value.
+                // is swallowed and kursEdit is reset to zero.
                 var result = api.GetKursFromDate(value.Value.ToString(), dataKursuEdit.DateTime);
 
                 kursEdit.Text = result.Kurs.DecimalToString("n4");
             }
             catch
             {
+                kursEdit.Text = 0m.DecimalToString("n4");
             }
         }
 
