@@ -24,9 +24,9 @@ namespace Common.Scan.View.ViewControl
         public OptimaSprzedazControl(FkViewParams p) : base(p)
         {
             this.InitializeComponent();
-            // Tax-book firms have no ledger column to pick, so the column is hidden; KolumnaID is
-            // still filled on each row.
-            if (p.ProgramFk.Firma.RodzajKsiegowosci == RodzajKsiegowosci.Podatkowa)
+            // Books kept as a simplified KPiR ledger have no ledger column to choose, so it is
+            // hidden for them, as in the purchase control; KolumnaID is still filled on each row.
+            if (p.ProgramFk.Firma.RodzajKsiegowosci == RodzajKsiegowosci.UproszczonaWKsiedzeKPiR)
             {
                 this.colKolumna.Visible = false;
             }
@@ -70,9 +70,9 @@ namespace Common.Scan.View.ViewControl
         public override void SetScanSource(Faktura faktura)
         {
 
-            // A missing item list leaves the grid empty and also skips base.SetScanSource, so no
-            // header data from this invoice is applied either.
-            if (faktura.PozycjeFvat.PozycjaNr == null) return;
+            // A missing item list leaves the grid empty; header data from this invoice is still
+            // applied by base.SetScanSource.
+            if (faktura.PozycjeFvat.PozycjaNr == null) { base.SetScanSource(faktura); return; }
             foreach (var item in faktura.PozycjeFvat.PozycjaNr)
             {
 
