@@ -255,6 +255,8 @@ namespace Common.Scan.View.ViewControl
                     zmiana_waluty = true;
                     waluta_glowna = Optima.WalutaDomyslna;
                 }
+                if (!zmiana_waluty && dok_2 == null)
+                    throw new Exception(MainLang.InvoiceNoItems);
 
 
                 // The purchase document is saved before the internal documents are built, because
