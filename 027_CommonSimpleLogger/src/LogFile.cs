@@ -45,7 +45,12 @@ namespace Common.SimpleLogger
             var folder = Path.Combine(LOGS_DIR, date.ToString("dd-MM-yyyy"));
             if (!string.IsNullOrEmpty(clientId)) 
             {
-                folder = Path.Combine(folder, clientId.ClearPath());
+                var clientFolder = Path.GetFullPath(Path.Combine(folder, clientId.ClearPath()));
+                var dayFolder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                if (clientFolder.StartsWith(dayFolder, StringComparison.Ordinal))
+                {
+                    folder = clientFolder;
+                }
             }
 
             Directory.CreateDirectory(folder);
