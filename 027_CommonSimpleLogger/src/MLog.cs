@@ -54,8 +54,15 @@ namespace Common.SimpleLogger
                 // drained.
                 foreach (var line in _queue.GetConsumingEnumerable())
                 {
-                    RotateIfNeeded();
-                    _writer.WriteLine(line);
+                    try
+                    {
+                        RotateIfNeeded();
+                        _writer.WriteLine(line);
+                    }
+                    catch
+                    {
+                        // A line that cannot be written is dropped; the worker keeps draining.
+                    }
                 }
             }
             catch
@@ -79,8 +86,8 @@ namespace Common.SimpleLogger
             }
 
             _writer.Dispose();
+            _writer = CreateWriter(day);
             _currentDate = day;
-            _writer = CreateWriter(_currentDate);
         }
 
         private StreamWriter CreateWriter(DateTime date)
