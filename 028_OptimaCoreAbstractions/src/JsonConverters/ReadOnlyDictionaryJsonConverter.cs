@@ -7,11 +7,11 @@ namespace JsonConverters;
 internal class ReadOnlyDictionaryJsonConverter : JsonConverter<IReadOnlyDictionary<string, object>>
 {
     /// <summary>
-    /// Any type that a Dictionary&lt;string, object&gt; can be assigned to is accepted, such as
-    /// IReadOnlyDictionary or IDictionary.
+    /// Only IReadOnlyDictionary&lt;string, object&gt; is taken: object values and the concrete
+    /// Dictionary that Read asks for are left to the serializer's own converters.
     /// </summary>
     public override bool CanConvert(Type typeToConvert) =>
-        typeToConvert.IsAssignableFrom(typeof(Dictionary<string, object>));
+        typeToConvert == typeof(IReadOnlyDictionary<string, object>);
 
     /// <summary>
     /// Reads into a concrete Dictionary because an interface type cannot be instantiated directly.
@@ -24,13 +24,20 @@ internal class ReadOnlyDictionaryJsonConverter : JsonConverter<IReadOnlyDictiona
         JsonSerializer.Deserialize<Dictionary<string, object>>(ref reader, options);
 
     /// <summary>
-    /// Serializes with the runtime type of the value, then writes the text raw without validation
-    /// (false).
+    /// Writes each entry as a property, serializing each value with its runtime type.
     /// </summary>
     public override void Write(
         Utf8JsonWriter writer,
         IReadOnlyDictionary<string, object> value,
         JsonSerializerOptions options
-    ) =>
-        writer.WriteRawValue(JsonSerializer.Serialize(value, options), false);
+    )
+    {
+        writer.WriteStartObject();
+        foreach (var pair in value)
+        {
+            writer.WritePropertyName(options.DictionaryKeyPolicy?.ConvertName(pair.Key) ?? pair.Key);
+            JsonSerializer.Serialize(writer, pair.Value, options);
+        }
+        writer.WriteEndObject();
+    }
 }
