@@ -91,9 +91,9 @@ namespace Common.Scan.View.ViewControl
 
         public override void SetScanSource(MeltalixOCR.DaneFaktury.Faktura faktura)
         {
-            // A scan without numbered lines adds nothing and also skips the base handling.
-            if (faktura.PozycjeFvat.PozycjaNr == null)
-                return;
+            // A scan without numbered lines adds no lines; the header is still applied by
+            // base.SetScanSource.
+            if (faktura.PozycjeFvat.PozycjaNr == null) { base.SetScanSource(faktura); return; }
             foreach (NrPozycjiClass pozycja in faktura.PozycjeFvat.PozycjaNr)
             {
                 PozycjaClass k = new PozycjaClass(Optima)
