@@ -118,14 +118,17 @@ namespace Common.Scan.View.ViewControl.Insert
                // Sales items carry no purchase type, so every item's type ID is reset to 0.
                rvInsert2.Pozycje.ForEach(x => x.RodzajID = 0);
 
-               // The result of this Create is not checked; the links below are written with
-               // whatever ID the clone holds afterwards.
-               insertFk.Create(rvInsert2);
-
-               var idWpis2 = rvInsert2.ID.ToString();
-               // The link is added in both directions, purchase to sales and sales to purchase.
-               insertFk.DodajPowiazania(id_wpis, idWpis2);
-               insertFk.DodajPowiazania(idWpis2, id_wpis);
+               // The links are written only when the sales entry was created; otherwise its
+               // error is shown.
+               if (insertFk.Create(rvInsert2))
+               {
+                  var idWpis2 = rvInsert2.ID.ToString();
+                  // The link is added in both directions, purchase to sales and sales to purchase.
+                  insertFk.DodajPowiazania(id_wpis, idWpis2);
+                  insertFk.DodajPowiazania(idWpis2, id_wpis);
+               }
+               else
+                  CommonDialogs.MessageBoxError(insertFk.Error);
             }
 
             return true;
