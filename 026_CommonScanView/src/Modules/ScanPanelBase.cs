@@ -356,7 +356,7 @@ namespace Common.Scan.View.Modules
 
                 // The average recognition rate counts only approved invoices that are meant to be
                 // posted. With none, it stays 0 to avoid dividing by zero.
-                source_list = source_list.Where(y => y.DaneFaktury.PrzetworzonoPlik.Value && y.DaneFaktury.NieKsiegowac == false).ToList();
+                source_list = source_list.Where(y => y.DaneFaktury.PrzetworzonoPlik == true && y.DaneFaktury.NieKsiegowac == false).ToList();
 
                 decimal avg = 0;
 
@@ -577,7 +577,7 @@ namespace Common.Scan.View.Modules
 
             if (tylko_niezatwierdzone)
             {
-                df = df.Where(x => x.PrzetworzonoPlik.Value == false).ToList();
+                df = df.Where(x => x.PrzetworzonoPlik != true).ToList();
             }
 
             List<int> faktura_id = new List<int>();
