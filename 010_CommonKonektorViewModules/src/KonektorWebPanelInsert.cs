@@ -77,7 +77,9 @@ namespace Common.Konektor.View.Modules
                     for (int i = 0; i < arr.Length; i++)
                     {
                         DaneWebClass dane = this.mainView.GetRow(arr[i]) as DaneWebClass;
-                        dane_import.Add(dane);
+                        // A row that is not a DaneWebClass (e.g. a group row) is skipped.
+                        if (dane != null)
+                            dane_import.Add(dane);
                     }
                 }
                 this.opis = opt.Opis;
