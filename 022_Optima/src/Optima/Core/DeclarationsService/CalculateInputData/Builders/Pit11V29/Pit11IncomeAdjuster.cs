@@ -104,9 +104,14 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
              decimal unused = 0;
              // The unused slot stays zero, so it contributes nothing to the sum and absorbs none
              // of the excess.
+             decimal employmentBefore = employment, contractBefore = contract, maternityBefore = maternity;
              if (DistributeExcess(ref employment, ref contract, ref maternity, ref unused, limit))
              {
                   UpdateArt21Pts152To154(inputData, employment, contract, maternity);
+                  var income = inputData.TaxpayerIncome;
+                  (isRetired ? income.RetirementIncome : income.EmploymentIncome).Revenue += employmentBefore - employment;
+                  (isRetired ? income.ContractIncomeRetirementAge : income.ContractIncome).Revenue += contractBefore - contract;
+                  (isRetired ? income.MaternityBenefitIncomeRetirementAge : income.MaternityBenefitIncome).Revenue += maternityBefore - maternity;
              }
 
              return employment > 0 || contract > 0 || maternity > 0;
