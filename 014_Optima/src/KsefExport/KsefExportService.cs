@@ -111,9 +111,17 @@ namespace KsefExport
             }
 
             var ksefInvoiceMetadata = new KSeFInvoiceMetadata(invoiceId, response.Value.ElementReferenceNumber, sessionReferenceNumber);
-            var invoiceStatus = await GetInvoiceStatus(ksefInvoiceMetadata);
+            SessionInvoice invoiceStatus = null;
+            try
+            {
+                invoiceStatus = await GetInvoiceStatus(ksefInvoiceMetadata);
+            }
+            catch (KSeFInvoiceResultException)
+            {
+                // The status may not be available yet; the reference numbers are still stored.
+            }
             await dbInvoiceHandler.UpdateInvoiceStatus(ksefInvoiceMetadata, session.Configuration().ConnectionMode,
-                invoiceStatus.KsefNumber ?? string.Empty, GetStatusDetails(invoiceStatus));
+                invoiceStatus?.KsefNumber ?? string.Empty, GetStatusDetails(invoiceStatus));
 
             await CloseSessionAsync(session.Client(), sessionReferenceNumber);
             return response.Value;
