@@ -179,9 +179,9 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers
             if (!string.IsNullOrEmpty(documentHeader.PayerTaxIdCountryCode) && !string.IsNullOrEmpty(nipCountry))
             {
                 // Greece's VAT prefix is "EL" but its country code is "GR", so "EL" is swapped
-                // before parsing. Other values are parsed untrimmed and as given, so " de" or "de"
-                // fail TryParse and leave KodKraju unset rather than falling back to PL.
-                var kodKraju = documentHeader.PayerTaxIdCountryCode.Trim().ToUpper() == "EL" ? "GR" : documentHeader.PayerTaxIdCountryCode;
+                // before parsing. Other values are parsed trimmed and in upper case, so " de" or
+                // "de" give DE.
+                var kodKraju = documentHeader.PayerTaxIdCountryCode.Trim().ToUpper() == "EL" ? "GR" : documentHeader.PayerTaxIdCountryCode.Trim().ToUpper();
                 if (System.Enum.TryParse<TKodKraju>(kodKraju, out var kod))
                 {
                     result.Adres.KodKraju = kod;
