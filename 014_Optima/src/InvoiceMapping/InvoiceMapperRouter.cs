@@ -16,8 +16,8 @@ internal class InvoiceMapperRouter : IInvoiceEnvelopeMapper
     public InvoiceMapperRouter(IOptimaConfiguration config)
     {
         // Dashes and spaces are stripped so the company NIP is digits only, e.g. "123-456-78-90"
-        // becomes "1234567890". A missing setting would throw here.
-        _nip = config.GetValueOrDefault<string>("FirmaNIP").Replace("-","").Replace(" ","");
+        // becomes "1234567890". A missing setting leaves it null.
+        _nip = config.GetValueOrDefault<string>("FirmaNIP")?.Replace("-","").Replace(" ","");
     }
     
     public KSeFInvoiceDto Map(KSeFClientHolder client, InvoiceEnvelope dto, string buyerTaxIdentity)
