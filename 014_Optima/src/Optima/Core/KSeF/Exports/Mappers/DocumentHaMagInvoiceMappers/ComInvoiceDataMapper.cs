@@ -903,9 +903,9 @@ public class ComInvoiceDataMapper
 
         if (inputInvoice.TypNB == 1)
         {
-            // Advance invoices, and documents whose type 0 and type 1 sums for this rate are zero,
-            // keep the line value unchanged.
-            if (inputInvoice.Rodzaj == 302200 || netSumType0 + netSumType1 == 0)
+            // Advance invoices, and documents whose type 0 and type 1 sums or type 0 and type 2
+            // sums for this rate are zero, keep the line value unchanged.
+            if (inputInvoice.Rodzaj == 302200 || netSumType0 + netSumType1 == 0 || netSumType0 + netSumType2 == 0)
             {
                 newElem.ElementWartoscNetto = Decimal.Round(netValue, 2);
                 return;
@@ -917,7 +917,7 @@ public class ComInvoiceDataMapper
             return;
         }
 
-        if (inputInvoice.Rodzaj == 302200 || netSumType0 + netSumType1 == 0)
+        if (inputInvoice.Rodzaj == 302200 || netSumType0 + netSumType1 == 0 || netSumType0 + netSumType2 == 0)
         {
             newElem.ElementWartoscBrutto = Decimal.Round(grossValue, 2);
             return;
