@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Common.ApiServices;
 using Common.ApiServices.Results;
@@ -9,11 +10,13 @@ using Common.Scan;
 using Common.Scan.Items;
 using Common.Scan.View.Inputs;
 using Common.Scan.View.ViewControl.InsertNexo;
+using Common.Scan.View.ViewControl.InsertNexo.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using Fk.InsertNexo.ApiItems;
 using Meltalix.Business;
 using Meltalix.DB.Model;
+using Meltalix.Lang;
 using MeltalixOCR.DaneFaktury;
 using Xunit;
 
@@ -44,9 +47,9 @@ namespace Program.Tests.Desktop
             PozycjeFvat = { PozycjaNr = new[] { new NrPozycjiClass { LpPozycji = 1, StawkaVat = "23", KwotaNetto = 100, KwotaVat = 23 } } }
         };
 
-        BaseInsertNexoControl Pokaz(Faktura skan)
+        BaseInsertNexoControl Pokaz(Faktura skan, DateTime? okresRoboczy = null)
         {
-            var control = new BaseInsertNexoControl(new FkViewParams { ProgramFk = server.Nexo, TypRejestru = TypRejestru.Zakupu, Edit = true, OkresRoboczy = new DateTime(2024, 5, 1) }, false);
+            var control = new BaseInsertNexoControl(new FkViewParams { ProgramFk = server.Nexo, TypRejestru = TypRejestru.Zakupu, Edit = true, OkresRoboczy = okresRoboczy ?? new DateTime(2024, 5, 1) }, false);
             control.InitView(new ScanViewParams { Context = server.Context });
             control.Context = server.Context;
             control.LoadDataSources();
@@ -80,6 +83,42 @@ namespace Program.Tests.Desktop
                 Assert.Equal((skan.NrFaktury.NrFaktury, "ZAK", "1132853869", 123m), (read.NumerDokumentu, read.Rejestr.Kod, read.Kontrahent.NIP, read.Pozycje.Single().Brutto));
                 Assert.Equal(4.31m, read.KursWaluty);
                 Assert.True(server.Nexo.DocumentExist(skan.NrFaktury.NrFaktury, "1132853869"));
+            }
+        }
+
+        /// <summary>
+        /// A purchase switched from euro to zloty in the window is posted at rate 1.
+        /// </summary>
+        [Fact]
+        public void PurchaseScanSwitchedToPln_IsPostedAtRateOne()
+        {
+            NBPRestApi.Tabele["http://localhost:5124"] = new List<KursWalutyResult> { new KursWalutyResult { Waluta = "EUR", Data = new DateTime(2024, 5, 2), Kurs = 4.31m } };
+            using (var window = new ScanWindow(server.Context, "Firma1", "5260250274"))
+            {
+                var df = window.Document(Skan("1132853869", 2));
+                window.Login(server.Nexo);
+                window.BeforeSave = c => ((LookUpEdit)typeof(WalutaControl).GetField("walutaEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Wszystkie(c).OfType<WalutaControl>().Single())).EditValue = server.Nexo.Waluty.First(w => w.Value.Equals("PLN")).Id;
+
+                window.Open(df);
+
+                Assert.Equal(1m, ((RejestrVatInsertNexoItem)server.Nexo.GetRVatByID(df.IdDokProgramFK)).KursWaluty);
+            }
+        }
+
+        /// <summary>
+        /// An issue date in another month of the working year asks whether to post outside the period.
+        /// </summary>
+        [Fact]
+        public void IssueDateInAnotherMonthOfTheWorkingYear_AsksThePeriodQuestion()
+        {
+            using (var window = new ScanWindow(server.Context, "Firma1", "5260250274"))
+            {
+                window.Login(server.Nexo);
+
+                Pokaz(Skan("1132853869"), new DateTime(2024, 6, 1)).NewDocument();
+
+                Assert.Contains(MainLang.doc_date_no_period_quest, window.Messages);
             }
         }
 

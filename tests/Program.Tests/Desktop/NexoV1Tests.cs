@@ -213,7 +213,7 @@ namespace Program.Tests.Desktop
                 c.Open();
                 cmd.CommandText = "INSERT INTO RozliczeniaWlascicielskie (MiesiacNaliczenia) VALUES ('2024-03-01'), ('2024-03-01'), ('2024-04-01');" +
                     "INSERT INTO DefinicjeListPlac (Id, TypUmowy) VALUES (1, 1), (2, 2), (3, 5);" +
-                    "INSERT INTO ListyWynagrodzen (Id, Definicja_Id, Miesiac) VALUES (1, 1, '2024-03-01'), (2, 2, '2024-03-01'), (3, 3, '2024-03-01'), (4, 1, '2024-02-01');" +
+                    "INSERT INTO ListyWynagrodzen (Id, Definicja_Id, Miesiac) VALUES (1, 1, '2024-03-01'), (2, 2, '2024-03-01'), (3, 3, '2024-03-01'), (4, 1, '2024-02-01'), (5, 2, '2024-03-01');" +
                     "INSERT INTO Wynagrodzenia (ListaWynagrodzen_Id) VALUES (1), (1), (1), (2), (3), (4);";
                 cmd.ExecuteNonQuery();
             }
@@ -223,6 +223,19 @@ namespace Program.Tests.Desktop
             Assert.Equal(2, stat.Wlasciciele);
             Assert.Equal(3, stat.IloscPracownikow);
             Assert.Equal(1, stat.IloscUmow);
+        }
+
+        [Fact]
+        public void PurchaseEntry_WithNoVehicleUse_IsSaved()
+        {
+            LogIn();
+            var entry = Zakup(new KontrahentItem { ID = staly.Id }, (vat23, 100, 23));
+            entry.EkspoatacjaPojazdu = null;
+            entry.UjecieWKosztach = 0;
+            var creator = new RejestrVatInsertNexoCretor(nexo, context);
+
+            Assert.True(creator.Create(entry), creator.Error);
+            Assert.Single(baza.Tabela<ZapisWEwidencjiVAT>());
         }
     }
 }

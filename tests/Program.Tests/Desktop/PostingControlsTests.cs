@@ -84,6 +84,26 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
+        public void InsertGt_PurchaseWhoseLinkedSalesEntryFails_WritesNoLinks()
+        {
+            var gt = LogInGt(out var baza);
+            baza.Ewidencje.RemoveAll(e => e.Id == 9);
+            using (var window = new ScanWindow(context, baza.Nazwa, "5260250274"))
+            {
+                var control = new InsertZakupControl(new FkViewParams { ProgramFk = gt, TypRejestru = TypRejestru.Zakupu, OkresRoboczy = Dzien }) { Context = context };
+                control.LoadDataSources();
+                control.SetScanSource(Skan("1234563218"));
+                Edytor<LookUpEdit>(control, "ewidencjaEdit").EditValue = 13;
+
+                Assert.True(control.NewDocument());
+
+                Assert.Single(baza.EwidVAT);
+                Assert.Empty(baza.Powiazania);
+                Assert.Contains("Brak ewidencji 9", window.Messages);
+            }
+        }
+
+        [Fact]
         public void InsertGt_PurchaseInAnUnlinkedRegister_SavesOneEntry_AndTheNumberIsThenKnown()
         {
             var gt = LogInGt(out var baza);

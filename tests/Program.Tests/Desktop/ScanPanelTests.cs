@@ -206,5 +206,21 @@ namespace Program.Tests.Desktop
 
             Assert.Equal(offered, e.Menu.Items.Single(i => (string)i.Tag == "DownloadAgain").Visible);
         }
+
+        [Fact]
+        public void ADocumentWithNoProcessedFlag_IsDeletedWithItsPdf()
+        {
+            var df = Document("FZ/8/2026", "7010001454");
+            df.PrzetworzonoPlik = null;
+            context.DbSession.Flush();
+            panel.Login(Options(Program()));
+
+            panel.View.FocusedRowHandle = 0;
+            panel.Click("Usuń");
+
+            Assert.Empty(panel.Rows);
+            Assert.False(File.Exists(df.PdfName));
+            Assert.Equal(new[] { Meltalix.Lang.MainLang.delete_row_quest, Meltalix.Lang.MainLang.rows_delete }, messages);
+        }
     }
 }

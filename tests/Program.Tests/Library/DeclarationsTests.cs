@@ -254,6 +254,34 @@ namespace Program.Tests.Library
             Assert.NotNull(session.CreateObject<IDeklaracja2>(id));
         }
 
+        private sealed class GenerateLaterCommand : DeclarationDocument
+        {
+            public string Xml { get; private set; }
+
+            public override async System.Threading.Tasks.Task<OptimaResult> Execute(EDeklaracjaClass eDeclaration, IDeklaracja2 declaration)
+            {
+                await System.Threading.Tasks.Task.Delay(10);
+                Xml = eDeclaration.GenerujXML(declaration);
+                return OptimaResult.Ok();
+            }
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Edeclaration_ACommandThatFinishesLater_KeepsTheLoginToTheEnd()
+        {
+            using var db = new CalculationDb();
+            using var provider = Calculation("EDEKL", db);
+            var id = SaveDra(provider.GetRequiredService<IOptimaApplication>());
+            using var scope = provider.CreateScope();
+            scope.ServiceProvider.GetRequiredService<ISendToZusService>().PrepareDeclarationToSend(id);
+            var command = new GenerateLaterCommand();
+
+            var result = await scope.ServiceProvider.GetRequiredService<kRyIKRuaiP9XhViNME3.IDeclarationOperation>().Execute(command, id);
+
+            Assert.True(result.IsSuccess, result.Text());
+            Assert.NotNull(command.Xml);
+        }
+
         [Fact]
         public async System.Threading.Tasks.Task Edeclaration_OfTheOwnersDra_IsGeneratedSentAndItsUpoReceived()
         {

@@ -98,6 +98,9 @@ namespace Program.Tests.Library
                 Assert.Equal(net, plan.Value.Elements[2].NetPlanEndMonth);
                 Assert.True(document.IsSuccess, document.Text());
                 Assert.Equal((new DateTime(2025, 3, 31), monthly, monthly), (document.Value.DataOpe, document.Value.KwotaAm, document.Value.KwotaUm));
+                // A plan from the middle of the accounting period totals only its own months.
+                var march = service.GenerateDepreciationPlan(id, new YearMonthRange(new YearMonth(2025, 3), new YearMonth(2025, 3)), new DepreciationAdditionalParameters { StWn = AssetType.NormalAsset });
+                Assert.Equal(march.Value.Elements.Sum(e => e.WriteOffsPlan), march.Value.WriteOffsPlanTotal);
             }
         }
 

@@ -284,6 +284,20 @@ namespace Program.Tests.Library
         }
 
         [Fact]
+        public async Task ATaxType1PayoutAboveTheInt32Range_IsCountedOnceInRevenue()
+        {
+            var payout = Salary(2024, 5, 3000000000m);
+            payout.TaxType = 1;
+            payout.PropotionalMethod = true;
+            payout.StandardType = StandardowyTypSkladnikaEnum.Wynagrodzenie;
+            payroll.Payouts.Add((Nowak, payout));
+
+            Assert.True((await Calculate(Nowak)).IsSuccess);
+
+            Assert.Equal(3000000000m, (decimal)Income("Naleznosci_stosunek_pracy.Przychod"));
+        }
+
+        [Fact]
         public async Task PitRPayouts_GoToTheirMonthsAndCarryCostsAndAdvanceIntoTheReturn()
         {
             var payout = Salary(2024, 3, 2000m);
