@@ -71,6 +71,10 @@ namespace Optima.Results.JsonConverters.OptimaResults
                 {
                     messages = JsonSerializer.Deserialize<IOptimaResultMessage[]>(ref reader, options);
                 }
+                else
+                {
+                    reader.Skip();
+                }
             }
 
             // Must run before the null-forgiving casts below, which depend on isSuccess and

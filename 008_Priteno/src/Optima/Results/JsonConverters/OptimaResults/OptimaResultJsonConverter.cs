@@ -55,6 +55,10 @@ namespace Optima.Results.JsonConverters.OptimaResults
                 {
                     messages = JsonSerializer.Deserialize<IOptimaResultMessage[]>(ref reader, options);
                 }
+                else
+                {
+                    reader.Skip();
+                }
             }
 
             // Both properties are required; an empty Messages array is allowed but a missing or

@@ -38,9 +38,7 @@ namespace Optima.Results.JsonConverters.Results
                 
                 if (reader.TokenType == JsonTokenType.PropertyName)
                 {
-                    // A property that is unrecognized has its name consumed here and its value
-                    // token is then skipped by later Read calls; the loop stops at the first
-                    // EndObject it sees.
+                    // The value of a property that is unrecognized is skipped whole.
                     var propertyName = reader.GetString();
                     if (propertyName == propertyNameErrors)
                     {
@@ -51,6 +49,10 @@ namespace Optima.Results.JsonConverters.Results
                     else if (propertyName == propertyNameValue)
                     {
                         value = JsonSerializer.Deserialize<TValue>(ref reader, options);
+                    }
+                    else
+                    {
+                        reader.Skip();
                     }
                 }
             }

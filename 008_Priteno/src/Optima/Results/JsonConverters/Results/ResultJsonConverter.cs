@@ -35,13 +35,16 @@ namespace Optima.Results.JsonConverters.Results
                     break;
                 }
 
-                // Only the Errors property is read; any other value token is stepped over by the
-                // loop.
+                // Only the Errors property is read; any other property's value is skipped whole.
                 if (reader.TokenType == JsonTokenType.PropertyName && reader.GetString() == propertyName)
                 {
                     // A JSON null here produces a null list, which the Any check below does not
                     // guard.
                     errors = JsonSerializer.Deserialize<List<ErrorDto>>(ref reader, options);
+                }
+                else if (reader.TokenType == JsonTokenType.PropertyName)
+                {
+                    reader.Skip();
                 }
             }
 
