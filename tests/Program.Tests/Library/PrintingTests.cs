@@ -117,6 +117,38 @@ namespace Program.Tests.Library
         }
 
         [Fact]
+        public async Task CascadePrintout_QuotesTheRowValuesPutIntoTheSubPrintoutFilter()
+        {
+            db.Execute("INSERT INTO Dokumenty VALUES (6, 'FV''6', 10, 3)");
+            StoreCascade("SELECT Id, Numer FROM Dokumenty WHERE Typ = 3", true, false, "1=1");
+
+            using (var printout = await CreateCascade(new Dictionary<string, DynamicVariable>()))
+            {
+                printout.SetFilter("Numer = '@Numer'");
+                await printout.CreateStreamAsync(PrintoutFileFormat.Pdf);
+
+                Assert.Equal(new[] { "Numer = 'FV''6'" }, PagePrintout.Filters.Distinct());
+            }
+        }
+
+        [Fact]
+        public async Task CascadePrintout_KeepsTheDefinitionsOrConditionApartFromTheApplicationFilter()
+        {
+            StoreCascade("SELECT Id FROM Dokumenty WHERE Typ = 1 OR Typ = 2", false, false, "1=1");
+
+            using (var printout = await CreateCascade(new Dictionary<string, DynamicVariable>()))
+            {
+                printout.SetFilter("Id > 3");
+                var result = await printout.CreateStreamAsync(PrintoutFileFormat.Pdf);
+
+                using (var merged = PdfReader.Open(result.Value, PdfDocumentOpenMode.Import))
+                {
+                    Assert.Equal(new[] { 142, 152 }, merged.Pages.Cast<PdfPage>().Select(page => (int)page.Width.Point));
+                }
+            }
+        }
+
+        [Fact]
         public async Task CascadePrintout_NumbersTheConditionColumnsOfTheNonBlankConditionsOnly()
         {
             StoreCascade("SELECT Id FROM Dokumenty", false, false, "Id = 1", " ", "Id = 2");
@@ -203,6 +235,8 @@ namespace Program.Tests.Library
         [InlineData("SELECT a FROM (SELECT a FROM T WHERE z=1) q GROUP BY a", "", "", false, "SELECT a FROM (SELECT a FROM T WHERE z=1) q WHERE (1=1)  GROUP BY a")]
         [InlineData("SELECT ' WHERE ' AS a FROM T\r\nWHERE b=2", "x=1", "", false, "SELECT ' WHERE ' AS a FROM T\r\nWHERE  (x=1) AND (b=2)")]
         [InlineData("EXEC CDN.Raport", "x=1", "c", false, "EXEC CDN.Raport")]
+        [InlineData("SELECT 'cal \" ' AS a FROM T WHERE b=2 ORDER BY a", "x=1", "", false, "SELECT 'cal \" ' AS a FROM T WHERE  (x=1) AND (b=2)  ORDER BY a")]
+        [InlineData("SELECT 'cal \" ' AS a FROM T GROUP BY a", "x=1", "", false, "SELECT 'cal \" ' AS a FROM T WHERE (x=1)  GROUP BY a")]
         public void SPrintPrintout_PutsTheApplicationFilterAndSortingIntoTheQuery(string query, string filter, string sorting, bool overwrite, string expected)
         {
             using (var printout = CreateSPrint(query, new Dictionary<string, DynamicVariable>(), ""))

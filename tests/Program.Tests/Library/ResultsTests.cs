@@ -96,5 +96,23 @@ namespace Program.Tests.Library
             Assert.Equal(new[] { "Brak umowy" }, logs.Warnings.Select(m => m.Message));
             Assert.Equal(new[] { "Brak stawki" }, logs.Errors.Select(m => m.Message));
         }
+
+        [Fact]
+        public void ComProgress_KeepsTheMessagesOfALaterTopLevelAction()
+        {
+            var services = new ServiceCollection().AddScoped<IOptimaLogsService, OptimaLogsService>().BuildServiceProvider();
+            var progress = new ComProgress(services.GetRequiredService<IServiceScopeFactory>());
+
+            progress.WillAction("Naliczanie listy płac");
+            progress.ActionCompleted("Naliczanie listy płac");
+            progress.WillAction("Księgowanie");
+            progress.SendMessage(ProgressMessageFlagsEnum.Error, "Brak konta");
+            progress.ActionCompleted("Księgowanie");
+
+            var logs = progress.FlattenIntoOptimaLogs();
+
+            Assert.Equal(new[] { "Naliczanie listy płac", "Księgowanie" }, logs.Information.Select(m => m.Message));
+            Assert.Equal(new[] { "Brak konta" }, logs.Errors.Select(m => m.Message));
+        }
     }
 }
