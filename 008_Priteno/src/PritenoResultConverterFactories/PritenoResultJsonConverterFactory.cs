@@ -1,7 +1,7 @@
 using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using MckY4vB1jWFpRIEj39;
+using PritenoResultSerialization;
 using Priteno.Results;
 using PritenoResultConverters;
 

@@ -12,7 +12,7 @@ using Optima.Results.Abstraction;
 
 namespace CommandHandlers;
 
-internal class EdeclarationCommandHandler : kRyIKRuaiP9XhViNME3.IDeclarationOperation
+internal class EdeclarationCommandHandler : DeclarationOperations.IDeclarationOperation
 {
 	private readonly IOptimaApplication _optimaApplication;
 	private readonly ILogger<EdeclarationCommandHandler> _logger;

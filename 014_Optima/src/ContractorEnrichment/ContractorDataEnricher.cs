@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Optima.Core.KSeF.Imports.Abstractions;
 using Optima.Core.KSeF.Imports.Dto;
-using M0FM3NeTAgSN6vgeycL;
+using ImportedInvoiceRules;
 
 
 namespace ContractorEnrichment;

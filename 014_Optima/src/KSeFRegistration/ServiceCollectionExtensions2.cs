@@ -24,7 +24,7 @@ namespace KSeFRegistration
             services.AddScoped<Optima.Ksef.CertificateAuth.CertificateKsefAuthenticator>();
             services.AddScoped<Optima.Ksef.SignedAuth.XmlSignedKsefAuthenticator>();
             services.AddScoped<Optima.Ksef.TokenAuth.TokenKsefAuthenticator>();
-            services.AddScoped<Optima.Core.KSeF.Offline.IKSeFCertificateUrlGenerator, m3Dk8Xrt4qKMqWONqgm.CertificateUrlGenerator>();
+            services.AddScoped<Optima.Core.KSeF.Offline.IKSeFCertificateUrlGenerator, KSeFCertificateUrls.CertificateUrlGenerator>();
 
             // This store supplies the refresh token that the client provider passes to each new
             // client.
@@ -68,7 +68,7 @@ namespace KSeFRegistration
             services.AddScoped<Optima.Core.KSeF.Services.IKSeFAuthenticationService, KSeFAuthentication.KSeFAuthenticationService>();
             services.AddScoped<Optima.Core.KSeF.Services.IKSeFService, Optima.Core.KSeF.Services.KSeFService>();
             // Offline service, used together with the certificate URL generator registered above.
-            services.AddScoped<Optima.Core.KSeF.Offline.IKSeFOfflineService, WlhckJraHveoe2ibhdP.OfflineService>();
+            services.AddScoped<Optima.Core.KSeF.Offline.IKSeFOfflineService, KSeFOffline.OfflineService>();
             services.AddScoped<Optima.Core.KSeF.Exports.IHaMagExportService, Optima.Core.KSeF.Exports.HaMagExportService>();
 
             return services;

@@ -99,7 +99,7 @@ namespace OptimaCore.Example.Jobs
         private static async Task<List<OptimaResult>> Edeclaration(IServiceProvider services, int id)
         {
             var library = typeof(ISendToZusService).Assembly;
-            var operation = services.GetRequiredService(library.GetType("kRyIKRuaiP9XhViNME3.IDeclarationOperation", true));
+            var operation = services.GetRequiredService(library.GetType("DeclarationOperations.IDeclarationOperation", true));
             DeclarationDocument Command(string name, params object[] arguments) =>
                 (DeclarationDocument)ActivatorUtilities.CreateInstance(services, library.GetType("EdeclarationCommands." + name, true), arguments);
             Task<OptimaResult> Run(DeclarationDocument command) =>

@@ -276,7 +276,7 @@ namespace Program.Tests.Library
             scope.ServiceProvider.GetRequiredService<ISendToZusService>().PrepareDeclarationToSend(id);
             var command = new GenerateLaterCommand();
 
-            var result = await scope.ServiceProvider.GetRequiredService<kRyIKRuaiP9XhViNME3.IDeclarationOperation>().Execute(command, id);
+            var result = await scope.ServiceProvider.GetRequiredService<DeclarationOperations.IDeclarationOperation>().Execute(command, id);
 
             Assert.True(result.IsSuccess, result.Text());
             Assert.NotNull(command.Xml);
@@ -291,7 +291,7 @@ namespace Program.Tests.Library
             var id = SaveDra(application);
             using var scope = provider.CreateScope();
             scope.ServiceProvider.GetRequiredService<ISendToZusService>().PrepareDeclarationToSend(id);
-            var operation = scope.ServiceProvider.GetRequiredService<kRyIKRuaiP9XhViNME3.IDeclarationOperation>();
+            var operation = scope.ServiceProvider.GetRequiredService<DeclarationOperations.IDeclarationOperation>();
             var generate = ActivatorUtilities.CreateInstance<GenerateXmlCommand>(scope.ServiceProvider);
 
             var generated = await operation.Execute(generate, id);
@@ -318,7 +318,7 @@ namespace Program.Tests.Library
             var application = provider.GetRequiredService<IOptimaApplication>();
             var id = SaveDra(application);
             using var scope = provider.CreateScope();
-            var operation = scope.ServiceProvider.GetRequiredService<kRyIKRuaiP9XhViNME3.IDeclarationOperation>();
+            var operation = scope.ServiceProvider.GetRequiredService<DeclarationOperations.IDeclarationOperation>();
             string xml = null;
             if (refusal != "not calculated")
             {

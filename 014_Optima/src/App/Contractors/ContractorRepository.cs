@@ -31,7 +31,7 @@ namespace App.Contractors
             string normalized = System.Text.RegularExpressions.Regex.Replace(taxIdentity, @"\s|-", "", System.Text.RegularExpressions.RegexOptions.None, TimeSpan.FromSeconds(1));
 
             // A match here searches the personal number column, otherwise the tax number column.
-            if (hLnadXejRjrKrmgGC5R.TaxIdValidator.srFeS4THZ3(normalized))
+            if (TaxIds.TaxIdValidator.IsPesel(normalized))
                 return await GetByPesel(normalized);
             else
                 return await GetByNip(normalized);

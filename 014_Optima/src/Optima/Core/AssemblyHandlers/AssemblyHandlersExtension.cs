@@ -14,7 +14,7 @@ namespace Optima.Core.AssemblyHandlers
     {
         public static IServiceCollection AddAssemblyHandlers(this IServiceCollection serviceCollection)
         {
-            serviceCollection.AddScoped<kRyIKRuaiP9XhViNME3.IDeclarationOperation, EdeclarationCommandHandler>();
+            serviceCollection.AddScoped<DeclarationOperations.IDeclarationOperation, EdeclarationCommandHandler>();
             serviceCollection.AddScoped<IDocumentValidator, DocumentValidator>();
             serviceCollection.AddScoped<IEdeclarationAccessChecker, EdeclarationAccessChecker>();
             serviceCollection.AddScoped<ISendToZusService, DeclarationZusSender>();

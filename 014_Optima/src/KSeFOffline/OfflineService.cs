@@ -12,7 +12,7 @@ using Optima.Core.KSeF.Exports.Mappers;
 using Optima.Core.KSeF.Offline;
 using Optima.Results;
 
-namespace WlhckJraHveoe2ibhdP;
+namespace KSeFOffline;
 
 /// <summary>
 /// Verification links of an invoice issued offline: the invoice XML (the copy already kept, else

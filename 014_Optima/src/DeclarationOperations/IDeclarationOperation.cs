@@ -3,7 +3,7 @@ using CDNBase;
 using Optima.Results;
 using Optima.Results.Messages;
 
-namespace kRyIKRuaiP9XhViNME3;
+namespace DeclarationOperations;
 
 /// <summary>
 /// Runs one operation on a declaration document identified by id and reports the outcome.

@@ -7,7 +7,7 @@ using Priteno.Results;
 using Priteno.Results.JsonConverters.Extensions;
 using Priteno.Results.Messages.Abstraction;
 
-namespace MckY4vB1jWFpRIEj39;
+namespace PritenoResultSerialization;
 
 /// <summary>
 /// Serialize/Deserialize <see cref="PritenoResult{TValue}" /> object. <see cref="PritenoResult{T}.Messages" />

@@ -1,6 +1,6 @@
 using Optima.Core.KSeF.Imports.Dto;
 
-namespace M0FM3NeTAgSN6vgeycL;
+namespace ImportedInvoiceRules;
 
 internal static class InvoiceRules
 {

@@ -16,7 +16,7 @@ using Optima.Core.KSeF.Authentication;
 using Optima.Core.KSeF.Configuration;
 using Optima.Core.KSeF.Offline;
 
-namespace m3Dk8Xrt4qKMqWONqgm;
+namespace KSeFCertificateUrls;
 
 /// <summary>
 /// Builds the certificate link (QR code II) of an invoice issued offline: the context, the seller,
