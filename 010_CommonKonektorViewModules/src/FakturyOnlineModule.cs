@@ -453,8 +453,8 @@ namespace Common.Konektor.View.Modules
                 var lst = new List<string>();
                 foreach (var f in items)
                 {
-                    var tfpdfpoj = this.GetOneFile(f);
-                    lst.Add(tfpdfpoj);
+                    var pdfFile = this.GetOneFile(f);
+                    lst.Add(pdfFile);
                 }
 
                 PdfMerger.Merge(lst, tf);

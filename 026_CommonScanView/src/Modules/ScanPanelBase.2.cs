@@ -194,7 +194,7 @@ namespace Common.Scan.View.Modules
             }
         }
 
-        private void BarButtonItem9_ItemClick(object sender, ItemClickEventArgs e)
+        private void DownloadByDatesItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             using (var dlg = new ProgressWithLogDialog("Pobieranie dokumentów", DownloadBrarotecWgDat, null) { AutoClose = true })
             {

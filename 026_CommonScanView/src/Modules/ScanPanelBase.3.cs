@@ -64,7 +64,7 @@ namespace Common.Scan.View.Modules
         {
             dokumentyGroup = CreateGroup("Dokumenty");
             CreateButtonItem("Pobierz dokumenty", dokumentyGroup, 4, BtnGetDok_ItemClick);
-            CreateButtonItem("Pobierz wg dat", dokumentyGroup, 5, BarButtonItem9_ItemClick);
+            CreateButtonItem("Pobierz wg dat", dokumentyGroup, 5, DownloadByDatesItem_ItemClick);
             CreateButtonItem("Pobierz z EVA", dokumentyGroup, 6, (s, e) => DownloadInvoiceDocuments(false, false, true));
             CreateButtonItem("Pobierz z KSeF", dokumentyGroup, 7, (s, e) => PobierzZKsef());
             CreateButtonItem("Usuń", dokumentyGroup, 8, (s, e) => DeleteRekords());

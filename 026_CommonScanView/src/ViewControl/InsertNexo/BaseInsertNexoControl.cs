@@ -686,8 +686,8 @@ namespace Common.Scan.View.ViewControl.InsertNexo
 
             // The popup always holds exactly one RozliczenieView, added in
             // RozrachunekEdit_EditValueChanged, so index 0 is that view.
-            RozliczenieView rzViewe = (RozliczenieView)rozliczenieViewEdit.Properties.PopupControl.Controls[0];
-            rzViewe.SetRozrachunek(doc, InsertNexo);
+            RozliczenieView rozliczenieView = (RozliczenieView)rozliczenieViewEdit.Properties.PopupControl.Controls[0];
+            rozliczenieView.SetRozrachunek(doc, InsertNexo);
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace Microsoft.Extensions.DependencyInjection
 
             // KSeF services use the KSeFTest app setting through the app settings provider
             // registered above.
-            KSeFRegistration.ServiceCollectionExtensions2.AddKSeFServices(serviceCollection);
+            KSeFRegistration.KSeFServiceCollectionExtensions.AddKSeFServices(serviceCollection);
 
             HandlerRegistrar.AddOptimaStampServices(serviceCollection);
 

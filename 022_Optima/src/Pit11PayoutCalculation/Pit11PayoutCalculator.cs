@@ -10,7 +10,7 @@ using Pit11.Kup50Income;
 using Pit11Handling;
 using Pit11Results;
 
-namespace Pit11Payouts2
+namespace Pit11PayoutCalculation
 {
     /// <summary>
     /// Accumulates one payout row at a time into the employee's PIT-11 data held by the adapter;

@@ -6,7 +6,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace KSeFRegistration
 {
-    internal static class ServiceCollectionExtensions2
+    internal static class KSeFServiceCollectionExtensions
     {
         /// <summary>
         /// Registers the import, export, token, offline and mapping services. It returns the same
@@ -35,7 +35,7 @@ namespace KSeFRegistration
 
             // The client provider is a singleton, so its cached client and lock are shared across
             // all scopes. The other services are scoped and get one instance per scope.
-            services.AddSingleton<KSeFClientProvider.IClientProvider, KSeFClients.KSeFClientProvider2>();
+            services.AddSingleton<KSeFClientProvider.IClientProvider, KSeFClients.ClientProvider>();
 
             // Mappers
             services.AddScoped<Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.BuyerEntityMapper>();

@@ -11,11 +11,11 @@ namespace Pit11.TaxpayerData
    /// Splits a maternity benefit row into revenue, exempt revenue and advance tax by its exemption
    /// type.
    /// </summary>
-   internal class TaxpayerDataHelper2 : IPayoutTypeApplier
+   internal class PayoutTypeApplier : IPayoutTypeApplier
    {
       private readonly IPit11PayoutHandler payoutHandler;
 
-      public TaxpayerDataHelper2(IPit11PayoutHandler handler) => payoutHandler = handler;
+      public PayoutTypeApplier(IPit11PayoutHandler handler) => payoutHandler = handler;
 
       public void ApplyMaternityBenefit(
          DeclarationDetailsAdapter details,

@@ -13,7 +13,7 @@ namespace KSeFClients
 /// Shared holder for one client. GetClient lets one caller at a time build the client and reuses it
 /// while the stored settings stay equivalent.
 /// </summary>
-internal class KSeFClientProvider2 : KSeFClientProvider.IClientProvider
+internal class ClientProvider : KSeFClientProvider.IClientProvider
 {
     /// <summary>
     /// Dostawca konfiguracji KSeF
@@ -40,7 +40,7 @@ internal class KSeFClientProvider2 : KSeFClientProvider.IClientProvider
     /// </summary>
     private KSeFConnection.KSeFClientHolder _client;
 
-    public KSeFClientProvider2(KSeFConfigurationProvision.IConfigurationProvider configurationProvider, KSeFClientConfiguration.IClientConfigurator clientConfigurator, KSeFTokenStore.ITokenStore tokenStore)
+    public ClientProvider(KSeFConfigurationProvision.IConfigurationProvider configurationProvider, KSeFClientConfiguration.IClientConfigurator clientConfigurator, KSeFTokenStore.ITokenStore tokenStore)
     {
         _configurationProvider = configurationProvider;
         _clientConfigurator = clientConfigurator;

@@ -11,7 +11,7 @@ namespace Pit11.Kup50BaseSetters
    /// Implementation of IKup50BaseSetter that sorts the two child-care allowance types into
    /// revenue, costs or exempt income and assigns advance tax by flags.
    /// </summary>
-   internal class HeaderService2 : IKup50BaseSetter
+   internal class Kup50BaseSetter : IKup50BaseSetter
    {
       public void SetKup50Base(Pit11PayoutRow row, decimal amount, Kup50WithBaseAndExemptIncome income)
       {
