@@ -2,7 +2,7 @@
 // (the DkN_TypDeklar column). The members are the names the code uses; the values are the stand-in's
 // own, except CitPd7aInd = 5: the PIT-11 flow dispatches on it and stores it in DkN_TypDeklar, where
 // its own SQL finds PIT-11s (DkN_TypDeklar = 5). 120 (DRA) is only cast, never named. From 10 on: the
-// types the declaration calculators (L5) name.
+// types the declaration calculators name.
 namespace CDNDeklaracje
 {
     public enum TypDeklarEnum

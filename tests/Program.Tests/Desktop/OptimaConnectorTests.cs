@@ -327,7 +327,7 @@ namespace Program.Tests.Desktop
         }
 
         /// <summary>
-        /// P9: the month's invoices of the office's clients into the host. Client A has 3 purchase
+        /// The month's invoices of the office's clients into the host. Client A has 3 purchase
         /// documents (tier from 3: 280.00; limit 1: 2 x 3.00 more) and a receivable 1230.00 overdue
         /// 30 days (11.25%: 11.37); client B has no monthly fee. Run again, A's invoice exists and
         /// is skipped.

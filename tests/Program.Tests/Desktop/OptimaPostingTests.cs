@@ -21,7 +21,7 @@ using Xunit;
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// Posting scanned invoices into the accounting host (P3): the module opens a document in its
+    /// Posting scanned invoices into the accounting host: the module opens a document in its
     /// window with the host's posting control, whose save writes the register entry on the host's
     /// stand-in and commits the document. Message boxes are answered Yes, the window is saved and
     /// the reverse-charge dialog confirmed as a user would.
@@ -83,7 +83,7 @@ namespace Program.Tests.Desktop
         List<VAT> Wpisy() => optima.Obiekty<VAT>("CDN.RejestryVat").ToList();
 
         [Fact]
-        public void P3_PurchaseAndSaleFromScansAreSavedInTheHostAndCommitted()
+        public void PurchaseAndSaleFromScansAreSavedInTheHostAndCommitted()
         {
             var zakup = Document(DaneFakturyType.Zakupowa, "FZ/1/2026", "123-456-32-18", (100, 23, StawkaVatMob.vat23), (50, 4, StawkaVatMob.vat08));
             var sprzedaz = Document(DaneFakturyType.Sprzedazowa, "FS/1/2026", "1234563218", (200, 46, StawkaVatMob.vat23));
@@ -105,7 +105,7 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void P3_ReverseChargePurchaseMakesItsInternalSalesAndPurchaseDocuments()
+        public void ReverseChargePurchaseMakesItsInternalSalesAndPurchaseDocuments()
         {
             var zakup = Document(DaneFakturyType.Zakupowa, "FZ/2/2026", "7010001454", (1000, 0, StawkaVatMob.NP));
             window.Login(optima);

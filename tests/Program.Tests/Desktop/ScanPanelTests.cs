@@ -79,7 +79,7 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void P2_TheClientsDocumentsAreListedWithTheirEntryInTheProgram_AndOneIsDeleted()
+        public void TheClientsDocumentsAreListedWithTheirEntryInTheProgram_AndOneIsDeleted()
         {
             var program = Program();
             var pozycja = new PozycjaRejestruItem();
@@ -114,7 +114,7 @@ namespace Program.Tests.Desktop
         /// lies beside it, into a document of the client; the XML is no scan of its own.
         /// </summary>
         [Fact]
-        public void P2_OcrOnDemand_ReadsTheClientsNewScans_EachWithTheInvoiceOfItsXml()
+        public void OcrOnDemand_ReadsTheClientsNewScans_EachWithTheInvoiceOfItsXml()
         {
             var nowe = new ClientMainPathGenerator(klient).ZakupPath.TmpDirFull;
             Directory.CreateDirectory(nowe);
@@ -131,7 +131,7 @@ namespace Program.Tests.Desktop
         }
 
         [Fact]
-        public void P7_ACheckedInvoiceIsCommittedWithItsPdfAndContractorInTheProgram()
+        public void ACheckedInvoiceIsCommittedWithItsPdfAndContractorInTheProgram()
         {
             ContextApp.PROGRAM_TYP = ProgramFKTyp.InsertNexo2;
             var nexo = server.Nexo;

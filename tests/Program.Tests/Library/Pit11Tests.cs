@@ -25,7 +25,7 @@ using Xunit;
 namespace Program.Tests.Library
 {
     /// <summary>
-    /// L6: the PIT-11 flow as AddOptimaCore builds it. The company database is given through
+    /// The PIT-11 flow as AddOptimaCore builds it. The company database is given through
     /// IOptimaDbConnectionFactory (a connection that answers each of the flow's queries from the rows
     /// below, by the employee asked for), the saved declarations through IDeclarationsDbContext.
     /// </summary>
