@@ -58,12 +58,12 @@ namespace ObjectHelpers
             string sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             if (sep.Equals("."))
             {
-                text = text.ReplaceLast(",", "");
+                text = text.ReplaceAllButLast(",", "");
                 text = text.Replace(",", ".");
             }
             else if (sep.Equals(","))
             {
-                text = text.ReplaceLast(".", "");
+                text = text.ReplaceAllButLast(".", "");
                 text = text.Replace(".", ",");
             }
             // Text with a decimal separator is parsed as a decimal and rounded. Math.Round uses

@@ -44,7 +44,7 @@ namespace StringHelpers
             return string.Empty;
         }
 
-        public static string ReplaceLast(this string text, string oldValue, string newValue)
+        public static string ReplaceAllButLast(this string text, string oldValue, string newValue)
         {
             if (string.IsNullOrEmpty(text))
             {
