@@ -103,7 +103,7 @@ namespace Fk.InsertNexo.ApiItems
             this.TypRejestru = typRej;
             // Defaults the VAT rate to the entry whose Nazwa is exactly "23"; when no such rate is
             // in the list, IDStawkaVat stays null rather than failing.
-            this.IDStawkaVat = stawki_vat.FirstOrDefault<StawkaVat>((Func<StawkaVat, bool>)(a => a.Nazwa == "23"))?.ID;
+            this.IDStawkaVat = stawki_vat.FirstOrDefault<StawkaVat>(a => a.Nazwa == "23")?.ID;
             // Every line starts with exactly one details entry, which DaneSzczegolowe and
             // InitSzczegoly reach by index 0.
             this.Szczegoly.Add(new DaneSzczegolowePozycjiNexo(nexo, typRej));
@@ -140,19 +140,19 @@ namespace Fk.InsertNexo.ApiItems
                 // Byte ids are widened to int and boxed, so the object-typed properties carry an
                 // int rather than a byte.
                 int num = Convert.ToInt32(rodzajZakId.Value);
-                szczegolowe.RodzajZakupuId = (object)num;
+                szczegolowe.RodzajZakupuId = num;
             }
             if (odliczeniaId.HasValue)
             {
                 DaneSzczegolowePozycjiNexo szczegolowe = this.Szczegoly[0];
                 int num = Convert.ToInt32(odliczeniaId.Value);
-                szczegolowe.OdliczenieId = (object)num;
+                szczegolowe.OdliczenieId = num;
             }
             if (celZakupuId.HasValue)
             {
                 DaneSzczegolowePozycjiNexo szczegolowe = this.Szczegoly[0];
                 int num = Convert.ToInt32(celZakupuId.Value);
-                szczegolowe.CelZakupuId = (object)num;
+                szczegolowe.CelZakupuId = num;
             }
             // A null pb leaves ProporcjaBazowa at its current value, which starts as true.
             if (!pb.HasValue)
@@ -216,7 +216,7 @@ namespace Fk.InsertNexo.ApiItems
             TransakcjaVatNexoItem transakcjaVatNexoItem = this.typRejestru != TypRejestru.Zakupu ? this.nexo.GetPropertyValue<List<TransakcjaVatNexoItem>>("TransakcjeSprzedazy").FirstOrDefault<TransakcjaVatNexoItem>((Func<TransakcjaVatNexoItem, bool>)(a => (int)a.ID == transakcjaVatId)) : this.nexo.GetPropertyValue<List<TransakcjaVatNexoItem>>("TransakcjeZakupu").FirstOrDefault<TransakcjaVatNexoItem>((Func<TransakcjaVatNexoItem, bool>)(a => (int)a.ID == transakcjaVatId));
             if (transakcjaVatNexoItem == null)
                 return;
-            this.RodzajZakupuId = (object)transakcjaVatNexoItem.RodzajZakupu;
+            this.RodzajZakupuId = transakcjaVatNexoItem.RodzajZakupu;
         }
 
         /// <summary>
@@ -365,19 +365,19 @@ namespace Fk.InsertNexo.ApiItems
         /// </summary>
         public decimal RazemNetto
         {
-            get { return this.Pozycje?.Sum((Func<PozycjaVatInsertNexo, decimal>)(a => a.NettoRazem)) ?? 0.0M; }
+            get { return this.Pozycje?.Sum(a => a.NettoRazem) ?? 0.0M; }
         }
 
         /// <inheritdoc/>
         public decimal RazemVat
         {
-            get { return this.Pozycje?.Sum((Func<PozycjaVatInsertNexo, decimal>)(a => a.VAT)) ?? 0.0M; }
+            get { return this.Pozycje?.Sum(a => a.VAT) ?? 0.0M; }
         }
 
         /// <inheritdoc/>
         public decimal RazemBrutto
         {
-            get { return this.Pozycje?.Sum((Func<PozycjaVatInsertNexo, decimal>)(a => a.Brutto)) ?? 0.0M; }
+            get { return this.Pozycje?.Sum(a => a.Brutto) ?? 0.0M; }
         }
 
         public DefDokumentuFk DefDokumentu { get; set; } = new DefDokumentuFk();

@@ -66,7 +66,7 @@ namespace Fk.InsertNexo
                             int defId = rdr.GetInt32(0);
                             // Definitions missing from the list are skipped, so their lists add to
                             // no count.
-                            var def = defListyPlac.FirstOrDefault(a => (int)a.ID == defId);
+                            var def = defListyPlac.FirstOrDefault(a => a.ID == defId);
                             if (def != null)
                             {
                                 int typ = Convert.ToInt32(def.Wartosc);

@@ -128,7 +128,7 @@ public static class LoginFkCore
                     optimaLogin.HideFilterTab();
 
                 if (loginParams.ShowKadryCheck)
-                    ((LoginOptimaDialog)optimaLogin).ShowKadryPlace();
+                    optimaLogin.ShowKadryPlace();
                     
                 form = optimaLogin;
                 break;
@@ -255,7 +255,7 @@ public static class LoginFkCore
         {
             OptimaClass optima = new OptimaClass();
             if (!optima.Zaloguj(user, pass))
-                throw ((ProgramFkBase)optima).Error;
+                throw optima.Error;
 
             fk_prog = optima;
         }

@@ -517,13 +517,13 @@ namespace Fk.InsertNexoV2
             switch (v)
             {
                 case StawkaVatSymbol.p23:
-                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == (decimal)23);
+                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == 23M);
                 case StawkaVatSymbol.p8:
-                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == (decimal)8);
+                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == 8M);
                 case StawkaVatSymbol.p5:
-                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == (decimal)5);
+                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == 5M);
                 case StawkaVatSymbol.p0:
-                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == (decimal)0);
+                    return NazwyStawekVat.FirstOrDefault(q => q.Wartosc == 0M);
                 case StawkaVatSymbol.NA:
                 // NA and W both map to the same "nieop." rate.
                 case StawkaVatSymbol.W:

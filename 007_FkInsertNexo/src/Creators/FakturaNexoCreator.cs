@@ -77,11 +77,11 @@ namespace Fk.InsertNexo.Creators
                     doc.Dane.StatusDokumentu = defstat.Sprzedaz_WydanoWykonano;
                     // The operation date fills completion, sale and entry dates alike; a missing
                     // date throws here.
-                    doc.Dane.TerminRealizacji = ((RejestrVatBase<PozycjaRejestruItem>)item).DataOperacji.Value;
-                    doc.Dane.DataSprzedazy = ((RejestrVatBase<PozycjaRejestruItem>)item).DataOperacji.Value;
-                    doc.Dane.DataWprowadzenia = ((RejestrVatBase<PozycjaRejestruItem>)item).DataOperacji.Value;
+                    doc.Dane.TerminRealizacji = item.DataOperacji.Value;
+                    doc.Dane.DataSprzedazy = item.DataOperacji.Value;
+                    doc.Dane.DataWprowadzenia = item.DataOperacji.Value;
                   
-                    foreach (var pozycja in ((RejestrVatBase<PozycjaRejestruItem>)item).Pozycje)
+                    foreach (var pozycja in item.Pozycje)
                     {
                         // Products are matched by symbol against the line's name; First throws
                         // when none matches, failing the whole entry.

@@ -196,7 +196,7 @@ namespace Fk.InsertNexo.Creators
                 {
                     Error = Error + ex_r.Message + "\n";
                 }
-                context.AddLogEx("PodmiotInsertNexoCreator=>Create", (Exception)ex);
+                context.AddLogEx("PodmiotInsertNexoCreator=>Create", ex);
                 return false;
             }
             catch (Exception ex)

@@ -193,7 +193,7 @@ namespace Fk.InsertNexo.Creators
                         // already holds exactly one default line per rate. Two input lines at the
                         // same rate, say 100.00/23.00 and 50.00/11.50, become one line of
                         // 150.00/34.50.
-                        foreach (var poz in rvat.Pozycje.GroupBy(a => (object)a.IDStawkaVat).ToList())
+                        foreach (var poz in rvat.Pozycje.GroupBy(a => a.IDStawkaVat).ToList())
                         {
                             // Single throws when no default line has that rate, and the catch
                             // block then turns this into the error text.

@@ -72,10 +72,10 @@ namespace Common.Stats.Managers
                     a.LoginType == loginType).ToList();
 
                     // The earliest login of the day becomes the start time.
-                    DateTime? fromDate = details.Count > 0 ? details.Min(a => a.LoginTime) : (DateTime?)null;
+                    DateTime? fromDate = details.Count > 0 ? details.Min(a => a.LoginTime) : null;
                     // Sessions whose logout is DateTime.MaxValue are skipped when taking the
                     // latest logout; if all are skipped the end time is null.
-                    DateTime? toDate = details.Count > 0 ? details.Where(a => a.LogoutTime != DateTime.MaxValue).Select(a => (DateTime?)a.LogoutTime).Max() : (DateTime?)null;
+                    DateTime? toDate = details.Count > 0 ? details.Where(a => a.LogoutTime != DateTime.MaxValue).Select(a => (DateTime?)a.LogoutTime).Max() : null;
                     var czyUrlop = user.User.NieobecnosciPrac.Any(a => a.StartDate <= dayFrom && a.EndDate >= dayFrom);
 
                     var d = new DayInfo()

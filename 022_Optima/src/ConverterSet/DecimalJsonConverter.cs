@@ -24,7 +24,7 @@ internal sealed class DecimalJsonConverter : JsonConverter
                 }
                 else
                 {
-                    writer.WriteValue((object)new BigInteger(decimalValue));
+                    writer.WriteValue(new BigInteger(decimalValue));
                 }
             }
             else

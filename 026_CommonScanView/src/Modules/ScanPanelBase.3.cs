@@ -164,9 +164,9 @@ namespace Common.Scan.View.Modules
             switch (p.ProgramFk.TypProgramu)
             {
                 case ProgramFKTyp.Optima:
-                    return p.TypRejestru == TypRejestru.Sprzedaz ? new OptimaSprzedazControl(p) : (Common.Scan.ViewControl.CoreView)new OptimaZakupControl(p);
+                    return p.TypRejestru == TypRejestru.Sprzedaz ? new OptimaSprzedazControl(p) : new OptimaZakupControl(p);
                 case ProgramFKTyp.Insert:
-                    return p.TypRejestru == TypRejestru.Sprzedaz ? new InsertSprzedazControl(p) : (Common.Scan.ViewControl.CoreView)new InsertZakupControl(p);
+                    return p.TypRejestru == TypRejestru.Sprzedaz ? new InsertSprzedazControl(p) : new InsertZakupControl(p);
                 case ProgramFKTyp.Enova:
                     return new BaseEnovaControl(p);
                 case ProgramFKTyp.InsertNexo:

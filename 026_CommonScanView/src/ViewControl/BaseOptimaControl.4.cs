@@ -416,7 +416,7 @@ namespace Common.Scan.View.ViewControl
             {
                 // Errors from creating the supplier are shown to the user and are not rethrown. In
                 // that case the supplier list is left unchanged.
-                worker.Create(this.faktura.Kontrahent, this.program, (IContextApp)this.context_app);
+                worker.Create(this.faktura.Kontrahent, this.program, this.context_app);
 
                 this.kontrahentInput.AddKontrahent(worker.Kontrahent);
                 this.kontrahentInput.SetSelectedKontahent(worker.Kontrahent.ID);

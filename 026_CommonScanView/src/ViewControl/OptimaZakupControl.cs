@@ -227,7 +227,7 @@ namespace Common.Scan.View.ViewControl
             {
 
                 vat = NewDocument(Sesja, 0, null, rejestrEdit.Text,
-                    Convert.ToInt32(RozliczajVAT), JPK, (int)1, Export, 0,
+                    Convert.ToInt32(RozliczajVAT), JPK, 1, Export, 0,
                     Waluta, kategoriaWNT, kategoriaOpisEdit.Text);
                 DodajElementyDoRejestru(vat, dok_1);
 
@@ -262,8 +262,8 @@ namespace Common.Scan.View.ViewControl
                 // The purchase document is saved before the internal documents are built, because
                 // the sales document is generated from it.
                 vat = NewDocument(Sesja, 0, null, rejestrEdit.Text,
-                    0, JPK, (int)1, kontr_optima.Wartosc,
-                    (int)1, Waluta, kategoriaWNT, kategoriaOpisEdit.Text);
+                    0, JPK, 1, kontr_optima.Wartosc,
+                    1, Waluta, kategoriaWNT, kategoriaOpisEdit.Text);
 
                 DodajElementyDoRejestru(vat, dok_1);
                 Sesja.Save();
@@ -272,8 +272,8 @@ namespace Common.Scan.View.ViewControl
 
                 // The internal sales document references vat and uses the register and category
                 // picked in the dialog, not the header fields.
-                CDNRVAT.VAT vat_sp = NewDocument(Sesja, 1, vat, rejestr_sprzed, (int)1, false, 2, kontr_optima.Wartosc,
-                   (int)0, waluta_glowna, kategoria_2, kategoriaOpis);
+                CDNRVAT.VAT vat_sp = NewDocument(Sesja, 1, vat, rejestr_sprzed, 1, false, 2, kontr_optima.Wartosc,
+                   0, waluta_glowna, kategoria_2, kategoriaOpis);
                 vat_sp.GenerujFSW(vat, rejestr_sprzed, NumerFaktury, 0);
                 if (zmiana_waluty)
                 {
@@ -291,7 +291,7 @@ namespace Common.Scan.View.ViewControl
                 // The internal purchase document is generated from the internal sales document, so
                 // it must be created only after vat_sp has been saved.
                 CDNRVAT.VAT vat_zw = NewDocument(Sesja, 1, vat_sp, rejestr_zakupu, 1, false, 1,
-                    kontr_optima.Wartosc, (int)0, waluta_glowna, kategoriaWNT, kategoriaOpisEdit.Text);
+                    kontr_optima.Wartosc, 0, waluta_glowna, kategoriaWNT, kategoriaOpisEdit.Text);
                 vat_zw.GenerujFZW(vat_sp, rejestr_zakupu, NumerFaktury);
                 if (zmiana_waluty)
                 {

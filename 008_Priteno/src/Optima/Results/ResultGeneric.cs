@@ -42,12 +42,12 @@ namespace Optima.Results
 
 		public static Result<TValue> Fail()
 		{
-			return new Result<TValue>((IError)new ErrorDto(string.Empty));
+			return new Result<TValue>(new ErrorDto(string.Empty));
 		}
 
 		public static Result<TValue> Fail(String errorMessage)
 		{
-			return new Result<TValue>((IError)new ErrorDto(errorMessage));
+			return new Result<TValue>(new ErrorDto(errorMessage));
 		}
 
 		public static Result<TValue> Fail(IError error)

@@ -145,11 +145,11 @@ namespace Common.Scan.View.ViewControl.Enova
 				// type takes the general one.
 				if (this.typ_rejestru == TypRejestru.Zakupu)
 				{
-                    rodzajPodmiotuEdit.EditValue = (int)kontrahent.RodzajPodmiotuZakup;
+                    rodzajPodmiotuEdit.EditValue = kontrahent.RodzajPodmiotuZakup;
                 }
 				else
 				{
-                    rodzajPodmiotuEdit.EditValue = (int)kontrahent.RodzajPodmiotu;
+                    rodzajPodmiotuEdit.EditValue = kontrahent.RodzajPodmiotu;
 				}
             }
             catch (Exception ex)

@@ -36,7 +36,7 @@ namespace Optima.Core.FixedAssets.Config
         {
             // Only accounting type 3 has accounting periods. Every other type treats any month as
             // inside the current period.
-            var accounting = Convert.ToInt32(optimaConfiguration.GetValue<int>("RodzajKsiegowosci"));
+            var accounting = optimaConfiguration.GetValue<int>("RodzajKsiegowosci");
             if (accounting != 3)
             {
                 return true;
@@ -71,7 +71,7 @@ namespace Optima.Core.FixedAssets.Config
         private IList<AccountingPeriodYmData> GetAccountingPeriodFromDatabase()
         {
             IList<AccountingPeriodYmData> rY = new List<AccountingPeriodYmData>();
-            var accounting = Convert.ToInt32(optimaConfiguration.GetValue<int>("RodzajKsiegowosci"));
+            var accounting = optimaConfiguration.GetValue<int>("RodzajKsiegowosci");
             // Other accounting types return an empty list, which leads to calendar-year periods.
             if (accounting == 3)
             {

@@ -607,7 +607,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
                     _dp.ValueType == DynamicParameterValueType.IntegerNumber)
                 {
                     _dp.Value = DateTimeExtensions.ToDayNumber(
-                        (DateTime)_dv.DateTimeValue);
+                        _dv.DateTimeValue);
                 }
                 else
                 {
@@ -622,7 +622,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
             _dp.BooleanValue = _dv.BooleanValue;
             if (_dv.ValueType == DynamicVariableValueType.Date)
             {
-                _dp.DateTimeValue = (DateTime)_dv.DateTimeValue;
+                _dp.DateTimeValue = _dv.DateTimeValue;
             }
             else
             {

@@ -41,7 +41,7 @@ namespace Optima.Core.HrPayroll.Payrolls.Common
                         );
 
                 // Maps the zero sentinel to null, so callers never see 0 as a payroll id.
-                return result == 0 ? null : (int?)result;
+                return result == 0 ? null : result;
             }
         }
 

@@ -323,7 +323,7 @@ public class ComInvoiceDataMapper
             // a sum of -500 gives 2 and +500 gives 1.
             return inputInvoice.Korekta == 3 && vatRateMarginNetSum < 0 ? (sbyte)2 : (sbyte)1;
         }
-        return (sbyte)2;
+        return 2;
     }
 
     private static void MapSalesExemption(Dictionary<string, string> ExceptionAttributeDict, FAAdnotacje adnotacje)
