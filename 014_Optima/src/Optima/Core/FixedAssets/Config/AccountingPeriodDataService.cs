@@ -37,7 +37,7 @@ namespace Optima.Core.FixedAssets.Config
             // Only accounting type 3 has accounting periods. Every other type treats any month as
             // inside the current period.
             var accounting = optimaConfiguration.GetValue<int>("RodzajKsiegowosci");
-            if (accounting != 3)
+            if (accounting != (int)AccountingType.e_MK_RodzajKsiegowosci_Kontowa)
             {
                 return true;
             }
@@ -73,7 +73,7 @@ namespace Optima.Core.FixedAssets.Config
             IList<AccountingPeriodYmData> rY = new List<AccountingPeriodYmData>();
             var accounting = optimaConfiguration.GetValue<int>("RodzajKsiegowosci");
             // Other accounting types return an empty list, which leads to calendar-year periods.
-            if (accounting == 3)
+            if (accounting == (int)AccountingType.e_MK_RodzajKsiegowosci_Kontowa)
             {
                 using (var conn = optimaDbConnectionFactory.CreateCompanyConnection())
                 {

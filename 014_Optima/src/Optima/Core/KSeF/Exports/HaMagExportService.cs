@@ -5,6 +5,7 @@ using Optima.Base;
 using Optima.Core.Abstractions;
 using Optima.Core.Common;
 using Optima.Core.KSeF.Abstractions;
+using Optima.Core.KSeF.Exports.Dto.Enums;
 using Optima.Core.KSeF.Exports.Resources;
 using Optima.Results;
 using Optima.Results.Messages;
@@ -225,7 +226,7 @@ namespace Optima.Core.KSeF.Exports
 		private async Task<bool> IsOriginalInvoiceSentToKSeFAsync(IDbConnection companyDbConnection, DokumentHaMag invoice)
 		{
 			// Only Rodzaj 302202 depends on a prior document here; every other kind passes.
-			if (invoice.Rodzaj != 302202)
+			if (invoice.Rodzaj != (int)DocumentKind.SalesInvoiceAdvanceInvoiceValueCorrection)
 				return true;
 
 			var originalInvoiceId = invoice.ZwrID;

@@ -361,22 +361,22 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
 
             // Method 3 is left out of the net-value cap and the negative clamp, so for that method
             // a negative Value passes through unchanged.
-            if (_fixedAsset.Metoda != 3)
+            if (_fixedAsset.Metoda != (int)DepreciationMethod.OneTime)
             {
                 ValidateCostValueDuringGeneration(generatedMonthlyDocExpenses, purchaseDate, _docYearAndMonth.Value, amoDate);
             }
             // With no net start value, a negative write-off is cut to 0 rather than booked as a
             // reversal.
-            if (generatedMonthlyDocExpenses.GetNetStartValue() == decimal.Zero && generatedMonthlyDocExpenses.Value < 0 && _fixedAsset.Metoda != 3)
+            if (generatedMonthlyDocExpenses.GetNetStartValue() == decimal.Zero && generatedMonthlyDocExpenses.Value < 0 && _fixedAsset.Metoda != (int)DepreciationMethod.OneTime)
             {
                 generatedMonthlyDocExpenses.Value = 0;
             }
 
-            if (_fixedAsset.MetodaBil != 3)
+            if (_fixedAsset.MetodaBil != (int)DepreciationMethod.OneTime)
             {
                 GenerateBalanceSheetDocExpenses(generatedMonthlyAccDocExpenses, purchaseDate, _docYearAndMonth.Value, umoDate);
             }
-            if (generatedMonthlyAccDocExpenses.GetNetStartValue() == decimal.Zero && generatedMonthlyAccDocExpenses.Value < 0 && _fixedAsset.MetodaBil != 3)
+            if (generatedMonthlyAccDocExpenses.GetNetStartValue() == decimal.Zero && generatedMonthlyAccDocExpenses.Value < 0 && _fixedAsset.MetodaBil != (int)DepreciationMethod.OneTime)
             {
                 generatedMonthlyAccDocExpenses.Value = 0;
             }
@@ -387,7 +387,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
             // Method 4 works out the write-off through the generator's natural-method calculation,
             // based on the start gross value and the depreciation base of the document month.
             // Write-offs already booked in that month are then subtracted.
-            if (_fixedAsset.Metoda == 4)
+            if (_fixedAsset.Metoda == (int)DepreciationMethod.Natural)
             {
                 var monthDepreciationPlan = new DepreciationPlanElem
                 {
@@ -414,7 +414,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
 
         private void UpdateBalanceSheetDocExpenses(DepreciationTotals generatedMonthlyAccDocExpenses)
         {
-            if (_fixedAsset.MetodaBil == 4)
+            if (_fixedAsset.MetodaBil == (int)DepreciationMethod.Natural)
             {
                 var monthDepreciationPlan = new DepreciationPlanElem
                 {

@@ -806,7 +806,7 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
         private bool IsAssetSubjectToDepreciation(out string message)
         {
             message = string.Empty;
-            if (_assetObj.Metoda == 0 && _assetObj.MetodaBil == 0)
+            if (_assetObj.Metoda == (int)DepreciationMethod.DoNotDepreciate && _assetObj.MetodaBil == (int)DepreciationMethod.DoNotDepreciate)
             {
                 message = _fixedAssetsResourceWrapper.DepreciationPlanAssetNoSubject(_assetObj, _isDocumentGeneration);
                 return false;
@@ -896,8 +896,8 @@ namespace Optima.Core.FixedAssets.Depreciation.Generators
         {
             // A method of zero means the book is not depreciated, so its document and net values
             // are zeroed in every month.
-            bool isTheWayOfCalculationDepreciationForTax = _assetObj.Metoda == 0;
-            bool isTheWayOfCalculationDepreciationForAccounting = _assetObj.MetodaBil == 0;
+            bool isTheWayOfCalculationDepreciationForTax = _assetObj.Metoda == (int)DepreciationMethod.DoNotDepreciate;
+            bool isTheWayOfCalculationDepreciationForAccounting = _assetObj.MetodaBil == (int)DepreciationMethod.DoNotDepreciate;
             prepareTaxDepreciationMethod();
             prepareAccountingDepreciationMethod();
             OptimaResult<DepreciationPlanElem> result = null;

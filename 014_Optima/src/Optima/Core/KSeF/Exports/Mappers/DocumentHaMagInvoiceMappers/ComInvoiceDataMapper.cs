@@ -580,8 +580,8 @@ public class ComInvoiceDataMapper
         // classified by the later checks.
         return rodzaj switch
         {
-            302200 => KSeFConnector.Entity.Enums.TRodzajFaktury.ZAL,
-            302202 => KSeFConnector.Entity.Enums.TRodzajFaktury.KOR_ZAL,
+            (int)DocumentKind.SalesInvoiceAdvanceInvoice => KSeFConnector.Entity.Enums.TRodzajFaktury.ZAL,
+            (int)DocumentKind.SalesInvoiceAdvanceInvoiceValueCorrection => KSeFConnector.Entity.Enums.TRodzajFaktury.KOR_ZAL,
             _ => null
         };
     }
@@ -666,7 +666,7 @@ public class ComInvoiceDataMapper
             // An advance invoice (302200) lists earlier advance invoices from the same order.
             // Every other kind takes its advance invoices and settled advances from the document
             // collections.
-            if (inputInvoice.Rodzaj == 302200)
+            if (inputInvoice.Rodzaj == (int)DocumentKind.SalesInvoiceAdvanceInvoice)
             {
                 await AddCashAdvancesToList(inputInvoice, companyDbConnection, cashAdvances);
             }
@@ -901,11 +901,11 @@ public class ComInvoiceDataMapper
         decimal netSumType1 = VatSummaryMapper.GetVatRateNetSumByType(documentVat, stawkaVAT, elem.Flaga, 1);
         decimal netSumType2 = VatSummaryMapper.GetVatRateNetSumByType(documentVat, stawkaVAT, elem.Flaga, 2);
 
-        if (inputInvoice.TypNB == 1)
+        if (inputInvoice.TypNB == KSeFPriceConsts.NET)
         {
             // Advance invoices, and documents whose type 0 and type 1 sums or type 0 and type 2
             // sums for this rate are zero, keep the line value unchanged.
-            if (inputInvoice.Rodzaj == 302200 || netSumType0 + netSumType1 == 0 || netSumType0 + netSumType2 == 0)
+            if (inputInvoice.Rodzaj == (int)DocumentKind.SalesInvoiceAdvanceInvoice || netSumType0 + netSumType1 == 0 || netSumType0 + netSumType2 == 0)
             {
                 newElem.ElementWartoscNetto = Decimal.Round(netValue, 2);
                 return;
@@ -917,7 +917,7 @@ public class ComInvoiceDataMapper
             return;
         }
 
-        if (inputInvoice.Rodzaj == 302200 || netSumType0 + netSumType1 == 0 || netSumType0 + netSumType2 == 0)
+        if (inputInvoice.Rodzaj == (int)DocumentKind.SalesInvoiceAdvanceInvoice || netSumType0 + netSumType1 == 0 || netSumType0 + netSumType2 == 0)
         {
             newElem.ElementWartoscBrutto = Decimal.Round(grossValue, 2);
             return;
@@ -1408,7 +1408,7 @@ public class ComInvoiceDataMapper
     private string[]? ReferencedDocumentNumber(DokumentHaMag inputInvoice)
     {
         // Only these two document kinds carry referenced delivery note numbers.
-        if (inputInvoice.Rodzaj != 302004 && inputInvoice.Rodzaj != 302008)
+        if (inputInvoice.Rodzaj != (int)DocumentKind.SalesInvoiceSORelease && inputInvoice.Rodzaj != (int)DocumentKind.SalesInvoiceSalesOrder)
         {
             return null;
         }

@@ -279,7 +279,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHel
                 {
                     // Korekta ujemna udokumentowanej sprzedaży opodatkowanej mechanizmem.
                     // Jeżeli sprzedaż jest zakwalifikowana do OO a ta wartość jest ujemna to wystawiamy fakturę korygująca.
-                    if (documentHeaderModel.CorrectionType == 3 && netTotalWhenNotSubjectToVat < 0)
+                    if (documentHeaderModel.CorrectionType == (int)CorrectionType.RateCorrection && netTotalWhenNotSubjectToVat < 0)
                     {
                         result.OdwrotneObciazenie = 2;
                     }

@@ -6,6 +6,7 @@ using Dapper;
 using KSeFConnector.Entity.Faktura.Base;
 using Optima.Core.Abstractions;
 using Optima.Core.KSeF.Exports.Dto;
+using Optima.Core.KSeF.Exports.Dto.Enums;
 using Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.Models;
 
 namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHelpers;
@@ -33,7 +34,7 @@ public class CashAdvanceMapper
         // A full advance document reads its earlier advances straight from the database; every
         // other kind takes them from the already loaded data set, and only that path yields
         // partial settlements.
-        if (documentHeaderModel.DocumentKind == 302200)//full cash advance
+        if (documentHeaderModel.DocumentKind == (int)DocumentKind.SalesInvoiceAdvanceInvoice)//full cash advance
         {
             var advanceInvoice = await MapFullCashAdvances(documentHeaderModel);
             cashAdvances.AddRange(advanceInvoice);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
 using Optima.Core.Abstractions;
+using Optima.Core.KSeF.Exports.Dto.Enums;
 using Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.Models;
 
 namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHelpers;
@@ -34,7 +35,7 @@ public class CorrectionMapper
         
         // A periodic correction may cover many invoices, so all related documents are read through
         // the relation table instead of a single original.
-        if (documentHeaderModel.CorrectionType == 6) // korekta okresowa
+        if (documentHeaderModel.CorrectionType == (int)CorrectionType.CollectiveCorrection) // korekta okresowa
         {
             periodicCorrectionInfos = (await connection.QueryAsync<DocumentCorrectionInfoModel>(
                 @"select 

@@ -2,6 +2,7 @@ using Dapper;
 using KSeFConnector.Entity.Faktura.Base;
 using Optima.Core.Abstractions;
 using Optima.Core.KSeF.Exports.Dto;
+using Optima.Core.KSeF.Exports.Dto.Enums;
 using Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.Models;
 using System;
 using System.Collections.Generic;
@@ -103,7 +104,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHel
         {
             // Only document kinds 302004 and 302008 look up linked documents; every other kind
             // returns null without opening a connection.
-            if (documentHeaderModel.DocumentKind != 302004 && documentHeaderModel.DocumentKind != 302008)
+            if (documentHeaderModel.DocumentKind != (int)DocumentKind.SalesInvoiceSORelease && documentHeaderModel.DocumentKind != (int)DocumentKind.SalesInvoiceSalesOrder)
                 return null;
 
             using (var connection = _dbConnectionFactory.CreateCompanyConnection())

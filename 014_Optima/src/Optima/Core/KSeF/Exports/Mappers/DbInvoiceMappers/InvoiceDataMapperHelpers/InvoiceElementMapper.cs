@@ -149,12 +149,12 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHel
             var agregateVatRateVatWithPaymentMethodCash = VatSummaryMapper.GetVatRateNetSumByType(documentVat, element.VATRate, element.VATFlag, 1);
             
 
-            if(priceType == 1)
+            if(priceType == KSeFPriceConsts.NET)
             {
                 // Document kind 302200, a zero sum of the type 0 and type 1 totals, or a zero sum of
                 // the type 0 and type 2 totals keeps the stored net value. This check also keeps the
                 // division below from running with a zero divisor.
-                if (documentHeaderModel.DocumentKind == 302200 || agregateVatRateNet + agregateVatRateVatWithPaymentMethodCash == 0 || agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu == 0)
+                if (documentHeaderModel.DocumentKind == (int)DocumentKind.SalesInvoiceAdvanceInvoice || agregateVatRateNet + agregateVatRateVatWithPaymentMethodCash == 0 || agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu == 0)
                     invoiceLine.ElementWartoscNetto = lineValue;
                 else
                     invoiceLine.ElementWartoscNetto = decimal.Round(lineValue * ((agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu + agregateVatRateVatWithPaymentMethodCash) / (agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu)), 2);
@@ -163,7 +163,7 @@ namespace Optima.Core.KSeF.Exports.Mappers.DbInvoiceMappers.InvoiceDataMapperHel
             {
                 // The gross branch uses the same exemption and ratio as the net branch, applied to
                 // the gross line value.
-                if (documentHeaderModel.DocumentKind == 302200 || agregateVatRateNet + agregateVatRateVatWithPaymentMethodCash == 0 || agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu == 0)
+                if (documentHeaderModel.DocumentKind == (int)DocumentKind.SalesInvoiceAdvanceInvoice || agregateVatRateNet + agregateVatRateVatWithPaymentMethodCash == 0 || agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu == 0)
                     invoiceLine.ElementWartoscBrutto = grossLineValue;
                 else
                     invoiceLine.ElementWartoscBrutto = decimal.Round(grossLineValue * ((agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu + agregateVatRateVatWithPaymentMethodCash) / (agregateVatRateNet + agregateVatRateNetWithPaymentMethodCash_WarrtosactPolprodowatDokumentu)), 2);
