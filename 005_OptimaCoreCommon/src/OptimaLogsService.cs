@@ -55,8 +55,7 @@ public class OptimaLogsService : IOptimaLogsService
         var infos = _logs.OfType<Optima.Results.Messages.InformationDto>().ToList();
         var warnings = _logs.OfType<Optima.Results.Messages.WarningDto>().ToList();
         var errors = _logs.OfType<Optima.Results.Messages.ErrorDto>().ToList();
-        var optimaLogs = new OptimaLogs(infos, warnings, errors);
         
-        return optimaLogs;
+        return new OptimaLogs(infos, warnings, errors);
     }
 }

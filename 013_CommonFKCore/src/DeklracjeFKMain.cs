@@ -16,15 +16,11 @@ public static class DeklracjeFKMain
         {
             case Enums.ProgramFKTyp.Optima:
             {
-                var optima = new OptimaDeklaracje(program);
-
-                return optima;
+                return new OptimaDeklaracje(program);
             }
             case Enums.ProgramFKTyp.Insert:
             {
-                var insert = new InsertDeklaracje(program);
-
-                return insert;
+                return new InsertDeklaracje(program);
             }
             // Only Optima and Insert are handled; every other type returns null.
             default:

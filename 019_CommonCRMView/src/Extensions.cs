@@ -67,9 +67,7 @@ namespace Common.CRM.View
                 return null;
             }
 
-            var fkProgram = LoginFkCore.LoginFirm(contextApp, fkDatabase);
-
-            return fkProgram;
+            return LoginFkCore.LoginFirm(contextApp, fkDatabase);
         }
 
         public static string FaktobotZmienKodPozycjePodst(ContextApp context)

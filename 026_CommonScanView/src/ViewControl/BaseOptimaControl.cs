@@ -575,8 +575,7 @@ namespace Common.Scan.View.ViewControl
             {
                 DateTime t = Convert.ToDateTime(this.dataWystEdit.EditValue);
                 int dni = Convert.ToInt32(dniEdit.Text);
-                DateTime termin = t.AddDays(dni);
-                this.terminEdit.EditValue = termin;
+                this.terminEdit.EditValue = t.AddDays(dni);
             }
 
         }

@@ -332,7 +332,7 @@ namespace Optima.Utils
 
             private string FormatErrorMessage(string fieldvalue, string type, string name, FieldRestrictions restrictions, string attachment, string ZUSInfo)
             {
-                string output = "";
+                string output;
 
                 if (string.IsNullOrEmpty(fieldvalue))
                 {

@@ -527,7 +527,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
                     {
                         if (this.dynamicVariables.ContainsKey(_param.Name))
                         {
-                            DynamicVariable _localDynamicVariable = null;
+                            DynamicVariable _localDynamicVariable;
                             if (this.dynamicVariables.TryGetValue(_param.Name, out _localDynamicVariable))
                             {
                                 DynVar2DynPar(_localDynamicVariable, _param);
@@ -1790,7 +1790,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
 
         private void SetDynamicVariableInt([Localizable(false)] String _name, Int32 _value)
         {
-            DynamicVariable tempVariable = null;
+            DynamicVariable tempVariable;
             // Keys are always upper-case, and an existing variable keeps its declared type while
             // only its value changes.
             if (this.DynamicVariables.TryGetValue(_name.ToUpper(), out tempVariable))
@@ -1806,7 +1806,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
 
         private void SetDynamicVariableString([Localizable(false)] String _name, String _value)
         {
-            DynamicVariable tempVariable = null;
+            DynamicVariable tempVariable;
             if (this.DynamicVariables.TryGetValue(_name.ToUpper(), out tempVariable))
             {
                 tempVariable.Value = _value;
@@ -1820,7 +1820,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
 
         private void SetDynamicVariableDateTime([Localizable(false)] String _name, DateTime _value)
         {
-            DynamicVariable tempVariable = null;
+            DynamicVariable tempVariable;
             if (this.DynamicVariables.TryGetValue(_name.ToUpper(), out tempVariable))
             {
                 tempVariable.Value = _value;
@@ -1834,7 +1834,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicExpressions
 
         private void SetDynamicVariableDecimal([Localizable(false)] String _name, Double _value)
         {
-            DynamicVariable tempVariable = null;
+            DynamicVariable tempVariable;
             if (this.DynamicVariables.TryGetValue(_name.ToUpper(), out tempVariable))
             {
                 tempVariable.Value = _value;

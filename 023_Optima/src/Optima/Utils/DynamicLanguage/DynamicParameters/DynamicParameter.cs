@@ -733,7 +733,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
         {
             get
             {
-                string tmp = "";
+                string tmp;
 
                 // Only the presence of the step option is reported; the parsed value is discarded.
                 return SetOption("@STEP(", "@S(", false, out tmp);
@@ -2096,7 +2096,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
                         }
 
                         var exprD = _dynamicLanguageFactory.CreateDynamicExpression();
-                        var intD = 0;
+                        int intD;
                         bool ok = false;
 
                         // A whole number is treated as an encoded date and converted through
@@ -2133,7 +2133,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
                         }
 
                         var exprT = _dynamicLanguageFactory.CreateDynamicExpression();
-                        var intT = 0;
+                        int intT;
                         bool ok2 = false;
 
                         if (int.TryParse(v2Str, out intT))
@@ -2172,7 +2172,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
                         }
 
                         var exprDT = _dynamicLanguageFactory.CreateDynamicExpression();
-                        var intDT = 0;
+                        int intDT;
                         bool ok3 = false;
 
                         if (int.TryParse(v2Str, out intDT))

@@ -48,7 +48,7 @@ namespace Optima.Core.KSeF.Exports.Mappers
             // company data throws here and no partial invoice is built.
             var dataSet = await LoadInvoiceDataSet(input.InvoiceId);
 
-            var invoice = new KSeFConnector.Entity.Faktura.FA3.Faktura
+            return new KSeFConnector.Entity.Faktura.FA3.Faktura
             {
                 Naglowek = MapHeader(),
                 Podmiot1 = _issuerEntityMapper.MapFromCompanyDataModel(dataSet.CompanyData),
@@ -57,8 +57,6 @@ namespace Optima.Core.KSeF.Exports.Mappers
                 Fa = await _invoiceDataMapper.MapFromInvoiceDataSet(dataSet),
                 Stopka = MapFooter(dataSet.CompanyData)
             };
-
-            return invoice;
         }
 
         public async Task UpdateInvoiceStatus(KSeFInvoiceMetadata ksefInvoiceMetadata, ConnectionMode connectionMode, string ksefNumber, string ksefStatus)

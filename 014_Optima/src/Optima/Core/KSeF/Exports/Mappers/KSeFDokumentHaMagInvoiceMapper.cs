@@ -76,16 +76,13 @@ namespace Optima.Core.KSeF.Exports.Mappers
             };
 
             var podmiot1 = faktura;
-            var podmiot2 = await buyerEntityMapper.MapBuyerEntity(inputInvoice);
-            podmiot1.Podmiot2 = podmiot2;
+            podmiot1.Podmiot2 = await buyerEntityMapper.MapBuyerEntity(inputInvoice);
 
             var podmiot3 = faktura;
-            var podmiot3Mapped = await payerRecipientMapper.MapPayersAndRecipient(inputInvoice);
-            podmiot3.Podmiot3 = podmiot3Mapped;
+            podmiot3.Podmiot3 = await payerRecipientMapper.MapPayersAndRecipient(inputInvoice);
 
             var fp = faktura;
-            var casFa = await comInvoiceDataMapper.MapInvoiceData(inputInvoice);
-            fp.Fa = casFa;
+            fp.Fa = await comInvoiceDataMapper.MapInvoiceData(inputInvoice);
             // The footer uses the same company data read in the constructor, so a stamp changed
             // after construction is not picked up.
             faktura.Stopka = MapFooter(companyData);

@@ -24,8 +24,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Helpers
             // Takes the last day of the month, so the record found is the one in force at month
             // end. EndOfMonth comes from shared code and its flag is passed as false.
             DateTime date = new DateTime(yearMonth.Year, yearMonth.Month, 1, 0, 0, 0, DateTimeKind.Utc).EndOfMonth(false);
-            Taxpayer taxpayer = await GetTaxpayerData(employeeId, date);
-            return taxpayer;
+            return await GetTaxpayerData(employeeId, date);
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Services
 
         private async Task<HeaderModel.DeclarationDataHeader> GetDefaultHeader(DeclarationHeader e)
         {
-            var result = new HeaderModel.DeclarationDataHeader
+            return new HeaderModel.DeclarationDataHeader
             {
                 TaxIdentificationNumber = _companyDataHelper.GetCompanyTaxIdentificationNumber(),
                 Year = e.YearMonth.Year,
@@ -103,7 +103,6 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Services
                 DateFrom = e.DateFrom,
                 DateTo = e.DateTo
             };
-            return result;
         }
 
         private void SetFiller(HeaderModel.DeclarationDataHeader header)
@@ -133,7 +132,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Services
 
         private async Task<int> NumberOfDeclarations(DeclarationHeader e)
         {
-            var sql = "";
+            string sql;
 
             // A correction always gets information number 1, and the database is not queried.
             if (e.IsCorrection)
