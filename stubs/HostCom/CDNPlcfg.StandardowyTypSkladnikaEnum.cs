@@ -1,6 +1,6 @@
 // Stand-in for the accounting host's COM automation API, library CDNPlcfg: the standard type of a
 // payout component (the TWP_Standardowy column). The members are the names the PIT-11 calculation
-// (022) uses; the values are the stand-in's own, except where the code fixes them: Pit is the 17
+// uses; the values are the stand-in's own, except where the code fixes them: Pit is the 17
 // another caller casts, and 3, 6-12, 505, 506, 513 and 601-604 (compared by number) stay unnamed.
 namespace CDNPlcfg
 {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// 013's factories for what the chosen program does not offer.
+    /// The FK core's factories for what the chosen program does not offer.
     /// </summary>
     [Collection(LoginDialogs.Collection)]
     public class FkCoreTests

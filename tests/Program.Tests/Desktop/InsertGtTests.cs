@@ -14,7 +14,7 @@ using Xunit;
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// The InsERT GT connector on the program's stand-in, built as 013's factories build it.
+    /// The InsERT GT connector on the program's stand-in, built as the FK core's factories build it.
     /// </summary>
     [Collection(LoginDialogs.Collection)]
     public class InsertGtTests

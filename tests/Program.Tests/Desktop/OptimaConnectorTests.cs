@@ -33,7 +33,7 @@ using Xunit;
 namespace Program.Tests.Desktop
 {
     /// <summary>
-    /// The connector for the accounting host (Fk.Optima) on the host's stand-in, built as 013's
+    /// The connector for the accounting host (Fk.Optima) on the host's stand-in, built as the FK core's
     /// factories build it for ProgramFKTyp.Optima. Each test works in a company of its own.
     /// </summary>
     [Collection(LoginDialogs.Collection)]
