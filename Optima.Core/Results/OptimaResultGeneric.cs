@@ -179,8 +179,9 @@ namespace Optima.Results
 				}
 
 				// Each step rebuilds the running result, so the next handler sees the latest value
-				// and messages accumulate in handler order.
-				bindResult = OptimaResult<TValue>.Ok(pritenoResult.Value).With(
+				// (a failed step holds none and keeps the previous one) and messages accumulate in
+				// handler order.
+				bindResult = OptimaResult<TValue>.Ok(pritenoResult.IsFail ? bindResult.Value : pritenoResult.Value).With(
 					bindResult.Messages
 				).With(pritenoResult.Messages);
 			}
@@ -207,7 +208,7 @@ namespace Optima.Results
 					);
 				}
 
-				bindResult = OptimaResult<TValue>.Ok(pritenoResult.Value).With(
+				bindResult = OptimaResult<TValue>.Ok(pritenoResult.IsFail ? bindResult.Value : pritenoResult.Value).With(
 					bindResult.Messages
 				).With(pritenoResult.Messages);
 			}

@@ -6,6 +6,7 @@ using Optima.Core.Common.Progress;
 using Optima.Results.Abstraction;
 using System.Runtime.Serialization;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Optima.Results;
 using Optima.Results.Messages;
 using Xunit;
@@ -66,6 +67,20 @@ namespace Program.Tests.Library
             Assert.True(result.IsFail);
             Assert.Equal(2, ran);
             Assert.Equal(new[] { "step 1", "step 2" }, result.Messages.Select(m => m.Message));
+        }
+
+        [Fact]
+        public async Task RunAll_GoesOnPastAFailedStep_WithTheLastValue()
+        {
+            var result = OptimaResult<int>.RunAll(1,
+                v => OptimaResult<int>.Fail(new ErrorDto("step 1")),
+                v => OptimaResult<int>.Ok(v + 1));
+            var awaited = await OptimaResult<int>.RunAll(1,
+                v => Task.FromResult(OptimaResult<int>.Fail(new ErrorDto("step 1"))),
+                v => Task.FromResult(OptimaResult<int>.Ok(v + 1)));
+
+            Assert.Equal((2, "step 1"), (result.Value, result.Messages.Single().Message));
+            Assert.Equal((2, "step 1"), (awaited.Value, awaited.Messages.Single().Message));
         }
 
         [Fact]
