@@ -21,18 +21,16 @@ namespace Pit11ReturnMapping
             if (!row.StandardType.IsSocialTaxUnder26AgeType())
                 return false;
 
-            // Exempt under-26 pension contributions go to the PIT-exempt bucket, while the two
-            // types below go to the ordinary social contributions total.
-            if (row.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26)
+            // Exempt under-26 pension contributions (employment and contract) go to the PIT-exempt
+            // bucket, while the type below goes to the ordinary social contributions total.
+            if (row.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26 || row.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26ForContract)
             {
                 inputData.GetInfo().Contributions.SocialContributionsExemptPIT += row.PensionContribution;
                 inputData.GetInfo().ExemptRevenue.HealthContributions += row.HealthInsuranceContribution;
                 return true;
             }
 
-            // A contract row for an under-26 worker is booked like ordinary under-26 social tax,
-            // not like the exempt variant above.
-            if (row.StandardType == Pit11StandardTypes.SocialTaxUnder26 || row.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26ForContract)
+            if (row.StandardType == Pit11StandardTypes.SocialTaxUnder26)
             {
                 inputData.GetInfo().Contributions.SocialContributions += row.PensionContribution;
                 inputData.GetInfo().ExemptRevenue.HealthContributions += row.HealthInsuranceContribution;

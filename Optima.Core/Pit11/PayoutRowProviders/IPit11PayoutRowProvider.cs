@@ -31,7 +31,7 @@ namespace Pit11.PayoutRowProviders
          MoveExcessOverLimit(ref employment, limit, contract, internship, maternity, excess => details.GetTaxpayerIncome().EmploymentIncome26Under.Revenue += excess);
          MoveExcessOverLimit(ref contract, limit, employment, internship, maternity, excess => details.GetTaxpayerIncome().ContractIncome26Under.Revenue += excess);
          MoveExcessOverLimit(ref internship, limit, employment, contract, maternity, excess => details.GetTaxpayerIncome().InternshipIncome.Revenue += excess);
-         MoveExcessOverLimit(ref maternity, limit, employment, contract, internship, excess => details.GetTaxpayerIncome().MaternityBenefitIncome.Revenue += excess);
+         MoveExcessOverLimit(ref maternity, limit, employment, contract, internship, excess => details.GetTaxpayerIncome().MaternityBenefitIncome26Under.Revenue += excess);
          // Write the values back before the combined reduction so single-group caps are kept even
          // when no reduction follows.
          SetUnder26ExemptRevenue(details, employment, contract, internship, maternity);

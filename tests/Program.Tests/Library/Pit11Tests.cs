@@ -251,6 +251,33 @@ namespace Program.Tests.Library
             Assert.Equal(taxable, (decimal)Income("Naleznosci_stosunek_pracy_26lat.Przychod"));
         }
 
+        [Fact]
+        public async Task Under26MaternityBenefitOverTheLimit_BecomesUnder26MaternityRevenue()
+        {
+            var benefit = Salary(2024, 6, 96000m, 0m);
+            benefit.StandardType = StandardowyTypSkladnikaEnum.PrzychZasilekMacSwolnionyArt21Pt148;
+            payroll.Payouts.Add((Kowalska, benefit));
+
+            await Calculate(Kowalska);
+
+            Assert.Equal(85528m, (decimal)Income("Przychody_zwolnione.Art21_ust1_pkt148.Zasilki_macierzynskie"));
+            Assert.Equal(10472m, (decimal)Income("Zasilki_macierzynskie_26lat.Przychod"));
+            Assert.Equal(0m, (decimal)Income("Zasilki_macierzynskie.Przychod"));
+        }
+
+        [Fact]
+        public async Task TheExemptUnder26ContractContribution_IsCountedAsExemptFromPit()
+        {
+            var contribution = Salary(2024, 6, 0m, 0m);
+            contribution.StandardType = StandardowyTypSkladnikaEnum.ZwolnSkladkEmerytUbPrzekr26Um;
+            contribution.PensionContribution = 500m;
+            payroll.Payouts.Add((Kowalska, contribution));
+
+            await Calculate(Kowalska);
+
+            Assert.Equal((500m, 0m), ((decimal)Income("Skladki.Spoleczne_zwPIT"), (decimal)Income("Skladki.Spoleczne_art26")));
+        }
+
         [Theory]
         [InlineData(2024, -1000, 840)]
         [InlineData(2022, -1000, 500)]

@@ -44,7 +44,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
                 excess => inputData.TaxpayerIncome.InternshipIncome.Revenue += excess);
             
             AdjustIncomeExcess(ref maternity, limit, employment, contract, internship, 
-                excess => inputData.TaxpayerIncome.MaternityBenefitIncome.Revenue += excess);
+                excess => inputData.TaxpayerIncome.MaternityBenefitIncome26Under.Revenue += excess);
 
             // Update fields before total check
             UpdateArt21Pt148(inputData, employment, contract, internship, maternity);
@@ -57,7 +57,7 @@ namespace Optima.Core.DeclarationsService.CalculateInputData.Builders.Pit11V29
                  inputData.TaxpayerIncome.EmploymentIncome26Under.Revenue += employmentBefore - employment;
                  inputData.TaxpayerIncome.ContractIncome26Under.Revenue += contractBefore - contract;
                  inputData.TaxpayerIncome.InternshipIncome.Revenue += internshipBefore - internship;
-                 inputData.TaxpayerIncome.MaternityBenefitIncome.Revenue += maternityBefore - maternity;
+                 inputData.TaxpayerIncome.MaternityBenefitIncome26Under.Revenue += maternityBefore - maternity;
             }
 
             // True when any exempt amount remains after the adjustment.

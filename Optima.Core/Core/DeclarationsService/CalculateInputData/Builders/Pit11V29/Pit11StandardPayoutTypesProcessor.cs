@@ -25,19 +25,17 @@ internal class Pit11StandardPayoutTypesProcessor : IPit11StandardPayoutTypesProc
         if (!payout.StandardType.IsSocialTaxUnder26AgeType())
             return false;
 
-        // For the exempt under-26 kind the pension part goes to the PIT-exempt contribution total,
-        // not the ordinary one.
-        if (payout.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26)
+        // For the exempt under-26 kinds (employment and contract) the pension part goes to the
+        // PIT-exempt contribution total, not the ordinary one.
+        if (payout.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26
+            || payout.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26ForContract)
         {
             inputData.TaxpayerIncome.Contributions.SocialContributionsExemptPIT += payout.PensionContribution;
             inputData.TaxpayerIncome.ExemptRevenue.HealthContributions += payout.HealthInsuranceContribution;
             return true;
         }
 
-        // The contract variant is grouped with the plain under-26 kind and goes to the ordinary
-        // contribution total even though its name says exempt.
-        if (payout.StandardType == Pit11StandardTypes.SocialTaxUnder26 
-            || payout.StandardType == Pit11StandardTypes.SocialTaxExemptUnder26ForContract)
+        if (payout.StandardType == Pit11StandardTypes.SocialTaxUnder26)
         {
             inputData.TaxpayerIncome.Contributions.SocialContributions += payout.PensionContribution;
             inputData.TaxpayerIncome.ExemptRevenue.HealthContributions += payout.HealthInsuranceContribution;
