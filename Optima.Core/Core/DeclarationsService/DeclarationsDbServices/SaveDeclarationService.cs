@@ -39,15 +39,16 @@ namespace Optima.Core.DeclarationsService.DeclarationsDbServices
         }
 
         /// <summary>
-        /// Adds the header to the set before saving, so the header and its rows are written when
-        /// the context saves. Add does nothing when the DeklNag set is null.
+        /// Attaches the stored header to the set before saving, so the header and its rows are
+        /// updated, not inserted again, when the context saves. Nothing is attached when the
+        /// DeklNag set is null.
         /// </summary>
         public async Task<Result> SaveExisting<T>(FullDeclaration<T> fullDeclaration, DeklNag deklNag)
             where T : class, IDeclarationDetails
         {
             deklNag.DeklElems = GetDeclarationElements(
                 fullDeclaration.CalculatedData, fullDeclaration.InputData, deklNag.DeklElems);
-            this.declarationsDbContext.DeklNag?.Add(deklNag);
+            this.declarationsDbContext.DeklNag?.Attach(deklNag);
             await this.declarationsDbContext.SaveChangesAsync();
 
             return Result.Ok();
