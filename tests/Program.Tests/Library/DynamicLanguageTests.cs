@@ -12,10 +12,10 @@ namespace Program.Tests.Library
     public class DynamicLanguageTests
     {
         private readonly IDynamicLanguageFactory factory;
+        private readonly TestHandler handler = new TestHandler();
 
         public DynamicLanguageTests()
         {
-            var handler = new TestHandler();
             factory = new ServiceCollection()
                 .AddSingleton<IDynamicParameterHandler>(handler)
                 .AddSingleton<IDynamicExpressionHandler>(handler)
@@ -100,6 +100,19 @@ namespace Program.Tests.Library
             Assert.Equal(name, parameter.Name);
             Assert.Equal(type, parameter.ValueType);
             Assert.Equal(value, type == DynamicParameterValueType.Date ? parameter.DateTimeValue.ToString("yyyy-MM-dd") : parameter.DisplayValue);
+        }
+
+        [Theory]
+        [InlineData("3")]         // the id alone: the code is the item's text
+        [InlineData("3|'PRZELEW'")] // the id, then the quoted code
+        public void DropDownDefault_GivesTheItemsIdAndCode(string value)
+        {
+            handler.DropdownItems[1] = "GOTÓWKA";
+            handler.DropdownItems[3] = "PRZELEW";
+
+            var parameter = factory.CreateDynamicParameter("@PAR ?@R(SELECT FPl_FPlId, FPl_Nazwa FROM CDN.FormyPlatnosci)|FORMA|Forma:" + value + "@? PAR@");
+
+            Assert.Equal((3, "PRZELEW"), (parameter.ComplexValueID, parameter.ComplexValueCode));
         }
     }
 }

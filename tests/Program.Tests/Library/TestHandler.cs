@@ -56,7 +56,9 @@ namespace Program.Tests.Library
         public DateTime? ReadTimeFilterValue(string procName, string listName, string filterName, string name) => null;
         public DateTime? ReadDateTimeFilterValue(string procName, string listName, string filterName, string name) => null;
         public string ReadRawFilterValue(string procName, string listName, string filterName, string name) => null;
-        public Dictionary<object, string> GetDropdownItems(string sqlQuery) => new Dictionary<object, string>();
+        /// <summary>The rows a drop-down's query gives: id, then the text shown.</summary>
+        public Dictionary<object, string> DropdownItems { get; } = new Dictionary<object, string>();
+        public Dictionary<object, string> GetDropdownItems(string sqlQuery) => DropdownItems;
         public ComplexValue LookupValue(DynamicParameterLookupData lookupData, ComplexValue complexValue) => complexValue;
     }
 }

@@ -1305,7 +1305,7 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
                 {
                     if (vStr.Substring(cLen + 1, 1) == "'")
                     {
-                        vStr = vStr.Substring(0, cLen) + vStr.Substring(cLen + 1);
+                        vStr = vStr.Substring(0, cLen + 1) + vStr.Substring(cLen + 2);
                     }
                 }
             }
@@ -2277,9 +2277,9 @@ namespace Optima.Utils.DynamicLanguage.DynamicParameters
                                 {
                                     foreach (var kvp in m_DropItems)
                                     {
-                                        if (Convert.ToString(kvp.Value) == Convert.ToString(m_ComplexValue.Id))
+                                        if (Convert.ToString(kvp.Key) == Convert.ToString(m_ComplexValue.Id))
                                         {
-                                            m_ComplexValue.Code = Convert.ToString(kvp.Key);
+                                            m_ComplexValue.Code = Convert.ToString(kvp.Value);
                                             break;
                                         }
                                     }
