@@ -354,19 +354,19 @@ namespace Optima.Utils
                     {
                         int length;
 
-                        if (!string.IsNullOrEmpty(restrictions.MaxLength) && int.TryParse(restrictions.MaxLength, out length))
+                        if (!string.IsNullOrEmpty(restrictions?.MaxLength) && int.TryParse(restrictions.MaxLength, out length))
                         {
                             if (fieldvalue.Length > length)
                                 return output + " " + string.Format(EDeclarationsXMLValidatorResources.EDeklaracjeValidator_MaksymalnaDlugoscTekstu, restrictions.MaxLength) + " ";
                         }
 
-                        if (!string.IsNullOrEmpty(restrictions.Length) && int.TryParse(restrictions.Length, out length))
+                        if (!string.IsNullOrEmpty(restrictions?.Length) && int.TryParse(restrictions.Length, out length))
                         {
                             if (fieldvalue.Length != length)
                                 return output + " " + string.Format(EDeclarationsXMLValidatorResources.EDeklaracjeValidator_WymagadaDlugoscTekstu, restrictions.Length) + " ";
                         }
 
-                        if (!string.IsNullOrEmpty(restrictions.MinLength) && int.TryParse(restrictions.MinLength, out length))
+                        if (!string.IsNullOrEmpty(restrictions?.MinLength) && int.TryParse(restrictions.MinLength, out length))
                         {
                             if (fieldvalue.Length < length && length > 1)
                                 return output + " " + string.Format(EDeclarationsXMLValidatorResources.EDeklaracjeValidator_MinimalnaDlugoscTekstu, restrictions.MinLength) + " ";
