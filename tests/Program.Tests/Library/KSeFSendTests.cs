@@ -9,6 +9,7 @@ using System.Xml.Serialization;
 using CDNHlmn;
 using KSeFConnector.ApiKsef.Models.Status;
 using Microsoft.Extensions.DependencyInjection;
+using Optima.Core.KSeF.Abstractions;
 using Optima.Core.KSeF.Exports;
 using Optima.Core.KSeF.Exports.Resources;
 using Optima.Core.KSeF.Services;
@@ -57,11 +58,9 @@ namespace Program.Tests.Library
             Assert.StartsWith($"https://qr-test.ksef.mf.gov.pl/invoice/{host.Nip}/{DateTime.Today:dd-MM-yyyy}/", (string)received["VerificationLink"]);
         }
 
-        [Fact]
-        public async Task AnInvoiceSentAsItsComDocument_IsMappedAndAccepted()
+        /// <summary>A sales invoice of the host as its COM document, with one line at 23%.</summary>
+        private static DokumentHaMag ComDocument()
         {
-            var host = new KSeFTestHost("6222743519");
-            host.SaveIssuedKsefToken();
             var document = new DokumentHaMag
             {
                 ID = 77, TypDokumentu = 302, Rodzaj = 302000, NumerPelny = "FS 77/2026", DataWys = DateTime.Today, DataSprzedazy = DateTime.Today, Termin = DateTime.Today.AddDays(7),
@@ -71,6 +70,15 @@ namespace Program.Tests.Library
             };
             ((ItemCollection)document.Elementy).Add(new ElementHaMag { Lp = 1, TowarNazwa = "Usługa", JM = "szt", IloscJM = 2, CenaWWD = 100m, Cena0WD = 100m, Stawka = 23m, Flaga = 2, TypNB = 1, WartoscNettoWal = 200m, WartoscBruttoWal = 246m, SymbolWalutyZNaglowka = "PLN" });
             ((ItemCollection)document.VatElementy).Add(new ElementTraVat { Stawka = 23m, Flaga = 2, NettoWal = 200m, VAT = 46m, VatWal = 46m });
+            return document;
+        }
+
+        [Fact]
+        public async Task AnInvoiceSentAsItsComDocument_IsMappedAndAccepted()
+        {
+            var host = new KSeFTestHost("6222743519");
+            host.SaveIssuedKsefToken();
+            var document = ComDocument();
             var ksef = host.Services.GetRequiredService<IKSeFService>();
 
             var envelope = await ksef.SendInvoice(document);
@@ -79,6 +87,20 @@ namespace Program.Tests.Library
             Assert.Equal(77, sent["invoiceId"]);
             Assert.Equal(envelope.ElementReferenceNumber, sent["invoiceRefNumber"]);
             Assert.StartsWith(host.Nip + "-", (string)sent["ksefNumber"]);
+        }
+
+        [Fact]
+        public async Task TheDescriptionOfAComDocumentWithoutRemarks_IsMapped()
+        {
+            var host = new KSeFTestHost("6222743519");
+            var document = ComDocument();
+            document.Opis = "Dostawa towaru";
+
+            var invoice = (KSeFConnector.Entity.Faktura.FA3.Faktura)await host.Services.CreateScope().ServiceProvider
+                .GetRequiredService<IKSeFInvoiceMapper<DokumentHaMag>>().MapKsefInvoice(document);
+
+            var description = Assert.Single(invoice.Fa.DodatkowyOpis, d => d.Klucz == "Opis faktury");
+            Assert.Equal("Dostawa towaru", description.Wartosc);
         }
 
         /// <summary>A self-signed certificate with its RSA key, under the password "haslo".</summary>

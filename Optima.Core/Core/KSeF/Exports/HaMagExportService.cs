@@ -277,13 +277,13 @@ namespace Optima.Core.KSeF.Exports
 				return false;
 			}
 
-			// A document counts as pending when it has a KSeF reference number but its KSeF number
-			// is exactly the empty string. Dapper expands the list into the IN clause.
+			// A document counts as pending when it has a KSeF reference number but no KSeF number
+			// (null or empty). Dapper expands the list into the IN clause.
 			var validationResult = await connection.QueryFirstOrDefaultAsync<int>(@"
             SELECT CASE WHEN EXISTS (
                 SELECT 1
                 FROM CDN.TraNag 
-                WHERE TrN_NrKSeF = '' 
+                WHERE ISNULL(TrN_NrKSeF, '') = '' 
                     AND LEN(ISNULL(TrN_KSeFReferenceNumber,'')) > 0 
                     AND TrN_TrNId IN @invoiceIds
             ) THEN 1 ELSE 0 END",

@@ -1341,7 +1341,7 @@ public class ComInvoiceDataMapper
     {
         List<KluczWartosc> additionalDescriptionData = new List<KluczWartosc>();
 
-        if (!string.IsNullOrEmpty(inputInvoice.Uwagi))
+        if (!string.IsNullOrEmpty(inputInvoice.Opis))
         {
             KluczWartosc additionDescription = new KluczWartosc
             {
