@@ -121,6 +121,27 @@ namespace Program.Tests.Desktop
             Assert.Equal((1, 1, "ZAKUP"), (fzw.Typ, fzw.Wewnetrzna, fzw.Rejestr));
             Assert.All(new[] { fsw, fzw }, v => Assert.Equal((1000M, "23%"), (v.Elementy.Cast<VATElement>().Single().Netto, v.Elementy.Cast<VATElement>().Single().StawkaObj.Nazwa)));
         }
+
+        [Fact]
+        public void TextInTheDaysField_LeavesTheDueDate()
+        {
+            var zakup = Document(DaneFakturyType.Zakupowa, "FZ/3/2026", "1234563218", (100, 23, StawkaVatMob.vat23));
+            window.Login(optima);
+            (object przed, object po) termin = default;
+            window.BeforeSave = c =>
+            {
+                object Pole(string nazwa) => typeof(BaseOptimaControl).GetField(nazwa, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(c);
+                termin.przed = ((DevExpress.XtraEditors.DateEdit)Pole("terminEdit")).EditValue;
+                ((DevExpress.XtraEditors.TextEdit)Pole("dniEdit")).Text = "abc";
+                termin.po = ((DevExpress.XtraEditors.DateEdit)Pole("terminEdit")).EditValue;
+            };
+
+            window.Open(zakup);
+
+            Assert.DoesNotContain(window.Messages, m => m.Contains(nameof(FormatException)));
+            Assert.Equal(termin.przed, termin.po);
+            Assert.Equal(DaneFakturyStatus.Zatwierdzono, zakup.Status);
+        }
             /// <summary>
         /// The purchase control with its rules open to the test.
         /// </summary>

@@ -369,8 +369,6 @@ namespace Common.Scan.View.ViewControl
         {
             if (e.Button.Tag == null) return;
 
-            this.flyoutPanel1.HidePopup();
-
             switch (e.Button.Tag.ToString())
             {
                 case "add":
@@ -380,6 +378,8 @@ namespace Common.Scan.View.ViewControl
                     this.CreateKontrahentAuto();
                     break;
             }
+
+            this.flyoutPanel1.HidePopup();
         }
 
         public override void CreateKontrahentAuto()

@@ -566,15 +566,13 @@ namespace Common.Scan.View.ViewControl
         /// <summary>
         /// The due date is computed from dataWystEdit, not from dataFvatEdit. Issue date plus 14
         /// gives a due date two weeks later, 0 gives the issue date itself, and a negative count
-        /// moves it earlier. Convert.ToInt32 throws FormatException on text that is not a whole
-        /// number.
+        /// moves it earlier. Text that is not a whole number leaves the due date as it is.
         /// </summary>
         private void DniEdit_EditValueChanged(object sender, EventArgs e)
         {
-            if (this.dataWystEdit.EditValue != null && !string.IsNullOrEmpty(dniEdit.Text))
+            if (this.dataWystEdit.EditValue != null && int.TryParse(dniEdit.Text, out int dni))
             {
                 DateTime t = Convert.ToDateTime(this.dataWystEdit.EditValue);
-                int dni = Convert.ToInt32(dniEdit.Text);
                 this.terminEdit.EditValue = t.AddDays(dni);
             }
 
