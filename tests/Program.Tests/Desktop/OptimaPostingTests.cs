@@ -130,10 +130,9 @@ namespace Program.Tests.Desktop
             (object przed, object po) termin = default;
             window.BeforeSave = c =>
             {
-                object Pole(string nazwa) => typeof(BaseOptimaControl).GetField(nazwa, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(c);
-                termin.przed = ((DevExpress.XtraEditors.DateEdit)Pole("terminEdit")).EditValue;
-                ((DevExpress.XtraEditors.TextEdit)Pole("dniEdit")).Text = "abc";
-                termin.po = ((DevExpress.XtraEditors.DateEdit)Pole("terminEdit")).EditValue;
+                termin.przed = PostingControlsTests.Edytor<DevExpress.XtraEditors.DateEdit>(c, "terminEdit").EditValue;
+                PostingControlsTests.Edytor<DevExpress.XtraEditors.TextEdit>(c, "dniEdit").Text = "abc";
+                termin.po = PostingControlsTests.Edytor<DevExpress.XtraEditors.DateEdit>(c, "terminEdit").EditValue;
             };
 
             window.Open(zakup);

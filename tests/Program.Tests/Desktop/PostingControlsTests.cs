@@ -41,7 +41,7 @@ namespace Program.Tests.Desktop
             PozycjeFvat = { PozycjaNr = new[] { new NrPozycjiClass { LpPozycji = 1, StawkaVat = "23", KwotaNetto = 100, KwotaVat = 23 } } }
         };
 
-        static T Edytor<T>(object control, string name) => (T)(control.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)
+        internal static T Edytor<T>(object control, string name) => (T)(control.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)
             ?? control.GetType().BaseType.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)).GetValue(control);
 
         InsertClass LogInGt(out GtBaza baza)
