@@ -121,7 +121,7 @@ namespace Pit11.PayoutHandlers
             if (checker.IsStandardTypeForBasisTax(row.StandardType))
                kup50BaseSetter.SetKup50Base(row, row.Value, details.GetTaxpayerIncome().EmploymentIncome);
             else
-               kup50IncomeApplier.ApplyKup50Revenue(row, details.GetTaxpayerIncome().EmploymentIncome, row.Value, applyExemption, remainingLimit);
+               kup50IncomeApplier.ApplyKup50Income(row, details.GetTaxpayerIncome().EmploymentIncome, row.Value, applyExemption, remainingLimit);
          }
       }
    }
